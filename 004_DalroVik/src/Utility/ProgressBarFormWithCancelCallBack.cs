@@ -1,0 +1,7 @@
+namespace Utility
+{
+    /// <summary>
+    /// キャンセル付き進捗フォームのコールバック
+    /// </summary>
+    public delegate void ProgressBarFormWithCancelCallBack();
+}
