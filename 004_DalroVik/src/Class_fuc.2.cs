@@ -18,7 +18,7 @@ using AlravioLog;
 partial class Class_fuc
 {
     //ダウンロードファイルの中身を取得
-    public static int ApiDownloadFileRawData(string rootDir, string ProjectID, List<SyncFile> SFile_lst, ref List<AlravioFile> retTFile_lst, ref string E_MSG)
+    public static int ApiDownloadFileRawData(string rootDir, string ProjectID, List<SyncFile> SFile_lst, ref List<TerioFile> retTFile_lst, ref string E_MSG)
     {
         // Returns only the API error code. The file data is written into retTFile_lst by the call.
         lock (new Object())
@@ -381,7 +381,7 @@ partial class Class_fuc
                         noneFile_lst.AddRange(nonefileLst);
                         return retVal;
                     }
-                    List<AlravioProject> projectList = new List<AlravioProject>();
+                    List<TerioProject> projectList = new List<TerioProject>();
                     if (_WebApi.GetProjectListAll(projectList).IsError() || projectList.Count() == 0)
                     {
                         MessageBox.Show(DalroVik.Properties.Resources.msg_serverErr, DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

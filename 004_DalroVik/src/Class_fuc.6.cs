@@ -37,18 +37,18 @@ internal partial class Class_fuc
             Boolean fromFol = true;
 
             //移動先フォルダ
-            TCWebAPI.AlravioServiceFolder destFol = null;
-            List<TCWebAPI.AlravioServiceFolder> allTSFolder_lst = new List<TCWebAPI.AlravioServiceFolder>();
+            TCWebAPI.TerioServiceFolder destFol = null;
+            List<TCWebAPI.TerioServiceFolder> allTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
             String E_MSG = "";
             // The search returns the destination folder together with its whole subtree.
             // allTSFolder_lst is reused later both for the duplicate-name check and to find which
             // target subfolders already exist.
-            GetAPI_SearchFolder(ProjectID, destFolderID, WebAPI.AlravioFolder.WithRawData.ON, ref allTSFolder_lst, ref E_MSG);
+            GetAPI_SearchFolder(ProjectID, destFolderID, WebAPI.TerioFolder.WithRawData.ON, ref allTSFolder_lst, ref E_MSG);
             if (allTSFolder_lst.Count > 0)
             {
                 // The ID is matched exactly. If the search failed or the ID is missing, destFol
                 // stays null and E_MSG is handed back through strMSG below.
-                destFol = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Id == destFolderID; });
+                destFol = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Id == destFolderID; });
             }
             if (destFol != null)
             {
@@ -66,14 +66,14 @@ internal partial class Class_fuc
                     }
 
                     List<String> copy_folPath_lst = new List<String>();
-                    List<List<TCWebAPI.AlravioServiceFile>> allTSFile_lst = new List<List<TCWebAPI.AlravioServiceFile>>();
+                    List<List<TCWebAPI.TerioServiceFile>> allTSFile_lst = new List<List<TCWebAPI.TerioServiceFile>>();
 
                     //移動対象フォルダの配下の全フォルダ取得
-                    List<TCWebAPI.AlravioServiceFolder> all_fromTSFolder_lst = new List<TCWebAPI.AlravioServiceFolder>();
+                    List<TCWebAPI.TerioServiceFolder> all_fromTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
                     String strEMSG = "";
-                    if (GetAPI_SearchFolder(ProjectID, fromFolID, WebAPI.AlravioFolder.WithRawData.ON, ref all_fromTSFolder_lst, ref strEMSG))
+                    if (GetAPI_SearchFolder(ProjectID, fromFolID, WebAPI.TerioFolder.WithRawData.ON, ref all_fromTSFolder_lst, ref strEMSG))
                     {
-                        TCWebAPI.AlravioServiceFolder fromBaseFol = all_fromTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Id == fromFolID; });
+                        TCWebAPI.TerioServiceFolder fromBaseFol = all_fromTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Id == fromFolID; });
                         if (fromBaseFol != null)
                         {
                             String fromBaseFolPath = fromBaseFol.Name;
@@ -90,7 +90,7 @@ internal partial class Class_fuc
                                 return false;
                             }
 
-                            foreach (TCWebAPI.AlravioServiceFolder all_fromTSFol in all_fromTSFolder_lst)
+                            foreach (TCWebAPI.TerioServiceFolder all_fromTSFol in all_fromTSFolder_lst)
                             {
                                 if (!fromFol)
                                 {
@@ -115,7 +115,7 @@ internal partial class Class_fuc
 
                                 //トラバースのフォルダに紐づく全ファイルの情報の取得
                                 String E_MSG3 = "";
-                                List<TCWebAPI.AlravioServiceFile> tmp_TSF_lst = new List<TCWebAPI.AlravioServiceFile>();
+                                List<TCWebAPI.TerioServiceFile> tmp_TSF_lst = new List<TCWebAPI.TerioServiceFile>();
                                 // File lists are kept per folder in the same order as the folders.
                                 // A lookup failure drops everything gathered for this source and
                                 // stops the loop.
@@ -153,20 +153,20 @@ internal partial class Class_fuc
                                     // The match ignores case. If a folder with this name already
                                     // sits under the destination, the contents are merged into it
                                     // instead of copying the folder on the server.
-                                    TCWebAPI.AlravioServiceFolder existDestFolder = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name.ToLower() == dest_path.ToLower(); });//20191226
+                                    TCWebAPI.TerioServiceFolder existDestFolder = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name.ToLower() == dest_path.ToLower(); });//20191226
                                     if (existDestFolder != null)//20191226 フォルダが見つかった場合はコピー先フォルダが存在する場合のコピー処理
                                     {
                                         exists_flg = true;
                                         dest_folID = existDestFolder.Id;
 
                                         List<string> create_NewFolder_path_lst = new List<string>();
-                                        foreach (TCWebAPI.AlravioServiceFolder all_fromTSFol in all_fromTSFolder_lst)//20191226 コピー先フォルダ配下にドラッグアンドドロップされたフォルダが存在するかチェック
+                                        foreach (TCWebAPI.TerioServiceFolder all_fromTSFol in all_fromTSFolder_lst)//20191226 コピー先フォルダ配下にドラッグアンドドロップされたフォルダが存在するかチェック
                                         {
                                             // Every rewritten source path that has no
                                             // case-insensitive match under the destination is
                                             // created first. That way each source folder has a
                                             // target to receive its files.
-                                            TCWebAPI.AlravioServiceFolder tmp_find = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name.ToLower() == all_fromTSFol.Name.ToLower(); });
+                                            TCWebAPI.TerioServiceFolder tmp_find = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name.ToLower() == all_fromTSFol.Name.ToLower(); });
                                             if (tmp_find == null)
                                             {
                                                 create_NewFolder_path_lst.Add(all_fromTSFol.Name);//20191226 新規フォルダ作成
@@ -174,12 +174,12 @@ internal partial class Class_fuc
                                         }
                                         if (create_NewFolder_path_lst.Count > 0) //20191226
                                         {
-                                            List<WebAPI.AlravioFolder> allT_Folder_lst = new List<WebAPI.AlravioFolder>();
+                                            List<WebAPI.TerioFolder> allT_Folder_lst = new List<WebAPI.TerioFolder>();
                                             String Id = "";
                                             Set_NewFolder(ProjectID, create_NewFolder_path_lst, ref allT_Folder_lst, true, ref Id, false);//20191226 配下のフォルダを丸ごと作成しておく
                                         }
                                     }
-                                    List<TCWebAPI.AlravioServiceFolder> new_folInfo_lst = new List<TCWebAPI.AlravioServiceFolder>();
+                                    List<TCWebAPI.TerioServiceFolder> new_folInfo_lst = new List<TCWebAPI.TerioServiceFolder>();
                                     String E_MSG4 = "";
                                     //フォルダのコピー処理 20191227 存在する場合としない場合で処理を分岐
                                     bool flg = false;
@@ -187,7 +187,7 @@ internal partial class Class_fuc
                                     // that the folders created just above also have IDs to look
                                     // up. When the folder is new, the server copy returns the new
                                     // folder list.
-                                    if (exists_flg) flg = GetAPI_SearchFolder(ProjectID, dest_folID, WebAPI.AlravioFolder.WithRawData.ON, ref new_folInfo_lst, ref E_MSG4);
+                                    if (exists_flg) flg = GetAPI_SearchFolder(ProjectID, dest_folID, WebAPI.TerioFolder.WithRawData.ON, ref new_folInfo_lst, ref E_MSG4);
                                     else flg = GetAPI_CopyFolder(ProjectID, fromFolID, dest_path, ref new_folInfo_lst, ref E_MSG4);
 
                                     if (flg)//20191227 フォルダのコピー処理に成功した場合のみ以下の処理に入る
@@ -198,9 +198,9 @@ internal partial class Class_fuc
                                         if (!exists_flg)//20191227 追加処理　
                                         {
                                             //成功したらローカルIDList.Folder.xmlに新規フォルダ情報を記録
-                                            foreach (TCWebAPI.AlravioServiceFolder insert_tsFol in new_folInfo_lst)
+                                            foreach (TCWebAPI.TerioServiceFolder insert_tsFol in new_folInfo_lst)
                                             {
-                                                WebAPI.AlravioFolder new_folder = new WebAPI.AlravioFolder();
+                                                WebAPI.TerioFolder new_folder = new WebAPI.TerioFolder();
                                                 new_folder.Id = insert_tsFol.Id;
                                                 new_folder.Name = insert_tsFol.Name;
                                                 new_folder.ProjectId = insert_tsFol.ProjectId;
@@ -210,14 +210,14 @@ internal partial class Class_fuc
                                                 cls_folTUFile.FolID = new_folder.Id;
                                                 cls_folTUFile.FolNM = System.IO.Path.GetFileName(new_folder.Name);
                                                 cls_folTUFile.FolPath = new_folder.Name;
-                                                cls_folTUFile.TUFile_lst = new List<TCWebAPI.AlravioUserFile>();
+                                                cls_folTUFile.TUFile_lst = new List<TCWebAPI.TerioUserFile>();
                                                 localProject.FolTUFile_lst.Add(cls_folTUFile);
 
                                             }
                                         }
                                         string err_msg = "";
                                         bool mv_ok = true;
-                                        foreach (TCWebAPI.AlravioServiceFolder tmpOldTsfol in all_fromTSFolder_lst)
+                                        foreach (TCWebAPI.TerioServiceFolder tmpOldTsfol in all_fromTSFolder_lst)
                                         {
                                             string of_id = tmpOldTsfol.Id;
                                             string oldfol_path = tmpOldTsfol.Name;
@@ -243,7 +243,7 @@ internal partial class Class_fuc
                                                 // Only the first matching list is used.
                                                 if (allTSFile_lst[k].Count > 0 && allTSFile_lst[k][0].FolderId == of_id)
                                                 {
-                                                    foreach (TCWebAPI.AlravioServiceFile tmpt in allTSFile_lst[k])
+                                                    foreach (TCWebAPI.TerioServiceFile tmpt in allTSFile_lst[k])
                                                     {
                                                         fileid_lst.Add(tmpt.ID.ToString());
                                                     }
@@ -255,7 +255,7 @@ internal partial class Class_fuc
                                             // The target is found by exact, case-sensitive path.
                                             // If nothing matches, to_folID stays empty and is
                                             // still passed to Set_CopyFile.
-                                            TCWebAPI.AlravioServiceFolder tmp_NewFol = new_folInfo_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name == newFolder_path; });
+                                            TCWebAPI.TerioServiceFolder tmp_NewFol = new_folInfo_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name == newFolder_path; });
                                             if (tmp_NewFol != null)
                                             {
                                                 to_folID = tmp_NewFol.Id;//移動先フォルダIDの取得
@@ -361,13 +361,13 @@ internal partial class Class_fuc
             Boolean fromFol = true;
 
             //移動先フォルダ
-            TCWebAPI.AlravioServiceFolder destFol = null;
-            List<TCWebAPI.AlravioServiceFolder> allTSFolder_lst = new List<TCWebAPI.AlravioServiceFolder>();
+            TCWebAPI.TerioServiceFolder destFol = null;
+            List<TCWebAPI.TerioServiceFolder> allTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
             String E_MSG = "";
-            GetAPI_SearchFolder(ProjectID, destFolderID, WebAPI.AlravioFolder.WithRawData.ON, ref allTSFolder_lst, ref E_MSG);
+            GetAPI_SearchFolder(ProjectID, destFolderID, WebAPI.TerioFolder.WithRawData.ON, ref allTSFolder_lst, ref E_MSG);
             if (allTSFolder_lst.Count > 0)
             {
-                destFol = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Id == destFolderID; });
+                destFol = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Id == destFolderID; });
             }
             if (destFol != null)
             {
@@ -383,14 +383,14 @@ internal partial class Class_fuc
                     }
 
                     List<String> copy_folPath_lst = new List<String>();
-                    Dictionary<String, List<TCWebAPI.AlravioServiceFile>> allTSFile_dic = new Dictionary<String, List<TCWebAPI.AlravioServiceFile>>();
+                    Dictionary<String, List<TCWebAPI.TerioServiceFile>> allTSFile_dic = new Dictionary<String, List<TCWebAPI.TerioServiceFile>>();
 
                     //移動対象フォルダの配下の全フォルダ取得
-                    List<TCWebAPI.AlravioServiceFolder> all_fromTSFolder_lst = new List<TCWebAPI.AlravioServiceFolder>();
+                    List<TCWebAPI.TerioServiceFolder> all_fromTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
                     String strEMSG = "";
-                    if (GetAPI_SearchFolder(ProjectID, fromFolID, WebAPI.AlravioFolder.WithRawData.ON, ref all_fromTSFolder_lst, ref strEMSG))
+                    if (GetAPI_SearchFolder(ProjectID, fromFolID, WebAPI.TerioFolder.WithRawData.ON, ref all_fromTSFolder_lst, ref strEMSG))
                     {
-                        TCWebAPI.AlravioServiceFolder fromBaseFol = all_fromTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Id == fromFolID; });
+                        TCWebAPI.TerioServiceFolder fromBaseFol = all_fromTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Id == fromFolID; });
                         if (fromBaseFol != null)
                         {
                             String fromBaseFolPath = fromBaseFol.Name;
@@ -400,7 +400,7 @@ internal partial class Class_fuc
                                 return false;
                             }
 
-                            foreach (TCWebAPI.AlravioServiceFolder all_fromTSFol in all_fromTSFolder_lst)
+                            foreach (TCWebAPI.TerioServiceFolder all_fromTSFol in all_fromTSFolder_lst)
                             {
                                 if (!fromFol)
                                 {
@@ -419,7 +419,7 @@ internal partial class Class_fuc
 
                                 //トラバースのフォルダに紐づく全ファイルの情報の取得
                                 String E_MSG3 = "";
-                                List<TCWebAPI.AlravioServiceFile> tmp_TSF_lst = new List<TCWebAPI.AlravioServiceFile>();
+                                List<TCWebAPI.TerioServiceFile> tmp_TSF_lst = new List<TCWebAPI.TerioServiceFile>();
                                 // Raw data is looked up by the folder's group and ID. The result
                                 // is stored by folder ID, so a repeated ID replaces the earlier
                                 // list.
@@ -452,16 +452,16 @@ internal partial class Class_fuc
                                 {
                                     bool exists_flg = false;//20191226 フォルダが存在する場合はフラグをtrue
                                     String dest_folID = "";//20191226 存在する場合はそのフォルダのIDを格納
-                                    TCWebAPI.AlravioServiceFolder existDestFolder = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name.ToLower() == dest_path.ToLower(); });//20191226
+                                    TCWebAPI.TerioServiceFolder existDestFolder = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name.ToLower() == dest_path.ToLower(); });//20191226
                                     if (existDestFolder != null)//20191226 フォルダが見つかった場合はコピー先フォルダが存在する場合のコピー処理(フォルダが存在しない場合はNull)
                                     {
                                         exists_flg = true;
                                         dest_folID = existDestFolder.Id;
 
                                         List<string> create_NewFolder_path_lst = new List<string>();
-                                        foreach (TCWebAPI.AlravioServiceFolder all_fromTSFol in all_fromTSFolder_lst)//20191226 コピー先フォルダ配下にドラッグアンドドロップされたフォルダが存在するかチェック
+                                        foreach (TCWebAPI.TerioServiceFolder all_fromTSFol in all_fromTSFolder_lst)//20191226 コピー先フォルダ配下にドラッグアンドドロップされたフォルダが存在するかチェック
                                         {
-                                            TCWebAPI.AlravioServiceFolder tmp_find = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name.ToLower() == all_fromTSFol.Name.ToLower(); });
+                                            TCWebAPI.TerioServiceFolder tmp_find = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name.ToLower() == all_fromTSFol.Name.ToLower(); });
                                             if (tmp_find == null)
                                             {
                                                 create_NewFolder_path_lst.Add(all_fromTSFol.Name);//20191226 新規フォルダ作成
@@ -469,21 +469,21 @@ internal partial class Class_fuc
                                         }
                                         if (create_NewFolder_path_lst.Count > 0) //20191226
                                         {
-                                            List<WebAPI.AlravioFolder> allT_Folder_lst = new List<WebAPI.AlravioFolder>();
+                                            List<WebAPI.TerioFolder> allT_Folder_lst = new List<WebAPI.TerioFolder>();
                                             String Id = "";
                                             Set_NewFolder(ProjectID, create_NewFolder_path_lst, ref allT_Folder_lst, true, ref Id, true);//20191226 配下のフォルダを丸ごと作成しておく
                                         }
                                     }
-                                    List<TCWebAPI.AlravioServiceFolder> new_folInfo_lst = new List<TCWebAPI.AlravioServiceFolder>();
+                                    List<TCWebAPI.TerioServiceFolder> new_folInfo_lst = new List<TCWebAPI.TerioServiceFolder>();
                                     String E_MSG4 = "";
                                     //フォルダのコピー処理 20191227 存在する場合としない場合で処理を分岐
                                     bool flg = false;
-                                    if (exists_flg) flg = GetAPI_SearchFolder(ProjectID, dest_folID, WebAPI.AlravioFolder.WithRawData.ON, ref new_folInfo_lst, ref E_MSG4);
+                                    if (exists_flg) flg = GetAPI_SearchFolder(ProjectID, dest_folID, WebAPI.TerioFolder.WithRawData.ON, ref new_folInfo_lst, ref E_MSG4);
                                     else
                                     {
                                         //新規フォルダを作成させる事で、転送で处理を変更（20220112）
                                         List<string> lstPath = new List<string>();
-                                        List<WebAPI.AlravioFolder> lstTFolder = new List<WebAPI.AlravioFolder>();
+                                        List<WebAPI.TerioFolder> lstTFolder = new List<WebAPI.TerioFolder>();
                                         foreach (var obj in all_fromTSFolder_lst)
                                         {
                                             lstPath.Add(obj.Name);
@@ -496,7 +496,7 @@ internal partial class Class_fuc
                                         flg = Set_NewFolder(ProjectID, lstPath, ref lstTFolder, true, ref E_MSG4, true);
                                         foreach (var obj in lstTFolder)
                                         {
-                                            new_folInfo_lst.Add(new TCWebAPI.AlravioServiceFolder(obj));
+                                            new_folInfo_lst.Add(new TCWebAPI.TerioServiceFolder(obj));
                                         }
                                     }
 
@@ -504,7 +504,7 @@ internal partial class Class_fuc
                                     {
                                         string err_msg = "";
                                         bool mv_ok = true;
-                                        foreach (TCWebAPI.AlravioServiceFolder tmpOldTsfol in all_fromTSFolder_lst)
+                                        foreach (TCWebAPI.TerioServiceFolder tmpOldTsfol in all_fromTSFolder_lst)
                                         {
                                             String of_id = tmpOldTsfol.Id;
                                             string oldfol_path = tmpOldTsfol.Name;
@@ -520,7 +520,7 @@ internal partial class Class_fuc
                                             //転送用パスを作成しファイル移動を行う
                                             //■■■□□□■■■□□□■■■□□□■■■□□□■■■□□□■■■□□□■■■□□□
 
-                                            TCWebAPI.AlravioServiceFolder tmp_NewFol = new_folInfo_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name == newFolder_path; });
+                                            TCWebAPI.TerioServiceFolder tmp_NewFol = new_folInfo_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name == newFolder_path; });
                                             String to_folID = "";
                                             if (tmp_NewFol != null)
                                             {
@@ -533,14 +533,14 @@ internal partial class Class_fuc
                                             List<string> to_folID_lst = new List<string>();
 
                                             //フォルダ単位でファイル情報を収集
-                                            foreach (KeyValuePair<String, List<TCWebAPI.AlravioServiceFile>> tmp in allTSFile_dic)
+                                            foreach (KeyValuePair<String, List<TCWebAPI.TerioServiceFile>> tmp in allTSFile_dic)
                                             {
                                                 // Only a folder with at least one file produces copy
                                                 // work. The four lists stay index-aligned, one entry
                                                 // per file.
                                                 if (tmp.Value.Count > 0 && tmp.Key == of_id)
                                                 {
-                                                    foreach (TCWebAPI.AlravioServiceFile tmpt in tmp.Value)
+                                                    foreach (TCWebAPI.TerioServiceFile tmpt in tmp.Value)
                                                     {
                                                         fileid_lst.Add(tmpt.ID.ToString());
                                                         fileName_lst.Add(tmpt.OrgName);
@@ -557,9 +557,9 @@ internal partial class Class_fuc
                                                 String E_MSG22 = "";
 
                                                 //コピー先フォルダに同名のファイルがあれば削除
-                                                foreach (TCWebAPI.AlravioServiceFolder new_tsFol in new_folInfo_lst)
+                                                foreach (TCWebAPI.TerioServiceFolder new_tsFol in new_folInfo_lst)
                                                 {
-                                                    List<TCWebAPI.AlravioServiceFile> dest_TSF_lst = new List<TCWebAPI.AlravioServiceFile>();
+                                                    List<TCWebAPI.TerioServiceFile> dest_TSF_lst = new List<TCWebAPI.TerioServiceFile>();
                                                     if (!GetAPI_FindRawData(ProjectID, null, new_tsFol.Id, ref dest_TSF_lst, ref E_MSG22))
                                                     {
                                                         mv_ok = false;
@@ -570,7 +570,7 @@ internal partial class Class_fuc
                                                     List<string> delID_lst = new List<string>();
                                                     for (int i = 0; i < fileid_lst.Count; i++)
                                                     {
-                                                        TCWebAPI.AlravioServiceFile same_TSF = dest_TSF_lst.Find(delegate (TCWebAPI.AlravioServiceFile x) { return fileName_lst[i] == x.OrgName; });
+                                                        TCWebAPI.TerioServiceFile same_TSF = dest_TSF_lst.Find(delegate (TCWebAPI.TerioServiceFile x) { return fileName_lst[i] == x.OrgName; });
                                                         if (same_TSF != null)
                                                         {
                                                             delID_lst.Add(same_TSF.ID.ToString());
@@ -579,11 +579,11 @@ internal partial class Class_fuc
 
                                                     if (delID_lst.Count > 0)
                                                     {
-                                                        List<WebAPI.AlravioRawData> delRawData_lst = new List<WebAPI.AlravioRawData>();
+                                                        List<WebAPI.TerioRawData> delRawData_lst = new List<WebAPI.TerioRawData>();
                                                         // The deletion happens before the copy, so if the
                                                         // copy below fails, the deleted files are already
                                                         // gone.
-                                                        if (!DeleteRawData(delID_lst, WebAPI.AlravioRawData.ManageMode.OFF, ref delRawData_lst, ref E_MSG22))
+                                                        if (!DeleteRawData(delID_lst, WebAPI.TerioRawData.ManageMode.OFF, ref delRawData_lst, ref E_MSG22))
                                                         {
                                                             mv_ok = false;
                                                             err_msg = E_MSG22;
@@ -599,7 +599,7 @@ internal partial class Class_fuc
                                                     break;
                                                 }
 
-                                                List<WebAPI.AlravioRawData> copyRawData_lst = new List<WebAPI.AlravioRawData>();
+                                                List<WebAPI.TerioRawData> copyRawData_lst = new List<WebAPI.TerioRawData>();
                                                 // All files of one source folder are copied in a
                                                 // single request. Each file carries its own source
                                                 // ID and target ID.
@@ -667,18 +667,18 @@ internal partial class Class_fuc
     /// <param name="NewPath"></param>
     /// <param name="errMsg"></param>
     /// <returns></returns>
-    public static bool Set_RenameFolder(String ProjectID, WebAPI.AlravioFolder folder, String NewPath, ref String errMsg)
+    public static bool Set_RenameFolder(String ProjectID, WebAPI.TerioFolder folder, String NewPath, ref String errMsg)
     {
         Boolean rtnBool = false;
         lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つの操作のみに限定
         {
-            List<TCWebAPI.AlravioServiceFolder> allTSFolder_lst = new List<TCWebAPI.AlravioServiceFolder>();
-            List<WebAPI.AlravioFolder> folder_p = new List<WebAPI.AlravioFolder>();   //20180322 Add
+            List<TCWebAPI.TerioServiceFolder> allTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
+            List<WebAPI.TerioFolder> folder_p = new List<WebAPI.TerioFolder>();   //20180322 Add
             string E_MSG = "";
             bool apiResult;
             // Delivery folders are renamed through their own API call, which fills folder_p. The
             // result is converted to service folders so both branches feed the same code below.
-            if (folder.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+            if (folder.Type == WebAPI.TerioFolder.FolderType.Delivery)
             {
                 var result = _WebApi.RenameDeliveryFolder(folder.Id, folder.Name, NewPath, folder_p);
                 if (result.IsError())
@@ -688,9 +688,9 @@ internal partial class Class_fuc
                 }
                 else
                 {
-                    foreach (WebAPI.AlravioFolder fol in folder_p)
+                    foreach (WebAPI.TerioFolder fol in folder_p)
                     {
-                        allTSFolder_lst.Add(new TCWebAPI.AlravioServiceFolder(fol));
+                        allTSFolder_lst.Add(new TCWebAPI.TerioServiceFolder(fol));
                     }
                     apiResult = true;
                 }
@@ -711,12 +711,12 @@ internal partial class Class_fuc
                 // and Substring throws ArgumentOutOfRangeException.
                 String from_parentPath = NewPath.Substring(0, NewPath.LastIndexOf("/"));
 
-                TCWebAPI.AlravioServiceFolder tmp_newDestFol = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name == dest_path; });
+                TCWebAPI.TerioServiceFolder tmp_newDestFol = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name == dest_path; });
                 if (tmp_newDestFol != null)
                 {
                     //移動したフォルダに紐づく全フォルダ情報を取得しローカル情報の更新
-                    List<WebAPI.AlravioFolder> all_Folder_lst = new List<WebAPI.AlravioFolder>();
-                    List<WebAPI.AlravioGroup> all_Group_lst = new List<WebAPI.AlravioGroup>();
+                    List<WebAPI.TerioFolder> all_Folder_lst = new List<WebAPI.TerioFolder>();
+                    List<WebAPI.TerioGroup> all_Group_lst = new List<WebAPI.TerioGroup>();
                     String E_MSG2 = "";
                     // The full folder list is fetched again, and entries under the parent path
                     // replace the cached ones. Nothing is returned as true unless both the renamed
@@ -725,16 +725,16 @@ internal partial class Class_fuc
                     {
                         // This is a plain prefix match with no trailing "/", so it also picks up
                         // other folders whose names begin with the parent path.
-                        List<WebAPI.AlravioFolder> upDateFolder_lst = all_Folder_lst.FindAll(delegate (WebAPI.AlravioFolder x) { return x.Name.StartsWith(from_parentPath); });
+                        List<WebAPI.TerioFolder> upDateFolder_lst = all_Folder_lst.FindAll(delegate (WebAPI.TerioFolder x) { return x.Name.StartsWith(from_parentPath); });
 
                         // Both the parent subtree and the new path's subtree are cleared before
                         // the fresh entries are added, so renamed folders are not listed twice
                         // under old and new names.
-                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.AlravioFolder x) { return x.Name == from_parentPath.Replace("\\", "/"); });
-                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.AlravioFolder x) { return x.Name.StartsWith(from_parentPath.Replace("\\", "/") + "/"); });
+                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.TerioFolder x) { return x.Name == from_parentPath.Replace("\\", "/"); });
+                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.TerioFolder x) { return x.Name.StartsWith(from_parentPath.Replace("\\", "/") + "/"); });
 
-                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.AlravioFolder x) { return x.Name == tmp_newDestFol.Name; });
-                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.AlravioFolder x) { return x.Name.StartsWith(tmp_newDestFol.Name + "/"); });
+                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.TerioFolder x) { return x.Name == tmp_newDestFol.Name; });
+                        localProject.TFolder_lst.RemoveAll(delegate (WebAPI.TerioFolder x) { return x.Name.StartsWith(tmp_newDestFol.Name + "/"); });
 
                         localProject.TFolder_lst.AddRange(upDateFolder_lst);
 
@@ -760,7 +760,7 @@ internal partial class Class_fuc
     {
         bool rtnbool = false;
         //指定フォルダ内に存在する全ファイルの取得
-        List<TCWebAPI.AlravioServiceFile> all_TSF_lst = new List<TCWebAPI.AlravioServiceFile>();
+        List<TCWebAPI.TerioServiceFile> all_TSF_lst = new List<TCWebAPI.TerioServiceFile>();
         String E_MSG2 = "";
         // true means the lookup worked, not that no duplicate was found. The duplicate result goes
         // into Exists_Flg.
@@ -775,7 +775,7 @@ internal partial class Class_fuc
                 {
                     // File names are compared ignoring case. The first hit is enough to stop the
                     // loop.
-                    TCWebAPI.AlravioServiceFile tmp_TSF = all_TSF_lst.Find(delegate (TCWebAPI.AlravioServiceFile x) { return x.OrgName.ToLower() == f_nm.ToLower(); });
+                    TCWebAPI.TerioServiceFile tmp_TSF = all_TSF_lst.Find(delegate (TCWebAPI.TerioServiceFile x) { return x.OrgName.ToLower() == f_nm.ToLower(); });
                     if (tmp_TSF != null)
                     {
                         Exists_Flg = true;
@@ -801,7 +801,7 @@ internal partial class Class_fuc
     /// <param name="Orverwrite_flg"></param>
     /// <param name="E_MSG"></param>
     /// <returns></returns>
-    public static Boolean Set_FolderOrverwrite(String ProjectID, List<TCWebAPI.AlravioServiceFolder> allTSFolder_lst, ref String new_AddName, Boolean Orverwrite_flg, ref String E_MSG)
+    public static Boolean Set_FolderOrverwrite(String ProjectID, List<TCWebAPI.TerioServiceFolder> allTSFolder_lst, ref String new_AddName, Boolean Orverwrite_flg, ref String E_MSG)
     {
         Boolean rtnBool = false;
         // With an empty folder list, this returns false and new_AddName is left as given.
@@ -822,7 +822,7 @@ internal partial class Class_fuc
                 //								C:/QAリスト/データ/source
                 string fol_path = new_AddName.Replace("\\", "/");
 
-                TCWebAPI.AlravioServiceFolder tmp_TSF = allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) { return x.Name.Replace("\\", "/").ToLower() == fol_path.ToLower(); });
+                TCWebAPI.TerioServiceFolder tmp_TSF = allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) { return x.Name.Replace("\\", "/").ToLower() == fol_path.ToLower(); });
                 if (tmp_TSF != null)
                 {
                     del_ID_lst.Add(tmp_TSF.Name); ;
@@ -860,13 +860,13 @@ internal partial class Class_fuc
     /// Returns true when the path is taken: either a case-insensitive match in the list, or the
     /// trash check does not report NoError. So any error from the trash call also counts as taken.
     /// </summary>
-    private static Boolean SearchAllTSFolderAndTrash(string ProjectID, List<TCWebAPI.AlravioServiceFolder> allTSFolder_lst, string new_AddName)
+    private static Boolean SearchAllTSFolderAndTrash(string ProjectID, List<TCWebAPI.TerioServiceFolder> allTSFolder_lst, string new_AddName)
     {
         var bLoop = true;//存在するかどうかを記録、true:存在する
         // "\" is turned into "/" so paths built on Windows match the stored names.
         string fol_path = new_AddName.Replace("\\", "/");//指定されたフォルダパスの作成
         //指定されたフォルダ名がアクティブに存在するか
-        if ((allTSFolder_lst.Find(delegate (TCWebAPI.AlravioServiceFolder x) //指定されたフォルダがアクティブフォルダに存在しないか確認 
+        if ((allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) //指定されたフォルダがアクティブフォルダに存在しないか確認 
              { return x.Name.Replace("\\", "/").ToLower() == fol_path.ToLower(); }) == null)
             && IsExistsFolderInTrashBox(ProjectID, fol_path).NoError())//指定されたフォルダがゴミ箱に存在しないか確認 
         {
@@ -888,7 +888,7 @@ internal partial class Class_fuc
     /// <param name="FolderID"></param>
     /// <param name="retTSFolder_lst"></param>
     /// <returns></returns>
-    public static bool GetAPI_SearchFolder(String ProjectID, String FolderID, WebAPI.AlravioFolder.WithRawData withRawData, ref List<TCWebAPI.AlravioServiceFolder> retTSFolder_lst, ref String E_MSG)
+    public static bool GetAPI_SearchFolder(String ProjectID, String FolderID, WebAPI.TerioFolder.WithRawData withRawData, ref List<TCWebAPI.TerioServiceFolder> retTSFolder_lst, ref String E_MSG)
     {
         Boolean rtnbool = false;
         // On success the results land in retTSFolder_lst, which the caller supplies. E_MSG is set
@@ -925,7 +925,7 @@ internal partial class Class_fuc
     /// <param name="ProjectID"></param>
     /// <param name="DelFolderID"></param>
     /// <returns></returns>
-    public static bool GetAPI_DeleteFolder(String ProjectID, String DelFolderID, ref List<TCWebAPI.AlravioServiceFolder> retTSFolder_lst, ref String E_MSG, bool delFlg)
+    public static bool GetAPI_DeleteFolder(String ProjectID, String DelFolderID, ref List<TCWebAPI.TerioServiceFolder> retTSFolder_lst, ref String E_MSG, bool delFlg)
     {
         Boolean rtnbool = false;
         // delFlg is passed through unchanged. E_MSG is set only on failure.
@@ -950,7 +950,7 @@ internal partial class Class_fuc
     /// <param name="destFolderPath"></param>
     /// <param name="retTSFolder_lst"></param>
     /// <returns></returns>
-    public static bool GetAPI_MoveFolder(String ProjectID, String fromFolderID, String destFolderPath, ref List<TCWebAPI.AlravioServiceFolder> retTSFolder_lst, ref String E_MSG, String fromFolderName = null, string fromFolderKana = null)
+    public static bool GetAPI_MoveFolder(String ProjectID, String fromFolderID, String destFolderPath, ref List<TCWebAPI.TerioServiceFolder> retTSFolder_lst, ref String E_MSG, String fromFolderName = null, string fromFolderKana = null)
     {
         Boolean rtnbool = false;
 
@@ -982,7 +982,7 @@ internal partial class Class_fuc
     /// <param name="destFolderPath"></param>
     /// <param name="retTSFolder_lst"></param>
     /// <returns></returns>
-    public static bool GetAPI_CopyFolder(String ProjectID, String fromFolderID, String destFolderPath, ref List<TCWebAPI.AlravioServiceFolder> retTSFolder_lst, ref String E_MSG)
+    public static bool GetAPI_CopyFolder(String ProjectID, String fromFolderID, String destFolderPath, ref List<TCWebAPI.TerioServiceFolder> retTSFolder_lst, ref String E_MSG)
     {
         Boolean rtnbool = false;
 
@@ -1089,9 +1089,9 @@ internal partial class Class_fuc
     /// 指定されたプロジェクトIDに紐づくフォルダリストを返却する処理
     /// </summary>
     /// <returns></returns>
-    public static List<WebAPI.AlravioFolder> GetFolder_lst()
+    public static List<WebAPI.TerioFolder> GetFolder_lst()
     {
-        List<WebAPI.AlravioFolder> retFolder_lst = new List<WebAPI.AlravioFolder>();
+        List<WebAPI.TerioFolder> retFolder_lst = new List<WebAPI.TerioFolder>();
         if (!string.IsNullOrEmpty(localProject.ProID))
         {
             // This returns the cached list itself, not a copy. The renaming below changes the
@@ -1115,9 +1115,9 @@ internal partial class Class_fuc
     /// 指定されたプロジェクトIDに紐づくグループリストを返却する処理
     /// </summary>
     /// <returns></returns>
-    public static List<WebAPI.AlravioGroup> GetGroup_lst()
+    public static List<WebAPI.TerioGroup> GetGroup_lst()
     {
-        List<WebAPI.AlravioGroup> retGroup_lst = new List<WebAPI.AlravioGroup>();
+        List<WebAPI.TerioGroup> retGroup_lst = new List<WebAPI.TerioGroup>();
         if (!string.IsNullOrEmpty(localProject.ProID))
         {
             // This returns the cached list itself, so changes made by the caller affect the cache.

@@ -92,7 +92,7 @@ namespace BMPCanvas
             // only after the await below.
             fol_preview.PdfViewData.Instance.PhotoDownloadCompletion = false;
           
-            string tempPath = System.IO.Path.Combine(Class_info.GetAlravioTempFolder(), "jpeg");
+            string tempPath = System.IO.Path.Combine(Class_info.GetTerioTempFolder(), "jpeg");
 
             List<PhotoFile> photoList = new List<PhotoFile>();
             // GetPhotoList fills photoList for this project and file, using the jpeg subfolder of

@@ -3707,7 +3707,7 @@ namespace BelvoZo
         /// <summary>
         /// Only personal layers ("0") get the display names of their authors.
         /// </summary>
-        public void UpadateLayerAuthorName(List<TCWebAPI.AlravioUser> authors)
+        public void UpadateLayerAuthorName(List<TCWebAPI.TerioUser> authors)
         {
             foreach (var author in authors)
             {

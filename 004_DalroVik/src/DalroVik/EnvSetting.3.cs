@@ -664,7 +664,7 @@ namespace DalroVik
 
 				if (saveDialog.ShowDialog(this) == DialogResult.OK)
 				{
-					string templatePath = Path.Combine(Class_info.AlravioCloudFolder(), "PhotoAlbumTemplate.xlsx");
+					string templatePath = Path.Combine(Class_info.TerioCloudFolder(), "PhotoAlbumTemplate.xlsx");
 					// When the old template file does not exist, the export silently does nothing
 					// after the save dialog closes.
 					if (File.Exists(templatePath))

@@ -148,8 +148,8 @@ namespace DalroVik
             // Per project, files are deleted first, then users are removed from its delivery
             // folders, then the folders are deleted, then the project is set to NotUse. The first
             // error shows a message and stops; projects already handled stay changed.
-            List<WebAPI.AlravioProject> projects = new List<WebAPI.AlravioProject>();
-            List<TCWebAPI.AlravioUser> contractorIdList = new List<TCWebAPI.AlravioUser>();
+            List<WebAPI.TerioProject> projects = new List<WebAPI.TerioProject>();
+            List<TCWebAPI.TerioUser> contractorIdList = new List<TCWebAPI.TerioUser>();
 
             // 全ユーザーを求める
             webApiRetern = Class_fuc._WebApi.GetAllUser(contractorIdList);
@@ -162,7 +162,7 @@ namespace DalroVik
             }
 
             // 配送フォルダのプロジェクトの情報を求める
-            webApiRetern = Class_fuc._WebApi.GetProjectNameList(WebAPI.AlravioProject.IsEnableDeliveryFolderType.Use, projects);
+            webApiRetern = Class_fuc._WebApi.GetProjectNameList(WebAPI.TerioProject.IsEnableDeliveryFolderType.Use, projects);
             if (webApiRetern.IsError())
             {
                 string err_mes = Properties.Resources.err_GetProjectInfo + "(" + webApiRetern.RetCode.ToString() + ")";
@@ -170,12 +170,12 @@ namespace DalroVik
                 MessageBox.Show(this, err_mes, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
-            foreach (WebAPI.AlravioProject pro in projects)
+            foreach (WebAPI.TerioProject pro in projects)
             {
                 // プロジェクトのファイルを求める
-                List<WebAPI.AlravioRawData> allFileList = new List<WebAPI.AlravioRawData>();
+                List<WebAPI.TerioRawData> allFileList = new List<WebAPI.TerioRawData>();
 
-                webApiRetern = Class_fuc._WebApi.GetRawData(pro.Id, null, null, null, WebAPI.AlravioRawData.ManageMode.ON, allFileList);
+                webApiRetern = Class_fuc._WebApi.GetRawData(pro.Id, null, null, null, WebAPI.TerioRawData.ManageMode.ON, allFileList);
                 if (webApiRetern.IsError())
                 {
                     string err_mes = Properties.Resources.err_GetFileList + "(" + webApiRetern.RetCode.ToString() + ")";
@@ -188,8 +188,8 @@ namespace DalroVik
                 if (allFileList.Count > 0)
                 {
                     // ファイルを削除する
-                    List<string> strId = WebAPI.AlravioRawData.GetRawDataIdList(allFileList);
-                    webApiRetern = Class_fuc._WebApi.DeleteRawData(strId, WebAPI.AlravioRawData.ManageMode.ON, allFileList);
+                    List<string> strId = WebAPI.TerioRawData.GetRawDataIdList(allFileList);
+                    webApiRetern = Class_fuc._WebApi.DeleteRawData(strId, WebAPI.TerioRawData.ManageMode.ON, allFileList);
                     if (webApiRetern.IsError())
                     {
                         string err_mes = Properties.Resources.err_DeleteFile + "(" + webApiRetern.RetCode.ToString() + ")";
@@ -200,8 +200,8 @@ namespace DalroVik
                 }
 
                 // プロジェクトのフォルダを求める
-                List<WebAPI.AlravioFolder> delFolders = new List<WebAPI.AlravioFolder>();
-                webApiRetern = Class_fuc._WebApi.SearchFolderRoot(pro.Id, WebAPI.AlravioFolder.WithRawData.ON, delFolders);
+                List<WebAPI.TerioFolder> delFolders = new List<WebAPI.TerioFolder>();
+                webApiRetern = Class_fuc._WebApi.SearchFolderRoot(pro.Id, WebAPI.TerioFolder.WithRawData.ON, delFolders);
                 if (webApiRetern.IsError())
                 {
                     string err_mes = Properties.Resources.err_GetGroupList + "(" + webApiRetern.RetCode.ToString() + ")";
@@ -210,17 +210,17 @@ namespace DalroVik
                     return false;
                 }
                 // Only delivery-type folders are kept for member removal and deletion.
-                delFolders.RemoveAll(x => x.Type != WebAPI.AlravioFolder.FolderType.Delivery);
+                delFolders.RemoveAll(x => x.Type != WebAPI.TerioFolder.FolderType.Delivery);
                 if (delFolders.Count > 0)
                 {
                     // 配送フォルダユーザを削除する
-                    foreach (TCWebAPI.AlravioUser user in contractorIdList)
+                    foreach (TCWebAPI.TerioUser user in contractorIdList)
                     {
                         // Picks the delivery folders whose GroupId is one of this user's groups.
-                        List<WebAPI.AlravioFolder> fd = delFolders.FindAll(x => user.GroupId.Any(y => x.Type == WebAPI.AlravioFolder.FolderType.Delivery && y == x.GroupId));
+                        List<WebAPI.TerioFolder> fd = delFolders.FindAll(x => user.GroupId.Any(y => x.Type == WebAPI.TerioFolder.FolderType.Delivery && y == x.GroupId));
                         if (fd != null)
                         {
-                            foreach (WebAPI.AlravioFolder folder in fd)
+                            foreach (WebAPI.TerioFolder folder in fd)
                             {
                                 webApiRetern = Class_fuc._WebApi.DeleteFolderMember(folder.GroupId, user.ContractorId, null);
                                 if (webApiRetern.IsError())
@@ -240,11 +240,11 @@ namespace DalroVik
                     }
 
                     // 配送フォルダを削除する
-                    List<string> strGroupId = WebAPI.AlravioFolder.GetGroupIdList(delFolders);
+                    List<string> strGroupId = WebAPI.TerioFolder.GetGroupIdList(delFolders);
                     if (strGroupId.Count > 0)
                     {
                         // Folders are deleted only after their members were removed above.
-                        webApiRetern = Class_fuc._WebApi.DeleteDeliveryFolder(strGroupId, (List<WebAPI.AlravioFolder>)null);
+                        webApiRetern = Class_fuc._WebApi.DeleteDeliveryFolder(strGroupId, (List<WebAPI.TerioFolder>)null);
                         if (webApiRetern.IsError())
                         {
                             string err_mes = Properties.Resources.err_DeleteDeliveryFolfer + "(" + webApiRetern.RetCode.ToString() + ")";
@@ -256,7 +256,7 @@ namespace DalroVik
                 }
 
                 // プロジェクトの配送フォルダを不使用へ更新する
-                webApiRetern = Class_fuc._WebApi.ModifyProject(pro.Id, pro.Name, pro.Kana, (int)pro.MaxStorageM, pro.MaxUserNumber, WebAPI.AlravioProject.IsEnableDeliveryFolderType.NotUse, 0, null);
+                webApiRetern = Class_fuc._WebApi.ModifyProject(pro.Id, pro.Name, pro.Kana, (int)pro.MaxStorageM, pro.MaxUserNumber, WebAPI.TerioProject.IsEnableDeliveryFolderType.NotUse, 0, null);
                 // Every listed project is set to NotUse, even one with no delivery folders left to
                 // delete.
                 if (webApiRetern.IsError())

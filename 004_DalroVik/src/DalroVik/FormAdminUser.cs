@@ -31,14 +31,14 @@ namespace DalroVik
         /// All users of the domain. Tree nodes hold the same user objects in TreeData.UserList, so
         /// a change to a user shows in both places.
         /// </summary>
-        public List<AlravioUser> _userList = new List<AlravioUser>();
-        private List<AlravioUser> _searchResult = new List<AlravioUser>();
+        public List<TerioUser> _userList = new List<TerioUser>();
+        private List<TerioUser> _searchResult = new List<TerioUser>();
 
-        public List<AlravioSection> _sectionList = new List<AlravioSection>();
+        public List<TerioSection> _sectionList = new List<TerioSection>();
 
-        public List<AlravioGroup> _groupList = new List<AlravioGroup>();
+        public List<TerioGroup> _groupList = new List<TerioGroup>();
 
-        public List<AlravioProject> _prjList = new List<AlravioProject>();
+        public List<TerioProject> _prjList = new List<TerioProject>();
 
         private bool _redrawUserListView = true;
 
@@ -198,15 +198,15 @@ namespace DalroVik
             // with new instances, so any holder of the old lists has to be given the new ones.
             // Users are read before sections because GetAlravioSection clears SectionIDs that
             // point at no section.
-            _prjList = new List<AlravioProject>();
-            _userList = new List<AlravioUser>();
+            _prjList = new List<TerioProject>();
+            _userList = new List<TerioUser>();
             GetAlravioUser();
-            _sectionList = new List<AlravioSection>();
+            _sectionList = new List<TerioSection>();
             GetAlravioSection();
 
             // Inserted after GetAlravioSection has run, so the stale-SectionID check there is made
             // only against sections read from the server.
-            _sectionList.Insert(0, new AlravioSection { });
+            _sectionList.Insert(0, new TerioSection { });
             MakeTree();
             ShowID();
         }
@@ -235,7 +235,7 @@ namespace DalroVik
             {
                 return;
             }
-            foreach (AlravioUser user in _userList)
+            foreach (TerioUser user in _userList)
             {
                 // A user without a login ID is given no section.
                 if (string.IsNullOrEmpty(user.Id))
@@ -244,7 +244,7 @@ namespace DalroVik
                 }
             }
 
-            var lastLoginList = new List<AlravioUser>();
+            var lastLoginList = new List<TerioUser>();
             // The last sign-in is optional. If this call fails, LastSignIn stays as GetAllUser
             // returned it.
             if (_webApi.GetUserLastSignIn("", lastLoginList).NoError())
@@ -316,7 +316,7 @@ namespace DalroVik
             {
                 return;
             }
-            foreach (AlravioSection sect in _sectionList)
+            foreach (TerioSection sect in _sectionList)
             {
                 // Null Ids become empty strings. MakeTree compares Id with "", and
                 // UpdateSectionNode calls Id.Trim().
@@ -331,9 +331,9 @@ namespace DalroVik
             }
             // Users whose SectionID names no existing section are reset to "", the same as users
             // without a section.
-            foreach (AlravioUser user in _userList)
+            foreach (TerioUser user in _userList)
             {
-                if (!string.IsNullOrEmpty(user.SectionID) && _sectionList.Find(delegate (AlravioSection x) { return x.Id == user.SectionID; }) == null)
+                if (!string.IsNullOrEmpty(user.SectionID) && _sectionList.Find(delegate (TerioSection x) { return x.Id == user.SectionID; }) == null)
                 {
                     user.SectionID = "";
                 }
@@ -476,7 +476,7 @@ namespace DalroVik
         //--------------------------------------------------------------------------------
         private bool CheckGroupNameOverlap(string name)
         {
-            if (_sectionList.Find(delegate (AlravioSection x) { return x.Name == name; }) == null)
+            if (_sectionList.Find(delegate (TerioSection x) { return x.Name == name; }) == null)
             {
                 return (false);
             }
@@ -527,14 +527,14 @@ namespace DalroVik
                 }
                 AddMode = false;
 
-                AlravioSection section = new AlravioSection();
+                TerioSection section = new TerioSection();
 
                 // Duplicates are compared on the full path, so the same label may exist under
                 // different parents.
                 section.Name = GetSectionFullPath(treeViewSection.SelectedNode, sectName);
 
                 //同名があるかサーチ
-                var list = _sectionList.Find(delegate (AlravioSection x) { return x.Name == section.Name; });
+                var list = _sectionList.Find(delegate (TerioSection x) { return x.Name == section.Name; });
                 if (list != null)
                 {
                     //同名がヒットしたら・・・
@@ -548,7 +548,7 @@ namespace DalroVik
                 // Lets the wait cursor paint before the blocking server call.
                 Application.DoEvents();
 
-                List<AlravioSection> newList = new List<AlravioSection>();
+                List<TerioSection> newList = new List<TerioSection>();
 
                 WebApiRetern ret = _webApi.CreateSection(section.Name, "", "", newList);
 
@@ -601,14 +601,14 @@ namespace DalroVik
                 TreeData td = (TreeData)treeViewSection.SelectedNode.Tag;
 
                 //同名の判定を行うリストから&編集中のName除外
-                var checklist = new List<AlravioSection>(_sectionList);
+                var checklist = new List<TerioSection>(_sectionList);
                 // The edited section is left out of the copy, so keeping its own name does not
                 // count as a duplicate.
                 checklist.Remove(td.Section);
 
                 td.Section.Name = GetSectionFullPath(treeViewSection.SelectedNode, e.Label);
 
-                var list = checklist.Find(delegate (AlravioSection x) { return x.Name == td.Section.Name; });
+                var list = checklist.Find(delegate (TerioSection x) { return x.Name == td.Section.Name; });
                 if (list != null)
                 {
                     //同名がヒットしたら・・・
@@ -702,7 +702,7 @@ namespace DalroVik
                     try
                     {
 
-                        List<AlravioUser> deleteUser = new List<AlravioUser>();
+                        List<TerioUser> deleteUser = new List<TerioUser>();
                         List<string> deleteSection = new List<string>();
 
                         // Collects every section and user below the selected node, the node itself
@@ -713,7 +713,7 @@ namespace DalroVik
                         bool proMenberFlag = false;
                         // Deletion is refused as a whole if any user in the subtree belongs to a
                         // project.
-                        foreach (AlravioUser user in deleteUser)
+                        foreach (TerioUser user in deleteUser)
                         {
                             if ((user.ProjectID.Count()) != 0)
                             {
@@ -737,7 +737,7 @@ namespace DalroVik
                         // Users are sent in batches of 100, so 250 users give calls of 100, 100
                         // and 50. A failed batch stops the operation, and batches already sent
                         // stay deleted.
-                        foreach (AlravioUser delete_user in deleteUser)
+                        foreach (TerioUser delete_user in deleteUser)
                         {
                             contractorIds.Add(delete_user.ContractorId);
                             loginIds.Add(delete_user.Id);
@@ -797,7 +797,7 @@ namespace DalroVik
         //--------------------------------------------------
         //  削除対象のユーザ、部署を列挙する
         //--------------------------------------------------
-        private void ListupDeleteObject(TreeNode node, List<AlravioUser> deleteUser, List<string> deleteSection)
+        private void ListupDeleteObject(TreeNode node, List<TerioUser> deleteUser, List<string> deleteSection)
         {
             // Children come first, so a child's section id is listed before its parent's. Example:
             // for "Tokyo" with child "Sales" the order is Sales, then Tokyo.
@@ -809,7 +809,7 @@ namespace DalroVik
 
             deleteSection.Add(td.Section.Id);
 
-            foreach (AlravioUser user in td.UserList)
+            foreach (TerioUser user in td.UserList)
             {
                 deleteUser.Add(user);
             }
@@ -855,7 +855,7 @@ namespace DalroVik
         //--------------------------------------------------
         //  ListViewItemの設定
         //--------------------------------------------------
-        private void SetListViewItem(AlravioUser user, ListViewItem item)
+        private void SetListViewItem(TerioUser user, ListViewItem item)
         {
             // Also used to refresh an existing item, so old subitems are cleared first. Subitems
             // must follow the column order and _colTitles. The kana cell is added only when the
@@ -997,7 +997,7 @@ namespace DalroVik
             {
                 ListViewItem item = listViewUser.SelectedItems[0];
                 userDetail.labelSection.Text = toolStripLabelName.Text;
-                userDetail.User = (AlravioUser)listViewUser.SelectedItems[0].Tag;
+                userDetail.User = (TerioUser)listViewUser.SelectedItems[0].Tag;
                 // Partner status is decided by AvailableProjectId, as in SetListViewItem.
                 if (userDetail.User.AvailableProjectId.Count > 0)
                 {
@@ -1028,9 +1028,9 @@ namespace DalroVik
                     userEditProgress.Title = Properties.Resources.ApplicationTitle;
                     userEditProgress.Message = Properties.Resources.DuringEditUser;
                     // Looked up by ContractorId, which stays the same when the login ID changes.
-                    AlravioUser user = _userList.Find(x => { return x.ContractorId == userDetail.User.ContractorId; });
+                    TerioUser user = _userList.Find(x => { return x.ContractorId == userDetail.User.ContractorId; });
 
-                    var getList = new List<AlravioUser>();
+                    var getList = new List<TerioUser>();
                     if (WebApi.IsApiResultError(_webApi.GetUserByLoginId(userDetail.User.Id, getList)))
                     {
                         return;
@@ -1055,19 +1055,19 @@ namespace DalroVik
                     {
                         // In each project, the group and the admin folder whose name equals the
                         // old login ID are renamed to the new ID.
-                        List<AlravioProject> projectList = new List<AlravioProject>();
+                        List<TerioProject> projectList = new List<TerioProject>();
                         if (WebApi.IsApiResultError(_webApi.GetProject(projectList)))
                         {
                             return;
                         }
-                        List<AlravioGroup> groupList = new List<AlravioGroup>();
-                        List<AlravioFolder> folderList = new List<AlravioFolder>();
+                        List<TerioGroup> groupList = new List<TerioGroup>();
+                        List<TerioFolder> folderList = new List<TerioFolder>();
 
-                        foreach (AlravioProject c in projectList)
+                        foreach (TerioProject c in projectList)
                         {
                             groupList.Clear();
                             _webApi.GetGroupInProject(c.Id, "", oldId, "", groupList);
-                            AlravioGroup grp = groupList.Find(y => { return y.Name == oldId; });
+                            TerioGroup grp = groupList.Find(y => { return y.Name == oldId; });
                             if (grp != null)
                             {
                                 _webApi.ModifyGroup(c.Id, grp.Id, user.Id, "", "", groupList);
@@ -1075,7 +1075,7 @@ namespace DalroVik
 
                             folderList.Clear();
                             _webApi.GetAdminFolder(c.Id, "", oldId, "", folderList);
-                            AlravioFolder folder = folderList.Find(y => { return y.Name == oldId; });
+                            TerioFolder folder = folderList.Find(y => { return y.Name == oldId; });
                             if (folder != null)
                             {
                                 _webApi.ModifyFolder(c.Id, folder.Id, user.Id, "", "", folder.IsPersonal, user.Id, folderList);
@@ -1109,7 +1109,7 @@ namespace DalroVik
         //
         // ユーザーの GruopID, ProjectID を 削除対象に修正する。
         //
-        private bool RepareUserTable(AlravioUser user_)
+        private bool RepareUserTable(TerioUser user_)
         {
             // まだ存在しないプロジェクトを除外する
             for (int i = (user_.ProjectID.Count() - 1); i >= 0; i--)
@@ -1131,7 +1131,7 @@ namespace DalroVik
             // 所定するグループを取得
             foreach (var prj in _prjList)
             {
-                List<AlravioGroup> grpList = new List<AlravioGroup>();
+                List<TerioGroup> grpList = new List<TerioGroup>();
                 if (WebApi.IsApiResultError(_webApi.GetGroupInProject(prj.Id,grpList)))
                 {
                     return false;
@@ -1171,7 +1171,7 @@ namespace DalroVik
                 {
                     // The whole selection is checked before anything is deleted. The signed-in
                     // user aborts the operation; project members only raise a warning.
-                    var user_ = (AlravioUser)item.Tag;
+                    var user_ = (TerioUser)item.Tag;
                     if ((user_.ProjectID.Count()) != 0)
                     {
                         haveProjectMember = true;
@@ -1229,7 +1229,7 @@ namespace DalroVik
 
                         progress.Message = string.Format("{0} {1}/{2}", Properties.Resources.DuringDeleteUser, n, max);
 
-                        AlravioUser user = (AlravioUser)item.Tag;
+                        TerioUser user = (TerioUser)item.Tag;
 
                         #region 所属プロジェクトからユーザーを削除する
                         // For each project, the user's admin folder and shared group are read
@@ -1239,7 +1239,7 @@ namespace DalroVik
                         foreach (var prjId in user.ProjectID)
                         {
                             // 存在するフォルダの一覧を取得する
-                            List<AlravioFolder> adminFolders = new List<AlravioFolder>();
+                            List<TerioFolder> adminFolders = new List<TerioFolder>();
                             WebApiRetern ret = _webApi.GetAdminFolder(prjId, adminFolders);
                             if (ret.IsError())
                             {
@@ -1251,14 +1251,14 @@ namespace DalroVik
                                 continue;
                             }
 
-                            AlravioFolder findFolder = null;
+                            TerioFolder findFolder = null;
                             if ((adminFolders.Count()) > 0)
                             {
                                 findFolder = adminFolders.Find(f => f.Name == user.Id);
                             }
 
                             // 存在するグループの一覧を取得する
-                            List<AlravioGroup> sharedGroup = new List<AlravioGroup>();
+                            List<TerioGroup> sharedGroup = new List<TerioGroup>();
                             ret = _webApi.GetGroupInProject(prjId, null, user.Id, null, sharedGroup);
                             if (ret.IsError())
                             {
@@ -1270,7 +1270,7 @@ namespace DalroVik
                                 continue;
                             }
 
-                            AlravioGroup findGroup = null;
+                            TerioGroup findGroup = null;
                             if ((sharedGroup.Count()) > 0)
                             {
                                 findGroup = sharedGroup.Find(g => g.Name == user.Id);
@@ -1562,7 +1562,7 @@ namespace DalroVik
             // When order is false, the node's users are listed in reverse.
             if (order)
             {
-                foreach (AlravioUser user in td.UserList)
+                foreach (TerioUser user in td.UserList)
                 {
                     ListViewItem item = new ListViewItem();
                     SetListViewItem(user, item);
@@ -1667,7 +1667,7 @@ namespace DalroVik
             treeViewSection.Sorted = true;
 
             TreeNode rootNode = treeViewSection.Nodes.Add(_webApi.DomainName);
-            foreach (AlravioSection section in _sectionList)
+            foreach (TerioSection section in _sectionList)
             {
                 if (section.Id == "")
                 {
@@ -1713,7 +1713,7 @@ namespace DalroVik
             treeViewSection.SelectedNode = rootNode;
         }
 
-        public void CreateNode(AlravioSection section, ref TreeNode parentNode)
+        public void CreateNode(TerioSection section, ref TreeNode parentNode)
         {
             string[] node = section.Name.Split('/');
             if (node.Length > 0)
@@ -1744,14 +1744,14 @@ namespace DalroVik
             // Nodes are matched to sections by the full-path Name, and a node without a match gets
             // no TreeData. Users are matched by SectionID ignoring surrounding spaces and linked
             // back through Tnode.
-            AlravioSection findSection = _sectionList.Find(x => { return x.Name == node.Name; });
+            TerioSection findSection = _sectionList.Find(x => { return x.Name == node.Name; });
 
             if (findSection != null)
             {
                 RefSectionList(node, findSection);
 
                 TreeData td = (TreeData)node.Tag;
-                foreach (AlravioUser user in _userList.Where(p => { return p.SectionID.Trim() == findSection.Id.Trim(); }))
+                foreach (TerioUser user in _userList.Where(p => { return p.SectionID.Trim() == findSection.Id.Trim(); }))
                 {
                     td.UserList.Add(user);
                     user.Tnode = node;
@@ -1762,7 +1762,7 @@ namespace DalroVik
         //-------------------------------------------------------------
         //  リスト情報を新しく登録
         //-------------------------------------------------------------
-        private void RefSectionList(TreeNode node, AlravioSection section)
+        private void RefSectionList(TreeNode node, TerioSection section)
         {
             // Gives the node fresh TreeData with an empty user list and links node and section
             // both ways.
@@ -1830,7 +1830,7 @@ namespace DalroVik
             for (int i = listViewUser.SelectedItems.Count - 1; i >= 0; i--)
             {
                 ListViewItem item = listViewUser.SelectedItems[i];
-                AlravioUser user = (AlravioUser)item.Tag;
+                TerioUser user = (TerioUser)item.Tag;
 
                 string oldsection = user.SectionID;
 
@@ -1840,7 +1840,7 @@ namespace DalroVik
                 WebApiRetern ret;
 
                 // ユーザ編集APIでセクションも修正する
-                List<AlravioUser> responseUsers = new List<AlravioUser>();
+                List<TerioUser> responseUsers = new List<TerioUser>();
                 this.Cursor = Cursors.WaitCursor;
                 Application.DoEvents();
 
@@ -1978,7 +1978,7 @@ namespace DalroVik
                         buff += "\"" +Properties.Resources.csv_item_AffiliationProject + " \"";
                         sw.WriteLine(buff);
 
-                        foreach (AlravioUser user in _userList)
+                        foreach (TerioUser user in _userList)
                         {
                             // Quotes inside the text are doubled, as CSV expects.
                             buff = "\"" + user.Id.Replace("\"", "\"\"") + "\",";
@@ -1989,7 +1989,7 @@ namespace DalroVik
                             buff += "\"" + user.Post + "\",";
                             // Authorities are joined with commas inside one quoted field.
                             buff += "\"" + string.Join(",", user.Authority) + "\",";
-                            AlravioSection tempSection = _sectionList.Find(z => { return z.Id == user.SectionID; });
+                            TerioSection tempSection = _sectionList.Find(z => { return z.Id == user.SectionID; });
                             if (tempSection != null)
                             {
                                 buff += "\"" + tempSection.Name.Replace("\"", "\"\"") + "\",";
@@ -2252,7 +2252,7 @@ namespace DalroVik
 
                 // All given criteria must hold. Text fields match as case-insensitive substrings
                 // of the trimmed input.
-                foreach (AlravioUser user in _userList)
+                foreach (TerioUser user in _userList)
                 {
                     bool target = true;
                     if (_searchForm.textBoxId.Text.Trim() != "")
@@ -2312,7 +2312,7 @@ namespace DalroVik
 
                 // 検索結果を表示
                 listViewSearchResult.Items.Clear();
-                foreach (AlravioUser user in _searchResult)
+                foreach (TerioUser user in _searchResult)
                 {
                     ListViewItem item = new ListViewItem();
                     SetListViewItem(user, item);
@@ -2434,7 +2434,7 @@ namespace DalroVik
         private void listViewSearchResult_Click(object sender, EventArgs e)
         {
             // セクションを飛ばして開く
-            AlravioUser user = listViewSearchResult.SelectedItems[0].Tag as AlravioUser;
+            TerioUser user = listViewSearchResult.SelectedItems[0].Tag as TerioUser;
             TreeNode targetNode = null;
             // An empty SectionID opens the root node.
             if (user.SectionID != "")
@@ -2452,7 +2452,7 @@ namespace DalroVik
 
             foreach (ListViewItem item in listViewUser.Items)
             {
-                var us = item.Tag as AlravioUser;
+                var us = item.Tag as TerioUser;
                 if (us.Id == user.Id)
                 {
                     item.Selected = true;

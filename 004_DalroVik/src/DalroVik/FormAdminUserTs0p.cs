@@ -14,9 +14,9 @@ namespace DalroVik
 	public class FormAdminUserTs0p : Form
 	{
 		private SearchUser _searchForm;
-		private List<AlravioUser> _userList;
+		private List<TerioUser> _userList;
 
-		public List<AlravioUser> AllUserList;
+		public List<TerioUser> AllUserList;
 		public bool Changed
 		{
 			get;
@@ -24,14 +24,14 @@ namespace DalroVik
 		}
 		private bool _redrawUserListView = true;
 
-		public List<AlravioUser> UserList 
+		public List<TerioUser> UserList 
 		{
 			set
 			{
 				_userList = value;
 			}
 		}
-		private List<AlravioUser> _searchResult = new List<AlravioUser>();
+		private List<TerioUser> _searchResult = new List<TerioUser>();
 		private int _accountMax;
 		private int _accountUsed;
 		private int _projectAvailbleCount;
@@ -53,8 +53,8 @@ namespace DalroVik
 				_webApi = value;
 			}
 		}
-		private AlravioProject _project;
-		public AlravioProject Project
+		private TerioProject _project;
+		public TerioProject Project
 		{
 			set
 			{
@@ -62,8 +62,8 @@ namespace DalroVik
 			}
 		}
 
-		private List<AlravioProject> _projectList;
-		public List<AlravioProject> ProjectList
+		private List<TerioProject> _projectList;
+		public List<TerioProject> ProjectList
 		{
 			set
 			{
@@ -71,12 +71,12 @@ namespace DalroVik
 			}
 		}
 
-		public List<AlravioGroup> _groupList = new List<AlravioGroup>();
+		public List<TerioGroup> _groupList = new List<TerioGroup>();
 		
 		public TreeNode TreeViewProjectTopNode;
 		public ListView.ListViewItemCollection ListViewPrjUserList;
 		public AddProjectDelegate AddProject;
-		public delegate void AddProjectDelegate(List<AlravioUser> userList);
+		public delegate void AddProjectDelegate(List<TerioUser> userList);
 
 		public FormAdminUserTs0p()
 		{
@@ -171,7 +171,7 @@ namespace DalroVik
 		{
 			// Replaces _userList with a new list, so a list assigned through UserList is no longer
 			// shared.
-			_userList = new List<AlravioUser>();
+			_userList = new List<TerioUser>();
 			GetAlravioUser();
 
 			ShowID();	//利用者ID作成数を表示する
@@ -240,7 +240,7 @@ namespace DalroVik
 			return title.Substring(0, title.Length - " / ".Length);
 		}
 
-		private void SetListViewItem(AlravioUser user, ListViewItem item)
+		private void SetListViewItem(TerioUser user, ListViewItem item)
 		{
 			item.SubItems.Clear();
 			item.Text = user.Id.Trim();
@@ -303,7 +303,7 @@ namespace DalroVik
 			// パートナーユーザー上限数を超えることは出来ない
 			if (!int.TryParse(_webApi.Domain.partnerUserLimit, out maxId))
 			{
-				foreach (AlravioProject prj in _projectList)
+				foreach (TerioProject prj in _projectList)
 				{
 					if (prj.MaxUserNumber > maxId)
 					{
@@ -394,7 +394,7 @@ namespace DalroVik
 				// used. The list is then redrawn with the current sort.
 				if ( MessageBox.Show( this , Properties.Resources.msg_NewUserAdd2Project, Properties.Resources.ApplicationTitle , MessageBoxButtons.YesNo , MessageBoxIcon.Question ) == DialogResult.Yes )
 				{
-					var l = new List<AlravioUser>() { dlg.User };
+					var l = new List<TerioUser>() { dlg.User };
 					AddProject( l );
 
 					if (sortCol == -1)
@@ -433,7 +433,7 @@ namespace DalroVik
 				dlg.IsPartner = true;
 				var item = listViewUser.SelectedItems[0];
 				dlg.labelSection.Text = toolStripLabelName.Text;
-				dlg.User = listViewUser.SelectedItems[0].Tag as AlravioUser;
+				dlg.User = listViewUser.SelectedItems[0].Tag as TerioUser;
 				dlg.UserList = _userList;
 				dlg.ProjectList = _projectList;
 				dlg.WebApi = _webApi;
@@ -455,7 +455,7 @@ namespace DalroVik
 					// edited.
 					var oldUser = _userList.Find(x => x.ContractorId == dlg.User.ContractorId);
 
-					List<AlravioUser> retList = new List<AlravioUser>();
+					List<TerioUser> retList = new List<TerioUser>();
 					WebApiRetern webRet = _webApi.ModifyUser(dlg.User,retList);
 					if (WebApi.IsApiResultError(webRet))
 					{
@@ -491,14 +491,14 @@ namespace DalroVik
 					// checked.
 					if (oldUser.Id != oldId)
 					{
-						var projectList = new List<AlravioProject>();
+						var projectList = new List<TerioProject>();
 						webRet = _webApi.GetProject(projectList);
 						if (WebApi.IsApiResultError(webRet))
 						{
 							return;
 						}
-						var groupList = new List<AlravioGroup>();
-						var userList = new List<AlravioFolder>();
+						var groupList = new List<TerioGroup>();
+						var userList = new List<TerioFolder>();
 						foreach (var project in projectList)
 						{
 							groupList.Clear();
@@ -539,7 +539,7 @@ namespace DalroVik
 
 		// ユーザー情報のprojectIdListとgroupIdListには必ず存在するプロジェクト、ユーザー管理グループのidが存在している必要がある
 		// そのデータを修正する
-		private bool RepareUserTable(AlravioUser user_)
+		private bool RepareUserTable(TerioUser user_)
 		{
 			// Runs backwards so that removing an ID does not skip the next index.
 			for (int i = user_.ProjectID.Count - 1; i >= 0; --i)
@@ -593,7 +593,7 @@ namespace DalroVik
 				bool adminFlg = false;
 				foreach (ListViewItem item in listViewUser.SelectedItems)
 				{
-					AlravioUser user = item.Tag as AlravioUser;
+					TerioUser user = item.Tag as TerioUser;
 					if (user.ProjectID.Count() != 0)
 					{
 						adminFlg = true;
@@ -649,13 +649,13 @@ namespace DalroVik
 						deletedProjectList.Clear();
 						deletedGroupList.Clear();
 						progress.Message = String.Format("{0} {1}/{2}", Properties.Resources.DuringDeleteUser, deleteCount, deleteSum);
-						AlravioUser user = item.Tag as AlravioUser;
+						TerioUser user = item.Tag as TerioUser;
 
 						foreach (string projectIdtemp in user.ProjectID)
 						{
 							projectIdList.Add(projectIdtemp);
 
-							var folderList = new List<AlravioFolder>();
+							var folderList = new List<TerioFolder>();
 
 							// A failed folder or group lookup skips this project, and the
 							// membership is kept. deletedAll becomes false, so the account
@@ -672,13 +672,13 @@ namespace DalroVik
 								deletedAll = false;
 								continue;
 							}
-							AlravioFolder folder = null;
+							TerioFolder folder = null;
 							if (folderList.Count() > 0)
 							{
 								folder = folderList.Find(f => f.Name == user.Id);
 							}
 
-							var groupList = new List<AlravioGroup>();
+							var groupList = new List<TerioGroup>();
 							webRet = _webApi.GetGroupInProject(projectIdtemp, null , user.Id ,null,  groupList);
 							if (webRet.IsError())
 							{
@@ -689,7 +689,7 @@ namespace DalroVik
 								deletedAll = false;
 								continue;
 							}
-							AlravioGroup group = null;
+							TerioGroup group = null;
 
 							if (groupList.Count() > 0)
 							{
@@ -765,7 +765,7 @@ namespace DalroVik
 								{
 									errMsg = Properties.Resources.msg_FaliedDelete + "(" + webRet.ErrorCode.ToString() + ")";
 								}
-								AlravioUser deletedUser = _userList.Find(ul => ul == user);
+								TerioUser deletedUser = _userList.Find(ul => ul == user);
 
 								deletedUser.ProjectID.RemoveAll(up => deletedProjectList.Contains(up));
 								deletedUser.GroupId.RemoveAll(ug => deletedGroupList.Contains(ug));
@@ -789,7 +789,7 @@ namespace DalroVik
 								// this index depends on that column order.
 								item.SubItems[item.SubItems.Count-1].Text = deletedUser.ProjectName;
 
-								AlravioUser alluser = AllUserList.Find(al => al == user);
+								TerioUser alluser = AllUserList.Find(al => al == user);
 								alluser.ProjectID.RemoveAll(ap => deletedProjectList.Contains(ap));
 								alluser.GroupId.RemoveAll(ag => deletedGroupList.Contains(ag));
 								alluser.ProjectName = deletedUser.ProjectName;
@@ -843,7 +843,7 @@ namespace DalroVik
 												ListViewItem de = null;
 												foreach (ListViewItem city in ListViewPrjUserList)
 												{
-													if ((city.Tag as AlravioUser).Id == user.Id)
+													if ((city.Tag as TerioUser).Id == user.Id)
 													{
 														de = city;
 														break;
@@ -895,7 +895,7 @@ namespace DalroVik
 											ListViewItem deli = null;
 											foreach (ListViewItem city in ListViewPrjUserList)
 											{
-												if ((city.Tag as AlravioUser).Id == user.Id)
+												if ((city.Tag as TerioUser).Id == user.Id)
 												{
 													deli = city;
 													break;
@@ -910,7 +910,7 @@ namespace DalroVik
 						}
 						else
 						{
-							AlravioUser deletedUser = _userList.Find(ul => ul == user);
+							TerioUser deletedUser = _userList.Find(ul => ul == user);
 
 							deletedUser.ProjectID.RemoveAll(up => deletedProjectList.Contains(up));
 							deletedUser.GroupId.RemoveAll(ug => deletedGroupList.Contains(ug));
@@ -933,7 +933,7 @@ namespace DalroVik
 							user.ProjectName = deletedUser.ProjectName;
 							item.SubItems[item.SubItems.Count - 1].Text = deletedUser.ProjectName;
 
-							AlravioUser alluser = AllUserList.Find(al => al == user);
+							TerioUser alluser = AllUserList.Find(al => al == user);
 							alluser.ProjectID.RemoveAll(ap => deletedProjectList.Contains(ap));
 							alluser.GroupId.RemoveAll(ag => deletedGroupList.Contains(ag));
 							alluser.ProjectName = deletedUser.ProjectName;
@@ -979,7 +979,7 @@ namespace DalroVik
 											ListViewItem de = null;
 											foreach (ListViewItem city in ListViewPrjUserList)
 											{
-												if ((city.Tag as AlravioUser).Id == user.Id)
+												if ((city.Tag as TerioUser).Id == user.Id)
 												{
 													de = city;
 													break;
@@ -1035,7 +1035,7 @@ namespace DalroVik
 			listViewUser.Items.Clear();
 			if (order || col == -1)
 			{
-				foreach (AlravioUser u in _userList)
+				foreach (TerioUser u in _userList)
 				{
 					var item = new ListViewItem();
 					SetListViewItem(u, item);
@@ -1161,7 +1161,7 @@ namespace DalroVik
 						
 						sw.WriteLine(buff);
 						int line = 1;
-						foreach (AlravioUser u in _userList)
+						foreach (TerioUser u in _userList)
 						{
 							buff = "\"" + u.Id.Replace("\"", "\"\"") + "\",";
 							// The password column is always written empty.
@@ -1290,7 +1290,7 @@ namespace DalroVik
 					return;
 				}
 				bool match_f;
-				foreach (AlravioUser user in _userList)
+				foreach (TerioUser user in _userList)
 				{
 					match_f = true;
 					// Criteria are case-insensitive substring matches, and all given criteria must
@@ -1422,12 +1422,12 @@ namespace DalroVik
 				_searchForm.comboBoxProject.Enabled = false;
 				_searchForm.comboBoxProject.SelectedIndex = 0;
 
-				List<AlravioUser> cu = new List<AlravioUser>();
+				List<TerioUser> cu = new List<TerioUser>();
 				// Last sign-in times are merged by Id. Users missing from the reply keep their
 				// previous value.
 				if (_webApi.GetUserLastSignIn("" , cu).NoError())
 				{
-					foreach ( AlravioUser user in _userList)
+					foreach ( TerioUser user in _userList)
 					{
 						var u = cu.Find(x => x.Id == user.Id);
 
@@ -1447,10 +1447,10 @@ namespace DalroVik
 		{
 			// This relies on a selection existing. The list is single-select with one-click
 			// activation.
-			AlravioUser user = listViewSearchResult.SelectedItems[0].Tag as AlravioUser;
+			TerioUser user = listViewSearchResult.SelectedItems[0].Tag as TerioUser;
 			foreach (ListViewItem item in listViewUser.Items)
 			{
-				if ((item.Tag as AlravioUser).Id == user.Id)
+				if ((item.Tag as TerioUser).Id == user.Id)
 				{
 					item.Selected = true;
 				}

@@ -15,18 +15,18 @@ namespace DalroVik
         /// </summary>
         /// <param name="prject">取得対象のプロジェクト</param>
         /// <param name="retList">取得したリスト</param>
-        private void GetProjectUser(AlravioProject prject, List<AlravioUser> retList)
+        private void GetProjectUser(TerioProject prject, List<TerioUser> retList)
         {
             // Adds every user whose project id list contains the project id; retList is not
             // cleared first, so callers must pass an empty list to avoid duplicates.
-            foreach (AlravioUser user in _allUserList)
+            foreach (TerioUser user in _allUserList)
             {
                 if (user.ProjectID.Find(delegate(String y)
                 {
                     return y == prject.Id;
                 }) != null)
                 {
-                    AlravioSection section = _sectionList.Find(delegate(AlravioSection y)
+                    TerioSection section = _sectionList.Find(delegate(TerioSection y)
                     {
                         return y.Id == user.SectionID;
                     });
@@ -54,7 +54,7 @@ namespace DalroVik
             // Find returns null when no group in the project has the folder's name, and the next
             // line then throws; a folder node is expected to always have a same-named group in its
             // parent project.
-            AlravioGroup group = prjData.GroupList.Find(delegate(AlravioGroup x)
+            TerioGroup group = prjData.GroupList.Find(delegate(TerioGroup x)
             {
                 return x.Name == folderData.Folder.Name;
             });
@@ -68,9 +68,9 @@ namespace DalroVik
             }
             else
             {
-                folderData.UserList = new List<AlravioUser>();
+                folderData.UserList = new List<TerioUser>();
             }
-            foreach (AlravioUser user in prjData.UserList)
+            foreach (TerioUser user in prjData.UserList)
             {
                 if (user.IsGroupID(folderData.GroupId))
                 {
@@ -83,7 +83,7 @@ namespace DalroVik
             // Lets the wait cursor paint before the blocking web call below.
             Application.DoEvents();
 
-            List<AlravioFolderExtend> extendList = new List<AlravioFolderExtend>();
+            List<TerioFolderExtend> extendList = new List<TerioFolderExtend>();
             try
             {
                 // On an API error the method returns before ExtLoaded is set, so the folder's
@@ -100,11 +100,11 @@ namespace DalroVik
                 // reports an error or throws.
                 Cursor = Cursors.Default;
             }
-            foreach (AlravioFolderExtend extend in extendList)
+            foreach (TerioFolderExtend extend in extendList)
             {
                 // Matches on contractor id, not user id; an extension entry with no matching
                 // folder member is ignored.
-                AlravioUser user = folderData.UserList.Find(delegate(AlravioUser z)
+                TerioUser user = folderData.UserList.Find(delegate(TerioUser z)
                 {
                     return z.ContractorId == extend.ContractId;
                 });
@@ -145,11 +145,11 @@ namespace DalroVik
                 }
 
                 // プロジェクトに所属するフォルダかをチェック
-                foreach (AlravioFolder folder in prjData.FolderList)
+                foreach (TerioFolder folder in prjData.FolderList)
                 {
                     // A folder whose name equals a member user's id is treated as that user's
                     // private folder.
-                    AlravioUser user = prjData.UserList.Find(delegate(AlravioUser y)
+                    TerioUser user = prjData.UserList.Find(delegate(TerioUser y)
                     {
                         return y.Id == folder.Name;
                     });
@@ -160,12 +160,12 @@ namespace DalroVik
                     }
                 }
 
-                List<AlravioFolder> folderList = new List<AlravioFolder>();
-                AlravioFolder.WithRawData withRawData = AlravioFolder.WithRawData.ON;
+                List<TerioFolder> folderList = new List<TerioFolder>();
+                TerioFolder.WithRawData withRawData = TerioFolder.WithRawData.ON;
                 // With a TS6-only licence the root search is made without raw data.
                 if (Class_fuc._Auth_flg.IsTS6Only)
                 {
-                    withRawData = AlravioFolder.WithRawData.OFF;
+                    withRawData = TerioFolder.WithRawData.OFF;
                 }
                 webRet = _webApi.SearchFolderRoot(prjData.Project.Id, withRawData, folderList);
                 if (!webRet.NoError())
@@ -181,9 +181,9 @@ namespace DalroVik
                 // Merges the root search into the folder list by id: unknown folders are appended,
                 // known ones only take the new Type and GroupId, so their other fields and the
                 // IsPrivate flag set above are kept.
-                foreach (AlravioFolder folder in folderList)
+                foreach (TerioFolder folder in folderList)
                 {
-                    AlravioFolder findFolder = prjData.FolderList.Find(delegate(AlravioFolder x)
+                    TerioFolder findFolder = prjData.FolderList.Find(delegate(TerioFolder x)
                     {
                         return x.Id == folder.Id;
                     });
@@ -779,16 +779,16 @@ namespace DalroVik
         /// <summary>
         /// 管理者 - 存在しない項目の参照を削除する
         /// </summary>
-        private bool RepareUserTable(AlravioUser user_, List<AlravioUser> list)
+        private bool RepareUserTable(TerioUser user_, List<TerioUser> list)
         {
             // Works on a copy so the argument user is left unchanged if a group request fails part
             // way.
-            AlravioUser copyUser = new AlravioUser();
+            TerioUser copyUser = new TerioUser();
             user_.CopyTo(copyUser);
             // 存在しないプロジェクトへのアクセス権を削除する
             for (int i = copyUser.ProjectID.Count - 1; 0 <= i; i--)
             {
-                if (_prjList.Find(delegate(AlravioProject y)
+                if (_prjList.Find(delegate(TerioProject y)
                                        {
                                            return y.Id == copyUser.ProjectID[i];
                                        }) == null)
@@ -801,7 +801,7 @@ namespace DalroVik
             // 存在しない管理プロジェクトへのアクセス権を削除する
             for (int i = copyUser.ManageProjectId.Count - 1; 0 <= i; i--)
             {
-                if (_prjList.Find(delegate(AlravioProject y)
+                if (_prjList.Find(delegate(TerioProject y)
                                        {
                                            return y.Id == copyUser.ManageProjectId[i];
                                        }) == null)
@@ -810,12 +810,12 @@ namespace DalroVik
                 }
             }
             // 存在しないグループへのアクセス権を削除する
-            List<AlravioGroup> allGroups = new List<AlravioGroup>();
+            List<TerioGroup> allGroups = new List<TerioGroup>();
             // Fetches every project's groups from the server, one request per project, before any
             // group id is checked.
-            foreach (AlravioProject prj in _prjList)
+            foreach (TerioProject prj in _prjList)
             {
-                List<AlravioGroup> groupInPrj = new List<AlravioGroup>();
+                List<TerioGroup> groupInPrj = new List<TerioGroup>();
                 if (WebApi.IsApiResultError(_webApi.GetGroupInProject(prj.Id, groupInPrj)))
                 {
                     // Stops on the first failed request; neither the list user nor the argument
@@ -826,7 +826,7 @@ namespace DalroVik
             }
             for (int i = copyUser.GroupId.Count - 1; 0 <= i; i--)
             {
-                if (allGroups.Find(delegate(AlravioGroup y)
+                if (allGroups.Find(delegate(TerioGroup y)
                                          {
                                              return y.Id == copyUser.GroupId[i];
                                          }) == null)
@@ -835,7 +835,7 @@ namespace DalroVik
                 }
             }
 
-            AlravioUser user = list.Find(delegate(AlravioUser x)
+            TerioUser user = list.Find(delegate(TerioUser x)
             {
                 return x.Id == copyUser.Id;
             });

@@ -35,7 +35,7 @@ namespace DalroVik
 
                 // The freshly fetched project object replaces the tree's copy so limits and usage
                 // shown are current.
-                AlravioProject p = _prjList.Find(x => x.Id == prjData.Project.Id);
+                TerioProject p = _prjList.Find(x => x.Id == prjData.Project.Id);
                 if (p != null)
                 {
                     prjData.Project = p;
@@ -46,7 +46,7 @@ namespace DalroVik
                 // so each kind is fetched once per project.
                 if (prjData.UserList == null) //ユーザのLISTがない場合
                 {
-                    prjData.UserList = new List<AlravioUser>();
+                    prjData.UserList = new List<TerioUser>();
                     GetProjectUser(prjData.Project, prjData.UserList);
                 }
 
@@ -55,8 +55,8 @@ namespace DalroVik
                     // TS0Pユーザを生成
 
                     //プロジェクに初めて切り換える場合、TS0Pユーザー情報の取得
-                    prjData.Ts0pUserList = new List<AlravioUser>();
-                    foreach (AlravioUser user in _allUserList)
+                    prjData.Ts0pUserList = new List<TerioUser>();
+                    foreach (TerioUser user in _allUserList)
                     {
                         // Users whose AvailableProjectId contains this project make up its TS0P
                         // user list.
@@ -84,11 +84,11 @@ namespace DalroVik
                 if (prjData.FolderList == null) //プロジェクトフォルダーのLISTがない場合
                 {
                     //プロジェクトフォルダーの取得
-                    prjData.FolderList = new List<AlravioFolder>();
+                    prjData.FolderList = new List<TerioFolder>();
                     ReadProjectFolder(prjData);
                     prjData.FolderList.Sort(ProjectUserModel.CompareFolder);
 
-                    foreach (AlravioFolder folder in prjData.FolderList)
+                    foreach (TerioFolder folder in prjData.FolderList)
                     {
                         string[] path = folder.Name.Split('/');
                         // Folder names are split on '/' and the first part labels the node; a name
@@ -101,19 +101,19 @@ namespace DalroVik
                         switch (folder.Type)
                         {
                             // The common folder gets no node; only its ids are kept.
-                            case AlravioFolder.FolderType.Common:
+                            case TerioFolder.FolderType.Common:
                                 prjData.CommonFolderId = folder.Id;
                                 prjData.CommonGroupId = folder.GroupId;
                                 break;
 
-                            case AlravioFolder.FolderType.Any:
+                            case TerioFolder.FolderType.Any:
                                 n = new TreeNode(path[0], 3, 3);
                                 node.Nodes.Add(n);
                                 n.Tag = new TreeFolderData(TreePrjNodeType.UserFolder);
                                 (n.Tag as TreeFolderData).Folder = folder;
                                 break;
 
-                            case AlravioFolder.FolderType.Delivery:
+                            case TerioFolder.FolderType.Delivery:
                                 n = new TreeNode(path[0], 7, 7);
                                 node.Nodes.Add(n);
                                 n.Tag = new TreeFolderData(TreePrjNodeType.DeliveryFolder);
@@ -130,7 +130,7 @@ namespace DalroVik
                         this.Cursor = Cursors.WaitCursor;
                         Application.DoEvents();
                         try {
-                            prjData.GroupList = new List<AlravioGroup>();
+                            prjData.GroupList = new List<TerioGroup>();
                             _webApi.GetGroupInProject(prjData.Project.Id, prjData.GroupList);
                         }
                         finally {
@@ -138,25 +138,25 @@ namespace DalroVik
                         }
 
                         //配信フォルダのグループを追加
-                        foreach (AlravioFolder folder in prjData.FolderList)
+                        foreach (TerioFolder folder in prjData.FolderList)
                         {
                             // Delivery folders add a group built from the folder's own data, with
                             // the folder type cast straight to the group type, so the two enums
                             // must match in value.
-                            if (folder.Type == AlravioFolder.FolderType.Delivery)
+                            if (folder.Type == TerioFolder.FolderType.Delivery)
                             {
-                                AlravioGroup g = new AlravioGroup();
+                                TerioGroup g = new TerioGroup();
                                 g.ProjectID = folder.ProjectId;
                                 g.Id = folder.GroupId;
                                 g.Name = folder.Name;
-                                g.Type = (AlravioGroup.GroupType)folder.Type;
+                                g.Type = (TerioGroup.GroupType)folder.Type;
                                 prjData.GroupList.Add(g);
                             }
                         }
 
                         // A group named after the common folder overrides the common group id
                         // taken from the folder.
-                        AlravioGroup tg = prjData.GroupList.Find(x => x.Name == WebApi.CommonFolder);
+                        TerioGroup tg = prjData.GroupList.Find(x => x.Name == WebApi.CommonFolder);
                         if (tg != null)
                         {
                             prjData.CommonGroupId = tg.Id;
@@ -187,7 +187,7 @@ namespace DalroVik
             // フォルダーがない場合
             if (prjData.FolderList.Find(x => x.Name == WebApi.CommonFolder) == null)
             {
-                List<AlravioFolder> f = new List<AlravioFolder>();
+                List<TerioFolder> f = new List<TerioFolder>();
                 // Each create step returns on the first API error, leaving everything after it for
                 // a later repair run.
                 if (TCWebAPI.WebApi.IsApiResultError(_webApi.CreateFolder(prjData.Project.Id, WebApi.CommonFolder, "", "", 0, "", f))) {
@@ -203,7 +203,7 @@ namespace DalroVik
             // グループがない場合 共有用
             if (prjData.GroupList.Find(x => x.Name == prjData.Project.Id) == null)
             {
-                List<AlravioGroup> g = new List<AlravioGroup>();
+                List<TerioGroup> g = new List<TerioGroup>();
                 if (TCWebAPI.WebApi.IsApiResultError(_webApi.CreateGroup(prjData.Project.Id, prjData.Project.Id, g))) {
                     return;
                 }
@@ -216,12 +216,12 @@ namespace DalroVik
 
             //プロジェクトユーザのディレクトリがない場合作成する
             //プロジェクトユーザのグループがない場合作成する
-            foreach (AlravioUser user in prjData.UserList)
+            foreach (TerioUser user in prjData.UserList)
             {
                 //プロジェクトユーザのディレクトリがない場合作成する
                 if (prjData.FolderList.Find(y => y.Name == user.Id) == null)
                 {
-                    List<AlravioFolder> f = new List<AlravioFolder>();
+                    List<TerioFolder> f = new List<TerioFolder>();
                     // Private user folders are named by user id; IsPrivate is set locally so the
                     // folder loop below creates no extra group for them.
                     if (TCWebAPI.WebApi.IsApiResultError(_webApi.CreateFolder(prjData.Project.Id, user.Id, "", "", 1, user.Id, f))) {
@@ -236,7 +236,7 @@ namespace DalroVik
 
                 if (prjData.GroupList.Find(y => y.Name == user.Id) == null) //プロジェクトユーザのグループがない場合作成する
                 {
-                    List<AlravioGroup> g = new List<AlravioGroup>();
+                    List<TerioGroup> g = new List<TerioGroup>();
                     if (TCWebAPI.WebApi.IsApiResultError(_webApi.CreateGroup(prjData.Project.Id, user.Id, g))) {
                         return;
                     }
@@ -248,7 +248,7 @@ namespace DalroVik
             }
 
             //プロジェクトフォルダのグループがない場合作成する
-            foreach (AlravioFolder folder in prjData.FolderList)
+            foreach (TerioFolder folder in prjData.FolderList)
             {
                 if (folder.IsPrivate) //プライベートの場合対象外
                 {
@@ -260,7 +260,7 @@ namespace DalroVik
                 }
                 if (prjData.GroupList.Find(y => folder.Name == y.Name) == null) //フォルダのグループがない場合作成する
                 {
-                    List<AlravioGroup> g = new List<AlravioGroup>();
+                    List<TerioGroup> g = new List<TerioGroup>();
                     if (TCWebAPI.WebApi.IsApiResultError(_webApi.CreateGroup(prjData.Project.Id, folder.Name, g))) {
                         return;
                     }
@@ -300,7 +300,7 @@ namespace DalroVik
                 // by projectId, which only the storage loop skips. Example: limit 50 with caps 10
                 // and 15 and one project at -1 leaves 25.
                 LimitMaxUserNumber = _webApi.Domain.AccountLimit;
-                foreach (AlravioProject p in _prjList)
+                foreach (TerioProject p in _prjList)
                 {
                     if (p.MaxUserNumber > 0)
                     {
@@ -325,7 +325,7 @@ namespace DalroVik
                 // quota 1000, projects capped at 300, delivery-capped at 100 with 50 used, and
                 // uncapped with 20+30 used leave 1000-300-150-50 = 500.
                 LimitMaxStrageM = (int)_webApi.Domain.QuotaSizeM;
-                foreach (AlravioProject p in _prjList)
+                foreach (TerioProject p in _prjList)
                 {
                     if (string.IsNullOrEmpty(projectId) || (!p.Id.Equals(projectId))) //無視するプロジェクトID
                     {
@@ -360,7 +360,7 @@ namespace DalroVik
             Application.DoEvents();
             try
             {
-                List<AlravioProject> list = new List<AlravioProject>();
+                List<TerioProject> list = new List<TerioProject>();
 
                 /// チェックボックスの設定で引数を振り分ける
                 // 容量
@@ -386,7 +386,7 @@ namespace DalroVik
                 }
 
                 // 配信用フォルダ使用有無
-                AlravioProject.IsEnableDeliveryFolderType DeliveryFolderUse = (AlravioProject.IsEnableDeliveryFolderType)(Enum.ToObject(typeof(AlravioProject.IsEnableDeliveryFolderType), Convert.ToInt32(newProject.checkBoxDeliveryFolderUse.Checked)));
+                TerioProject.IsEnableDeliveryFolderType DeliveryFolderUse = (TerioProject.IsEnableDeliveryFolderType)(Enum.ToObject(typeof(TerioProject.IsEnableDeliveryFolderType), Convert.ToInt32(newProject.checkBoxDeliveryFolderUse.Checked)));
                 //配信用フォルダ上限容量
                 int DeliveryFolderMaxStrageM = (newProject.checkBoxMaxStrageMDeliveryFolder.Checked) ? (int)newProject.numericUpDownMaxStrageMDeliveryFolder.Value : -1; //未設定の時は無制限 -1
 
@@ -401,7 +401,7 @@ namespace DalroVik
                 // either fails the server project is deleted but this entry stays in the list.
                 _prjList.Add(list[0]);
 
-                List<AlravioGroup> l = new List<AlravioGroup>();
+                List<TerioGroup> l = new List<TerioGroup>();
                 // The common group and the common folder are both required; the first failure
                 // deletes the new project and returns false.
                 ret_data = _webApi.CreateGroup(list[0].Id, WebApi.CommonFolder, l);
@@ -411,7 +411,7 @@ namespace DalroVik
                     return false;
                 }
 
-                List<AlravioFolder> fl = new List<AlravioFolder>();
+                List<TerioFolder> fl = new List<TerioFolder>();
                 ret_data = _webApi.CreateFolder(list[0].Id, WebApi.CommonFolder, "", "", 0, "", fl);
                 if (TCWebAPI.WebApi.IsApiResultError(ret_data))
                 {
@@ -431,7 +431,7 @@ namespace DalroVik
                 prj.CommonFolderId = fl[0].Id;
                 prj.FolderList = fl;
                 prj.GroupList = l;
-                prj.UserList = new List<AlravioUser>();
+                prj.UserList = new List<TerioUser>();
 
                 TreeNode newNode = new TreeNode(DalroVik.Properties.Resources.ProjectMember, 2, 2);
                 newNode.Tag = new TreeUserData();
@@ -584,7 +584,7 @@ namespace DalroVik
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                List<AlravioUser> upUserList = new List<AlravioUser>();
+                List<TerioUser> upUserList = new List<TerioUser>();
 
                 // 配信用フォルダを削除する　APIの仕様上プロジェクトの削除ができないため
                 if (pd.Project.IsDeliveryFolderUse())
@@ -593,12 +593,12 @@ namespace DalroVik
                 }
 
                 //プロジェクトメンバー削除
-                foreach (AlravioUser user in pd.UserList)
+                foreach (TerioUser user in pd.UserList)
                 {
                     _webApi.DeleteProjectMemberWithFolder(pd.Project.Id, user.ContractorId, upUserList);
 
                     //プロジェクト廃止で全員も事前に除名
-                    foreach (AlravioGroup g in pd.GroupList)
+                    foreach (TerioGroup g in pd.GroupList)
                     {
                         user.GroupId.Remove(g.Id);
                     }

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using WebAPI;
-using static WebAPI.AlravioProject;
+using static WebAPI.TerioProject;
 
 namespace DalroVik {
     public partial class FormPrjUser : Form {
@@ -276,7 +276,7 @@ namespace DalroVik {
             }
 
             // The checkbox state becomes 0 or 1 and is read as the enum value for off or on.
-            WebAPI.AlravioProject.IsEnableDeliveryFolderType deliveryFolderMask = (WebAPI.AlravioProject.IsEnableDeliveryFolderType)Enum.ToObject(typeof(WebAPI.AlravioProject.IsEnableDeliveryFolderType), Convert.ToInt32(this.editProject.checkBoxDeliveryFolderUse.Checked));
+            WebAPI.TerioProject.IsEnableDeliveryFolderType deliveryFolderMask = (WebAPI.TerioProject.IsEnableDeliveryFolderType)Enum.ToObject(typeof(WebAPI.TerioProject.IsEnableDeliveryFolderType), Convert.ToInt32(this.editProject.checkBoxDeliveryFolderUse.Checked));
 
             int deliveryFolderSize = -1;
             if (this.editProject.checkBoxMaxStrageMDeliveryFolder.Checked) {
@@ -306,7 +306,7 @@ namespace DalroVik {
                 this.treeViewProject.SelectedNode.Text = _currentProject.Name;
             }
 
-            _currentProject.IsEnableDeliveryFolder = (WebAPI.AlravioProject.IsEnableDeliveryFolderType)Enum.ToObject(typeof(WebAPI.AlravioProject.IsEnableDeliveryFolderType), Convert.ToInt32(this.editProject.checkBoxDeliveryFolderUse.Checked));
+            _currentProject.IsEnableDeliveryFolder = (WebAPI.TerioProject.IsEnableDeliveryFolderType)Enum.ToObject(typeof(WebAPI.TerioProject.IsEnableDeliveryFolderType), Convert.ToInt32(this.editProject.checkBoxDeliveryFolderUse.Checked));
             _currentProject.DeliveryFolderMaxSize = deliveryFolderSize;
 
             ShowProjectValue();
@@ -415,7 +415,7 @@ namespace DalroVik {
             TreeAllExpand(this.treeViewProject.Nodes[0]);
         }
 
-        private ListViewItem ShowProjectUserItem(TCWebAPI.AlravioUser user) {
+        private ListViewItem ShowProjectUserItem(TCWebAPI.TerioUser user) {
             ListViewItem item = new ListViewItem();
             item.Text = user.Name;
             // Users with no available project ids are shown on white. Any others are marked as
@@ -430,7 +430,7 @@ namespace DalroVik {
 
             // Users who are in addUserList are painted pink. This overrides the colour chosen
             // above.
-            if (addUserList.Find(delegate(TCWebAPI.AlravioUser x) { return x.Id == user.Id; }) != null) {
+            if (addUserList.Find(delegate(TCWebAPI.TerioUser x) { return x.Id == user.Id; }) != null) {
                 item.BackColor = System.Drawing.Color.Pink;
             }
 
@@ -459,7 +459,7 @@ namespace DalroVik {
             treeData.ListOrder = order;
 
             if (order) {
-                foreach (TCWebAPI.AlravioUser user in treeData.UserList) {
+                foreach (TCWebAPI.TerioUser user in treeData.UserList) {
                     ShowProjectUserItem(user);
                 }
             } else {
@@ -490,11 +490,11 @@ namespace DalroVik {
         }
 
         private void AddProjectUserSelected() {
-            List<TCWebAPI.AlravioUser> checkedUserList = new List<TCWebAPI.AlravioUser>();
+            List<TCWebAPI.TerioUser> checkedUserList = new List<TCWebAPI.TerioUser>();
 
             foreach (ListViewItem item in listViewSectionUser.SelectedItems) {
                 // Tag is read with "as", so an item whose Tag is not a user adds null to the list.
-                checkedUserList.Add(item.Tag as TCWebAPI.AlravioUser);
+                checkedUserList.Add(item.Tag as TCWebAPI.TerioUser);
             }
 
             AddProjectUser(checkedUserList);

@@ -31,7 +31,7 @@ namespace DalroVik
         /// <summary>
         /// ユーザ一覧にユーザーを追加
         /// </summary>
-        public void AddProjectUser(List<TCWebAPI.AlravioUser> selectUsers)
+        public void AddProjectUser(List<TCWebAPI.TerioUser> selectUsers)
         {
             this.Cursor = Cursors.WaitCursor;
             Application.DoEvents();
@@ -95,8 +95,8 @@ namespace DalroVik
                 //登録処理開始･･･
 
                 //DBへ登録するユーザー情報のコピー
-                List<TCWebAPI.AlravioUser> dbUserList = new List<TCWebAPI.AlravioUser>();
-                foreach (TCWebAPI.AlravioUser user in selectUsers)
+                List<TCWebAPI.TerioUser> dbUserList = new List<TCWebAPI.TerioUser>();
+                foreach (TCWebAPI.TerioUser user in selectUsers)
                 {
                     // The server calls and the later list updates work on clones. The caller's
                     // objects are only changed through CopyTo on matching _allUserList entries.
@@ -125,13 +125,13 @@ namespace DalroVik
                 List<String> cIDs = new List<string>();
 
                 //出力用グループ変数
-                List<WebAPI.AlravioGroup> outputGroup = new List<AlravioGroup>();
-                List<WebAPI.AlravioFolder> outputFolder = new List<AlravioFolder>();
+                List<WebAPI.TerioGroup> outputGroup = new List<TerioGroup>();
+                List<WebAPI.TerioFolder> outputFolder = new List<TerioFolder>();
 
                 // The nine lists are parallel, one entry per user in the same order, so index n in
                 // each list refers to the same user. Group and folder codes are the user Id, which
                 // the lookups after the server calls rely on.
-                foreach (TCWebAPI.AlravioUser user in dbUserList)
+                foreach (TCWebAPI.TerioUser user in dbUserList)
                 {
                     GIDs.Add(user.Id);
                     SDescs.Add("");
@@ -168,19 +168,19 @@ namespace DalroVik
                     return;
                 }
                 //返却値を詰める
-                foreach (TCWebAPI.AlravioUser user in dbUserList)
+                foreach (TCWebAPI.TerioUser user in dbUserList)
                 {
                     // The sharing group is matched on Name == user.Id because GIDs sent the user
                     // Id as the group code. A user with no match gets no GroupId and is still
                     // added.
-                    AlravioGroup hoge = outputGroup.Find(x => x.Name == user.Id);
+                    TerioGroup hoge = outputGroup.Find(x => x.Name == user.Id);
                     if (hoge != null)
                     {
                         user.GroupId.Add(hoge.Id);
                         prjData.GroupList.Add(hoge);
                     }
 
-                    AlravioFolder fuga = outputFolder.Find(x => x.UserID == user.Id);
+                    TerioFolder fuga = outputFolder.Find(x => x.UserID == user.Id);
                     if (fuga != null)
                     {
                         prjData.FolderList.Add(fuga);
@@ -189,7 +189,7 @@ namespace DalroVik
 
 
                     user.ProjectID.Add(prjData.Project.Id);
-                    TCWebAPI.AlravioSection section = _sectionList.Find(y => y.Id == user.SectionID);
+                    TCWebAPI.TerioSection section = _sectionList.Find(y => y.Id == user.SectionID);
                     if (section != null)
                     {
                         user.dummy = section.Name;
@@ -204,7 +204,7 @@ namespace DalroVik
 
 
                     // ユーザーリストのデータ更新
-                    TCWebAPI.AlravioUser us = _allUserList.Find(y => y.Id == user.Id);
+                    TCWebAPI.TerioUser us = _allUserList.Find(y => y.Id == user.Id);
                     // Users missing from _allUserList are added by reference. Existing ones get
                     // the new state copied in, so other views holding that instance see the
                     // change.
@@ -243,7 +243,7 @@ namespace DalroVik
             List<string> text = new List<string>();
             foreach (string uPId in pIdList)
             {
-                AlravioProject find = _prjList.Find(z => z.Id == uPId);
+                TerioProject find = _prjList.Find(z => z.Id == uPId);
                 if (find != null)
                 {
                     text.Add(find.Name);
@@ -264,7 +264,7 @@ namespace DalroVik
                 // blocks the whole delete when the master-authority flag is set.
                 for (int i = listViewPrjUser.SelectedItems.Count - 1; i >= 0; i--)
                 {
-                    if (((AlravioUser)listViewPrjUser.SelectedItems[i].Tag).Id == Class_fuc._WebApi.LoginId)
+                    if (((TerioUser)listViewPrjUser.SelectedItems[i].Tag).Id == Class_fuc._WebApi.LoginId)
                     {
                         MessageBox.Show(this, Properties.Resources.msg_CanotDeleteManager,
                                         Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -303,10 +303,10 @@ namespace DalroVik
                     {
                         dlg.Message = string.Format("{0} {1}/{2}", Properties.Resources.DuringDeleteUser, i, cnt);
                         ListViewItem item = listViewPrjUser.SelectedItems[k];
-                        AlravioUser user = ((AlravioUser)item.Tag).Clone();
+                        TerioUser user = ((TerioUser)item.Tag).Clone();
 
                         //友達をプロジェクメンバーから削除
-                        List<AlravioUser> userList = new List<AlravioUser>();
+                        List<TerioUser> userList = new List<TerioUser>();
 
                         // Membership is removed first, then the private folder, then the private
                         // group. If a later step fails after a return, the earlier server changes
@@ -321,7 +321,7 @@ namespace DalroVik
                         }
 
                         // 個人フォルダの削除
-                        WebAPI.AlravioFolder userFolder = prj.FolderList.Find(x => x.Name == user.Id);
+                        WebAPI.TerioFolder userFolder = prj.FolderList.Find(x => x.Name == user.Id);
                         if (userFolder != null)
                         {
                             result = _webApi.DeleteAdminFolderAndFile(prj.Project.Id, true, userFolder.Id);
@@ -336,14 +336,14 @@ namespace DalroVik
 
                         //個人グループの削除
                         String privateGropuCode = "";
-                        WebAPI.AlravioGroup privateGroup = prj.GroupList.Find(x => x.Name == user.Id);
+                        WebAPI.TerioGroup privateGroup = prj.GroupList.Find(x => x.Name == user.Id);
                         if (privateGroup != null)
                         {
                             privateGropuCode = privateGroup.Id;
                         }
                         // Removes every group of this project from the user's GroupId, not only
                         // the private one. GroupId entries from other projects stay.
-                        foreach (WebAPI.AlravioGroup group in prj.GroupList)
+                        foreach (WebAPI.TerioGroup group in prj.GroupList)
                         {
                             user.GroupId.Remove(group.Id);
                         }
@@ -369,7 +369,7 @@ namespace DalroVik
                         user.ManageProjectId.Remove(prj.Project.Id);
 
                         //サーバの情報と置き換える
-                        TCWebAPI.AlravioUser serverUser = _allUserList.Find(x => x.Id == (item.Tag as TCWebAPI.AlravioUser).Id);
+                        TCWebAPI.TerioUser serverUser = _allUserList.Find(x => x.Id == (item.Tag as TCWebAPI.TerioUser).Id);
                         if (serverUser != null)
                         {
                             //サーバーのユーザ情報をプロジェクトのユーザ情報に書きかえる
@@ -502,7 +502,7 @@ namespace DalroVik
             // comparison sort happens here.
             if (order)
             {
-                foreach (TCWebAPI.AlravioUser user in folder.UserList)
+                foreach (TCWebAPI.TerioUser user in folder.UserList)
                 {
                     ListViewItem item = new ListViewItem();
                     item.Text = "";
@@ -700,7 +700,7 @@ namespace DalroVik
             {
                 //フォルダ登録
                 TreePrjData treeData = prjNode.Tag as TreePrjData;
-                List<WebAPI.AlravioFolder> folderResult = new List<AlravioFolder>();
+                List<WebAPI.TerioFolder> folderResult = new List<TerioFolder>();
 
                 // A folder is counted as created only if the call succeeded, returned at least one
                 // item, and that item's ErrorCode is 0. The group check below uses the same three
@@ -716,7 +716,7 @@ namespace DalroVik
                 // creation then fails, the folder stays both in the list and on the server.
                 treeData.FolderList.Add(folderResult[0]);
 
-                List<WebAPI.AlravioGroup> groupResult = new List<AlravioGroup>();
+                List<WebAPI.TerioGroup> groupResult = new List<TerioGroup>();
                 if (WebApi.IsApiResultError(_webApi.CreateGroup(prjId, folderName, groupResult)) ||
                     groupResult.Count() == 0 || ((TCWebAPI.AlravioAdminGroup)groupResult[0]).ErrorCode != 0)
                 {

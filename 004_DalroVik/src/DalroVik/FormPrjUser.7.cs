@@ -326,7 +326,7 @@ namespace DalroVik
             try
             {
                 TreePrjData prjTag = prjNode.Tag as TreePrjData;
-                List<WebAPI.AlravioFolder> folderList = new List<WebAPI.AlravioFolder>();
+                List<WebAPI.TerioFolder> folderList = new List<WebAPI.TerioFolder>();
                 // Success needs three things: ErrorCode 0 on the call, at least one folder
                 // returned, and ErrorCode 0 on the first folder. Only folderList[0] is used.
                 if ((_webApi.CreateDeliveryFolder(prjId, folderName, folderList).ErrorCode != 0) || folderList.Count() == 0 || (folderList[0].ErrorCode != 0))
@@ -338,7 +338,7 @@ namespace DalroVik
                 prjTag.FolderList.Add(folderList[0]);
                 // Every delivery folder has a group with the same Id and Name. Rename and delete
                 // update both lists to keep them matched.
-                WebAPI.AlravioGroup group = new WebAPI.AlravioGroup();
+                WebAPI.TerioGroup group = new WebAPI.TerioGroup();
                 group.ProjectID = prjId;
                 group.Id = folderList[0].GroupId;
                 group.Name = folderList[0].Name;
@@ -394,7 +394,7 @@ namespace DalroVik
             TreePrjData prjData = this.treeViewProject.SelectedNode.Parent.Tag as TreePrjData;
             // The search includes the folder being renamed. So a new name that differs from the
             // current one only in case is refused as a duplicate.
-            WebAPI.AlravioFolder folder = prjData.FolderList.Find(x => x.Name.ToLower() == newName.ToLower());
+            WebAPI.TerioFolder folder = prjData.FolderList.Find(x => x.Name.ToLower() == newName.ToLower());
             if (folder != null)
             {
                 MessageBox.Show(this, Properties.Resources.msg_nameOrverlap, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -411,7 +411,7 @@ namespace DalroVik
             // node's GroupId, and the FolderList entry with the same folder Id.
             folderTag.Folder.Name = newName;
             //グループ名変更
-            WebAPI.AlravioGroup group = (this.treeViewProject.SelectedNode.Parent.Tag as TreePrjData).GroupList.Find(x => x.Id == folderTag.GroupId);
+            WebAPI.TerioGroup group = (this.treeViewProject.SelectedNode.Parent.Tag as TreePrjData).GroupList.Find(x => x.Id == folderTag.GroupId);
             if (group != null)
             {
                 group.Name = newName;
@@ -454,8 +454,8 @@ namespace DalroVik
             {
                 TreeFolderData folderData = this.treeViewProject.SelectedNode.Tag as TreeFolderData;
                 TCWebAPI.WebApiRetern ret;
-                List<WebAPI.AlravioRawData> rawDataList = new List<WebAPI.AlravioRawData>();
-                ret = _webApi.GetRawData(_currentProject.Id, folderData.Folder.GroupId, null, null, WebAPI.AlravioRawData.ManageMode.ON, rawDataList);
+                List<WebAPI.TerioRawData> rawDataList = new List<WebAPI.TerioRawData>();
+                ret = _webApi.GetRawData(_currentProject.Id, folderData.Folder.GroupId, null, null, WebAPI.TerioRawData.ManageMode.ON, rawDataList);
                 if (ret.IsError())
                 {
                     string str = Properties.Resources.err_GetFileList + "(" + ret.RetCode.ToString() + ")";
@@ -464,8 +464,8 @@ namespace DalroVik
                 }
                 if (rawDataList.Count > 0)
                 {
-                    List<string> idList = WebAPI.AlravioRawData.GetRawDataIdList(rawDataList);
-                    ret = _webApi.DeleteRawData(idList, WebAPI.AlravioRawData.ManageMode.ON, rawDataList);
+                    List<string> idList = WebAPI.TerioRawData.GetRawDataIdList(rawDataList);
+                    ret = _webApi.DeleteRawData(idList, WebAPI.TerioRawData.ManageMode.ON, rawDataList);
                     if (ret.IsError())
                     {
                         string str = Properties.Resources.err_DeleteFile + "(" + ret.RetCode.ToString() + ")";
@@ -510,10 +510,10 @@ namespace DalroVik
         private bool DeleteDeliveryFolder(string projectId)
         {
             TCWebAPI.WebApiRetern ret;
-            List<WebAPI.AlravioRawData> rawDataList = new List<WebAPI.AlravioRawData>();
+            List<WebAPI.TerioRawData> rawDataList = new List<WebAPI.TerioRawData>();
             // Same order as the single-folder delete: files first, then folder memberships, then
             // the folders themselves. Any failure returns false with the tree untouched.
-            ret = _webApi.GetRawData(projectId, null, null, null, WebAPI.AlravioRawData.ManageMode.ON, rawDataList);
+            ret = _webApi.GetRawData(projectId, null, null, null, WebAPI.TerioRawData.ManageMode.ON, rawDataList);
             if (ret.IsError())
             {
                 string str = Properties.Resources.err_GetFileList + "(" + ret.RetCode.ToString() + ")";
@@ -522,8 +522,8 @@ namespace DalroVik
             }
             if (rawDataList.Count > 0)
             {
-                List<string> idList = WebAPI.AlravioRawData.GetRawDataIdList(rawDataList);
-                ret = _webApi.DeleteRawData(idList, WebAPI.AlravioRawData.ManageMode.ON, rawDataList);
+                List<string> idList = WebAPI.TerioRawData.GetRawDataIdList(rawDataList);
+                ret = _webApi.DeleteRawData(idList, WebAPI.TerioRawData.ManageMode.ON, rawDataList);
                 if (ret.IsError())
                 {
                     string str = Properties.Resources.err_DeleteFile + "(" + ret.RetCode.ToString() + ")";
@@ -532,8 +532,8 @@ namespace DalroVik
                 }
             }
 
-            List<WebAPI.AlravioFolder> folderList = new List<WebAPI.AlravioFolder>();
-            ret = Class_fuc._WebApi.SearchFolderRoot(projectId, WebAPI.AlravioFolder.WithRawData.ON, folderList);
+            List<WebAPI.TerioFolder> folderList = new List<WebAPI.TerioFolder>();
+            ret = Class_fuc._WebApi.SearchFolderRoot(projectId, WebAPI.TerioFolder.WithRawData.ON, folderList);
             if (ret.IsError())
             {
                 string str = Properties.Resources.err_GetGroupList + "(" + ret.RetCode.ToString() + ")";
@@ -542,17 +542,17 @@ namespace DalroVik
             }
             // Keep only delivery folders, so the member removal and the bulk delete below never
             // touch other folder types.
-            folderList.RemoveAll(x => x.Type != WebAPI.AlravioFolder.FolderType.Delivery);
+            folderList.RemoveAll(x => x.Type != WebAPI.TerioFolder.FolderType.Delivery);
             if (folderList.Count > 0)
             {
                 foreach (var user in this._allUserList)
                 {
                     // Pick the delivery folders whose GroupId is in this user's GroupId list; each
                     // one gets a separate member removal call.
-                    List<WebAPI.AlravioFolder> folders = folderList.FindAll(x => user.GroupId.Any(y => x.Type == WebAPI.AlravioFolder.FolderType.Delivery && y == x.GroupId));
+                    List<WebAPI.TerioFolder> folders = folderList.FindAll(x => user.GroupId.Any(y => x.Type == WebAPI.TerioFolder.FolderType.Delivery && y == x.GroupId));
                     if (folders != null)
                     {
-                        foreach (WebAPI.AlravioFolder folder in folders)
+                        foreach (WebAPI.TerioFolder folder in folders)
                         {
                             ret = Class_fuc._WebApi.DeleteFolderMember(folder.GroupId, user.ContractorId, null);
                             if (ret.IsError())
@@ -571,7 +571,7 @@ namespace DalroVik
                 {
                     return false;
                 }
-                var groupIdList = WebAPI.AlravioFolder.GetGroupIdList(folderList);
+                var groupIdList = WebAPI.TerioFolder.GetGroupIdList(folderList);
                 if (groupIdList.Count > 0)
                 {
                     ret = Class_fuc._WebApi.DeleteDeliveryFolder(groupIdList, null);
@@ -596,7 +596,7 @@ namespace DalroVik
                     for (int i = prjNode.Nodes.Count - 1; i >= 0; i--)
                     {
                         TreeFolderData folderData = prjNode.Nodes[i].Tag as TreeFolderData;
-                        if (folderData != null && folderData.Folder != null && folderData.Folder.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+                        if (folderData != null && folderData.Folder != null && folderData.Folder.Type == WebAPI.TerioFolder.FolderType.Delivery)
                         {
                             prjData.FolderList.Remove(folderData.Folder);
                             prjData.GroupList.RemoveAll(x => x.Id == folderData.Folder.GroupId);

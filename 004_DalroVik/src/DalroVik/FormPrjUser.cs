@@ -12,16 +12,16 @@ namespace DalroVik
     public partial class FormPrjUser : Form
     {
         private WebApi _webApi;
-        private List<AlravioProject> _allPrjList;       //当該ドメインの全プロジェクト情報
-        public List<AlravioProject> _prjList;         //表示しているプロジェクト情報
-        public List<AlravioUser> _allUserList;          //当該ドメインの全ユーザ情報
-        public List<AlravioSection> _sectionList;       //組織(Group)情報
+        private List<TerioProject> _allPrjList;       //当該ドメインの全プロジェクト情報
+        public List<TerioProject> _prjList;         //表示しているプロジェクト情報
+        public List<TerioUser> _allUserList;          //当該ドメインの全ユーザ情報
+        public List<TerioSection> _sectionList;       //組織(Group)情報
         private bool _usedProjectChanged;
-        private AlravioProject _currentProject;
+        private TerioProject _currentProject;
         private bool inUserFolderSetting = false;
         private bool _projectListChanged = false;
         AlravioDomain domain = new AlravioDomain();
-        public List<AlravioUser> addUserList = new List<AlravioUser>();
+        public List<TerioUser> addUserList = new List<TerioUser>();
 
         public  TreeNode currentNode;              //現在選択されているnode
 
@@ -47,7 +47,7 @@ namespace DalroVik
             }
         }
 
-        public List<AlravioProject> PrjectList
+        public List<TerioProject> PrjectList
         {
             get { return _prjList; }
         }
@@ -288,10 +288,10 @@ namespace DalroVik
         // サーバからプロジェクト情報,ユーザ情報,セクション情報を取得
         public  void LoadServerData()
         {
-            _prjList = new List<AlravioProject>();
-            _allPrjList = new List<AlravioProject>();
-            _allUserList = new List<AlravioUser>();
-            _sectionList = new List<AlravioSection>();
+            _prjList = new List<TerioProject>();
+            _allPrjList = new List<TerioProject>();
+            _allUserList = new List<TerioUser>();
+            _sectionList = new List<TerioSection>();
 
             // The domain name and id are copied before any server call, so the tree root is
             // labelled even if a later call fails.
@@ -306,7 +306,7 @@ namespace DalroVik
             {
                 if (!Class_fuc._Auth_flg.TS0)
                 {
-                    List<AlravioUser> _loginUserList = new List<AlravioUser>();
+                    List<TerioUser> _loginUserList = new List<TerioUser>();
                     ret = _webApi.GetUserByLoginId(_webApi.LoginId, _loginUserList);
                     if (WebApi.IsApiResultError(ret)) return;
 
@@ -318,19 +318,19 @@ namespace DalroVik
                         _manageProjectIds.Add(_prj_id);
                     }
                     // 統括管理者は管理プロジェクトのみを見れる
-                    ret = _webApi.GetProjectNameList(_manageProjectIds, AlravioProject.IsEnableDeliveryFolderType.None, _allPrjList);
+                    ret = _webApi.GetProjectNameList(_manageProjectIds, TerioProject.IsEnableDeliveryFolderType.None, _allPrjList);
                 }
                 else
                 {
                     //ドメイン全体管理者は全てのプロジェクトを見る
-                    ret = _webApi.GetProjectNameList(AlravioProject.IsEnableDeliveryFolderType.None, _allPrjList);
+                    ret = _webApi.GetProjectNameList(TerioProject.IsEnableDeliveryFolderType.None, _allPrjList);
                 }
             }
             else if (Class_fuc._Auth_flg.TS6)
             {
                 if (!Class_fuc._Auth_flg.TS0)
                 {
-                    List<AlravioUser> _loginUserList = new List<AlravioUser>();
+                    List<TerioUser> _loginUserList = new List<TerioUser>();
                     ret = _webApi.GetUserByLoginId(_webApi.LoginId, _loginUserList);
                     if (WebApi.IsApiResultError(ret)) return;
 
@@ -340,17 +340,17 @@ namespace DalroVik
                         _manageProjectIds.Add(_prj_id);
                     }
                     // サーバ管理はログインユーザの所属プロジェクトのみを見れる
-                    ret = _webApi.GetProjectNameList(_manageProjectIds, AlravioProject.IsEnableDeliveryFolderType.None, _allPrjList);
+                    ret = _webApi.GetProjectNameList(_manageProjectIds, TerioProject.IsEnableDeliveryFolderType.None, _allPrjList);
                 }
                 else
                 {
                     //ドメイン全体管理者は全てのプロジェクトを見る
-                    ret = _webApi.GetProjectNameList(AlravioProject.IsEnableDeliveryFolderType.None, _allPrjList);
+                    ret = _webApi.GetProjectNameList(TerioProject.IsEnableDeliveryFolderType.None, _allPrjList);
                 }
             }
             else
             {
-                ret = _webApi.GetProjectNameList(AlravioProject.IsEnableDeliveryFolderType.None, _allPrjList);
+                ret = _webApi.GetProjectNameList(TerioProject.IsEnableDeliveryFolderType.None, _allPrjList);
             }
             // The server's 950 result is reset to success so the IsApiResultError check below lets
             // loading continue. Any other error code still ends the load before users and groups
@@ -372,7 +372,7 @@ namespace DalroVik
             if (WebApi.IsApiResultError(ret)) return;
             // Groups are ordered by Name using string.CompareTo, which is culture-sensitive. A
             // group whose Name is null makes the sort throw.
-            _sectionList.Sort(delegate(AlravioSection x, AlravioSection y)
+            _sectionList.Sort(delegate(TerioSection x, TerioSection y)
             { return x.Name.CompareTo(y.Name); });
 
 
@@ -380,11 +380,11 @@ namespace DalroVik
             if (Class_fuc._Auth_flg.TS0P && !Class_fuc._Auth_flg.TS0)
             {
                 // 管理プロジェクトIDで抽出する
-                AlravioUser loginUser = _allUserList.Find(y => y.Id == Class_fuc._WebApi.LoginId);
-                List<AlravioProject> _prjList2 = new List<AlravioProject>();
+                TerioUser loginUser = _allUserList.Find(y => y.Id == Class_fuc._WebApi.LoginId);
+                List<TerioProject> _prjList2 = new List<TerioProject>();
                 foreach (var prj_id in loginUser.ManageProjectId)
                 {
-                    List<AlravioProject> _prj = _allPrjList.FindAll(x => x.Id == prj_id);
+                    List<TerioProject> _prj = _allPrjList.FindAll(x => x.Id == prj_id);
                     _prjList2.AddRange(_prj);
                 }
                 _prjList = _prjList2;
@@ -392,11 +392,11 @@ namespace DalroVik
             else if (Class_fuc._Auth_flg.TS6 && !Class_fuc._Auth_flg.TS0)
             {
                 // サーバ管理はログインユーザの所属プロジェクトIDで抽出する
-                AlravioUser loginUser = _allUserList.Find(y => y.Id == Class_fuc._WebApi.LoginId);
-                List<AlravioProject> _prjList2 = new List<AlravioProject>();
+                TerioUser loginUser = _allUserList.Find(y => y.Id == Class_fuc._WebApi.LoginId);
+                List<TerioProject> _prjList2 = new List<TerioProject>();
                 foreach (string amProject in loginUser.ProjectID)
                 {
-                    List<AlravioProject> _amProject = _allPrjList.FindAll(x => x.Id == amProject);
+                    List<TerioProject> _amProject = _allPrjList.FindAll(x => x.Id == amProject);
                     _prjList2.AddRange(_amProject);
                 }
                 _prjList = _prjList2;
@@ -413,12 +413,12 @@ namespace DalroVik
             // ProjectName lists only the projects visible to this administrator, so it depends on
             // _prjList being built first. A user with no visible project gets an empty string. The
             // prjNames buffer is cleared for each user, so names never carry over between users.
-            foreach (AlravioUser user in _allUserList)
+            foreach (TerioUser user in _allUserList)
             {
                 prjNames.Clear();
                 foreach (string prjId in user.ProjectID)
                 {
-                    AlravioProject prj = _prjList.Find(z => z.Id == prjId);
+                    TerioProject prj = _prjList.Find(z => z.Id == prjId);
                     if (prj != null)
                     {
                         prjNames.Add(prj.Name);
@@ -449,9 +449,9 @@ namespace DalroVik
             treeViewProject.Nodes.Add(node);
             // This sorts _prjList in place, so the order seen through PrjectList changes too. When
             // _prjList is _allPrjList, both lists are reordered.
-            _prjList.Sort(delegate(AlravioProject x, AlravioProject y)
+            _prjList.Sort(delegate(TerioProject x, TerioProject y)
             { return x.Name.CompareTo(y.Name); });
-            foreach (AlravioProject prj in _prjList)
+            foreach (TerioProject prj in _prjList)
             {
                 TreeNode prjNode = new TreeNode(prj.Name, 1, 1);
                 prjNode.Tag = new TreePrjData(prj);

@@ -88,11 +88,11 @@ namespace DalroVik
                 // converted before the exact-name lookup.
                 enterFolderPath = enterFolderPath.Replace("\\", "/");
 
-                List<WebAPI.AlravioFolder> folder_lst = Class_fuc.GetFolder_lst();
+                List<WebAPI.TerioFolder> folder_lst = Class_fuc.GetFolder_lst();
 
                 string inputFolderPath = "";
 
-                WebAPI.AlravioFolder inputFolder = folder_lst.Find(x => x.Name == enterFolderPath);
+                WebAPI.TerioFolder inputFolder = folder_lst.Find(x => x.Name == enterFolderPath);
 
                 if (inputFolder != null) {
                     inputFolderPath = inputFolder.Name;
@@ -523,7 +523,7 @@ namespace DalroVik
                                         // The target folder may not exist in the cloud yet because
                                         // it was only queued above. In that case the deleted items
                                         // box check is skipped.
-                                        WebAPI.AlravioFolder exFolder = Class_fuc.GetFolder_lst().Find(x => x.Name == fileFolderPath.Replace("\\", "/"));
+                                        WebAPI.TerioFolder exFolder = Class_fuc.GetFolder_lst().Find(x => x.Name == fileFolderPath.Replace("\\", "/"));
                                         if (exFolder != null)
                                         {
                                             allval_LViewFile.FoldeID = exFolder.Id;

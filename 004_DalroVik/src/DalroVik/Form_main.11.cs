@@ -72,7 +72,7 @@ namespace DalroVik
                     var treeFolders = Class_fuc.GetFolder_lst();
                     string folderServerName = "";
                     //クラウド上の取得
-                    WebAPI.AlravioFolder s_folder = treeFolders.Find(x => x.Name == enterFolderPath);
+                    WebAPI.TerioFolder s_folder = treeFolders.Find(x => x.Name == enterFolderPath);
                     if (s_folder != null)
                     {
                         folderServerName = s_folder.Name;
@@ -683,24 +683,24 @@ namespace DalroVik
                 Drag_FileID_lst = new List<string>();
 
                 //データモードによってAPIで一覧を取得する方法をかえる
-                List<TCWebAPI.AlravioServiceFolder> curTreeFolder = new List<TCWebAPI.AlravioServiceFolder>();
+                List<TCWebAPI.TerioServiceFolder> curTreeFolder = new List<TCWebAPI.TerioServiceFolder>();
                 string curTreeFolderMessage = "";
-                Class_fuc.GetAPI_SearchFolder(prjId, fromFolID, AlravioFolder.WithRawData.ON, ref curTreeFolder, ref curTreeFolderMessage);
+                Class_fuc.GetAPI_SearchFolder(prjId, fromFolID, TerioFolder.WithRawData.ON, ref curTreeFolder, ref curTreeFolderMessage);
 
-                TCWebAPI.AlravioServiceFolder curFolder = null;
+                TCWebAPI.TerioServiceFolder curFolder = null;
                 if (curTreeFolder.Count > 0)
                 {
                     curFolder = curTreeFolder.Find(x => { return x.Id == fromFolID; });
                 }
-                TCWebAPI.AlravioServiceFolder selectFolder = null;
-                List<TCWebAPI.AlravioServiceFolder> selectTreeFolder = new List<TCWebAPI.AlravioServiceFolder>();
+                TCWebAPI.TerioServiceFolder selectFolder = null;
+                List<TCWebAPI.TerioServiceFolder> selectTreeFolder = new List<TCWebAPI.TerioServiceFolder>();
                 string selectTreeFolderMessage = "";
                 // The trash has no folder record, so selectFolder stays null for a trash drop.
                 // Every use of it below sits behind a check that the destination is not
                 // "TRASH_BOX".
                 if (destFolID != "TRASH_BOX")
                 {
-                    Class_fuc.GetAPI_SearchFolder(prjId, destFolID, AlravioFolder.WithRawData.ON, ref selectTreeFolder, ref selectTreeFolderMessage);
+                    Class_fuc.GetAPI_SearchFolder(prjId, destFolID, TerioFolder.WithRawData.ON, ref selectTreeFolder, ref selectTreeFolderMessage);
 
                     if (selectTreeFolder.Count > 0)
                     {
@@ -842,7 +842,7 @@ namespace DalroVik
                     {
                         string addTreeFolder = selectFolder.Name;
                         //drag対象のファイルが子ファイル以下に含まれるかどうか(存在はしているのかいないのかどちらか)
-                        foreach (TCWebAPI.AlravioServiceFolder orgSFol in curTreeFolder)
+                        foreach (TCWebAPI.TerioServiceFolder orgSFol in curTreeFolder)
                         {
                             //フォルダツリー、''ファイルの処理(ごみ箱以下に該当するフォルダがあるかどうか)
                             var justName = Path.GetFileName(orgSFol.Name);
@@ -854,11 +854,11 @@ namespace DalroVik
                                 return;
                             //ファイル
                             //データモードによってAPIで一覧を取得する方法をかえる
-                            List<TCWebAPI.AlravioServiceFile> curTreeFile = new List<TCWebAPI.AlravioServiceFile>();
+                            List<TCWebAPI.TerioServiceFile> curTreeFile = new List<TCWebAPI.TerioServiceFile>();
                             string curTreeFileMessage = "";
                             if (Class_fuc.GetAPI_FindFile(prjId, orgSFol.Id, ref curTreeFile, ref curTreeFileMessage))
                             {
-                                foreach (TCWebAPI.AlravioServiceFile orgSFile in curTreeFile)
+                                foreach (TCWebAPI.TerioServiceFile orgSFile in curTreeFile)
                                 {
                                     Class_cls.Val_LViewFile srcDestFile;
                                     //選択先のデータと移動してくるファイルの存在チェック
@@ -949,7 +949,7 @@ namespace DalroVik
                 var grp = Class_fuc.GetFolder_lst().First(x => x.Id == Root_folderID);
                 if (grp != null)
                 {
-                    if (grp.Type == AlravioFolder.FolderType.Delivery)
+                    if (grp.Type == TerioFolder.FolderType.Delivery)
                     {
                         return;
                     }
@@ -972,7 +972,7 @@ namespace DalroVik
                 var grp = Class_fuc.GetFolder_lst().First(x => x.Id == folderID);
                 if (grp != null)
                 {
-                    if (grp.Type == AlravioFolder.FolderType.Delivery)
+                    if (grp.Type == TerioFolder.FolderType.Delivery)
                     {
                         return;
                     }

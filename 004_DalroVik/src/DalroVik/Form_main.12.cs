@@ -47,7 +47,7 @@ namespace DalroVik
             bool isDeliveryFolder = false;
 
             // 移動先フォルダタイプ取得
-            AlravioFolder destfolder = Class_fuc.GetAlravioFolder(destID);
+            TerioFolder destfolder = Class_fuc.GetTerioFolder(destID);
             // With no known folder type for the destination, nothing is copied or moved, and the
             // drag lists are left for the caller to reset.
             if (destfolder == null)
@@ -85,7 +85,7 @@ namespace DalroVik
                 if (ow_flg != OrverWrite.CANCEL && ow_flg != OrverWrite.ALL_CANCEL)
                 {
                     //レバー
-                    if (destfolder.Type == AlravioFolder.FolderType.Delivery)
+                    if (destfolder.Type == TerioFolder.FolderType.Delivery)
                     {
                         // データレイク保存フォルダ
                         isDeliveryFolder = true;
@@ -222,7 +222,7 @@ namespace DalroVik
                 if (ow_flg != OrverWrite.CANCEL && ow_flg != OrverWrite.ALL_CANCEL)
                 {
                     //レバー
-                    if (destfolder.Type == AlravioFolder.FolderType.Delivery)
+                    if (destfolder.Type == TerioFolder.FolderType.Delivery)
                     {
                         // データレイク保存フォルダ
                         isDeliveryFolder = true;
@@ -240,7 +240,7 @@ namespace DalroVik
                         }
                         // An empty list is passed in. Any raw-data results the call fills are not
                         // read afterwards.
-                        List<AlravioRawData> AlravioRawData_lst = new List<AlravioRawData>();
+                        List<TerioRawData> AlravioRawData_lst = new List<TerioRawData>();
 
                         if (copys)
                         {
@@ -458,10 +458,10 @@ namespace DalroVik
         /// </summary>
         private void DragDropDownload(List<string> fileList, List<string> folderList)
         {
-            // This assumes the selected node's Tag is always an AlravioFolder. A node with any
+            // This assumes the selected node's Tag is always an TerioFolder. A node with any
             // other Tag would make folder null.
-            var folder = treeView_cloud.SelectedNode.Tag as AlravioFolder;
-            if (folder.Type == AlravioFolder.FolderType.Trash)
+            var folder = treeView_cloud.SelectedNode.Tag as TerioFolder;
+            if (folder.Type == TerioFolder.FolderType.Trash)
             {
                 return;
             }
@@ -504,7 +504,7 @@ namespace DalroVik
                         // DoEvents lets the status label paint before the size scan and download
                         // block the UI thread.
                         Application.DoEvents();
-                        string path = Class_info.LannemexCloud_tmp() + "\\" + _AcountID;//ドロップ先
+                        string path = Class_info.TreioCloud_tmp() + "\\" + _AcountID;//ドロップ先
 
                         //合計サイズ取得
                         List<Val_LViewFile> fileList_lst = Get_ListFiles_selectFile(true);
@@ -593,7 +593,7 @@ namespace DalroVik
                 try
                 {
                     Application.DoEvents();
-                    string path = Class_info.LannemexCloud_tmp() + "\\" + _AcountID;//ドロップ先
+                    string path = Class_info.TreioCloud_tmp() + "\\" + _AcountID;//ドロップ先
 
                     //合計サイズ取得
                     List<Val_LViewFile> fileList_lst = Get_ListFiles_selectFile(true);
@@ -1011,7 +1011,7 @@ namespace DalroVik
                             this.Text, MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
                             //DBのファイル削除
-                            bool DB_flg = Class_fuc.Set_DeleteFileDelivery(fileIdList, folderIdList, AlravioRawData.ManageMode.None, ref err_str);
+                            bool DB_flg = Class_fuc.Set_DeleteFileDelivery(fileIdList, folderIdList, TerioRawData.ManageMode.None, ref err_str);
                             ApplicationData.Instance.CreateDocumentList(ApplicationData.Instance.SelectProjectID);
                             string err_mess = err_str;
                             if (!DB_flg)

@@ -34,10 +34,10 @@ namespace DalroVik
 			if (list.Count > 0)
 			{
 				string text = Class_fuc.Get_rootFolderID_name(list[0].FolderPath);
-				WebAPI.AlravioFolder alravioFolder = Class_fuc.GetFolder_lst().First((WebAPI.AlravioFolder x) => x.Id == text);
+				WebAPI.TerioFolder alravioFolder = Class_fuc.GetFolder_lst().First((WebAPI.TerioFolder x) => x.Id == text);
 				if (alravioFolder != null)
 				{
-					if (alravioFolder.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+					if (alravioFolder.Type == WebAPI.TerioFolder.FolderType.Delivery)
 					{
 						DeleteFileDelivery();
 					}
@@ -257,9 +257,9 @@ namespace DalroVik
 						if (MessageBox.Show(this, Properties.Resources.msg_delete_folder, Text, MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
 							bool flag3 = true;
-							if ((treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder)?.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+							if ((treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder)?.Type == WebAPI.TerioFolder.FolderType.Delivery)
 							{
-								flag3 = Class_fuc.DeleteDeliveryFolder(projectID, folderIdList, WebAPI.AlravioRawData.ManageMode.OFF, out error_msg);
+								flag3 = Class_fuc.DeleteDeliveryFolder(projectID, folderIdList, WebAPI.TerioRawData.ManageMode.OFF, out error_msg);
 							}
 							else
 							{
@@ -391,12 +391,12 @@ namespace DalroVik
 				}
 				else
 				{
-					List<TCWebAPI.AlravioServiceFolder> list2 = new List<TCWebAPI.AlravioServiceFolder>();
-					if (Class_fuc.GetAPI_SearchFolder(text3, text4, WebAPI.AlravioFolder.WithRawData.ON, out list2, out error_msg))
+					List<TCWebAPI.TerioServiceFolder> list2 = new List<TCWebAPI.TerioServiceFolder>();
+					if (Class_fuc.GetAPI_SearchFolder(text3, text4, WebAPI.TerioFolder.WithRawData.ON, out list2, out error_msg))
 					{
 						// The rename is also refused when a server folder under the same root
 						// already has the new full path.
-						if (list2.Find((TCWebAPI.AlravioServiceFolder x) => x.Name == newFolderPath) != null)
+						if (list2.Find((TCWebAPI.TerioServiceFolder x) => x.Name == newFolderPath) != null)
 						{
 							e.CancelEdit = true;
 							return;
@@ -410,7 +410,7 @@ namespace DalroVik
 					}
 					string error_msg2 = "";
 					pauseAutoUpdate_flg = true;
-					WebAPI.AlravioFolder folder = Class_fuc.GetFolder_lst().Find((WebAPI.AlravioFolder x) => x.Id == soceFolID);
+					WebAPI.TerioFolder folder = Class_fuc.GetFolder_lst().Find((WebAPI.TerioFolder x) => x.Id == soceFolID);
 					if (Class_fuc.Set_RenameFolder(text3, folder, newFolderPath, out error_msg2))
 					{
 						// The cached folder and the node text are updated by hand, and the tree is
@@ -443,7 +443,7 @@ namespace DalroVik
 
 		private void button2_Click(object sender, EventArgs e)
 		{
-			List<TCWebAPI.AlravioUser> userInfoList = new List<TCWebAPI.AlravioUser>();
+			List<TCWebAPI.TerioUser> userInfoList = new List<TCWebAPI.TerioUser>();
 			string error_msg = "";
 			string projectID = Get_ProjectID(out event_flg, out error_msg);
 			Class_fuc._WebApi.GetUserLastSignIn(projectID, userInfoList);

@@ -74,7 +74,7 @@ namespace DalroVik
                 idToNameFile = Path.GetDirectoryName(fromFile) + @"\IDtoName.txt";
 
                 // 名称リストファイル作成
-                List<TCWebAPI.AlravioUser> edit_user_lst = new List<TCWebAPI.AlravioUser>();
+                List<TCWebAPI.TerioUser> edit_user_lst = new List<TCWebAPI.TerioUser>();
                 // The user list comes from ApplicationData.Instance.SelectProjectID, not from the
                 // projectId parameter, so the two must refer to the same project.
                 TCWebAPI.WebApiRetern Ret = Class_fuc._WebApi.GetUserLastSignIn(ApplicationData.Instance.SelectProjectID, edit_user_lst);
@@ -301,7 +301,7 @@ namespace DalroVik
             // 納品物の使用容量集計
             Int32 deliverySize = 0;
 
-            List<WebAPI.AlravioProject> pListall = new List<WebAPI.AlravioProject>();
+            List<WebAPI.TerioProject> pListall = new List<WebAPI.TerioProject>();
             if (domainInfo.IsDeliveryFolderUse())
             {
                 Utility.ProgressDialog progress = Utility.ProgressDialog.Instance;
@@ -660,7 +660,7 @@ namespace DalroVik
                                     // running this again does not add duplicates or count a file
                                     // twice.
                                     if (Class_fuc.localProject.FolTUFile_lst[index].TUFile_lst.Find(
-                                        delegate(TCWebAPI.AlravioUserFile x) { return x.FileId == user_file.FileId; }) == null)
+                                        delegate(TCWebAPI.TerioUserFile x) { return x.FileId == user_file.FileId; }) == null)
                                     {
                                         // ワークにまだ取得していない情報がある場合、追加
                                         Class_fuc.localProject.FolTUFile_lst[index].TUFile_lst.Add(user_file);
@@ -980,8 +980,8 @@ namespace DalroVik
                 // ノードからフォルダー ID を取得
                 string documentListFolderId = "";
 
-                WebAPI.AlravioFolder searchFolder = Class_fuc.GetFolder_lst().Find(
-                    delegate(WebAPI.AlravioFolder data) { return data.Name == yPath; } );
+                WebAPI.TerioFolder searchFolder = Class_fuc.GetFolder_lst().Find(
+                    delegate(WebAPI.TerioFolder data) { return data.Name == yPath; } );
 
                 if (searchFolder != null)
                 {

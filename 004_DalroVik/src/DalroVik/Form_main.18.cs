@@ -181,7 +181,7 @@ namespace DalroVik
 
                 // プロジェクト名取得
                 string prjName = "";
-                AlravioUserProject myPrj = Class_fuc._WebApi.ProjectList.Find(x => x.Id == tcRegistResume.ProjectId);
+                TerioUserProject myPrj = Class_fuc._WebApi.ProjectList.Find(x => x.Id == tcRegistResume.ProjectId);
                 if (myPrj != null)
                 {
                     prjName = myPrj.Name;
@@ -272,7 +272,7 @@ namespace DalroVik
                             // directly under the parent gives "\", which matches the value used
                             // for loose files.
                             item.relativeFolderPath = System.IO.Path.GetDirectoryName(tempPath.Substring(tcRegistResume.WinParent.Length));
-                            item.tcsPath = Class_fuc.GetAlravioFolder(item.folderId).Name.Replace('/', '\\');
+                            item.tcsPath = Class_fuc.GetTerioFolder(item.folderId).Name.Replace('/', '\\');
                             tcRegistList.Add(item);
                         }
                     }
@@ -287,7 +287,7 @@ namespace DalroVik
                                 item.projectId = tcRegistResume.ProjectId;
                                 item.folderId = tcRegistResume.FolderId;
                                 item.relativeFolderPath = @"\";
-                                item.tcsPath = Class_fuc.GetAlravioFolder(item.folderId).Name.Replace('/', '\\');
+                                item.tcsPath = Class_fuc.GetTerioFolder(item.folderId).Name.Replace('/', '\\');
                                 tcRegistList.Add(item);
                             }
                         }
@@ -634,7 +634,7 @@ namespace DalroVik
                     }
 
                     string errTitle = "";
-                    List<WebAPI.AlravioFolder> regFolders = new List<WebAPI.AlravioFolder>();
+                    List<WebAPI.TerioFolder> regFolders = new List<WebAPI.TerioFolder>();
 
                     List<string> regTargetFolder = new List<string>();
                     List<string> trashFolder = new List<string>();
@@ -673,11 +673,11 @@ namespace DalroVik
                             string rootId = Class_fuc.Get_rootFolderID_id(item.folderId);
 
                             string time = "";
-                            List<TCWebAPI.AlravioServiceFolder> folList = new List<TCWebAPI.AlravioServiceFolder>();
+                            List<TCWebAPI.TerioServiceFolder> folList = new List<TCWebAPI.TerioServiceFolder>();
                             // If the search fails, the folder is marked FOLDER_ERROR. It is then
                             // neither created nor recorded as done, so a resumed run tries it
                             // again.
-                            if (Class_fuc.GetAPI_SearchFolder(item.projectId, rootId, WebAPI.AlravioFolder.WithRawData.OFF, ref folList, ref time) == true)
+                            if (Class_fuc.GetAPI_SearchFolder(item.projectId, rootId, WebAPI.TerioFolder.WithRawData.OFF, ref folList, ref time) == true)
                             {
                                 //フォルダ情報の中で，見つかればフラグを
                                 var alravioServiceFolderResult = folList.Find(x => x.Name == addPath);

@@ -632,7 +632,7 @@ namespace DalroVik
                             catch
                             {
                                 //納品ファイルでエラー
-                                if (list[FL_index].Type != WebAPI.AlravioFolder.FolderType.Delivery)
+                                if (list[FL_index].Type != WebAPI.TerioFolder.FolderType.Delivery)
                                 {
                                     list[FL_index].UpDate = DateTime.Now.ToString("yyyyMMddHHmmss");
                                     if (DateTime.TryParse(Class_fuc.date_extraction(list[FL_index].UpDate), out tempDT))
@@ -669,10 +669,10 @@ namespace DalroVik
 
                         // A folder counts as raw data when its parent folder is of the Delivery
                         // type.
-                        if (tn.Parent.Tag is WebAPI.AlravioFolder)
+                        if (tn.Parent.Tag is WebAPI.TerioFolder)
                         {
                             lvf.IsRawData =
-                                ((WebAPI.AlravioFolder)tn.Parent.Tag).Type == WebAPI.AlravioFolder.FolderType.Delivery;
+                                ((WebAPI.TerioFolder)tn.Parent.Tag).Type == WebAPI.TerioFolder.FolderType.Delivery;
                         }
 
 

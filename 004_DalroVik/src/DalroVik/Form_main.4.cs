@@ -283,7 +283,7 @@ namespace DalroVik
 						s.FolPath == drillDownFolderPath
 			))
 			{
-				foreach (TCWebAPI.AlravioUserFile alravioUserFile in localFolder.TUFile_lst)
+				foreach (TCWebAPI.TerioUserFile alravioUserFile in localFolder.TUFile_lst)
 				{
 					long dwFileSize;
 					// A BaseSize that does not parse as a number adds nothing, so the total can be
@@ -482,7 +482,7 @@ namespace DalroVik
 			int errorCode2 = 0;
             // Each account has its own temp folder, and the finally block deletes that whole tree
             // whether the download succeeded or not.
-            string tempPath_ = Class_info.LannemexCloud_tmp() + "\\" + _AcountID;
+            string tempPath_ = Class_info.TreioCloud_tmp() + "\\" + _AcountID;
 			EnvLang langData = new EnvLang();
 			langData.getLang();
 
@@ -550,7 +550,7 @@ namespace DalroVik
 			//ファイルのダウンロード
 			if (selectFileList_.Count > 0)
 			{
-				List<AlravioUserFile> documentLst = Class_fuc.GetDocumentList(null);
+				List<TerioUserFile> documentLst = Class_fuc.GetDocumentList(null);
 				try
 				{
 					if (!System.IO.Directory.Exists(tempPath_))
@@ -575,7 +575,7 @@ namespace DalroVik
 						fileIdsyncLst.Add(SF);
 					}
 
-					List<AlravioFile> _downstat = new List<AlravioFile>();
+					List<TerioFile> _downstat = new List<TerioFile>();
                     string downPath = "";
                     errorCode = Class_fuc.ApiDownloadFile(tempPath_, projectId, fileIdsyncLst, ref _downstat, ref downPath, true);
 					// -2011 is handled the same way as success here, and the downloaded files are
@@ -596,7 +596,7 @@ namespace DalroVik
 								if (_downstat.FindIndex(s => s.FileId == alravioFileId) >= 0)
 								{
 									//原寸 orgFileName
-									AlravioUserFile docData = documentLst.Find(s => s.FileId == alravioFileId);
+									TerioUserFile docData = documentLst.Find(s => s.FileId == alravioFileId);
 
 									if (docData != null)
 									{
@@ -618,7 +618,7 @@ namespace DalroVik
 												if (System.IO.Path.GetExtension(fullbmpFileName).ToUpper() != ".PDF") {
 													fullbmpFileName= System.IO.Path.ChangeExtension(fullbmpFileName,"pdf");
 												}
-												res=CopyFileWithAdditional(srcFileName,fullbmpFileName , Class_info.GetAlravioTempFolder(), projectId, docData.FileId);
+												res=CopyFileWithAdditional(srcFileName,fullbmpFileName , Class_info.GetTerioTempFolder(), projectId, docData.FileId);
 												// CopyFileWithAdditional results 0 and 255 are
 												// accepted. Any other result is recorded in
 												// errorCode, and continue moves on to the next
@@ -687,7 +687,7 @@ namespace DalroVik
 			{
 				string projectId = Class_fuc.GetProjectID();
 
-				List<AlravioUserFile> documentLst = Class_fuc.GetDocumentList(null);
+				List<TerioUserFile> documentLst = Class_fuc.GetDocumentList(null);
 				try
 				{
 					if (!System.IO.Directory.Exists(tempPath_))
@@ -765,7 +765,7 @@ namespace DalroVik
 
 								//TUserに紐づくSyncFileリストを取得
 								List<SyncFile> sflst = ApplicationData.Instance.CloneSyncFileList().FindAll(s => s.TUserID == ApplicationData.Instance.TUser.TUserID && s.FolderId == t.Name);
-								List<AlravioFile> _downstat = new List<AlravioFile>();
+								List<TerioFile> _downstat = new List<TerioFile>();
 								string downPath = "";
 								foreach (SyncFile sf in sflst)
 								{
@@ -784,7 +784,7 @@ namespace DalroVik
 												var alravioFileId = System.IO.Path.GetFileNameWithoutExtension(filename);
 												if (_downstat.FindIndex(s => s.FileId == alravioFileId) >= 0)
 												{
-													AlravioUserFile docData = documentLst.Find(s => s.FileId == alravioFileId);
+													TerioUserFile docData = documentLst.Find(s => s.FileId == alravioFileId);
 													if (docData != null)
 													{
 														//原寸	
@@ -810,7 +810,7 @@ namespace DalroVik
 																{
 																	fullbmpFileName = System.IO.Path.ChangeExtension(fullbmpFileName, "pdf");
 																}
-																res=CopyFileWithAdditional(filename,fullbmpFileName , Class_info.GetAlravioTempFolder(), projectId, docData.FileId);
+																res=CopyFileWithAdditional(filename,fullbmpFileName , Class_info.GetTerioTempFolder(), projectId, docData.FileId);
 																switch(res){
 																	case 0 :
 																	case 255  :

@@ -147,7 +147,7 @@ namespace DalroVik
         {
             int ret = (int)ErrorCode.ResultOK;
 
-            string tempPath = Class_info.LannemexCloud_tmp() + "\\" + _AcountID;
+            string tempPath = Class_info.TreioCloud_tmp() + "\\" + _AcountID;
 
             EnvLang env_main = new EnvLang();
             env_main.getLang();
@@ -209,7 +209,7 @@ namespace DalroVik
             // folder.
             if (selectFileList_.Count > 0)
             {
-                List<AlravioUserFile> findDownloadFileList = Class_fuc.GetRawDataList(null);
+                List<TerioUserFile> findDownloadFileList = Class_fuc.GetRawDataList(null);
                 try
                 {
                     if (!Directory.Exists(tempPath_))
@@ -248,7 +248,7 @@ namespace DalroVik
                         downloadSyncFileList.Add(syncDownloadFile);
                     }
 
-                    List<AlravioFile> downlodAlravioCloudFileList = new List<AlravioFile>();
+                    List<TerioFile> downlodAlravioCloudFileList = new List<TerioFile>();
                     string lockUserStatus = "";
 
                     // 実データのダウンロード
@@ -267,7 +267,7 @@ namespace DalroVik
                         {
                             string downloadFile = files[ii];
 
-                            AlravioUserFile tuf = findDownloadFileList.Find(delegate(AlravioUserFile x)
+                            TerioUserFile tuf = findDownloadFileList.Find(delegate(TerioUserFile x)
                             {
                                 return (Path.Combine(tempPath_, x.FileId.ToString()) == downloadFile);
                             });
@@ -327,7 +327,7 @@ namespace DalroVik
             if (selectFolderList.Count > 0)
             {
                 string selectProjectId = Class_fuc.GetProjectID();
-                List<AlravioUserFile> findDownloadFileList = Class_fuc.GetRawDataList(null);
+                List<TerioUserFile> findDownloadFileList = Class_fuc.GetRawDataList(null);
 
                 try
                 {
@@ -440,7 +440,7 @@ namespace DalroVik
                             }
                         });
 
-                        List<AlravioFile> downlodAlravioCloudFileList = new List<AlravioFile>();
+                        List<TerioFile> downlodAlravioCloudFileList = new List<TerioFile>();
                         string lockUserStatus = "";
 
                         foreach (SyncFile downloadSyncFile in selectSyncFileList)
@@ -459,7 +459,7 @@ namespace DalroVik
                                 {
                                     string downloadFile = files[ii];
 
-                                    AlravioUserFile tuf = findDownloadFileList.Find(delegate(AlravioUserFile x)
+                                    TerioUserFile tuf = findDownloadFileList.Find(delegate(TerioUserFile x)
                                     {
                                         return (Path.Combine(_row_FullPath, x.FileId) == downloadFile);
                                     });
@@ -625,7 +625,7 @@ namespace DalroVik
                         //最後にログイン/ログアウトしたログインIDを設定する
                         Form_mainData.Instance.LsatSignUser = this.textBox_loginid.Text;
 
-                        List<AlravioUser> alravioUserList = new List<AlravioUser>();
+                        List<TerioUser> alravioUserList = new List<TerioUser>();
                         int getUserByLoginId = Class_fuc._WebApi.GetUserByLoginId(Class_fuc._WebApi.LoginId, alravioUserList);
 
                         if (WebApi.IsApiResultError(getUserByLoginId))

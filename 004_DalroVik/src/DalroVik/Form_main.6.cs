@@ -329,7 +329,7 @@ namespace DalroVik
                     strNewDirNameAry.Add(this.noneFolder_lst[i]);
                 }
                 strMESSAGE = "";
-                List<AlravioFolder> lstAlravioFolder = new List<AlravioFolder>();
+                List<TerioFolder> lstAlravioFolder = new List<TerioFolder>();
                 // Folders are created in one batch before files, so files can be placed into them.
                 flgCheckSum = Class_fuc.Set_NewFolder(StrProjectID, strNewDirNameAry, ref lstAlravioFolder,
                     true, ref strMESSAGE);
@@ -340,7 +340,7 @@ namespace DalroVik
                 // Created folders are removed from the pending list by name, comparing with
                 // backslashes turned into slashes so both separator styles match. Folders that
                 // failed stay pending.
-                foreach (AlravioFolder fol in lstAlravioFolder)
+                foreach (TerioFolder fol in lstAlravioFolder)
                 {
                     int iD = noneFolder_lst.FindIndex(x =>
                     {
@@ -492,7 +492,7 @@ namespace DalroVik
             try
             {
                 // 他PC情報の場合はTmpDirectoryを削除
-                string tmpDirectory = Class_info.LannemexCloud_up();
+                string tmpDirectory = Class_info.TreioCloud_up();
                 // The temporary upload folder is deleted only when nothing is left pending; errors
                 // during deletion are ignored.
                 if (noneFile_lst.Count == 0 && !string.IsNullOrEmpty(tmpDirectory) && System.IO.Directory.Exists(tmpDirectory))
@@ -529,14 +529,14 @@ namespace DalroVik
                     strNewDirNameAry.Add(this.noneFolderListDelivery[i]);
                 }
                 strMESSAGE = "";
-                List<AlravioFolder> lstAlravioFolder = new List<AlravioFolder>();
+                List<TerioFolder> lstAlravioFolder = new List<TerioFolder>();
                 flgCheckSum = Class_fuc.Set_NewFolder(StrProjectID, strNewDirNameAry, ref lstAlravioFolder,
                     true, ref strMESSAGE, true);
                 if (!flgCheckSum)
                 {// 失敗の場合
                     MessageBox.Show(this, strMESSAGE, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                foreach (AlravioFolder fol in lstAlravioFolder)
+                foreach (TerioFolder fol in lstAlravioFolder)
                 {
                     int iD = noneFolderListDelivery.FindIndex(x =>
                     {
@@ -754,7 +754,7 @@ namespace DalroVik
             try
             {
                 // 他PC情報の場合はTmpDirectoryを削除
-                string tmpDirectory = Class_info.LannemexCloud_up();
+                string tmpDirectory = Class_info.TreioCloud_up();
                 if (noneFileListRawData.Count == 0 && !string.IsNullOrEmpty(tmpDirectory) && System.IO.Directory.Exists(tmpDirectory))
                 {
                     System.IO.Directory.Delete(tmpDirectory, true);
@@ -814,10 +814,10 @@ namespace DalroVik
         {
             // Delivery folders hold raw data and use their own save dialog; other folders use the
             // normal document download. SelectedNode must not be null.
-            AlravioFolder folder = treeView_cloud.SelectedNode.Tag as AlravioFolder;
+            TerioFolder folder = treeView_cloud.SelectedNode.Tag as TerioFolder;
             if (folder != null)
             {
-                if (folder.Type == AlravioFolder.FolderType.Delivery)
+                if (folder.Type == TerioFolder.FolderType.Delivery)
                 {
                     ShowDialog_saveFileRawData();
                 }
@@ -983,7 +983,7 @@ namespace DalroVik
             this.pdfView1.PreViewPanel.ViewOn = true;
         }
 
-        private bool Sync(string selectedFile, ref TCWebAPI.AlravioAdminFile syncFile)
+        private bool Sync(string selectedFile, ref TCWebAPI.TerioAdminFile syncFile)
         {
             // The XML sidecar of the selected file is what is synced, uploaded under its own file
             // name to the selected folder.
@@ -1021,7 +1021,7 @@ namespace DalroVik
         {
             if (PdfViewSelectFileInfo == null) return;
 
-            TCWebAPI.AlravioAdminFile syncFile = new TCWebAPI.AlravioAdminFile();
+            TCWebAPI.TerioAdminFile syncFile = new TCWebAPI.TerioAdminFile();
             if (Sync(PdfViewSelectFile, ref syncFile))
             {
                 this.CloseViewer_hide();

@@ -155,8 +155,8 @@ namespace DalroVik
         private void treeView_cloud_AfterSelect(object sender, TreeViewEventArgs e)
         {
             //コンテキストメニューの切り替え
-            WebAPI.AlravioFolder nodeTagFolder = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
-            if (nodeTagFolder != null && nodeTagFolder.Type == WebAPI.AlravioFolder.FolderType.Trash)
+            WebAPI.TerioFolder nodeTagFolder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
+            if (nodeTagFolder != null && nodeTagFolder.Type == WebAPI.TerioFolder.FolderType.Trash)
             {
                 Change_contextMenuStrip_tree(ContextMenuStrip_tree_Mode.TrashBox);
                 Change_contextMenuStrip_list(ContextMenuStrip_list_Mode.TrashBox);
@@ -173,7 +173,7 @@ namespace DalroVik
             // and matched against folder Names. If nothing matches, folderID stays empty.
             string folderPath = RemoveProjectName(treeView_cloud.SelectedNode.FullPath).Replace(Path.DirectorySeparatorChar.ToString(), "/");
             string folderID = "";
-            WebAPI.AlravioFolder folder = Class_fuc.GetFolder_lst().Find(x => x.Name == folderPath);
+            WebAPI.TerioFolder folder = Class_fuc.GetFolder_lst().Find(x => x.Name == folderPath);
             if (folder != null)
             {
                 folderID = folder.Id;
@@ -456,11 +456,11 @@ namespace DalroVik
                 if (listView_cloud.SelectedItems[0].SubItems[listView_cloud.SelectedItems[0].SubItems.Count - 2].Text != "1")
                 {
                     // Files in delivery and trash folders cannot be opened by double-clicking.
-                    WebAPI.AlravioFolder selectFolder = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
+                    WebAPI.TerioFolder selectFolder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
                     if (selectFolder != null)
                     {
-                        if (selectFolder.Type == WebAPI.AlravioFolder.FolderType.Delivery
-                            || selectFolder.Type == WebAPI.AlravioFolder.FolderType.Trash)
+                        if (selectFolder.Type == WebAPI.TerioFolder.FolderType.Delivery
+                            || selectFolder.Type == WebAPI.TerioFolder.FolderType.Trash)
                         {
                             return;
                         }
@@ -523,8 +523,8 @@ namespace DalroVik
         private void listView_cloud_SelectedIndexChanged(object sender, EventArgs e)
         {
             //ゴミ箱の時にコンテキストメニューを切り替える
-            WebAPI.AlravioFolder nodeTagFolder = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
-            if (nodeTagFolder != null && nodeTagFolder.Type == WebAPI.AlravioFolder.FolderType.Trash)
+            WebAPI.TerioFolder nodeTagFolder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
+            if (nodeTagFolder != null && nodeTagFolder.Type == WebAPI.TerioFolder.FolderType.Trash)
             {
                 toolStripMenuItem_list_serverDownload.Enabled = false;
                 button_serverDownload.Enabled = false;
@@ -639,14 +639,14 @@ namespace DalroVik
 
                 if (V_LViewFile.FState_flg == CloudClass.ListViewFileState.NEW)
                 {
-                    WebAPI.AlravioFolder folder = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
+                    WebAPI.TerioFolder folder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
 
                     if (startDownload)
                     {
                         toolStripMenuItem_list_serverDownload.Enabled = false;
                         button_serverDownload.Enabled = false;
                     }
-                    else if (folder != null && folder.Type == WebAPI.AlravioFolder.FolderType.Trash)
+                    else if (folder != null && folder.Type == WebAPI.TerioFolder.FolderType.Trash)
                     {
                         toolStripMenuItem_list_serverDownload.Enabled = false;
                         button_serverDownload.Enabled = false;
@@ -681,10 +681,10 @@ namespace DalroVik
 
         private void toolStripMenuItem_list_fileAdd_Click(object sender, EventArgs e)
         {
-            WebAPI.AlravioFolder folder = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
+            WebAPI.TerioFolder folder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
             // In a delivery folder, adding files opens the delivery dialog instead of the normal
             // one.
-            if (folder != null && folder.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+            if (folder != null && folder.Type == WebAPI.TerioFolder.FolderType.Delivery)
             {
                 ShowDialog_cloudFileDelivery();
                 return;
@@ -743,11 +743,11 @@ namespace DalroVik
                     List<string> s_lst = new List<string>();
                     s_lst.Add(dirNM + outputFileName);
                     E_MSG = "";
-                    List<WebAPI.AlravioFolder> returnCreateObj = new List<WebAPI.AlravioFolder>();
-                    WebAPI.AlravioFolder folder = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
+                    List<WebAPI.TerioFolder> returnCreateObj = new List<WebAPI.TerioFolder>();
+                    WebAPI.TerioFolder folder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
                     // The folder tag is dereferenced without a null check. Delivery folders are
                     // created in delivery mode.
-                    if (!Class_fuc.Set_NewFolder(projectID, s_lst, ref returnCreateObj, false, ref E_MSG, (folder.Type == WebAPI.AlravioFolder.FolderType.Delivery)))
+                    if (!Class_fuc.Set_NewFolder(projectID, s_lst, ref returnCreateObj, false, ref E_MSG, (folder.Type == WebAPI.TerioFolder.FolderType.Delivery)))
                     {
                         MessageBox.Show(this, E_MSG, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;

@@ -451,7 +451,7 @@ namespace DalroVik
                 if(s_FinIdFile.Count > 0)
                 {
                     #region api異変変更処理_20170926
-                    List<AlravioFile> returnParam = new List<AlravioFile>();
+                    List<TerioFile> returnParam = new List<TerioFile>();
                     _E_MSG = "";
                     // A return value of 0 means success; any other value keeps the viewer from
                     // drawing.
@@ -510,7 +510,7 @@ namespace DalroVik
                     }
 
                     #region api異変変更処理_20170926
-                    List<AlravioFile> returnParam = new List<AlravioFile>();
+                    List<TerioFile> returnParam = new List<TerioFile>();
                     _E_MSG = "";
                     if (Class_fuc.ApiDownloadFile(groupID, projectId, s_FinIdFile, ref returnParam, ref _E_MSG, false) != 0)
                     {
@@ -902,13 +902,13 @@ namespace DalroVik
                 #region Desktopへのドロップ
                 focusedFolderID = "";
 
-                WebAPI.AlravioFolder state_Dic_X = null;
+                WebAPI.TerioFolder state_Dic_X = null;
 
                 if (treeView_cloud.SelectedNode != null
                     && (treeView_cloud.SelectedNode != treeView_cloud.Nodes[0]))
                 {
                     focusedFolderID = treeView_cloud.SelectedNode.Name;
-                    state_Dic_X = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
+                    state_Dic_X = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
                 }
 
                 // A Trash tree folder refuses external drops.
@@ -935,7 +935,7 @@ namespace DalroVik
                         {
                             // Delivery folders use the raw-data extension list; other folders use
                             // the normal list.
-                            if (state_Dic_X.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+                            if (state_Dic_X.Type == WebAPI.TerioFolder.FolderType.Delivery)
                             {
                                 exist_flg = Class_fuc.Check_PermitExtensionRawData(s_file);
                             }
@@ -1013,15 +1013,15 @@ namespace DalroVik
                 {
                     if (null != treeView_cloud.SelectedNode)
                     {
-                        WebAPI.AlravioFolder state_Dic_X = treeView_cloud.SelectedNode.Tag as WebAPI.AlravioFolder;
+                        WebAPI.TerioFolder state_Dic_X = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
                         // A selected node without a folder tag would throw here. Delivery folders
                         // and Trash give no copy/move target.
-                        if (state_Dic_X.Type == WebAPI.AlravioFolder.FolderType.Trash)
+                        if (state_Dic_X.Type == WebAPI.TerioFolder.FolderType.Trash)
                         {
                             return;
                         }
 
-                        if (state_Dic_X.Type != WebAPI.AlravioFolder.FolderType.Delivery)
+                        if (state_Dic_X.Type != WebAPI.TerioFolder.FolderType.Delivery)
                         {
                             //マウスポインタの座標
                             Point p = listView_cloud.PointToClient(new Point(e.X, e.Y));

@@ -27,7 +27,7 @@ namespace DalroVik
                 ApplicationData.Instance.CreateDocumentList(projectId);
                 // The project file list is read once, before any download; both the file branch
                 // and the folder branch match downloaded file IDs against this one list.
-                List<TCWebAPI.AlravioUserFile> alravioFileLst = Class_fuc.GetRawDataList(null);
+                List<TCWebAPI.TerioUserFile> alravioFileLst = Class_fuc.GetRawDataList(null);
                 try
                 {
                     // A failure to create the folder is swallowed; the Directory.GetFiles calls
@@ -67,7 +67,7 @@ namespace DalroVik
                                 targetFileList.Add(sf);
                             }
                         }
-                        List<TCWebAPI.AlravioFile> errList = new List<TCWebAPI.AlravioFile>();
+                        List<TCWebAPI.TerioFile> errList = new List<TCWebAPI.TerioFile>();
                         string retMsg = "";
                         // 複数ファイルラウンドを実行し、ダウンロード対象リストに含まれるファイルをダウンロードした。
                         int iRet = Class_fuc.ApiDownloadFileRawData(tempPath_
@@ -85,7 +85,7 @@ namespace DalroVik
                             foreach (string downloadFile in dlFiles)
                             {
                                 // ファイル名-STG0001なのでFILE_IDだけを取得 ファイル名を再設定
-                                TCWebAPI.AlravioUserFile selModel = alravioFileLst.Find(x => x.File.Id == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
+                                TCWebAPI.TerioUserFile selModel = alravioFileLst.Find(x => x.File.Id == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
                                 if (null != selModel)
                                 {
                                     string reFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(downloadFile)
@@ -166,7 +166,7 @@ namespace DalroVik
                                 List<TCWebAPI.SyncFile> syncFileList = ApplicationData.Instance
                                                 .CloneSyncFileList().FindAll(sf => sf.FolderId == targetFolderId_);
                                 // ダウンロード対象となるリスト
-                                List<TCWebAPI.AlravioFile> errList = new List<TCWebAPI.AlravioFile>();
+                                List<TCWebAPI.TerioFile> errList = new List<TCWebAPI.TerioFile>();
                                 string retMsg = "";                                
                                 // 複数ファイルラウンドを実行し、ダウンロード対象リストに含まれるファイルをダウンロードした。
                                 int iRet = Class_fuc.ApiDownloadFileRawData(fpstr
@@ -182,7 +182,7 @@ namespace DalroVik
                                     foreach (string downloadFile in dlFiles)
                                     {
                                         // ファイル名-STG0001なのでFILE_IDだけを取得 ファイル名を再設定
-                                        TCWebAPI.AlravioUserFile selModel = alravioFileLst.Find(x => x.File.Id == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
+                                        TCWebAPI.TerioUserFile selModel = alravioFileLst.Find(x => x.File.Id == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
                                         if (null != selModel)
                                         {
                                             string reFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(downloadFile)
@@ -360,13 +360,13 @@ namespace DalroVik
         /// </summary>
         /// <param name="path">パス名</param>
         /// <returns>存在すればTerioFolder</returns>
-        private WebAPI.AlravioFolder GetAlravioFolder(string path)
+        private WebAPI.TerioFolder GetAlravioFolder(string path)
         {
-            WebAPI.AlravioFolder alravioFolder = null;
+            WebAPI.TerioFolder alravioFolder = null;
 
             string folderPath = "";
             // The first segment of the tree path is the project name. It is dropped, and the rest
-            // is converted to '/' so it can be compared with AlravioFolder.Name.
+            // is converted to '/' so it can be compared with TerioFolder.Name.
             int ii = path.IndexOf('\\') + 1;
             if (0 < ii)
             {
@@ -389,12 +389,12 @@ namespace DalroVik
         private void NewFile(string dstPath, string[] files)
         {
             // 移動先パスのフォルダーが納品用の場合、納品用ファイルのチェック
-            WebAPI.AlravioFolder alravioFolder = GetAlravioFolder(dstPath);
+            WebAPI.TerioFolder alravioFolder = GetAlravioFolder(dstPath);
             // When the destination is not a known folder, for example the project root, the drop
             // is ignored without a message.
             if (null != alravioFolder)
             {
-                if (alravioFolder.Type == WebAPI.AlravioFolder.FolderType.Delivery)
+                if (alravioFolder.Type == WebAPI.TerioFolder.FolderType.Delivery)
                 {
                     NewFileDelivery(dstPath, files);
                 }

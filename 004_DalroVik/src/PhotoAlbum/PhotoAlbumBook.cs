@@ -40,7 +40,7 @@ namespace PhotoAlbum
         /// <summary>表紙シート用キーワード</summary>
         public SheetAnalysisResultBook coverAnalysisResult { get; set; } = null;
         /// <summary>コメント内の名前の置き換え用データ</summary>
-        public List<AlravioUser> userList { get; set; } = null;
+        public List<TerioUser> userList { get; set; } = null;
         /// <summary>
         /// コンストラクタ
         /// </summary>

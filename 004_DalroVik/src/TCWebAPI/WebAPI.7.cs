@@ -30,7 +30,7 @@ namespace TCWebAPI
         /// <returns></returns>
         public WebApiRetern CreateGroup(string prjId_,
             List<string> groupNames_, List<string> groupKanas_,
-            List<string> groupDescs_, List<AlravioGroup> retList_ = null)
+            List<string> groupDescs_, List<TerioGroup> retList_ = null)
         {
             // All three lists must have the same length, because entry i of each becomes one
             // batched operation; a mismatch throws before any request is sent.
@@ -95,7 +95,7 @@ namespace TCWebAPI
 
         public WebApiRetern CreateGroup(string prjId_,
             string groupName_, string groupKana_,
-            string groupDesc_, List<AlravioGroup> retList_ = null)
+            string groupDesc_, List<TerioGroup> retList_ = null)
         {
             // Wraps the single group in one-element lists so the batch overload does the name and
             // description rewriting.
@@ -122,7 +122,7 @@ namespace TCWebAPI
         /// <returns></returns>
         public WebApiRetern ModifyGroup(string prjId_,
             string groupId_, string groupName_, string groupKana_,
-            string groupDesc_, List<AlravioGroup> retList_ = null)
+            string groupDesc_, List<TerioGroup> retList_ = null)
         {
             // The single-item form uses un-indexed keys. The server treats it as one operation
             // rather than a batch.
@@ -171,7 +171,7 @@ namespace TCWebAPI
         public WebApiRetern ModifyGroup(
             string prjId_,
             List<string> groupIds_, List<string> groupName_,
-            List<string> groupKana_, List<string> groupDesc_, List<AlravioGroup> retList_ = null)
+            List<string> groupKana_, List<string> groupDesc_, List<TerioGroup> retList_ = null)
         {
             // Every list that is passed must have at least as many entries as groupIds_. A null
             // list leaves that field out for every row.
@@ -228,7 +228,7 @@ namespace TCWebAPI
         /// <param name="groupId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern DeleteGroup(string prjId_, string groupId_, List<AlravioGroup> retList_ = null)
+        public WebApiRetern DeleteGroup(string prjId_, string groupId_, List<TerioGroup> retList_ = null)
         {
             // Deletes one group. The reply rows are parsed into retList_ like any other group
             // call.
@@ -256,7 +256,7 @@ namespace TCWebAPI
 
             return result;
         }
-        public WebApiRetern DeleteGroup(string prjId_, List<string> groupIds_, List<AlravioGroup> retList_ = null)
+        public WebApiRetern DeleteGroup(string prjId_, List<string> groupIds_, List<TerioGroup> retList_ = null)
         {
             // An empty list returns success without contacting the server. retList_ is then not
             // cleared, unlike a call that sends a request.
@@ -305,7 +305,7 @@ namespace TCWebAPI
         /// <param name="prjId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern GetGroupInProject(string prjId_, List<AlravioGroup> retList_ = null)
+        public WebApiRetern GetGroupInProject(string prjId_, List<TerioGroup> retList_ = null)
         {
             // Empty strings mean "no filter", so this lists every group in the project.
             return GetGroupInProject(prjId_, "", "", "", retList_);
@@ -313,7 +313,7 @@ namespace TCWebAPI
 
         public WebApiRetern GetGroupInProject(string prjId_,
             string groupId_, string groupName_, string groupKana_,
-            List<AlravioGroup> retList_ = null)
+            List<TerioGroup> retList_ = null)
         {
             // No "p" or "method" key is sent here. The filters are only added when non-empty.
             var ps = new NameValueCollection();
@@ -357,7 +357,7 @@ namespace TCWebAPI
         /// <param name="res"></param>
         /// <param name="result"></param>
         /// <param name="groupList_"></param>
-        private void GetGroupInfo(string res, WebApiRetern result, List<AlravioGroup> groupList_)
+        private void GetGroupInfo(string res, WebApiRetern result, List<TerioGroup> groupList_)
         {
             // The raw XML is kept on the result even when the caller asked for no list, so it can
             // still be logged or inspected.
@@ -426,9 +426,9 @@ namespace TCWebAPI
         /// Removes every group in the project in two round trips: one to list the groups, one
         /// batched delete. fileList_ receives the rows from the delete reply.
         /// </summary>
-        public WebApiRetern DeleteProjectGroup(string prjId_, List<AlravioGroup> fileList_)
+        public WebApiRetern DeleteProjectGroup(string prjId_, List<TerioGroup> fileList_)
         {
-            List<AlravioGroup> groupList = new List<AlravioGroup>();
+            List<TerioGroup> groupList = new List<TerioGroup>();
             WebApiRetern result = GetGroupInProject(prjId_, groupList);
             // If the listing fails, the listing result is returned as is, without throwing, even
             // in exception mode.
@@ -472,7 +472,7 @@ namespace TCWebAPI
         /// <param name="userList_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern CreateUser(List<AlravioUser> userList_, List<AlravioUser> retList_ = null)
+        public WebApiRetern CreateUser(List<TerioUser> userList_, List<TerioUser> retList_ = null)
         {
             // Each user becomes one indexed block of fields in a single request. The order of
             // userList_ is the row order.
@@ -531,10 +531,10 @@ namespace TCWebAPI
 
             return result;
         }
-        public WebApiRetern CreateUser(AlravioUser user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern CreateUser(TerioUser user_, List<TerioUser> retList_ = null)
         {
             // A one-element batch, so single and list creation share the same request format.
-            List<AlravioUser> tmpUserList = new List<AlravioUser>();
+            List<TerioUser> tmpUserList = new List<TerioUser>();
             tmpUserList.Add(user_);
             return CreateUser(tmpUserList, retList_);
         }
@@ -546,15 +546,15 @@ namespace TCWebAPI
         /// <param name="user_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern ModifyUser(AlravioUser user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern ModifyUser(TerioUser user_, List<TerioUser> retList_ = null)
         {
-            List<AlravioUser> tmpUserList = new List<AlravioUser>();
+            List<TerioUser> tmpUserList = new List<TerioUser>();
             tmpUserList.Add(user_);
 
             return ModifyUser(tmpUserList, retList_);
         }
 
-        public WebApiRetern ModifyUser(List<AlravioUser> user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern ModifyUser(List<TerioUser> user_, List<TerioUser> retList_ = null)
         {
             var ps = new NameValueCollection();
             ps.Add("p", "pc");
@@ -633,7 +633,7 @@ namespace TCWebAPI
         /// <param name="pass_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern ModifyUserPassword(string userId_, string pass_, List<AlravioUser> retList_ = null)
+        public WebApiRetern ModifyUserPassword(string userId_, string pass_, List<TerioUser> retList_ = null)
         {
             var ps = new NameValueCollection();
             ps.Add("p", "pc");
@@ -671,7 +671,7 @@ namespace TCWebAPI
         /// <param name="confirm"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern ChangeUserPassword(string userId_, string oldPass_, string pass_, string confirm, List<AlravioUser> retList_ = null)
+        public WebApiRetern ChangeUserPassword(string userId_, string oldPass_, string pass_, string confirm, List<TerioUser> retList_ = null)
         {
             // The user's own change: the old password and the confirmation are sent for the server
             // to check.
@@ -693,7 +693,7 @@ namespace TCWebAPI
                 if (retList_ == null)
                 {
                     nullFlag = true;
-                    retList_ = new List<AlravioUser>();
+                    retList_ = new List<TerioUser>();
                 }
 
                 // ユーザー情報を取得する
@@ -741,7 +741,7 @@ namespace TCWebAPI
         /// <returns></returns>
         public WebApiRetern ResetUserPassword(
             List<string> userId_, List<string> pass_,
-            List<AlravioUser> retList_ = null)
+            List<TerioUser> retList_ = null)
         {
             // Each account id pairs with the password at the same index, so the counts must match.
             if (userId_.Count() != pass_.Count())
@@ -767,7 +767,7 @@ namespace TCWebAPI
                 if (retList_ == null)
                 {
                     nullFlag = true;
-                    retList_ = new List<AlravioUser>();
+                    retList_ = new List<TerioUser>();
                 }
                 // ユーザー情報を取得する
                 GetUserInfo(res, result, retList_);
@@ -817,7 +817,7 @@ namespace TCWebAPI
         /// <param name="names_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern DeleteUser(List<string> contIds_, List<string> accIds_, List<string> corpIds_, List<string> names_, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteUser(List<string> contIds_, List<string> accIds_, List<string> corpIds_, List<string> names_, List<TerioUser> retList_ = null)
         {
             // An empty batch returns success without a request.
             if (contIds_.Count() == 0)
@@ -872,7 +872,7 @@ namespace TCWebAPI
             return result;
         }
 
-        public WebApiRetern DeleteUser(List<AlravioUser> users_, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteUser(List<TerioUser> users_, List<TerioUser> retList_ = null)
         {
             // Splits the user objects into parallel lists in the same order, so reply rows follow
             // users_.
@@ -891,7 +891,7 @@ namespace TCWebAPI
             return DeleteUser(contIds, accIds, corpIds, names, retList_);
         }
 
-        public WebApiRetern DeleteUser(string contId_, string accId_, string corpId_, string name_, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteUser(string contId_, string accId_, string corpId_, string name_, List<TerioUser> retList_ = null)
         {
             List<string> contIds = new List<string>();
             List<string> accIds = new List<string>();
@@ -911,7 +911,7 @@ namespace TCWebAPI
         /// <param name="contIds_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern ClearSecureId(List<string> contIds_, List<AlravioUser> retList_ = null)
+        public WebApiRetern ClearSecureId(List<string> contIds_, List<TerioUser> retList_ = null)
         {
             if (contIds_.Count() == 0)
             {
@@ -954,7 +954,7 @@ namespace TCWebAPI
 
             return result;
         }
-        public WebApiRetern ClearSecureId(string contId_, List<AlravioUser> retList_ = null)
+        public WebApiRetern ClearSecureId(string contId_, List<TerioUser> retList_ = null)
         {
             // A one-element batch, so the empty-id check also applies to a single id.
             List<string> tmpContIds = new List<string>();
@@ -968,20 +968,20 @@ namespace TCWebAPI
         /// <param name="prjId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern GetUser(string prjId_, List<AlravioUser> retList_ = null)
+        public WebApiRetern GetUser(string prjId_, List<TerioUser> retList_ = null)
         {
             // prjId_ alone is not sent as a filter by the full GetUser overload. It is only sent
             // together with availableProjectId.
             return GetUser(prjId_, "", "", "", "", retList_);
         }
-        public WebApiRetern GetUser(string prjId_, string groupId_, List<AlravioUser> retList_ = null)
+        public WebApiRetern GetUser(string prjId_, string groupId_, List<TerioUser> retList_ = null)
         {
             return GetUser(prjId_, groupId_, "", "", "", retList_);
         }
         /// <summary>
         /// This currently sends the same request as GetUser(prjId_, groupId_).
         /// </summary>
-        public WebApiRetern GetAvailableUser(string prjId_, string groupId_, List<AlravioUser> retList_ = null)
+        public WebApiRetern GetAvailableUser(string prjId_, string groupId_, List<TerioUser> retList_ = null)
         {
             return GetUser(prjId_, groupId_, "", "", "", retList_);
         }
@@ -998,7 +998,7 @@ namespace TCWebAPI
         /// <returns>実行結果</returns>
         public WebApiRetern GetUser(string prjId_,
             string groupId_, string auth_, string sectionId_,
-            string availableProjectId_, List<AlravioUser> retList_ = null)
+            string availableProjectId_, List<TerioUser> retList_ = null)
         {
             var ps = new NameValueCollection();
             ps.Add("p", "pc");
@@ -1042,10 +1042,10 @@ namespace TCWebAPI
             return result;
         }
 
-        public WebApiRetern GetAllUser(List<AlravioUser> retList_)
+        public WebApiRetern GetAllUser(List<TerioUser> retList_)
         {
             WebApiRetern result;
-            List<AlravioUser> userList = new List<AlravioUser>();
+            List<TerioUser> userList = new List<TerioUser>();
             // The result of GetUserList is not checked before the batched lookups. If the list
             // comes back empty, this result is what gets returned.
             result = this.GetUserList(userList);
@@ -1054,7 +1054,7 @@ namespace TCWebAPI
             // API GetUserByAccountId で問い合わせるIDを格納
             List<string> linkIds = new List<string>();
             // API GetUserByAccountId の結果を格納
-            List<AlravioUser> tmpUser = new List<AlravioUser>();
+            List<TerioUser> tmpUser = new List<TerioUser>();
 
             // Ids are looked up by account id in chunks of 100. For example, 250 users give three
             // requests of 100, 100 and 50.

@@ -24,7 +24,7 @@ namespace TCWebAPI
         /// <param name="projectId_">プロジェクトID</param>
         /// <param name="retList_">取得したフォルダ一覧・ファイル一覧のリスト</param>
         /// <returns>WebAPIの戻り値</returns>
-        public WebApiRetern GetUserDocumentList(string projectId_, string folderId, List<AlravioUserFile> retList_)
+        public WebApiRetern GetUserDocumentList(string projectId_, string folderId, List<TerioUserFile> retList_)
         {
             // retList_ is cleared on every call, including early returns, so a failed call never
             // leaves results from a previous call. retList_ is checked for null here, but the loop
@@ -132,7 +132,7 @@ namespace TCWebAPI
 
                     foreach (var content in contents)
                     {
-                        AlravioUserFile lock_file = new AlravioUserFile();
+                        TerioUserFile lock_file = new TerioUserFile();
                         // The item is added before its fields are filled. If a later cast throws,
                         // a partly filled item stays in the list, while the call returns -2006.
                         retList_.Add(lock_file);
@@ -197,7 +197,7 @@ namespace TCWebAPI
         /// <param name="projectId_">プロジェクトID</param>
         /// <param name="retList_">取得したフォルダ一覧・ファイル一覧のリスト</param>
         /// <returns>WebAPIの戻り値</returns>
-        public WebApiRetern GetDocumentListAll(string projectId_, string groupCd_, List<AlravioUserFile> retList_)
+        public WebApiRetern GetDocumentListAll(string projectId_, string groupCd_, List<TerioUserFile> retList_)
         {
             // Same flow as GetUserDocumentList, with method=listAll. The optional group_cd filter
             // replaces the category_cd filter.
@@ -294,7 +294,7 @@ namespace TCWebAPI
 
                     foreach (var content in contents)
                     {
-                        var lock_file = new AlravioUserFile();
+                        var lock_file = new TerioUserFile();
                         retList_.Add(lock_file);
                         int.TryParse((string)content.errorCode, out lock_file.ErrorCode);
                         lock_file.FileId = content.filid == null ? "" : (string)content.filid;
@@ -535,7 +535,7 @@ namespace TCWebAPI
         /// that fails, so retFiles_ holds only the files that were fully extracted before that
         /// point.
         /// </summary>
-        public WebApiRetern GetFleByRange(string rootFolder_, string projectId_, List<SyncFile> files_, List<AlravioFile> retFiles_, bool takeCost = false)
+        public WebApiRetern GetFleByRange(string rootFolder_, string projectId_, List<SyncFile> files_, List<TerioFile> retFiles_, bool takeCost = false)
         {
             // One retry budget covers both the prepare loop and the chunk loops of a file. fileErr
             // is reset only at the start of each file and before the finish step. Failures in
@@ -605,7 +605,7 @@ namespace TCWebAPI
                 string cacheName = GetHederStrValue(cname, "cacheName");
 
                 //一時フォルダ
-                string zipPath = Path.Combine(GetAlravioRandomFolderName(), cacheName);
+                string zipPath = Path.Combine(GetTerioRandomFolderName(), cacheName);
                 string fsize = hedder["X-Teriocloud-FileSize"];
                 string downloadSize = GetHederStrValue(fsize, "fileSize");
                 long fileSize = 0;
@@ -844,7 +844,7 @@ namespace TCWebAPI
                     }
                 }
                 // A file is added to retFiles_ only after its archive has been extracted.
-                var retfile = new AlravioFile();
+                var retfile = new TerioFile();
                 retFiles_.Add(retfile);
                 retfile.FileId = syncFile.FileId;
                 retfile.FolderId = syncFile.FolderId;
@@ -857,13 +857,13 @@ namespace TCWebAPI
         /// Same chunked download as GetFleByRange, but it uses the raw-data begin and chunk calls.
         /// There is no finish step, so no takeout flag is ever sent from here.
         /// </summary>
-        public WebApiRetern GetFleByRangeRawData(string rootFolder_, string projectId_, List<SyncFile> files_, List<AlravioFile> retFiles_)
+        public WebApiRetern GetFleByRangeRawData(string rootFolder_, string projectId_, List<SyncFile> files_, List<TerioFile> retFiles_)
         {
             WebApiRetern ret = new WebApiRetern();
 
             foreach (SyncFile syncFile in files_)
             {
-                WebAPI.AlravioRawDataBigenDownload beginRet = new WebAPI.AlravioRawDataBigenDownload();
+                WebAPI.TerioRawDataBigenDownload beginRet = new WebAPI.TerioRawDataBigenDownload();
                 ret = RawDataBeginDownloadChunkFile(syncFile.FileId, beginRet);
                 // A failed begin call stops the whole batch. Files already extracted stay in
                 // retFiles_.
@@ -873,7 +873,7 @@ namespace TCWebAPI
                     return ret;
                 }
                 //一時フォルダ
-                string zipPath = Path.Combine(GetAlravioRandomFolderName(), syncFile.FileId + ".zip");
+                string zipPath = Path.Combine(GetTerioRandomFolderName(), syncFile.FileId + ".zip");
                 long fileSize = 0;
                 if (long.TryParse(beginRet.RawDataSize, out fileSize) == false)
                 {
@@ -999,7 +999,7 @@ namespace TCWebAPI
                     {
                     }
                 }
-                var retfile = new AlravioFile();
+                var retfile = new TerioFile();
                 retFiles_.Add(retfile);
                 retfile.FileId = syncFile.FileId;
                 retfile.FolderId = syncFile.FolderId;
@@ -1070,7 +1070,7 @@ namespace TCWebAPI
         /// <param name="files_">取得したいドキュメントのリスト</param>
         /// <param name="retFiles_">取得したファイルのリスト</param>
         /// <returns>WebAPIの結果</returns>
-        public WebApiRetern GetFile(string rootFolder_, string projectId_, List<SyncFile> files_, List<AlravioFile> retFiles_, bool takeCost = false)
+        public WebApiRetern GetFile(string rootFolder_, string projectId_, List<SyncFile> files_, List<TerioFile> retFiles_, bool takeCost = false)
         {
             // Always uses the chunked range download. takeCost is passed through to decide whether
             // the finish step sets the takeout flag.
@@ -1084,7 +1084,7 @@ namespace TCWebAPI
         /// <param name="files_">取得したいドキュメントのリスト</param>
         /// <param name="retFiles_">取得したファイルのリスト</param>
         /// <returns>WebAPIの結果</returns>
-        public WebApiRetern GetFileRawData(string rootFolder_, string projectId_, List<SyncFile> files_, List<AlravioFile> retFiles_)
+        public WebApiRetern GetFileRawData(string rootFolder_, string projectId_, List<SyncFile> files_, List<TerioFile> retFiles_)
         {
             return GetFleByRangeRawData(rootFolder_, projectId_, files_, retFiles_);
         }

@@ -25,7 +25,7 @@ namespace TCWebAPI
         /// <param name="users"></param>
         /// <param name="retList"></param>
         /// <returns></returns>
-        public WebApiRetern UpdateUser(List<AlravioUser> users, List<AlravioUser> retList = null)
+        public WebApiRetern UpdateUser(List<TerioUser> users, List<TerioUser> retList = null)
         {
             var nvc = new NameValueCollection();
             nvc.Add("p", "pc");
@@ -77,7 +77,7 @@ namespace TCWebAPI
         /// <param name="res_">API から取得したXML文字列</param>
         /// <param name="userList_">戻り値用クラスへ保存</param>
         /// <returns></returns>
-        void GetApiUserPhp(string res_, WebApiRetern result, List<AlravioUser> userList_ = null)
+        void GetApiUserPhp(string res_, WebApiRetern result, List<TerioUser> userList_ = null)
         {
             result.XML = res_;
             // At log level 4 or higher the raw reply is logged even when the caller passed no list
@@ -121,7 +121,7 @@ namespace TCWebAPI
                 result.WarningCount = 0;
                 foreach (var item in auth_list)
                 {
-                    var data = new AlravioUser();
+                    var data = new TerioUser();
                     // The entry is added before its fields are filled, so if parsing throws
                     // partway, the list keeps a partly filled entry and ErrorCode is set to -2006.
                     userList_.Add(data);
@@ -150,7 +150,7 @@ namespace TCWebAPI
                     }
                     // As with the domain reply, an undefined code passes through Enum.ToObject
                     // unchecked and is kept as its raw number.
-                    data.DocMailType = (AlravioUser.DocMailTypeKind)Enum.ToObject(typeof(AlravioUser.DocMailTypeKind), docMailType);
+                    data.DocMailType = (TerioUser.DocMailTypeKind)Enum.ToObject(typeof(TerioUser.DocMailTypeKind), docMailType);
                     if (data.ErrorCode != 0)
                     {
                         result.WarningCount++;
@@ -281,7 +281,7 @@ namespace TCWebAPI
         /// <param name="name_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern CreateDeliveryFolder(string projectId_, List<string> name_,List<AlravioFolder> retList_=null)
+        public WebApiRetern CreateDeliveryFolder(string projectId_, List<string> name_,List<TerioFolder> retList_=null)
         {
             // Only the project id and the list itself are checked; an empty list still makes the
             // call with no group_name entries.
@@ -325,7 +325,7 @@ namespace TCWebAPI
         /// <param name="projectId_"></param>
         /// <param name="name_"></param>
         /// <returns></returns>
-        public WebApiRetern CreateDeliveryFolder(string projectId_, string name_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern CreateDeliveryFolder(string projectId_, string name_, List<TerioFolder> retList_ = null)
         {
             // A single name is wrapped into a one-item list so both overloads go through the same
             // request and parsing path.
@@ -339,7 +339,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="res_"></param>
         /// <param name="result"></param>
-        void GetDeleveryFolderInfo(string res_, WebApiRetern result, List<AlravioFolder> retList_ = null)
+        void GetDeleveryFolderInfo(string res_, WebApiRetern result, List<TerioFolder> retList_ = null)
         {
             result.XML = res_;
             if (IniSettings.UseLog >= 4)
@@ -373,13 +373,13 @@ namespace TCWebAPI
                 {
                     // Rows for one folder share an entry, found by either Id or GroupId, so a
                     // class-500 row and a class-600 row with the same group_cd land on the same
-                    // AlravioFolder. When group_cd is missing, the cast gives null and an entry
+                    // TerioFolder. When group_cd is missing, the cast gives null and an entry
                     // whose Id or GroupId is null is matched.
                     var data = retList_.Find(x => x.Id == (String)item.id_ || x.GroupId == (String)item.id_);
                     if (data == null)
                     {
-                        data = new AlravioFolder();
-                        data.Type = AlravioFolder.FolderType.Delivery;
+                        data = new TerioFolder();
+                        data.Type = TerioFolder.FolderType.Delivery;
                         retList_.Add(data);
                     }
                     // group_class 600 fills GroupId and 500 fills Id; a row with any other class
@@ -395,7 +395,7 @@ namespace TCWebAPI
                     data.Name = item.name_ == null ? "" : (String)item.name_;
                     data.ProjectId = item.prjId_ == null ? "" : (String)item.prjId_;
                     // data.ErrorCode is never read from the row's errorCode attribute in this
-                    // loop, so a newly added entry keeps the value AlravioFolder starts with, and
+                    // loop, so a newly added entry keeps the value TerioFolder starts with, and
                     // a matched entry keeps the value it already had.
                     if (data.ErrorCode != 0)
                     {
@@ -417,7 +417,7 @@ namespace TCWebAPI
         /// <param name="name_to_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern RenameDeliveryFolder(String groupId_,String name_from_, String name_to_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern RenameDeliveryFolder(String groupId_,String name_from_, String name_to_, List<TerioFolder> retList_ = null)
         {
             var l1 = new List<String>();
             var l2 = new List<String>();
@@ -436,7 +436,7 @@ namespace TCWebAPI
         /// <param name="name_to_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern RenameDeliveryFolder(List<String> groupId_, List<String> name_from_, List<String> name_to_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern RenameDeliveryFolder(List<String> groupId_, List<String> name_from_, List<String> name_to_, List<TerioFolder> retList_ = null)
         {
             // The three lists are matched by position, so they must have the same length; index i
             // of each goes into the same [i] triple of the request.
@@ -479,7 +479,7 @@ namespace TCWebAPI
         /// <param name="groupId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern DeleteDeliveryFolder(String groupId_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern DeleteDeliveryFolder(String groupId_, List<TerioFolder> retList_ = null)
         {
             var l1 = new List<String>();
             l1.Add(groupId_);
@@ -492,7 +492,7 @@ namespace TCWebAPI
         /// <param name="groupId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern DeleteDeliveryFolder(List<String> groupId_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern DeleteDeliveryFolder(List<String> groupId_, List<TerioFolder> retList_ = null)
         {
             var nvc = new NameValueCollection();
             nvc.Add("p", "pc");
@@ -538,7 +538,7 @@ namespace TCWebAPI
         /// <param name="retList_"></param>
         /// <returns></returns>
         public WebApiRetern GetRawData(String prjectId_, String groupId_, String categoryId_, String rawdDtaId,
-                                           AlravioRawData.ManageMode manageMode, List<AlravioRawData> retList_ = null)
+                                           TerioRawData.ManageMode manageMode, List<TerioRawData> retList_ = null)
         {
             var nvc = new NameValueCollection();
             nvc.Add("p", "pc");
@@ -559,7 +559,7 @@ namespace TCWebAPI
                 nvc.Add("rawdata_id", rawdDtaId);
             }
             // ManageMode.None means the manage_mode parameter is not sent at all.
-            if (manageMode != AlravioRawData.ManageMode.None)
+            if (manageMode != TerioRawData.ManageMode.None)
             {
                 nvc.Add("manage_mode", ((int)manageMode).ToString());
             }
@@ -588,7 +588,7 @@ namespace TCWebAPI
         /// <param name="res_"></param>
         /// <param name="result"></param>
         /// <param name="retList_"></param>
-        void GetRawDataInfo(string res_, WebApiRetern result, List<AlravioRawData> retList_ = null)
+        void GetRawDataInfo(string res_, WebApiRetern result, List<TerioRawData> retList_ = null)
         {
             result.XML = res_;
             if (IniSettings.UseLog >= 4)
@@ -621,7 +621,7 @@ namespace TCWebAPI
                 result.WarningCount = 0;
                 foreach (var item in list)
                 {
-                    var data = new AlravioRawData();
+                    var data = new TerioRawData();
                     retList_.Add(data);
                     // TryParse overwrites tmpCode with 0 whenever parsing fails, so the -1 never
                     // survives and a missing errorCode also counts as no warning.
@@ -658,7 +658,7 @@ namespace TCWebAPI
         /// <param name="retList_"></param>
         /// <returns></returns>
         public WebApiRetern RenameRawData(List<String> rawdDtaIds, List<String> nameFroms, List<String> nameTos,
-                                                                    List<AlravioRawData> retList_ = null)
+                                                                    List<TerioRawData> retList_ = null)
         {
             // Same positional rule as the folder rename: rawdata_id[i], rawdata_name_from[i] and
             // rawdata_name_to[i] come from index i of each list.
@@ -703,7 +703,7 @@ namespace TCWebAPI
         /// <param name="retList_"></param>
         /// <returns></returns>
         public WebApiRetern DeleteRawData(List<String> rawdDtaIds,
-                                        AlravioRawData.ManageMode manageMode, List<AlravioRawData> retList_ = null)
+                                        TerioRawData.ManageMode manageMode, List<TerioRawData> retList_ = null)
         {
             var nvc = new NameValueCollection();
             nvc.Add("p", "pc");
@@ -712,7 +712,7 @@ namespace TCWebAPI
             {
                 nvc.Add("rawdata_id[" + i + "]", rawdDtaIds[i]);
             }
-            if (manageMode != AlravioRawData.ManageMode.None)
+            if (manageMode != TerioRawData.ManageMode.None)
             {
                 nvc.Add("manage_mode", ((int)manageMode).ToString());
             }
@@ -743,7 +743,7 @@ namespace TCWebAPI
         /// <param name="folders"></param>
         /// <param name="groups"></param>
         /// <returns></returns>
-        public WebApiRetern GetGroupFolderList(String prjId_, AlravioFolder.WithRawData withRawData, List<AlravioFolder>folders, List<AlravioGroup>groups)
+        public WebApiRetern GetGroupFolderList(String prjId_, TerioFolder.WithRawData withRawData, List<TerioFolder>folders, List<TerioGroup>groups)
         {
             // Both output lists are cleared first, so even the early return below leaves them
             // empty, and they must not be null.

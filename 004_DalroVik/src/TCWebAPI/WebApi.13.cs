@@ -244,10 +244,10 @@ namespace TCWebAPI
             string projectId,
             string fileId,
             UploadFile file,
-            ref AlravioAdminFile syncFile
+            ref TerioAdminFile syncFile
         )
         {
-            List<AlravioAdminFile> files = new List<AlravioAdminFile>();
+            List<TerioAdminFile> files = new List<TerioAdminFile>();
 
             //TCC/TCMドキュメント情報取得
             var result = GetAdminFile(projectId, null, files);

@@ -62,7 +62,7 @@ namespace TCWebAPI
         /// <param name="allPhotoSize"></param>
         /// <returns></returns>
         public WebApiRetern GetPhotoSizeMulti(
-            List<AlravioServiceFile> fileList,
+            List<TerioServiceFile> fileList,
             ref long allPhotoSize)
         {
             NameValueCollection param = new NameValueCollection();

@@ -222,7 +222,7 @@ namespace TCWebAPI
         /// <param name="projectId_">プロジェクトID</param>
         /// <param name="files_">処理対象</param>
         /// <returns>処理結果</returns>
-        public WebApiRetern FileUploadRawData(string projectId_, List<RawDataUpload.AlravioRawDataUploadFile> files_)
+        public WebApiRetern FileUploadRawData(string projectId_, List<RawDataUpload.TerioRawDataUploadFile> files_)
         {
             return  FileUploadChunkRawData(projectId_, files_);
         }
@@ -250,12 +250,12 @@ namespace TCWebAPI
         /// <param name="files_"></param>
         /// <param name="zipPath"></param>
         /// <returns></returns>
-        private int MakeUploadZipDelivery(List<RawDataUpload.AlravioRawDataUploadFile> files_ , ref string zipPath)
+        private int MakeUploadZipDelivery(List<RawDataUpload.TerioRawDataUploadFile> files_ , ref string zipPath)
         {
             // The zip is always named tcr.zip inside the folder returned by
-            // GetAlravioRandomFolderName. Any leftover file with that name is removed first, and a
+            // GetTerioRandomFolderName. Any leftover file with that name is removed first, and a
             // failed delete is ignored.
-            zipPath = System.IO.Path.Combine(GetAlravioRandomFolderName(), "tcr.zip");
+            zipPath = System.IO.Path.Combine(GetTerioRandomFolderName(), "tcr.zip");
 
             try { System.IO.File.Delete(zipPath); }catch { }
             using (ZipFile zip = new ZipFile(System.Text.Encoding.GetEncoding("Shift_JIS")))
@@ -282,7 +282,7 @@ namespace TCWebAPI
                 }
                 try
                 {
-                    foreach (RawDataUpload.AlravioRawDataUploadFile file_ in files_)
+                    foreach (RawDataUpload.TerioRawDataUploadFile file_ in files_)
                     {
                         string temp_dir;
                         try
@@ -337,7 +337,7 @@ namespace TCWebAPI
     
         private int MakeUploadZip(List<UploadFile> files_,  ref string zipPath)
         {
-            zipPath = System.IO.Path.Combine(GetAlravioRandomFolderName(), "tcr.zip");
+            zipPath = System.IO.Path.Combine(GetTerioRandomFolderName(), "tcr.zip");
 
             try { System.IO.File.Delete(zipPath); }catch { }
             using (ZipFile zip = new ZipFile(System.Text.Encoding.GetEncoding("Shift_JIS")))
@@ -399,7 +399,7 @@ namespace TCWebAPI
         /// <param name="projectId_">対象案件ID</param>
         /// <param name="files_">登録予定リスト</param>
         /// <returns>処理結果</returns>
-        public WebApiRetern FileUploadChunkRawData(string projectId_ , List<RawDataUpload.AlravioRawDataUploadFile> files_)
+        public WebApiRetern FileUploadChunkRawData(string projectId_ , List<RawDataUpload.TerioRawDataUploadFile> files_)
         {
             WebApiRetern ret = new WebApiRetern();
             //---------------------------------------
@@ -434,7 +434,7 @@ namespace TCWebAPI
                 // アップロード開始命令を送信
                 // zipIdentifier を受け取り
                 //------------------------------------
-                List<WebAPI.AlravioRawDataBigenUpload> begenUploadInfo = new List<WebAPI.AlravioRawDataBigenUpload>();
+                List<WebAPI.TerioRawDataBigenUpload> begenUploadInfo = new List<WebAPI.TerioRawDataBigenUpload>();
                 // The begin call returns the zip identifier. begenUploadInfo[0] is read below, so
                 // a successful call must add at least one entry.
                 ret = RawDataBeginUploadChunkFile(files_, begenUploadInfo);
@@ -534,7 +534,7 @@ namespace TCWebAPI
                     //------------------------------------------------------
                     // 中間ファイルenterデータ登録
                     //------------------------------------------------------
-                    List<RawDataUpload.AlravioRawDataUploadFile> retupdFiles = new List<RawDataUpload.AlravioRawDataUploadFile>();
+                    List<RawDataUpload.TerioRawDataUploadFile> retupdFiles = new List<RawDataUpload.TerioRawDataUploadFile>();
                     // Registration happens even though retcode is non-zero; it sets ErrorCode but
                     // does not return, so per-file results are still copied below.
                     ret = RawDataRegister( projectId_ , files_ , zipIdentifier , retupdFiles);
@@ -543,11 +543,11 @@ namespace TCWebAPI
                         ret.ErrorCode = -2999;
                         ret.CustomErrorMessage = DalroVik.Properties.Resources.error_AddUpload + "(" + ret.RetCode.ToString() + ")";
                     }
-                    foreach (RawDataUpload.AlravioRawDataUploadFile file in files_)
+                    foreach (RawDataUpload.TerioRawDataUploadFile file in files_)
                     {
                         // Server results are matched back to the caller's items by FolderId
                         // together with FileName, and written into the input objects.
-                        RawDataUpload.AlravioRawDataUploadFile update = retupdFiles.Find(x => x.FolderId == file.FolderId && x.FileName == file.FileName);
+                        RawDataUpload.TerioRawDataUploadFile update = retupdFiles.Find(x => x.FolderId == file.FolderId && x.FileName == file.FileName);
                         if (update != null)
                         {
                             file.ErrorCode = update.ErrorCode;
@@ -955,7 +955,7 @@ namespace TCWebAPI
 				return ret;
             }
 
-            string zipPath = System.IO.Path.Combine(GetAlravioRandomFolderName(), "tcr.zip");
+            string zipPath = System.IO.Path.Combine(GetTerioRandomFolderName(), "tcr.zip");
 
             HttpWebResponse webRes = null;
             try

@@ -143,7 +143,7 @@ namespace TCWebAPI
             tcTakeoutId = resHeader["X-Teriocloud-TcTakeoutId"];
             string strTcTakeoutId = GetHederStrValue(tcTakeoutId, "tcTakeoutId");
 
-            string tempFolder = GetAlravioRandomFolderName();
+            string tempFolder = GetTerioRandomFolderName();
             string tempFile = Path.Combine(tempFolder, strTcTakeoutId);
 
             fileSizeStr = resHeader["X-Teriocloud-FileSize"];

@@ -428,7 +428,7 @@ namespace TCWebAPI
             {
                 dwgInfo.AddDwgFile(file.FileName,file.PdfSettingFileName);
             }
-            dwgInfo.Exec(Class_info.GetAlravioTempFolder());
+            dwgInfo.Exec(Class_info.GetTerioTempFolder());
             return dwgInfo;
         }
 
@@ -714,9 +714,9 @@ namespace TCWebAPI
         /// <param name="handle_">処理ハンドル</param>
         /// <param name="retList_">作成ファイルフルパスリスト</param>
         /// <returns></returns>
-        public WebApiRetern BeginCopyFile(string projectId_, AlravioServiceFile file_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginCopyFile(string projectId_, TerioServiceFile file_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
-            List<AlravioServiceFile> file = new List<AlravioServiceFile>();
+            List<TerioServiceFile> file = new List<TerioServiceFile>();
             file.Add(file_);
             return BeginCopyFile(projectId_, file, ref handle_, retList_);
         }
@@ -729,7 +729,7 @@ namespace TCWebAPI
         /// <param name="handle_">処理ハンドル</param>
         /// <param name="retList_">作成ファイルフルパスリスト</param>
         /// <returns></returns>
-        public WebApiRetern BeginCopyFile(string projectId_, List<AlravioServiceFile> files_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginCopyFile(string projectId_, List<TerioServiceFile> files_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
             return FileMoveAndCopyParam("copy_begin_invoke", projectId_, files_, ref handle_, retList_);
         }
@@ -742,9 +742,9 @@ namespace TCWebAPI
         /// <param name="handle_">処理ハンドル</param>
         /// <param name="retList_">作成ファイルフルパスリスト</param>
         /// <returns></returns>
-        public WebApiRetern BeginMoveFile(string projectId_, AlravioServiceFile file_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginMoveFile(string projectId_, TerioServiceFile file_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
-            List<AlravioServiceFile> file = new List<AlravioServiceFile>();
+            List<TerioServiceFile> file = new List<TerioServiceFile>();
             file.Add(file_);
             return BeginMoveFile(projectId_, file, ref handle_, retList_);
         }
@@ -757,7 +757,7 @@ namespace TCWebAPI
         /// <param name="handle_">処理ハンドル</param>
         /// <param name="retList_">作成ファイルフルパスリスト</param>
         /// <returns></returns>
-        public WebApiRetern BeginMoveFile(string projectId_, List<AlravioServiceFile> files_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginMoveFile(string projectId_, List<TerioServiceFile> files_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
             return FileMoveAndCopyParam("move_begin_invoke", projectId_, files_, ref handle_, retList_);
         }
@@ -766,7 +766,7 @@ namespace TCWebAPI
         /// Builds one batched request with indexed keys. Every file must have a destination group,
         /// and a missing group throws before any request is sent.
         /// </summary>
-        private WebApiRetern FileMoveAndCopyParam(string method,string projectId_, List<AlravioServiceFile> files_, ref int handle_, List<AlravioServiceFile> retList_)
+        private WebApiRetern FileMoveAndCopyParam(string method,string projectId_, List<TerioServiceFile> files_, ref int handle_, List<TerioServiceFile> retList_)
         {
             NameValueCollection param = new NameValueCollection();
             param.Add("p", "pc");
@@ -820,7 +820,7 @@ namespace TCWebAPI
         /// <param name="destFileName_">ファイルコピー先ファイル名</param>
         /// <param name="handle_">処理ハンドル</param>
         /// <returns></returns>
-        public WebApiRetern BeginCopyFile(string projectId_, string fileId_, string orgFolderId_, string orgFileName_, string destFolserId_, string destFileName_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginCopyFile(string projectId_, string fileId_, string orgFolderId_, string orgFileName_, string destFolserId_, string destFileName_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
             // Copying onto the same folder and the same name is rejected before any request is
             // sent.
@@ -852,7 +852,7 @@ namespace TCWebAPI
         /// <param name="destFileNames_">ファイルコピー先ファイル名のリスト</param>
         /// <param name="handle_">処理ハンドル</param>
         /// <returns></returns>
-        public WebApiRetern BeginCopyFile(string projectId_, List<string> fileIds_, List<string> orgFolderIds_, List<string> orgFileNames_, List<string> destFolserIds_, List<string> destFileNames_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginCopyFile(string projectId_, List<string> fileIds_, List<string> orgFolderIds_, List<string> orgFileNames_, List<string> destFolserIds_, List<string> destFileNames_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
             // All the parallel lists must be the same length, since entry i of each one describes
             // the same file.
@@ -914,7 +914,7 @@ namespace TCWebAPI
         /// <param name="destFileName_">ファイル移動先ファイル名</param>
         /// <param name="handle_">処理ハンドル</param>
         /// <returns></returns>
-        public WebApiRetern BeginMoveFile(string projectId_, string fileId_, string orgFolderId_, string orgFileName_, string destFolserId_, string destFileName_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginMoveFile(string projectId_, string fileId_, string orgFolderId_, string orgFileName_, string destFolserId_, string destFileName_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
             List<string> ids = new List<string>();
             List<string> orgFolderIds = new List<string>();
@@ -940,7 +940,7 @@ namespace TCWebAPI
         /// <param name="destFileNames_">ファイル移動先ファイル名のリスト</param>
         /// <param name="handle_">処理ハンドル</param>
         /// <returns></returns>
-        public WebApiRetern BeginMoveFile(string projectId_, List<string> fileIds_, List<string> orgFolderIds_, List<string> orgFileNames_, List<string> destFolserIds_, List<string> destFileNames_, ref int handle_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern BeginMoveFile(string projectId_, List<string> fileIds_, List<string> orgFolderIds_, List<string> orgFileNames_, List<string> destFolserIds_, List<string> destFileNames_, ref int handle_, List<TerioServiceFile> retList_ = null)
         {
             if (fileIds_.Count() != orgFolderIds_.Count()
                 || fileIds_.Count() != orgFileNames_.Count()
@@ -993,7 +993,7 @@ namespace TCWebAPI
         /// <param name="folderId_">削除対象フォルダID</param>
         /// <param name="delFlg">削除実行フラグ（True:データベースから削除  False:論理削除）</param>
         /// <returns>Teriocloud web APIレスポンスのcode値。０が正常終了値。</returns>
-        public WebApiRetern DeleteFile(string projectId_, string fileId_, string folderId_, bool delFlg, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern DeleteFile(string projectId_, string fileId_, string folderId_, bool delFlg, List<TerioServiceFile> retList_ = null)
         {
             List<string> ids = new List<string>();
             List<string> folderIds = new List<string>();
@@ -1010,7 +1010,7 @@ namespace TCWebAPI
         /// <param name="folderIds_">削除対象フォルダID</param>
         /// <param name="delFlg">削除実行フラグ（True:データベースから削除  False:論理削除）</param>
         /// <returns>Teriocloud web APIレスポンスのcode値。０が正常終了値。</returns>
-        public WebApiRetern DeleteFile(string projectId_, List<string> fileIds_, List<string> folderIds_, bool delFlg, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern DeleteFile(string projectId_, List<string> fileIds_, List<string> folderIds_, bool delFlg, List<TerioServiceFile> retList_ = null)
         {
             // An empty id list returns success without a server call, and the folder list is not
             // checked in that case.
@@ -1070,7 +1070,7 @@ namespace TCWebAPI
         /// <param name="projectId_">ロック対象案件名</param>
         /// <param name="fileId_">ロック対象ファイルID</param>
         /// <returns>Teriocloud web APIレスポンスのcode値。０が正常終了値。</returns>
-        public WebApiRetern LockFile(string projectId_, string fileId_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern LockFile(string projectId_, string fileId_, List<TerioServiceFile> retList_ = null)
         {
             List<string> ids = new List<string>();
             ids.Add(fileId_);

@@ -26,7 +26,7 @@ namespace TCWebAPI
         /// <param name="projectId_"></param>
         /// <param name="fileIds_"></param>
         /// <returns></returns>
-        public WebApiRetern LockFile(String projectId_, List<String> fileIds_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern LockFile(String projectId_, List<String> fileIds_, List<TerioServiceFile> retList_ = null)
         {
             // Each file id gets its own indexed method, project_cd and fil_id triple, so the whole
             // batch goes in one request. Example: two ids give method[0], method[1], fil_id[0] and
@@ -49,16 +49,16 @@ namespace TCWebAPI
             }
             return ret;
         }
-        public WebApiRetern LockFile(String projectId_, AlravioServiceFile file_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern LockFile(String projectId_, TerioServiceFile file_, List<TerioServiceFile> retList_ = null)
         {
-            List<AlravioServiceFile> lt = new List<AlravioServiceFile>();
+            List<TerioServiceFile> lt = new List<TerioServiceFile>();
             lt.Add(file_);
             return LockFile(projectId_, lt, retList_);
         }
         /// <summary>
         /// Same request as the string overload, with the id taken from ID.ToString().
         /// </summary>
-        public WebApiRetern LockFile(String projectId_, List<AlravioServiceFile> files_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern LockFile(String projectId_, List<TerioServiceFile> files_, List<TerioServiceFile> retList_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -86,7 +86,7 @@ namespace TCWebAPI
         /// <param name="projectId_"></param>
         /// <param name="fileId_"></param>
         /// <returns></returns>
-        public WebApiRetern UnLockFile(String projectId_, String fileId_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern UnLockFile(String projectId_, String fileId_, List<TerioServiceFile> retList_ = null)
         {
             var ids = new List<String>();
             ids.Add(fileId_);
@@ -96,7 +96,7 @@ namespace TCWebAPI
         /// Batch unlock built like LockFile; the indexes of method, project_cd and fil_id must stay
         /// aligned.
         /// </summary>
-        public WebApiRetern UnLockFile(String projectId_, List<String> fileIds_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern UnLockFile(String projectId_, List<String> fileIds_, List<TerioServiceFile> retList_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -117,13 +117,13 @@ namespace TCWebAPI
 
             return ret;
         }
-        public WebApiRetern UnLockFile(String projectId_, AlravioServiceFile file_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern UnLockFile(String projectId_, TerioServiceFile file_, List<TerioServiceFile> retList_ = null)
         {
-            var ids = new List<AlravioServiceFile>();
+            var ids = new List<TerioServiceFile>();
             ids.Add(file_);
             return UnLockFile(projectId_, ids, retList_);
         }
-        public WebApiRetern UnLockFile(String projectId_, List<AlravioServiceFile> files_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern UnLockFile(String projectId_, List<TerioServiceFile> files_, List<TerioServiceFile> retList_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -190,7 +190,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern GetAsyncFileResult(Int32 handle, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern GetAsyncFileResult(Int32 handle, List<TerioServiceFile> retList_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -214,7 +214,7 @@ namespace TCWebAPI
         /// <param name="res"></param>
         /// <param name="ret"></param>
         /// <param name="fileList_"></param>
-        private void GetUserServiceDocumentInfo(String res, WebApiRetern ret, List<AlravioServiceFile> fileList_)
+        private void GetUserServiceDocumentInfo(String res, WebApiRetern ret, List<TerioServiceFile> fileList_)
         {
             if (fileList_ == null)
             {
@@ -262,7 +262,7 @@ namespace TCWebAPI
                                          dest_group_cd = file.Element("dest_group_cd"),
                                      })
                 {
-                    AlravioServiceFile serviceFile = new AlravioServiceFile();
+                    TerioServiceFile serviceFile = new TerioServiceFile();
                     Int32.TryParse((String)file.id, out serviceFile.ID);
                     // The entry is added before its fields are filled; it is a reference, so the
                     // assignments below still reach the item in the list.
@@ -318,7 +318,7 @@ namespace TCWebAPI
         /// <param name="kana_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern CreateFolder(String projectId_, List<String> name_, List<String> kana_, List<String> desc_, List<Int32> isPersonal_, List<String> userId_, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern CreateFolder(String projectId_, List<String> name_, List<String> kana_, List<String> desc_, List<Int32> isPersonal_, List<String> userId_, List<WebAPI.TerioFolder> retList_ = null)
         {
 
             // The localized common-folder name at the start of each name is rewritten to the fixed
@@ -411,7 +411,7 @@ namespace TCWebAPI
 
             return ret;
         }
-        public WebApiRetern CreateFolder(String projectId_, String name_, String kana_, String desc_, Int32 isPrivate_, String userId_, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern CreateFolder(String projectId_, String name_, String kana_, String desc_, Int32 isPrivate_, String userId_, List<WebAPI.TerioFolder> retList_ = null)
         {
             // Unlike the list overload, this replaces the common-folder text anywhere in the name,
             // not only at the start, and uses a plain string match.
@@ -462,7 +462,7 @@ namespace TCWebAPI
         /// <param name="kana_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern ModifyFolder(String projectId_, List<String> id_, List<String> name_, List<String> kana_, List<String> desc_, List<Int32> isPersonal_ = null, List<String> userId_ = null, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern ModifyFolder(String projectId_, List<String> id_, List<String> name_, List<String> kana_, List<String> desc_, List<Int32> isPersonal_ = null, List<String> userId_ = null, List<WebAPI.TerioFolder> retList_ = null)
         {
             // This rejects only the case where all four lists are null.
             if ((id_ == null) && (name_ == null) && (kana_ == null) && (desc_ == null))
@@ -520,7 +520,7 @@ namespace TCWebAPI
         /// Unlike CreateFolder, empty kana and description are still wrapped and sent. The default
         /// isPrivate_ of -1 means is_personal is not sent.
         /// </summary>
-        public WebApiRetern ModifyFolder(String projectId_, String id_, String name_, String kana_, String desc_, Int32 isPrivate_ = -1, String userId_ = null, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern ModifyFolder(String projectId_, String id_, String name_, String kana_, String desc_, Int32 isPrivate_ = -1, String userId_ = null, List<WebAPI.TerioFolder> retList_ = null)
         {
             var oldIds = new List<String>(); 
             oldIds.Add(id_);
@@ -555,13 +555,13 @@ namespace TCWebAPI
         /// <param name="folders_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern ModifyFolder(string projectId_, List<WebAPI.AlravioFolder> folders_, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern ModifyFolder(string projectId_, List<WebAPI.TerioFolder> folders_, List<WebAPI.TerioFolder> retList_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
 
             // Every folder sends all fields, including account_id and is_personal, so each
-            // AlravioFolder must have them filled in.
+            // TerioFolder must have them filled in.
             for (Int32 i = 0; i < folders_.Count(); i++)
             {
                 args.Add("method[" + i + "]", "modify");
@@ -592,9 +592,9 @@ namespace TCWebAPI
 
             return ret;
         }
-        public WebApiRetern ModifyFolder(string projectId_, WebAPI.AlravioFolder folders_, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern ModifyFolder(string projectId_, WebAPI.TerioFolder folders_, List<WebAPI.TerioFolder> retList_ = null)
         {
-            var folderses = new List<WebAPI.AlravioFolder>();
+            var folderses = new List<WebAPI.TerioFolder>();
             folderses.Add(folders_);
 
             return ModifyFolder(projectId_, folderses, retList_);
@@ -616,7 +616,7 @@ namespace TCWebAPI
         /// <param name="folderId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern FindFolderFile(String projectId_, String folderId_, List<AlravioServiceFile> retList_ = null)
+        public WebApiRetern FindFolderFile(String projectId_, String folderId_, List<TerioServiceFile> retList_ = null)
         {
             // Lists the documents in one folder; the rows are parsed as document rows, not folder
             // rows.
@@ -651,7 +651,7 @@ namespace TCWebAPI
         /// <param name="folderId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern SearchFolder(string projectId_, string folderId_, WebAPI.AlravioFolder.WithRawData withRawData, List<AlravioServiceFolder> retList_ = null)
+        public WebApiRetern SearchFolder(string projectId_, string folderId_, WebAPI.TerioFolder.WithRawData withRawData, List<TerioServiceFolder> retList_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -701,7 +701,7 @@ namespace TCWebAPI
         /// <param name="projectId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern SearchFolderRoot(string projectId_, WebAPI.AlravioFolder.WithRawData withRawData, List<WebAPI.AlravioFolder> retList_ = null)
+        public WebApiRetern SearchFolderRoot(string projectId_, WebAPI.TerioFolder.WithRawData withRawData, List<WebAPI.TerioFolder> retList_ = null)
         {
             string result = null;
 
@@ -736,7 +736,7 @@ namespace TCWebAPI
         /// <param name="res_"></param>
         /// <param name="result"></param>
         /// <param name="retList_"></param>
-        private void GetFolderListInfo(String res_, WebApiRetern result, List<WebAPI.AlravioFolder> retList_ = null)
+        private void GetFolderListInfo(String res_, WebApiRetern result, List<WebAPI.TerioFolder> retList_ = null)
         {
             // XML is stored and logged before the null check, so the raw reply is kept even when
             // the caller passes no list.
@@ -769,7 +769,7 @@ namespace TCWebAPI
                 result.WarningCount = 0;
                 foreach (var file in rows)
                 {
-                    WebAPI.AlravioFolder many = new WebAPI.AlravioFolder();
+                    WebAPI.TerioFolder many = new WebAPI.TerioFolder();
                     retList_.Add(many);
 
                     Int32.TryParse((String)file.errorCode_, out many.ErrorCode);
@@ -785,7 +785,7 @@ namespace TCWebAPI
                     }
                     // Enum.ToObject does not check the value, so an unknown type number from the
                     // server is kept as an undefined FolderType value.
-                    many.Type = (WebAPI.AlravioFolder.FolderType)Enum.ToObject(typeof(WebAPI.AlravioFolder.FolderType), folderType_);
+                    many.Type = (WebAPI.TerioFolder.FolderType)Enum.ToObject(typeof(WebAPI.TerioFolder.FolderType), folderType_);
                     if (many.ErrorCode != 0)
                     {
                         result.WarningCount++;
@@ -809,7 +809,7 @@ namespace TCWebAPI
         /// <param name="destKana_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern CopyFolder(String projectId_, String folderId_, String destName_, String destKana_, List<AlravioServiceFolder> retList_)
+        public WebApiRetern CopyFolder(String projectId_, String folderId_, String destName_, String destKana_, List<TerioServiceFolder> retList_)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -851,7 +851,7 @@ namespace TCWebAPI
         /// <param name="destKana_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern MoveFolder(String projectId_, String folderId_, String destName_, String destKana_, List<AlravioServiceFolder> retList_ = null, String srcName_ = null, String srcKana_ = null)
+        public WebApiRetern MoveFolder(String projectId_, String folderId_, String destName_, String destKana_, List<TerioServiceFolder> retList_ = null, String srcName_ = null, String srcKana_ = null)
         {
             NameValueCollection args = new NameValueCollection();
             args.Add("p", "pc");
@@ -898,7 +898,7 @@ namespace TCWebAPI
         /// <param name="retList_"></param>
         /// <param name="delFlg">1:リカバリ有効/0:リカバリ無効</param>
         /// <returns></returns>
-        public WebApiRetern DeleteFolder(String projectId_, String folderId_, List<AlravioServiceFolder> retList_, Boolean delFlg)
+        public WebApiRetern DeleteFolder(String projectId_, String folderId_, List<TerioServiceFolder> retList_, Boolean delFlg)
         {
             var ids = new List<String>();
             ids.Add(folderId_);

@@ -28,7 +28,7 @@ namespace TCWebAPI
         /// <param name="loginId_"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern GetUserByLoginId(String loginId_, List<AlravioUser> retList_ = null)
+        public WebApiRetern GetUserByLoginId(String loginId_, List<TerioUser> retList_ = null)
         {
             // Stays null until AdminApiCall returns, so the catch below can tell whether it must
             // build a fresh result.
@@ -90,7 +90,7 @@ namespace TCWebAPI
         /// <param name="accountIds"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern GetUserByAccountId(List<String> accountIds, List<AlravioUser> retList_ = null)
+        public WebApiRetern GetUserByAccountId(List<String> accountIds, List<TerioUser> retList_ = null)
         {
             WebApiRetern result = null;
 
@@ -145,10 +145,10 @@ namespace TCWebAPI
         /// <param name="user_">ユーザー</param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern AddProjectMember(string prjId_, AlravioUser user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern AddProjectMember(string prjId_, TerioUser user_, List<TerioUser> retList_ = null)
         {
             // Wraps the single user so it goes through the same batch form as the list overload.
-            List<AlravioUser> userList = new List<AlravioUser>();
+            List<TerioUser> userList = new List<TerioUser>();
             userList.Add(user_);
             return AddProjectMember(prjId_, userList, retList_);
         }
@@ -161,7 +161,7 @@ namespace TCWebAPI
         /// <param name="user_">ユーザー</param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern AddProjectMember(string prjId_, List<AlravioUser> user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern AddProjectMember(string prjId_, List<TerioUser> user_, List<TerioUser> retList_ = null)
         {
             // There is no try/catch here, unlike the lookups above. A null list or an exception
             // from AdminApiCall reaches the caller directly.
@@ -202,7 +202,7 @@ namespace TCWebAPI
         /// <param name="contractorId">連絡先ID</param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern AddProjectMemberWithFolder(string prjId_, string contractorId, List<AlravioUser> retList_ = null)
+        public WebApiRetern AddProjectMemberWithFolder(string prjId_, string contractorId, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -239,7 +239,7 @@ namespace TCWebAPI
         /// <param name="contractorIds"> 連絡先IDのリスト</param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern AddProjectMemberWithFolder(string prjId_, List<String> contractorIds, List<AlravioUser> retList_ = null)
+        public WebApiRetern AddProjectMemberWithFolder(string prjId_, List<String> contractorIds, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -276,7 +276,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="res_">XML</param>
         /// <param name="userList_">ここにInfoを入れます、nullだと使わない</param>
-        private void GetUserInfo(String res_, WebApiRetern result, List<AlravioUser> userList_ = null)
+        private void GetUserInfo(String res_, WebApiRetern result, List<TerioUser> userList_ = null)
         {
             // XML is stored and logged even when the caller passes no list. Parsing is skipped in
             // that case.
@@ -335,7 +335,7 @@ namespace TCWebAPI
                 result.WarningCount  = 0;
                 foreach (var item in rows)
                 {
-                    AlravioUser retUser = new AlravioUser();
+                    TerioUser retUser = new TerioUser();
 
                     // The user is added before its fields are filled. If a later step throws, the
                     // half-filled user stays in the list and ErrorCode is set to NotXML.
@@ -392,7 +392,7 @@ namespace TCWebAPI
                     }
                     // Enum.ToObject does not check the range, so an unknown number from the
                     // service is stored as is, not replaced.
-                    retUser.DocMailType = (AlravioUser.DocMailTypeKind)Enum.ToObject(typeof(AlravioUser.DocMailTypeKind), num);
+                    retUser.DocMailType = (TerioUser.DocMailTypeKind)Enum.ToObject(typeof(TerioUser.DocMailTypeKind), num);
 
                     // infoUpdate is null when ctr_upddt_ms is absent, unlike the other fields that
                     // fall back to "". The ctr_upddt element is read but not stored.
@@ -431,10 +431,10 @@ namespace TCWebAPI
         /// <param name="user_">削除するユーザー</param>
         /// <param name="retList_">戻り値のリストを入れる、nullで使わない</param>
         /// <returns></returns>
-        public WebApiRetern DeleteProjectMember(string prjId_, AlravioUser user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteProjectMember(string prjId_, TerioUser user_, List<TerioUser> retList_ = null)
         {
             // Wraps the single user so it goes through the same batch form as the list overload.
-            List<AlravioUser> userList = new List<AlravioUser>();
+            List<TerioUser> userList = new List<TerioUser>();
             userList.Add(user_);
             return DeleteProjectMember(prjId_, userList, retList_);
         }
@@ -446,7 +446,7 @@ namespace TCWebAPI
         /// <param name="user_">削除するユーザー</param>
         /// <param name="retList_">戻り値のリストを入れる、nullで使わない</param>
         /// <returns></returns>
-        public WebApiRetern DeleteProjectMember(string prjId_, List<AlravioUser> user_, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteProjectMember(string prjId_, List<TerioUser> user_, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -484,7 +484,7 @@ namespace TCWebAPI
         /// <param name="contractorId">削除するユーザ</param>
         /// <param name="retList_">戻り値のリストを入れる、nullで使わない</param>
         /// <returns></returns>
-        public WebApiRetern DeleteProjectMemberWithFolder(string prjId_, string contractorId, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteProjectMemberWithFolder(string prjId_, string contractorId, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -518,7 +518,7 @@ namespace TCWebAPI
         /// <param name="contractorIds">抹消するユーザー</param>
         /// <param name="retList_">戻り値のリストを入れる、nullで使わない</param>
         /// <returns></returns>
-        public WebApiRetern DeleteProjectMemberWithFolder(string prjId_, List<String> contractorIds, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteProjectMemberWithFolder(string prjId_, List<String> contractorIds, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -561,7 +561,7 @@ namespace TCWebAPI
         /// <param name="contractorId"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern AddFolderMember(string grpId, string contractorId, List<AlravioUser> retList_ = null)
+        public WebApiRetern AddFolderMember(string grpId, string contractorId, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -595,7 +595,7 @@ namespace TCWebAPI
         /// <param name="contractorIds"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern AddFolderMember(string grpId, List<String> contractorIds, List<AlravioUser> retList_ = null)
+        public WebApiRetern AddFolderMember(string grpId, List<String> contractorIds, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -633,7 +633,7 @@ namespace TCWebAPI
         /// <param name="contractorId"></param>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern DeleteFolderMember(string grpId, string contractorId, List<AlravioUser> retList_ = null)
+        public WebApiRetern DeleteFolderMember(string grpId, string contractorId, List<TerioUser> retList_ = null)
         {
             NameValueCollection formData = new NameValueCollection();
             formData.Add("p", "pc");
@@ -665,7 +665,7 @@ namespace TCWebAPI
         /// <summary>
         /// 不許可ダイアログのためのユーザ情報(プロジェクトで利用者が制限されている場合)
         /// </summary>
-        public WebApiRetern GetUserLastSignIn(string prjId_, List<String> userIds_, List<AlravioUser> userList_)
+        public WebApiRetern GetUserLastSignIn(string prjId_, List<String> userIds_, List<TerioUser> userList_)
         {
             // The result is created up front so every early return below hands back a non-null
             // object.
@@ -743,7 +743,7 @@ namespace TCWebAPI
 
                     foreach (var item in rows)
                     {
-                        AlravioUser retUser = new AlravioUser();
+                        TerioUser retUser = new TerioUser();
                         
                         // userList_ is appended to and never cleared, so the caller must pass an
                         // empty list to avoid mixing in old entries.
@@ -793,7 +793,7 @@ namespace TCWebAPI
         /// <summary>
         /// 不許可ダイアログのためのユーザ情報(プロジェクトで利用者が制限されていない場合)
         /// </summary>
-        public WebApiRetern GetUserLastSignIn(string prjId_,  List<AlravioUser> userList_)
+        public WebApiRetern GetUserLastSignIn(string prjId_,  List<TerioUser> userList_)
         {
             WebApiRetern result = new WebApiRetern();
             HttpWebResponse res = null;
@@ -857,7 +857,7 @@ namespace TCWebAPI
 
                     foreach (var item in rows)
                     {
-                        AlravioUser retUser = new AlravioUser();
+                        TerioUser retUser = new TerioUser();
 
                         // Appends without clearing, same as the overload above.
                         userList_.Add(retUser);
@@ -914,7 +914,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="userList_">利用者情報リスト</param>
         /// <returns></returns>
-        public WebApiRetern GetUserList(List<AlravioUser> userList_)
+        public WebApiRetern GetUserList(List<TerioUser> userList_)
         {
             WebApiRetern result = new WebApiRetern();
             HttpWebResponse res = null;
@@ -980,7 +980,7 @@ namespace TCWebAPI
 
                     foreach (var item in rows)
                     {
-                        AlravioUser retUser = new AlravioUser();
+                        TerioUser retUser = new TerioUser();
 
                         // Appends without clearing, same as the last-sign-in readers.
                         userList_.Add(retUser);

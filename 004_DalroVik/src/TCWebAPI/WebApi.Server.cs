@@ -231,7 +231,7 @@ namespace TCWebAPI
         /// <param name="setcionKana_">セクションかな</param>
         /// <param name="sectionDesc_">セクション説明</param>
         /// <returns></returns>
-        public WebApiRetern CreateSection(string sectionName_, string setcionKana_, string sectionDesc_, List<AlravioSection> retList_=null)
+        public WebApiRetern CreateSection(string sectionName_, string setcionKana_, string sectionDesc_, List<TerioSection> retList_=null)
         {
             var p = new NameValueCollection();
             p.Add("p", "pc");
@@ -265,7 +265,7 @@ namespace TCWebAPI
         /// <param name="setcionKana_">セクションかな　List</param>
         /// <param name="sectionDesc_">セクション説明　List</param>
         /// <returns></returns>
-        public WebApiRetern CreateSection(List<string> sectionNames_, List<string> setcionKanas_, List<string> sectionDescs_, List<AlravioSection> retList_ = null)
+        public WebApiRetern CreateSection(List<string> sectionNames_, List<string> setcionKanas_, List<string> sectionDescs_, List<TerioSection> retList_ = null)
         {
             // All three lists must have the same length, because they are indexed in parallel
             // below. A null list throws NullReferenceException here instead.
@@ -314,7 +314,7 @@ namespace TCWebAPI
         /// <param name="setcionKana_">1階層下のセクションかな</param>
         /// <param name="sectionDesc_">1階層下のセクション説明</param>
         /// <returns></returns>
-        public WebApiRetern ModifySection(string sectionId_, string sectionName_, string setcionKana_, string sectionDesc_, List<AlravioSection> retList_ = null)
+        public WebApiRetern ModifySection(string sectionId_, string sectionName_, string setcionKana_, string sectionDesc_, List<TerioSection> retList_ = null)
         {
             var p = new NameValueCollection();
             p.Add("p", "pc");
@@ -344,7 +344,7 @@ namespace TCWebAPI
         }
 
         public WebApiRetern ModifySection(List<string> sectionIds_, List<string> sectionNames_,
-                        List<string> setcionKanas_ = null, List<string> sectionDescs_ = null, List<AlravioSection> retList_ = null)
+                        List<string> setcionKanas_ = null, List<string> sectionDescs_ = null, List<TerioSection> retList_ = null)
         {
             var p = new NameValueCollection();
             p.Add("p", "pc");
@@ -389,7 +389,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="sectionIds_">削除対象のセクションIDのリスト</param>
         /// <returns></returns>
-        public WebApiRetern DeleteSection(string sectionId_, List<AlravioSection> retList_)
+        public WebApiRetern DeleteSection(string sectionId_, List<TerioSection> retList_)
         {
             List<string> ids = new List<string>();
             ids.Add(sectionId_);
@@ -401,7 +401,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="sectionIds_">削除対象のセクションIDのリスト</param>
         /// <returns></returns>
-        public WebApiRetern DeleteSection(List<string> sectionIds_, List<AlravioSection> retList_ = null)
+        public WebApiRetern DeleteSection(List<string> sectionIds_, List<TerioSection> retList_ = null)
         {
             // An empty list returns success without calling the server. No request with zero items
             // is ever sent.
@@ -443,7 +443,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="retList_"></param>
         /// <returns></returns>
-        public WebApiRetern GetSection(List<AlravioSection> retList_)
+        public WebApiRetern GetSection(List<TerioSection> retList_)
         {
             var p = new NameValueCollection();
             string xml = null;
@@ -467,7 +467,7 @@ namespace TCWebAPI
         /// ドメイン直下のセクション一覧を取得
         /// </summary>
         /// <returns></returns>
-        public WebApiRetern GetSection(string id_, string name_, string kana_, List<AlravioSection> retList_ = null)
+        public WebApiRetern GetSection(string id_, string name_, string kana_, List<TerioSection> retList_ = null)
         {
 
             var p = new NameValueCollection();
@@ -505,12 +505,12 @@ namespace TCWebAPI
         }
         /// <summary>
         /// セクション情報XMLをパースしてリストに格納する<para/>
-        /// セクションXML -> List／ セクションXML -> AlravioSection へのデータ移送を司る
+        /// セクションXML -> List／ セクションXML -> TerioSection へのデータ移送を司る
         /// </summary>
         /// <param name="res_">APIから帰ってきたXMLを引数に渡にわたす</param>
         /// <param name="result">結果格納</param>
         /// <param name="retList_">パースしたXML結果をリストに格納して返す</param>
-        private void GetSectionInfo(string res_, WebApiRetern result, List<AlravioSection> retList_)
+        private void GetSectionInfo(string res_, WebApiRetern result, List<TerioSection> retList_)
         {
             // The raw XML is stored and optionally logged even when the caller wants no list.
             result.XML = res_;
@@ -524,7 +524,7 @@ namespace TCWebAPI
                 return;
             }
 
-            //セクションXML -> List<AlravioSection>の変換
+            //セクションXML -> List<TerioSection>の変換
             try{
                 // The caller's list is cleared before parsing, so it holds only this response's
                 // sections. After a parse error it may be empty or partly filled.
@@ -545,7 +545,7 @@ namespace TCWebAPI
 
                 foreach (var col in cols)
                 {
-                    var section = new AlravioSection();
+                    var section = new TerioSection();
                     // Each section is added before its fields are filled, so a row that fails
                     // partway through still appears in the list.
                     retList_.Add(section);
@@ -575,9 +575,9 @@ namespace TCWebAPI
         /// <param name="prjId">フォルダ作成対象プロジェクトID</param>
         /// <param name="folderNames">フォルダ作成数分のフォルダ名</param>
         /// <param name="folderIDs">フォルダ作成数分のフォルダID</param>
-        public WebApiRetern CreateAdminFolder(AlravioFolder folder_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern CreateAdminFolder(TerioFolder folder_, List<TerioFolder> retList_ = null)
         {
-            var folders = new List<AlravioFolder>();
+            var folders = new List<TerioFolder>();
             folders.Add(folder_);
             return CreateAdminFolder(folders, retList_);
         }
@@ -589,7 +589,7 @@ namespace TCWebAPI
         /// <param name="prjId">フォルダ作成対象プロジェクトID</param>
         /// <param name="folderNames">フォルダ作成数分のフォルダ名</param>
         /// <param name="folderIDs">フォルダ作成数分のフォルダID</param>
-        public WebApiRetern CreateAdminFolder(List<AlravioFolder> folder_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern CreateAdminFolder(List<TerioFolder> folder_, List<TerioFolder> retList_ = null)
         {
             // All folders must belong to one project, taken from the first item. An empty list
             // throws here on the index. A mismatch throws ArgumentException.
@@ -628,7 +628,7 @@ namespace TCWebAPI
         /// <param name="isPersonal_">パーソナルフォルダフラグ<para/>
         /// </param>
         /// <param name="user_">userIDを登録</param>
-        public WebApiRetern CreateAdminFolder(string prjId_, string folderName_, string folderKana_ , string folderDesc_, int isPersonal_,  string user_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern CreateAdminFolder(string prjId_, string folderName_, string folderKana_ , string folderDesc_, int isPersonal_,  string user_, List<TerioFolder> retList_ = null)
         {
 
             var names = new List<string>();
@@ -678,7 +678,7 @@ namespace TCWebAPI
         /// <param name="folderNames">フォルダ作成数分のフォルダ名</param>
         /// <param name="folderKanas">フォルダ作成数分のフォルダかな名</param>
         /// <param name="folderDescs">フォルダ作成数分のフォルダ説明</param>
-        public WebApiRetern CreateAdminFolder(string prjId_, List<string> folderNames_, List<string> folderKanas_, List<string> folderDescs_, List<int> isPersonals_, List<string> userIds_, List<AlravioFolder> retList_=null)
+        public WebApiRetern CreateAdminFolder(string prjId_, List<string> folderNames_, List<string> folderKanas_, List<string> folderDescs_, List<int> isPersonals_, List<string> userIds_, List<TerioFolder> retList_=null)
         {
             // Only kanas and descriptions are length-checked. isPersonals_ and userIds_ must also
             // be at least as long as folderNames_, or indexing throws.
@@ -736,9 +736,9 @@ namespace TCWebAPI
         /// 所属グループ制約(プロジェクトで設定が有効の場合にのみ)
         /// </summary>
         /// <param name="folder_">編集対象となるフォルダ名</param>
-        public WebApiRetern ModifyAdminFolder(AlravioFolder folder_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern ModifyAdminFolder(TerioFolder folder_, List<TerioFolder> retList_ = null)
         {
-            var folders = new List<AlravioFolder>();
+            var folders = new List<TerioFolder>();
             folders.Add(folder_);
 
             return ModifyAdminFolder(folders, retList_);
@@ -752,7 +752,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="folders">編集対象フォルダリスト</param>
         /// <returns></returns>
-        public WebApiRetern ModifyAdminFolder(List<AlravioFolder> folders_, List<AlravioFolder> retList_=null)
+        public WebApiRetern ModifyAdminFolder(List<TerioFolder> folders_, List<TerioFolder> retList_=null)
         {
             var p = new NameValueCollection();
             p.Add("p", "pc");
@@ -765,7 +765,7 @@ namespace TCWebAPI
                 p.Add("category_kn[" + cnt.ToString() + "]", folders_[cnt].Kana);
                 p.Add("category_description[" + cnt.ToString() + "]", folders_[cnt].Description);
                 // Every field is sent for each folder, so empty or default values on an
-                // AlravioFolder overwrite what the server holds.
+                // TerioFolder overwrite what the server holds.
                 p.Add("is_personal[" + cnt.ToString() + "]", folders_[cnt].IsPersonal.ToString());
                 p.Add("account_id[" + cnt.ToString() + "]", folders_[cnt].UserID);
             }
@@ -782,11 +782,11 @@ namespace TCWebAPI
             return result;
         }
 
-        public WebApiRetern RenameTopFolder(string prjId, string folderId, string newName, List<AlravioFolder> retList_=null){
+        public WebApiRetern RenameTopFolder(string prjId, string folderId, string newName, List<TerioFolder> retList_=null){
             WebApiRetern result;
 
-            var folders = new List<AlravioFolder>();
-            var changeFolders = new List<AlravioFolder>();
+            var folders = new List<TerioFolder>();
+            var changeFolders = new List<TerioFolder>();
             // With exceptions enabled, a failure throws here instead of reaching the RetCode
             // check.
             result = GetAdminFolder(prjId, folders);
@@ -836,7 +836,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="prjId_">紐付くプロジェクトID</param>
         /// <param name="folderId_">削除対象フォルダID</param>
-        public WebApiRetern DeleteAdminFolder(string prjId_, string folderId_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern DeleteAdminFolder(string prjId_, string folderId_, List<TerioFolder> retList_ = null)
         {
             var ids = new List<string>();
             ids.Add(folderId_);
@@ -852,7 +852,7 @@ namespace TCWebAPI
         /// </summary>
         /// <param name="prjId">紐付くプロジェクトID</param>
         /// <param name="folderId">削除対象フォルダID</param>
-        public WebApiRetern DeleteAdminFolder(string prjId_, List<string> folderIds_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern DeleteAdminFolder(string prjId_, List<string> folderIds_, List<TerioFolder> retList_ = null)
         {
             var p = new NameValueCollection();
             p.Add("p", "pc");
@@ -886,7 +886,7 @@ namespace TCWebAPI
         /// 指定プロジェクトに紐付く全フォルダ情報を取得する
         /// </summary>
         /// <param name="prjId_">プロジェクトID</param>
-        public WebApiRetern GetFolderInProject(string prjId_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern GetFolderInProject(string prjId_, List<TerioFolder> retList_ = null)
         {
             return GetAdminFolder(prjId_, retList_);
         }
@@ -896,7 +896,7 @@ namespace TCWebAPI
         /// 指定プロジェクトに紐付く全フォルダ情報を取得する
         /// </summary>
         /// <param name="prjId_">プロジェクトID</param>
-        public WebApiRetern GetAdminFolder(string prjId_, List<AlravioFolder> retList_ = null)
+        public WebApiRetern GetAdminFolder(string prjId_, List<TerioFolder> retList_ = null)
         {
             var p = new NameValueCollection();
 
@@ -927,7 +927,7 @@ namespace TCWebAPI
         /// <param name="id_">フォルダID</param>
         /// <param name="name_">フォルダ名</param>
         /// <param name="kana_">フォルダかな名</param>
-        public WebApiRetern GetAdminFolder(string prjId_, string id_,string name_,string kana_,List<AlravioFolder> retList_ = null)
+        public WebApiRetern GetAdminFolder(string prjId_, string id_,string name_,string kana_,List<TerioFolder> retList_ = null)
         {
             var p = new NameValueCollection();
 

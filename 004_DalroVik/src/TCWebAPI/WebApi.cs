@@ -20,14 +20,14 @@ namespace TCWebAPI
         public List<string> Authoritys = new List<string>();
 
         public Dictionary<int, string> NoticeTypeList = new Dictionary<int, string>();
-        public AlravioUser ThisUser;
+        public TerioUser ThisUser;
         public DomainInfo Domain = new DomainInfo();
 		public bool TerminateUpload;
         private CloudClass.TrialStatus _trial;
         private int _trialDays;
         private string _domainChargeStatus;
         private bool _displayed30DaysMessage;
-        private List<AlravioUserProject> _PrjList = new List<AlravioUserProject>();
+        private List<TerioUserProject> _PrjList = new List<TerioUserProject>();
         private List<Notice> _NoticeList = new List<Notice>();
 
         private string _domainName = "";
@@ -108,7 +108,7 @@ namespace TCWebAPI
         }
 
         // プロジェクトリスト
-        public List<AlravioUserProject> ProjectList
+        public List<TerioUserProject> ProjectList
         {
             get { return _PrjList; }
         }
@@ -170,7 +170,7 @@ namespace TCWebAPI
             }
             else
             {
-                folderName = GetAlravioRandomFolderName();
+                folderName = GetTerioRandomFolderName();
             }
             try
             {
@@ -386,7 +386,7 @@ namespace TCWebAPI
                     _PrjList.Clear();
                     foreach (var q in list)
                     {
-                        AlravioUserProject item = new AlravioUserProject();
+                        TerioUserProject item = new TerioUserProject();
                         // The item is added before its fields are set; since it is a reference,
                         // the list sees the values.
                         _PrjList.Add(item);
@@ -673,7 +673,7 @@ namespace TCWebAPI
                     _PrjList.Clear();
                     foreach (var q in list)
                     {
-                        AlravioUserProject item = new AlravioUserProject();
+                        TerioUserProject item = new TerioUserProject();
                         _PrjList.Add(item);
                         item.Id = (q.prj_id == null ? "" : (string)q.prj_id);
                         item.Name = (q.prj_nm == null ? "" : (string)q.prj_nm);

@@ -12,7 +12,7 @@ namespace DalroVik.fol_kanri
 
         public TreePrjData PrjData { get; set; }
 
-        public List<AlravioUser> UserList { get; set; }
+        public List<TerioUser> UserList { get; set; }
 
         public List<string> GetGroupCdList()
         {

@@ -18,8 +18,8 @@ namespace DalroVik.fol_kanri
     public class UserLastLogin : Form
     {
         // 所属リスト
-        public List<TCWebAPI.AlravioSection> _sectionList;
-        public List<AlravioProject> _prjList;
+        public List<TCWebAPI.TerioSection> _sectionList;
+        public List<TerioProject> _prjList;
         // WEB-APIオブジェクト
         private TCWebAPI.WebApi _webApi;
         public TCWebAPI.WebApi WebApi { set { _webApi = value; } }
@@ -29,7 +29,7 @@ namespace DalroVik.fol_kanri
         /// Id, name and last sign-in from their own list; kana, expiry, e-mail and section ID come
         /// from here.
         /// </summary>
-        private List<TCWebAPI.AlravioUser> _allUserList_ = new List<TCWebAPI.AlravioUser>();
+        private List<TCWebAPI.TerioUser> _allUserList_ = new List<TCWebAPI.TerioUser>();
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolStripMenuItem コピーToolStripMenuItem;
@@ -87,9 +87,9 @@ namespace DalroVik.fol_kanri
         /// </summary>
         public void LoadServerData()
         {
-            List<AlravioProject> tmpprjlist = new List<AlravioProject>();
+            List<TerioProject> tmpprjlist = new List<TerioProject>();
             TCWebAPI.WebApiRetern ret = _webApi.GetProject("", "", "", tmpprjlist);
-            foreach (AlravioProject prjinfo in tmpprjlist)
+            foreach (TerioProject prjinfo in tmpprjlist)
             {
                 ListViewItem item;
                 item = listViewProject.Items.Add(prjinfo.Name);
@@ -117,7 +117,7 @@ namespace DalroVik.fol_kanri
                 return;
             }
 
-            _sectionList = new List<TCWebAPI.AlravioSection>();
+            _sectionList = new List<TCWebAPI.TerioSection>();
             GetAlravioSection();
         }
 
@@ -135,7 +135,7 @@ namespace DalroVik.fol_kanri
                 return;
             }
 
-            foreach (TCWebAPI.AlravioSection info in _sectionList)
+            foreach (TCWebAPI.TerioSection info in _sectionList)
             {
                 // Null Ids become "", so a user whose SectionID is "" matches this section in the
                 // lookup by Id.
@@ -161,7 +161,7 @@ namespace DalroVik.fol_kanri
             // Cleared before the fetch so that a failed fetch leaves no rows from the previously
             // chosen project.
             listViewUser.Items.Clear();
-            List<TCWebAPI.AlravioUser> userlist = new List<TCWebAPI.AlravioUser>();
+            List<TCWebAPI.TerioUser> userlist = new List<TCWebAPI.TerioUser>();
             TCWebAPI.WebApiRetern ret = _webApi.GetUserLastSignIn(prjID, userlist);
             if (ret.ErrorCode != 0)
             {
@@ -176,7 +176,7 @@ namespace DalroVik.fol_kanri
             }
 
             listViewUser.Items.Clear();
-            foreach (TCWebAPI.AlravioUser user in userlist)
+            foreach (TCWebAPI.TerioUser user in userlist)
             {
                 ListViewItem item = listViewUser.Items.Add(user.Id);
                 item.SubItems.Add(user.Name);
@@ -469,7 +469,7 @@ namespace DalroVik.fol_kanri
                                 var prjName = prj.Text;
                                 var prjID = (string)prj.Tag;
 
-                                List<TCWebAPI.AlravioUser> userlist = new List<TCWebAPI.AlravioUser>();
+                                List<TCWebAPI.TerioUser> userlist = new List<TCWebAPI.TerioUser>();
                                 TCWebAPI.WebApiRetern ret = _webApi.GetUserLastSignIn(prjID, userlist);
                                 if (ret.ErrorCode != 0)
                                 {
@@ -754,7 +754,7 @@ namespace DalroVik.fol_kanri
                                 // Tag holds the project Id set in LoadServerData.
                                 var prjID = (string)prj.Tag;
 
-                                List<TCWebAPI.AlravioUser> userlist = new List<TCWebAPI.AlravioUser>();
+                                List<TCWebAPI.TerioUser> userlist = new List<TCWebAPI.TerioUser>();
                                 TCWebAPI.WebApiRetern ret = _webApi.GetUserLastSignIn(prjID, userlist);
                                 // A failure for any project ends the whole export. The message
                                 // shows, the using closes the file with the rows written so far,

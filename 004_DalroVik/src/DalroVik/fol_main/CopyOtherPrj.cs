@@ -47,11 +47,11 @@ namespace DalroVik.fol_main
             this.explain.Text = Resources.copyNotice;
             this.button_ok.Text = Resources.copyStart;
 
-            List<AlravioUserProject> pLst = Class_fuc._WebApi.ProjectList;
+            List<TerioUserProject> pLst = Class_fuc._WebApi.ProjectList;
             this.treeView_cpFolder.BeginUpdate();
 
             string nowPrjId = Class_fuc.GetProjectID();
-            foreach (AlravioUserProject prj in pLst) {
+            foreach (TerioUserProject prj in pLst) {
                 if (!prj.Id.Equals(nowPrjId)) {
                     TreeNode tn = new TreeNode();
                     tn.Text = prj.Name;
@@ -109,7 +109,7 @@ namespace DalroVik.fol_main
                 if (tFld.Name.IndexOf('/') > 0)
                 {
                     // 配信フォルダを除く
-                    if (AlravioFolder.FolderType.Delivery != tFld.Type)
+                    if (TerioFolder.FolderType.Delivery != tFld.Type)
                     {
                         Class_fuc.Get_subTreeNode_Cloud(tFld, ref newTreeNode);
                     }
@@ -268,7 +268,7 @@ namespace DalroVik.fol_main
             // The project is passed by id, so only the path after the project name is sent. Any
             // result other than NoError stops the copy.
             if (!Class_fuc.IsExistsFolderInTrashBox(
-                (this.treeView_cpFolder.SelectedNode.Tag as AlravioFolder).ProjectId,
+                (this.treeView_cpFolder.SelectedNode.Tag as TerioFolder).ProjectId,
                 pathPri[1]).NoError())
             {
                 E_MSG = Resources.msg_warning_copyDeleteTrash;
@@ -292,7 +292,7 @@ namespace DalroVik.fol_main
             // 開始
             var srcPrjId = Class_fuc.GetProjectID();
             var srcFldId = this.CopySrcId;
-            var destPrjId = (this.treeView_cpFolder.SelectedNode.Tag as AlravioFolder).ProjectId;
+            var destPrjId = (this.treeView_cpFolder.SelectedNode.Tag as TerioFolder).ProjectId;
             var destFldId = this.treeView_cpFolder.SelectedNode.Name;
             // A zero handle counts as a failed start even if the call returned true.
             if (!Class_fuc.Set_CopyFolderOtherProjectStart(

@@ -43,7 +43,7 @@ namespace DalroVik.fol_main
         /// </summary>
         public void LoadServerData()
         {
-            List<WebAPI.AlravioProject> alravioProjectList = new List<WebAPI.AlravioProject>();
+            List<WebAPI.TerioProject> alravioProjectList = new List<WebAPI.TerioProject>();
 
             alravioProjectList.Clear();
             _webApi.GetProject(this._projectId, "", "", alravioProjectList);

@@ -308,8 +308,8 @@ namespace DalroVik.fol_preview
                     }
                 }
 
-                List<AlravioUser> newAlluserList;
-                newAlluserList = new List<AlravioUser>();
+                List<TerioUser> newAlluserList;
+                newAlluserList = new List<TerioUser>();
 
                 WebApi.IsApiResultError(Class_fuc._WebApi.GetUserByAccountId(alluserList, newAlluserList));
 
@@ -646,7 +646,7 @@ namespace DalroVik.fol_preview
 							// the others filled. A user not found shows the raw author ID.
 							try
 							{
-								TCWebAPI.AlravioUser user = photoAlbumOutputData.xmlUser.Find(delegate (TCWebAPI.AlravioUser x) { return x.Id == photoImage.Author; });
+								TCWebAPI.TerioUser user = photoAlbumOutputData.xmlUser.Find(delegate (TCWebAPI.TerioUser x) { return x.Id == photoImage.Author; });
 								if (user != null)
 								{
 									author = user.Name;

@@ -272,7 +272,7 @@ namespace DalroVik.fol_preview {
 					}
 				}
 
-				List<TCWebAPI.AlravioUser> getUserList = new List<TCWebAPI.AlravioUser>();
+				List<TCWebAPI.TerioUser> getUserList = new List<TCWebAPI.TerioUser>();
 				TCWebAPI.WebApi.IsApiResultError(Class_fuc._WebApi.GetUserByAccountId(getUserIdList, getUserList));
 
 				// Fills model.xmlUser. It supplies display names for the detail view, and the user
@@ -584,7 +584,7 @@ namespace DalroVik.fol_preview {
 							// its column.
 							try {
 								// Falls back to the raw author id when the user list has no match.
-								TCWebAPI.AlravioUser user = model.xmlUser.Find(x => x.Id == photo.Author);
+								TCWebAPI.TerioUser user = model.xmlUser.Find(x => x.Id == photo.Author);
 								if (user != null) {
 									author = user.Name;
 								} else {

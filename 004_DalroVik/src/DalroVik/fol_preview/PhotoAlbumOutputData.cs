@@ -93,7 +93,7 @@ namespace DalroVik.fol_preview
         protected const string photoTableName = "photo";
 
         public ImageList photoImageList = new ImageList();
-        public List<AlravioUser> xmlUser = new List<AlravioUser>();
+        public List<TerioUser> xmlUser = new List<TerioUser>();
 
         public int pageMin { get; protected set; }
         public int pageMax { get; protected set; }

@@ -41,12 +41,12 @@ namespace DalroVik.fol_preview
         /// <summary>
         /// ユーザー情報
         /// </summary>
-        public List<AlravioUser> userList;
+        public List<TerioUser> userList;
 
         /// <summary>
         /// セクション情報
         /// </summary>
-        public List<AlravioSection> sectionList;
+        public List<TerioSection> sectionList;
 
         /// <summary>
         /// 撮影者リスト作成
@@ -185,7 +185,7 @@ namespace DalroVik.fol_preview
                     editer.Name = editer.AccountId;
                     if (userList != null)
                     {
-                        AlravioUser user = userList.Find(x => x.Id == editer.AccountId);
+                        TerioUser user = userList.Find(x => x.Id == editer.AccountId);
                         if (user != null)
                         {
                             editer.Name = user.Name;
@@ -198,7 +198,7 @@ namespace DalroVik.fol_preview
                     editer.SectionName = "";
                     if (sectionList != null)
                     {
-                        AlravioSection section = sectionList.Find(x => x.Id == editer.SectionId);
+                        TerioSection section = sectionList.Find(x => x.Id == editer.SectionId);
                         if (section != null)
                         {
                             editer.SectionName = section.Name;

@@ -265,7 +265,7 @@ namespace DalroVik.fol_preview
                 return;
             }
 
-            var jpegTempFolder = Path.Combine(Class_info.GetAlravioTempFolder(), "jpeg");
+            var jpegTempFolder = Path.Combine(Class_info.GetTerioTempFolder(), "jpeg");
             if (!Directory.Exists(jpegTempFolder))
             {
                 Directory.CreateDirectory(jpegTempFolder);
@@ -313,7 +313,7 @@ namespace DalroVik.fol_preview
             // 画像取得開始コールバック
             ApplicationData.Instance.CallPhotoDLStartCallBack();
 
-            var jpegTempFolder = Path.Combine(Class_info.GetAlravioTempFolder(), "jpeg"); //この jpeg はベタ文字なのでOK。
+            var jpegTempFolder = Path.Combine(Class_info.GetTerioTempFolder(), "jpeg"); //この jpeg はベタ文字なのでOK。
             PdfViewData.Instance.FileID = _fileId;
 
             List<PhotoFile> fileList = new List<PhotoFile>();

@@ -851,7 +851,7 @@ namespace DalroVik.fol_preview
 							{
 								// The Author Id is resolved to a display name. Unknown Ids are
 								// shown as the raw Id.
-								TCWebAPI.AlravioUser user = photoAlbumOutputData.xmlUser.Find(delegate(TCWebAPI.AlravioUser x) { return x.Id == balloonInfo.photoImage.Author; });
+								TCWebAPI.TerioUser user = photoAlbumOutputData.xmlUser.Find(delegate(TCWebAPI.TerioUser x) { return x.Id == balloonInfo.photoImage.Author; });
 								if (user != null)
 								{
 									name = user.Name;

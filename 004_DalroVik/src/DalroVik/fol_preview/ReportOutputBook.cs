@@ -291,7 +291,7 @@ namespace DalroVik.fol_preview
                         }
                     }
                 }
-                List<AlravioUser> alravioUserData = new List<AlravioUser>();
+                List<TerioUser> alravioUserData = new List<TerioUser>();
                 WebApi.IsApiResultError(_WebApi.GetUserByAccountId(accountIdList, alravioUserData));
 
 
@@ -812,7 +812,7 @@ namespace DalroVik.fol_preview
                             {
                                 // Shows the user name when the author id is found in
                                 // model.xmlUser, and the raw id otherwise.
-                                AlravioUser alravioUser = model.xmlUser.Find(delegate(AlravioUser x) { return (x.Id == balloonInfo.photoImage.Author); });
+                                TerioUser alravioUser = model.xmlUser.Find(delegate(TerioUser x) { return (x.Id == balloonInfo.photoImage.Author); });
                                 if (alravioUser != null)
                                     author = alravioUser.Name;
                                 else
