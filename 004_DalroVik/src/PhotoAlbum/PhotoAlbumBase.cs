@@ -15,6 +15,8 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml;
 using BelvoZo;
 using Picture = DocumentFormat.OpenXml.Drawing.Spreadsheet.Picture;
+using FromMarker = DocumentFormat.OpenXml.Drawing.Spreadsheet.FromMarker;
+using ToMarker = DocumentFormat.OpenXml.Drawing.Spreadsheet.ToMarker;
 using Page = BelvoZo.Page;
 namespace PhotoAlbum
 {
@@ -76,6 +78,10 @@ namespace PhotoAlbum
         /// 最終アルバムの種類指定
         /// </summary>
         public PhotoAlbumType Type { get; protected set; }
+        /// <summary>
+        /// 対象建物(標準フォーム３・４で出力)
+        /// </summary>
+        public string TargetBuilding { set; get; }
         /// <summary>
         /// フレームボーダー幅(アルバム毎に継承クラスで指定)
         /// </summary>

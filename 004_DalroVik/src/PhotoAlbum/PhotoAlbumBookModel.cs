@@ -13,16 +13,11 @@ using System.Xml.Serialization;
 using DocumentFormat.OpenXml;
 using SpreadsheetLight;
 
-using MedicalImage;
-using MedicalImage.Utility;
-
 using DalroVik;
 using DalroVik.Properties;
-using DalroVik.Management;
-using DalroVik.Common;
 
 
-using PhotoAlbum.Utility;
+using Utility;
 
 using XmlModel;
 

@@ -11,7 +11,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
-using PhotoAlbum.XmlModel;
+using XmlModel;
 
 
 namespace PhotoAlbum

@@ -1,4 +1,3 @@
-using AlravioLib;
 using BelvoZo;
 
 namespace PhotoAlbum

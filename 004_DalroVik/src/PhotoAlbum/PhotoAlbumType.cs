@@ -5,7 +5,7 @@ namespace PhotoAlbum
 	/// <summary>
 	/// 工事写真の種類
 	/// </summary>
-	enum PhotoAlbumType
+	public enum PhotoAlbumType
 	{
 		Color2x2,		// カラー写真帳 2x2
 		Color2x3,		// カラー写真帳 2x3
@@ -13,6 +13,7 @@ namespace PhotoAlbum
 		/// <summary>
 		/// Layout follows the template's keywords and not a fixed grid.
 		/// </summary>
-		Custom			// 汎用（エクセルのフォーマットに準拠させる）
+		Custom,			// 汎用（エクセルのフォーマットに準拠させる）
+		Nomal			// 標準（固定レイアウト）
 	}
 }

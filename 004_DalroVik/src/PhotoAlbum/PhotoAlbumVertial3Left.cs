@@ -4,7 +4,6 @@ using System.IO;
 using System.Drawing;
 using SpreadsheetLight;
 using SpreadsheetLight.Drawing;
-using AlravioLib;
 using BelvoZo;
 using DalroVik.Properties;
 

@@ -1,6 +1,5 @@
 using System;
 using SpreadsheetLight.Drawing;
-using AlravioLib;
 using DalroVik.Properties;
 
 namespace PhotoAlbum

@@ -6,7 +6,6 @@ using SpreadsheetLight;
 using SpreadsheetLight.Drawing;
 using DalroVik.Properties;
 using BelvoZo;
-using AlravioLib;
 
 namespace PhotoAlbum
 {
@@ -26,7 +25,6 @@ namespace PhotoAlbum
         protected int RowTargetBuildingTitle { set; get; }
         protected int ColumnTargetBuildingValue { set; get; }
         protected int RowTargetBuildingValue { set; get; }
-        public string TargetBuilding { set; get; }
 
         /// <summary>
         /// コンストラクタ

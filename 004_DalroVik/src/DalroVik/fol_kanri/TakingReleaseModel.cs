@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TCWebAPI;
-using Alravio.Utils;
 using WebAPI;
 
 namespace DalroVik.fol_kanri

@@ -10,9 +10,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using DalroVik.Class_fuc;
-using DalroVik.Fol_prop;
-using DalroVik.Utility;
+using Utility;
 
 namespace DalroVik.fol_preview {
 	/////////////////////////////////////////////////////////////////////////

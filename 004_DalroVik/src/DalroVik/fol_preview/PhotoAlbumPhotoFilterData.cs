@@ -8,8 +8,6 @@ using System.Runtime.Remoting.Contexts;
 using BelvoZo;
 using Utility;
 using TCWebAPI;
-using TCWebAPI.Common;
-using Alravio.Definition;
 
 namespace DalroVik.fol_preview
 {

@@ -9,9 +9,8 @@ using System.Windows.Forms;
 using PhotoAlbum;
 using Report;
 using Utility;
-using Class_fuc;
+using static Class_fuc;
 using System.IO;
-using Project;
 
 namespace DalroVik.fol_preview
 {
@@ -362,7 +361,7 @@ namespace DalroVik.fol_preview
 		/// </summary>
 		protected override void buttonPhotoFilter_Click(object sender, EventArgs e)
 		{
-			using (Report.BalloonFilter photoFilterDialog = new Report.BalloonFilter())
+			using (BalloonFilter photoFilterDialog = new BalloonFilter())
 			{
 				// The dialog receives this form's own filter object. SetFilterText and
 				// BalloonFilter read it after OK, and the previous choices reappear next time.

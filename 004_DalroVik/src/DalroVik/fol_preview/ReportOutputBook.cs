@@ -10,7 +10,7 @@ using TCWebAPI;
 using System.IO;
 using System.Xml;
 using PhotoAlbum;
-using Class_fuc;
+using static Class_fuc;
 using Report;
 using System.Windows.Forms.DataVisualization.Charting;
 using DalroVik.Properties;

@@ -162,9 +162,9 @@ namespace DalroVik.fol_preview
                         DataRow row = this.photoTable.NewRow();
                         // The running index serves as both the unique key and the image index. It
                         // counts only the rows actually added.
-                        row[this.photoTableNameUniqueKey] = imageIdx;
-                        row[this.photoTableNameImageIndex] = imageIdx;
-                        row[this.photoTableNameChecked] = item.Checked;
+                        row[photoTableNameUniqueKey] = imageIdx;
+                        row[photoTableNameImageIndex] = imageIdx;
+                        row[photoTableNameChecked] = item.Checked;
                         row[tableColumnBalloonInfo] = balloonInfo;
                         this.photoTable.Rows.Add(row);
 
