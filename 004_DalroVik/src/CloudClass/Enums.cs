@@ -44,5 +44,6 @@ namespace CloudClass
         EXCELERROR = 7,
         WORDERROR = 8,
         POWERPOINTERROR = 9,
+        NotDownload = 10,
     }
 }
