@@ -14,7 +14,6 @@ using DalroVik;
 using TCWebAPI;
 using System.Windows.Forms.DataVisualization.Charting;
 using SpreadsheetLight;
-using DalroVik.Form_raw;
 
 using System.Management.Instrumentation;
 using DocumentFormat.OpenXml.Drawing;

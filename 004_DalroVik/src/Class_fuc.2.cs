@@ -12,7 +12,6 @@ using DalroVik;
 using WebAPI;
 using TCWebAPI;
 using CloudClass;
-using AlravioLog;
 
 //資料格納用フィールド
 partial class Class_fuc

@@ -8,15 +8,9 @@ using Ionic.Zip;
 using Ionic.Crc;
 using System.Linq.Expressions;
 using System.Security.Cryptography;
-using CzUtils.Gps;
-using CzUtils.Controls;
-using Com.GALDALOR.Win.CartZone.CartFileFormat;
-using Com.GALDALOR.Win.CartZone.CartFileFormat.CategoryConverter;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Drawing;
 using DocumentFormat.OpenXml.Presentation;
-using Com.GALDALOR.Win.RawRetrievalService;
-using TerioCloudClient.Properties;
 
 #pragma warning disable 612 ,618
 

@@ -11,8 +11,6 @@ using TCWebAPI;
 using DalroVik;
 using DalroVik.fol_kanri;
 using Properties = DalroVik.Properties;
-using TCLibrary;
-using NativeWin;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 
@@ -23,17 +21,6 @@ using DocumentFormat.OpenXml.Packaging;
 partial class Class_fuc
 {
     #region 変数・プロパティー
-
-    /// <summary>
-    /// WebAPIクラス
-    /// </summary>
-    public static WebApi _WebApi;
-
-
-    /// <summary>
-    /// ローカル同期情報
-    /// </summary>
-    public static LocalProjects localProject;
 
     #endregion
 

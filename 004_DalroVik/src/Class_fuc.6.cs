@@ -1,6 +1,4 @@
 using CloudClass;
-using Cryptware;
-using Cryptware.AES;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;

@@ -319,6 +319,16 @@ partial class Class_fuc
 
 
     /// <summary>
+    /// WriteLog のログモード（1 エラー 2 警告・通信ログ 3 デバッグログ）
+    /// </summary>
+    public static class log_lvl
+    {
+        public const int Error = 1;
+        public const int Warn = 2;
+        public const int Debug = 3;
+    }
+
+    /// <summary>
     /// ログ出力
     /// </summary>
     /// <param name="logMode">ログモード</param>
@@ -927,6 +937,14 @@ partial class Class_fuc
     /// <summary>
     ///   グループに属するフォルダー情報の取得
     /// </summary>
+    /// <summary>
+    /// フォルダ名（パス）順の比較
+    /// </summary>
+    private static int comTerioFolder(TerioFolder x, TerioFolder y)
+    {
+        return x.Name.CompareTo(y.Name);
+    }
+
     public static List<TerioFolder> TFolderFilter(string ProjectID, List<TerioFolder> refTFolder_lst, List<TerioGroup> TGroup_lst, ref TCWebAPI.WebApiRetern gret)
     {
         List<TerioFolder> retFolder_lst = new List<TerioFolder>();

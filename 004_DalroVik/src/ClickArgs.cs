@@ -1,5 +1,7 @@
 using BelvoZo;
 
+namespace DalroVik.fol_preview;
+
 /// <summary>
 /// Fields set by the raiser after construction; unset X and Y stay 0, and Author and the info field
 /// stay null.

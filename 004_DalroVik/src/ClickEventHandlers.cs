@@ -1,3 +1,5 @@
+namespace DalroVik.fol_preview;
+
 /// <summary>
 /// Balloon, first-pin and photo clicks all pass PhotoClickArgs.
 /// </summary>

@@ -1,7 +1,4 @@
 using System;
-using FormMain;
-using FormMain.FormMainControl;
-using TerioCloudClient;
 
 namespace CloudClass
 {

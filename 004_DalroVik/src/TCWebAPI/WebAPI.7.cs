@@ -398,7 +398,7 @@ namespace TCWebAPI
 
                 foreach (var elm in x)
                 {
-                    AlravioAdminGroup alravioGroup = new AlravioAdminGroup();
+                    TerioGroup alravioGroup = new TerioGroup();
                     groupList_.Add(alravioGroup);
                     // A missing or non-numeric errorCode attribute leaves ErrorCode at 0, so that
                     // row is not counted as a warning.
@@ -1068,7 +1068,7 @@ namespace TCWebAPI
                     result = this.GetUserByAccountId(linkIds, tmpUser);
                     // The first failing chunk stops the loop. retList_ keeps the users already
                     // added from earlier chunks.
-                    if (this.IsApiResultError(result))
+                    if (IsApiResultError(result))
                     {
                         return result;
                     }
@@ -1083,7 +1083,7 @@ namespace TCWebAPI
             {
                 // 残りを問い合わせる
                 result = this.GetUserByAccountId(linkIds, tmpUser);
-                if (this.IsApiResultError(result))
+                if (IsApiResultError(result))
                 {
                     return result;
                 }

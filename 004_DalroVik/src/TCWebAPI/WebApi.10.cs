@@ -14,14 +14,7 @@ using Microsoft.VisualBasic.FileIO;
 
 using WebAPI;
 using DwgTool;
-using WebAdminAPI;
 using System.Text;
-using TerioLib.CheckFile;
-using TerioLib.ZipLib;
-using DalroVik.CloudClient;
-using DalroVik.Extensions;
-using TerioLib.ServerControl;
-using Common.Http;
 
 namespace TCWebAPI
 {

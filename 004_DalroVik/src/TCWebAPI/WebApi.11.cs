@@ -3,7 +3,7 @@ using System.Linq;
 using System.Collections.Specialized;
 using System.Xml.Linq;
 using System.Collections.Generic;
-using TCWebAPI.CloudClass;
+using CloudClass;
 using WebAPI;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;

@@ -233,7 +233,7 @@ namespace TCWebAPI
                 }
                 if (zipInfo != null)
                 {
-                    this.DeleteFolderAndFile(zipInfo.ExtractFolder);
+                    DeleteFolderAndFile(zipInfo.ExtractFolder);
                     this.tempFileList.Remove(zipInfo.ExtractFolder);
                 }
             }

@@ -8,7 +8,6 @@ using System.Text;
 using System.Xml.Linq;
 using System.Windows.Forms;
 using DwgTool;
-using CloudLib;
 using System.Threading;
 using System.Security.AccessControl;
 using Ionic.Zip;

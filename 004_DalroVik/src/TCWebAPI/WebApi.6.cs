@@ -7,7 +7,6 @@ using System.Net;
 using System.Text;
 using System.Web;
 using System.Xml.Linq;
-using CloudClass = DalroVik;
 using reqFunc = System.Action<System.Net.HttpWebRequest>;
 
 namespace TCWebAPI

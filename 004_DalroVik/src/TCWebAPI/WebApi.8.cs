@@ -13,7 +13,6 @@ using System.Security.Cryptography;
 using System.Text;
 
 using DalroVik.Properties;
-using TCUtility;
 using static TCWebAPI.WebApiException;
 
 namespace TCWebAPI
@@ -54,7 +53,7 @@ namespace TCWebAPI
                 String res = null;
                 // RetCode is the service's own result and ErrorCode is the client-side failure.
                 // Callers have to check both.
-                result = AdminApiCall(formData, "api/api_get_user.php", out res);
+                result = AdminApiCall(formData, "api/api_get_user.php", ref res);
 
                 // The reply is parsed only on service success. On failure retList_ keeps whatever
                 // it held before.
@@ -111,7 +110,7 @@ namespace TCWebAPI
                 String res = null;
                 // Form building and the call sit inside the try, so a null accountIds also ends up
                 // as ErrorCode Unknown.
-                result = AdminApiCall(formData, "api/api_set_user.php", out res);
+                result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
                 if (result.RetCode == 0)
                 {
@@ -179,7 +178,7 @@ namespace TCWebAPI
             }
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
             if (result.RetCode == 0)
             {
                 GetUserInfo(res, result, retList_);
@@ -213,7 +212,7 @@ namespace TCWebAPI
             formData.Add("contractor_cd", contractorId);
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -254,7 +253,7 @@ namespace TCWebAPI
             }
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -460,7 +459,7 @@ namespace TCWebAPI
             }
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -493,7 +492,7 @@ namespace TCWebAPI
             formData.Add("contractor_cd", contractorId);
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -532,7 +531,7 @@ namespace TCWebAPI
             }
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -571,7 +570,7 @@ namespace TCWebAPI
             formData.Add("contractor_cd", contractorId);
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -609,7 +608,7 @@ namespace TCWebAPI
             }
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -642,7 +641,7 @@ namespace TCWebAPI
             formData.Add("contractor_cd", contractorId);
 
             String res = null;
-            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", out res);
+            WebApiRetern result = AdminApiCall(formData, "api/api_set_user.php", ref res);
 
             if (result.RetCode == 0)
             {
@@ -684,7 +683,7 @@ namespace TCWebAPI
                 }
                 // AccesPage fills result on failure. On that path the finally still closes res if
                 // it was set.
-                if (!AccesPage(formData, "api/api_get_user_info.php", result, out res)) return result;
+                if (!AccesPage(formData, "api/api_get_user_info.php", result, ref res)) return result;
 
                 // The service status arrives in this response header and is checked before the
                 // body is treated as a zip.
@@ -805,7 +804,7 @@ namespace TCWebAPI
                 // users for the project without a user filter.
                 formData.Add("method", "getLastSignIn");
                 formData.Add("projectId", prjId_);
-                if (!AccesPage(formData, "api/api_get_user_info.php", result, out res)) return result;
+                if (!AccesPage(formData, "api/api_get_user_info.php", result, ref res)) return result;
 
                 String header = res.Headers["X-Teriocloud-Result"];
                 result.RetCode = GetRetcode(header);
@@ -925,7 +924,7 @@ namespace TCWebAPI
                 // Sends only the method, with no projectId or userId, so the reply covers the
                 // users the service returns without a project filter.
                 formData.Add("method", "getLastSignIn");
-                if (!AccesPage(formData, "api/api_get_user_info.php", result, out res)) return result;
+                if (!AccesPage(formData, "api/api_get_user_info.php", result, ref res)) return result;
 
                 String header = res.Headers["X-Teriocloud-Result"];
                 result.RetCode = GetRetcode(header);

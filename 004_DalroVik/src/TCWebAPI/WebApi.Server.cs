@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Xml.Linq;
-using TCWebAPI.WebAPI;
+using WebAPI;
 
 namespace TCWebAPI
 {

@@ -44,7 +44,6 @@ namespace TCWebAPI
         private string _Uuid;       // 認証番号
 
         private CookieContainer _cc;
-        private bool _useException;     // trueの場合 webexception の内容を返す
 
         private const int ACCESPAGE_RETRYMAX_503 = 10;
 
