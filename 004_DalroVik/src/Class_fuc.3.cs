@@ -946,7 +946,7 @@ partial class Class_fuc
         return isSuccessed;
     }
 
-    public static bool Set_DeleteFile(string ProjectID, List<string> DelFileID_lst, List<string> FolderID_lst, ref string strMSG, bool delFlg)
+    public static bool Set_DeleteFile(string ProjectID, List<string> DelFileID_lst, List<string> FolderID_lst, ref string strMSG, bool delFlg = false)
     {
         bool flg_Info = false;
 

@@ -357,7 +357,7 @@ partial class Class_fuc
     /// サーバで新規フォルダ作成。作成したフォルダをプロジェクトフォルダリストに追加
     /// </summary>
     public static bool Set_NewFolder(string ProjectID, List<string> add_name_lst, ref List<TerioFolder> folderList,
-                                     bool Overwrite_flg, ref string E_MSG,bool isDeliveryFolder)
+                                     bool Overwrite_flg, ref string E_MSG,bool isDeliveryFolder = false)
     {
         bool ret = false;
 

@@ -261,7 +261,7 @@ namespace DalroVik
                     toolStripButtonDeleteAnyFolder.Visible = false;
                     toolStripButtonDelteDeliveryFolder.Visible = false;
 
-                    this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.Name);
+                    this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.CorporationName);
                     newProject.Parent = splitContainerBase.Panel2;
                     newProject.Location = splitContainerClient.Location;
                     newProject.Size = splitContainerClient.Size;
@@ -468,7 +468,7 @@ namespace DalroVik
                     listViewFolderUser.Visible = false;
                     panelAddFolderUser.Visible = false;
 
-                    labelSectionUserTitle.Text = domain.Name + Resources.AllSectionMember;
+                    labelSectionUserTitle.Text = domain.CorporationName + Resources.AllSectionMember;
                     listViewPrjUser.AllowDrop = true;
 
                     buttonTs0pUser.Visible = true;
@@ -526,7 +526,7 @@ namespace DalroVik
                     // cloud node instead of folder settings.
                     if (Class_fuc._Auth_flg.IsTS6Only)
                     {
-                        this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.Name);
+                        this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.CorporationName);
                         newProject.Parent = splitContainerBase.Panel2;
                         newProject.Location = splitContainerClient.Location;
                         newProject.Size = splitContainerClient.Size;
@@ -572,7 +572,7 @@ namespace DalroVik
                 case TreePrjNodeType.UserFolder:
                     if (Class_fuc._Auth_flg.IsTS6Only)
                     {
-                        this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.Name);
+                        this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.CorporationName);
                         newProject.Parent = splitContainerBase.Panel2;
                         newProject.Location = splitContainerClient.Location;
                         newProject.Size = splitContainerClient.Size;
@@ -662,7 +662,7 @@ namespace DalroVik
                 case TreePrjNodeType.DeliveryFolder:
                     if (Class_fuc._Auth_flg.IsTS6Only)
                     {
-                        this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.Name);
+                        this.labelProjectName.Text = String.Format(Resources.ManageProject, domain.CorporationName);
                         newProject.Parent = splitContainerBase.Panel2;
                         newProject.Location = splitContainerClient.Location;
                         newProject.Size = splitContainerClient.Size;

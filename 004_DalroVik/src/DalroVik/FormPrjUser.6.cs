@@ -627,8 +627,8 @@ namespace DalroVik
             // only if its parent path already exists. An unmatched parent is silently dropped.
             _sectionList.Sort(new SectionComparer());
 
-            TreeNode rootnode = treeViewSection.Nodes.Add(domain.Name + Properties.Resources.syozoku_group);
-            rootnode.Name = domain.Name + Properties.Resources.syozoku_group;
+            TreeNode rootnode = treeViewSection.Nodes.Add(domain.CorporationName + Properties.Resources.syozoku_group);
+            rootnode.Name = domain.CorporationName + Properties.Resources.syozoku_group;
             TCWebAPI.TerioSection rootsection = new TCWebAPI.TerioSection();
             RefSectionList(rootnode, rootsection);
             TreeData rootdata = (TreeData)rootnode.Tag;
@@ -667,7 +667,7 @@ namespace DalroVik
 
                 if (string.IsNullOrEmpty(parent))
                 {
-                    parent = domain.Name + Properties.Resources.syozoku_group;
+                    parent = domain.CorporationName + Properties.Resources.syozoku_group;
                 }
                 // Find is called with searchAllChildren set to true and keys on node Name, so it
                 // finds nested parents anywhere in the tree.

@@ -94,7 +94,7 @@ namespace DalroVik
             // Relies on ShowProjectTree having built at least one root node.
             this.treeViewProject.SelectedNode = this.treeViewProject.Nodes[0];
             this.treeViewProject.Nodes[0].Expand();
-            this.labelSectionUserTitle.Text = this.domain.Name + " " + Properties.Resources.AllSectionMember; //本家の事業所
+            this.labelSectionUserTitle.Text = this.domain.CorporationName + " " + Properties.Resources.AllSectionMember; //本家の事業所
 
             // Only TS0 users keep the delete-project menu.
             if (!Class_fuc._Auth_flg.TS0)

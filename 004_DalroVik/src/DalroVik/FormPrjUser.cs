@@ -20,7 +20,7 @@ namespace DalroVik
         private TerioProject _currentProject;
         private bool inUserFolderSetting = false;
         private bool _projectListChanged = false;
-        AlravioDomain domain = new AlravioDomain();
+        TCWebAPI.DomainInfo domain = new TCWebAPI.DomainInfo();
         public List<TerioUser> addUserList = new List<TerioUser>();
 
         public  TreeNode currentNode;              //現在選択されているnode
@@ -295,8 +295,8 @@ namespace DalroVik
 
             // The domain name and id are copied before any server call, so the tree root is
             // labelled even if a later call fails.
-            domain.Name = _webApi.DomainName;
-            domain.Id = _webApi.DomainId;
+            domain.CorporationName = _webApi.DomainName;
+            domain.CorporationCode = _webApi.DomainId;
 
             _allPrjList.Clear();
             WebApiRetern ret;
@@ -442,7 +442,7 @@ namespace DalroVik
             
             // The domain root is always the first and only top-level node. The Shown handler
             // relies on this when it reads Nodes[0].
-            TreeNode node = new TreeNode(domain.Name, 0, 0);
+            TreeNode node = new TreeNode(domain.CorporationName, 0, 0);
             // Each node's Tag type tells what kind of node it is: cloud root, project, user list
             // or folder.
             node.Tag = new TreeCloudData();
@@ -577,7 +577,7 @@ namespace DalroVik
             treeViewProject.Nodes[0].Expand();   // 下にあるプロジェクトフォルダを表示させる
             // The title is set after the tree is built, using the domain name taken in
             // LoadServerData. If LoadServerData has not run, the name may be empty.
-            labelSectionUserTitle.Text = domain.Name + " " + Properties.Resources.AllSectionMember;
+            labelSectionUserTitle.Text = domain.CorporationName + " " + Properties.Resources.AllSectionMember;
             // Without TS0, project deletion is not offered, whatever other rights the user has.
             if (!Class_fuc._Auth_flg.TS0)
             {// サーバ管理はプロジェクトを削除できない

@@ -712,7 +712,7 @@ namespace DalroVik
                 Class_fuc.GetAPI_TrashList(prjId, ref trash);
 
                 //ドラッグソース元が Tree か Lview か
-                if (DB == DragSource.LViewItem)
+                if (DB == DragSource.ListItem)
                 {
                     var Drag_selectFiles_lst = Get_ListFiles_selectFile(true);
                     var Drag_selectFolder_lst = Get_ListFiles_selectFolder(true);

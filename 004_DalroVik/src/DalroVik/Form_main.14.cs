@@ -416,7 +416,7 @@ namespace DalroVik
             }
 
             // 契約期限
-            if (Class_fuc._WebApi.Trial == WORKENVPRM.TRIAL_USER.使用中)
+            if (Class_fuc._WebApi.Trial == CloudClass.TrialStatus.Free)
             {
                 int deadli = Class_fuc._WebApi.TrialDays;
                 // Remaining trial days of 10 or fewer are shown in red, and 11 to 30 in yellow.
@@ -883,7 +883,7 @@ namespace DalroVik
         {
             DateTime today = DateTime.Now;
 
-            if (Class_fuc._WebApi.Domain.IsTrialUser() != WORKENVPRM.TRIAL_USER.使用中 &&
+            if (Class_fuc._WebApi.Domain.IsTrialUser() != CloudClass.TrialStatus.Free &&
                 !Class_fuc._WebApi.Domain.HasPhotoAlbumUserDefine()
                 )
             {

@@ -153,7 +153,7 @@ namespace DalroVik
 
                 // テリオクラウドフォルダを取得
                 string grpPath = "";
-                Class_fuc.FolTUFile grpInfo = Class_fuc.Get_GroupInfo_id(tcRegistResume.FolderId);
+                WebAPI.TerioGroup grpInfo = Class_fuc.Get_GroupInfo_id(tcRegistResume.FolderId);
                 // The group path is shown only when the folder is found in the local project. If
                 // the group lookup fails, the resume is reported as lacking access, unless a user
                 // or project mismatch was already found.
@@ -545,7 +545,7 @@ namespace DalroVik
                     // アップロードファイルIDを取得
                     string fileTime = "";
                     string uploadFileId = "";
-                    if (Class_fuc.Set_UploadFile_TcRegist(item, ref fileTime, ref uploadFileId) != Class_fuc.UP_ERROR_NONE)
+                    if (Class_fuc.Set_UploadFile_TcRegist(item, ref fileTime, ref uploadFileId) != CloudClass.UploadResult.Success)
                     {
                         TcTakeoutRegistResult result = new TcTakeoutRegistResult();
                         result.path = item.filePath;

@@ -10,7 +10,7 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml;
 using Ionic.Zip;
-using static DalroVik.Class_fuc;
+using static Class_fuc;
 using TCWebAPI;
 using System.Collections.Generic;
 using TerioCommon;

@@ -140,7 +140,7 @@ namespace DalroVik
                 case ViewerMode.Split:
 					panel_main_top.Visible = true;
 					panel_main_top2.Visible = true;
-					if (DalroVik.Class_info.viewer_flg)
+					if (Class_info.viewer_flg)
 					{
 						panel_main_bottom_viewer_top.Visible = true;
 					}
@@ -154,7 +154,7 @@ namespace DalroVik
 					splitContainer_treelistAndViewer.Panel1Collapsed = false;
 					splitContainer_treelistAndViewer.Panel2Collapsed = false;
 					(this.button_fullViewer).Text = Class_MSG.msgLst.ButtonTxt_FullViewer;
-					if (DalroVik.Class_info.viewer_flg)
+					if (Class_info.viewer_flg)
 					{
 						button_viewHV.Visible = true;
 					}
@@ -187,7 +187,7 @@ namespace DalroVik
 					// re-enabled.
 					splitContainer_topAndButtom.Panel2Collapsed = false;
 					(this.button_fullViewer).Text = Class_MSG.msgLst.ButtonTxt_FullViewer;
-					if (DalroVik.Class_info.viewer_flg)
+					if (Class_info.viewer_flg)
 					{
 						button_viewHV.Visible = true;
 					}

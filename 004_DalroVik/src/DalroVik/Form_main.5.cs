@@ -626,7 +626,7 @@ namespace DalroVik
                         Form_mainData.Instance.LsatSignUser = this.textBox_loginid.Text;
 
                         List<TerioUser> alravioUserList = new List<TerioUser>();
-                        int getUserByLoginId = Class_fuc._WebApi.GetUserByLoginId(Class_fuc._WebApi.LoginId, alravioUserList);
+                        WebApiRetern getUserByLoginId = Class_fuc._WebApi.GetUserByLoginId(Class_fuc._WebApi.LoginId, alravioUserList);
 
                         if (WebApi.IsApiResultError(getUserByLoginId))
                         {

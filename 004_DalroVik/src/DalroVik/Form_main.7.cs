@@ -343,7 +343,7 @@ namespace DalroVik
         private void treeView_cloud_MouseDown(object sender, MouseEventArgs e)
         {
             treeView_cloud.LabelEdit = true;
-            DS = e.Button == MouseButtons.Right ? CloudClass.DragState.DragState_R : CloudClass.DragState.DragState_L;
+            DS = e.Button == MouseButtons.Right ? CloudClass.DragState.CopyMoveItem : CloudClass.DragState.DownItem;
             DB = CloudClass.DragSource.TreeItem;
             DragButton = e.Button;
             // This records which process owns the window under the cursor at mouse-down, for later
@@ -617,7 +617,7 @@ namespace DalroVik
 
         private void listView_cloud_MouseDown(object sender, MouseEventArgs e)
         {
-            DS = e.Button == MouseButtons.Right ? CloudClass.DragState.DragState_R : CloudClass.DragState.DragState_L;
+            DS = e.Button == MouseButtons.Right ? CloudClass.DragState.CopyMoveItem : CloudClass.DragState.DownItem;
             DB = CloudClass.DragSource.ListItem;
             DragButton = e.Button;
             IntPtr targetWnd = Utility.NativeMethods.WindowFromPoint(Cursor.Position);

@@ -767,7 +767,7 @@ namespace DalroVik
 
             this.Cursor = Cursors.WaitCursor;
 
-            if (DS == DragState.NoneItem && DB != DragSource.None)
+            if (DS == DragState.NoneItem && DB != DragSource.NoneItem)
             {
                 //ドロップエフェクトボタンが有効か無効かを調べる
                 if (!Class_info.enterFile_off &&

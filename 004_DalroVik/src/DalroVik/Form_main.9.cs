@@ -85,7 +85,7 @@ namespace DalroVik
                             foreach (string downloadFile in dlFiles)
                             {
                                 // ファイル名-STG0001なのでFILE_IDだけを取得 ファイル名を再設定
-                                TCWebAPI.TerioUserFile selModel = alravioFileLst.Find(x => x.File.Id == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
+                                TCWebAPI.TerioUserFile selModel = alravioFileLst.Find(x => x.FileId == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
                                 if (null != selModel)
                                 {
                                     string reFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(downloadFile)
@@ -182,7 +182,7 @@ namespace DalroVik
                                     foreach (string downloadFile in dlFiles)
                                     {
                                         // ファイル名-STG0001なのでFILE_IDだけを取得 ファイル名を再設定
-                                        TCWebAPI.TerioUserFile selModel = alravioFileLst.Find(x => x.File.Id == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
+                                        TCWebAPI.TerioUserFile selModel = alravioFileLst.Find(x => x.FileId == System.IO.Path.GetFileNameWithoutExtension(downloadFile));
                                         if (null != selModel)
                                         {
                                             string reFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(downloadFile)

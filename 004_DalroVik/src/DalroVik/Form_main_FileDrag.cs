@@ -436,7 +436,7 @@ namespace DalroVik
                         }
 
                         // [サーバ枠→サーバ枠]の時
-                        if (this.DB == DragSource.ListFile
+                        if (this.DB == DragSource.ListItem
                             && this.treeView_cloud.SelectedNode != null
                             && this.treeView_cloud.SelectedNode != this.treeView_cloud.Nodes[0]
                             && nn != null

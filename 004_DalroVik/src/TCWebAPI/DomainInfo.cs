@@ -13,7 +13,9 @@ namespace TCWebAPI
     /// ChargeCd (contract_cd) is a comma list of the contract items of the domain:
     /// "trial" (free trial, ends at EndDate), "prepaid" / "postpaid" (download point plans),
     /// "project" (quota per project), "cadhpgl" (CAD/plotter conversion option) and
-    /// "photoalbum" (user-defined photo album formats). An empty ChargeCd is no valid contract.
+    /// "photoalbum" (user-defined photo album formats), "blackboard" (photos with an electronic
+    /// blackboard) and "print" (printing allowed, authority TS2P). An empty ChargeCd is no valid
+    /// contract.
     /// </summary>
     public class DomainInfo
     {
@@ -38,6 +40,8 @@ namespace TCWebAPI
         public const string ChargeProject = "project";
         public const string ChargeCadHpgl = "cadhpgl";
         public const string ChargePhotoAlbum = "photoalbum";
+        public const string ChargeBlackboard = "blackboard";
+        public const string ChargePrint = "print";
 
         private const string RegKeyDomain = @"Software\AlravioCloud\RenvaTra\";
         private const string RegNameDisplayed30Days = "Displayed30DaysMessage";
@@ -165,6 +169,24 @@ namespace TCWebAPI
         public bool HasPhotoAlbumUserDefine()
         {
             return HasCharge(ChargePhotoAlbum);
+        }
+
+        public bool HasBlackboard()
+        {
+            return HasCharge(ChargeBlackboard);
+        }
+
+        public bool HasPossibleToPrint()
+        {
+            return HasCharge(ChargePrint);
+        }
+
+        /// <summary>
+        /// Text of the domain's document registration mail setting.
+        /// </summary>
+        public string GetDocMailTypeStr()
+        {
+            return DocMailType == DocMailTypeKind.FileName ? DalroVik.Properties.Resources.FileNameNotice : DalroVik.Properties.Resources.FileNumNotice;
         }
 
         public bool IsProjectUser()

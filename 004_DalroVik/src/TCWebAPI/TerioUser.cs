@@ -25,7 +25,8 @@ namespace TCWebAPI
         {
             Domain,
             FileNum,
-            FileName
+            FileName,
+            None
         }
 
         public int ErrorCode = 0;
