@@ -143,7 +143,7 @@ namespace TCWebAPI
                             hasChild_ = folder.Element("hasChild"),
                             hasLock_ = folder.Element("hasLock"),
                             hasNotPermission_ = folder.Element("hasNotPermission"),
-                            dist_category_nm_ = folder.Element("dest_category_cd"),
+                            dist_category_nm_ = folder.Element("dest_category_nm"),
                             dist_category_kn_ = folder.Element("dest_category_kn"),
                             folder_type_ = folder.Element("folder_type"),
                         };

@@ -206,9 +206,9 @@ namespace TCWebAPI
 						errorCode_ = q.Attribute("errorCode"),
 						folderId_ = q.Element("category_cd"),
 						folderName_ = q.Element("category_nm"),
-						contractId_ = q.Element("contractor_nm"),
+						contractId_ = q.Element("contractor_cd"),
 						AccountId_ = q.Element("account_id"),
-						UserName_ = q.Element("contractor_cd"),
+						UserName_ = q.Element("contractor_nm"),
 						ReadOnly_ = q.Element("read_only"),
 						ErrorDetail_ = q.Element("errorDetail"),
 					};
