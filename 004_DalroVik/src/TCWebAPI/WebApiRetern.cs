@@ -79,16 +79,12 @@ namespace TCWebAPI
         }
 
         /// <summary>
-        /// Message for the failure: the custom message, else the text of ErrorCode, else of RetCode.
+        /// Text of ErrorCode, else of RetCode; callers add CustomErrorMessage themselves.
         /// </summary>
         public string ErrorStr
         {
             get
             {
-                if (!string.IsNullOrEmpty(CustomErrorMessage))
-                {
-                    return CustomErrorMessage;
-                }
                 if (ErrorCode != 0)
                 {
                     return WebApiErrorConst.GetErrorStr(ErrorCode);
