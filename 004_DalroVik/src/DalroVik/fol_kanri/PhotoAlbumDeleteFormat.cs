@@ -79,7 +79,7 @@ namespace DalroVik.fol_kanri
             labelCover.Visible = comboBoxCover.Visible = pictureBoxCover.Visible = buttonDeleteCover.Visible = HasCover;
             if (!HasCover)
             {
-                buttonClose.Top = buttonDelete.Bottom + 12;
+                buttonClose.Top = pictureBoxFormat.Bottom + 12;
                 this.ClientSize = new Size(this.ClientSize.Width, buttonClose.Bottom + 12);
             }
             CreateData();
