@@ -11,9 +11,9 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using DalroVik.fol_kanri;
-using DalroVik.PhotoAlbum;
-using DalroVik.Report;
-using DalroVik.Utility;
+using PhotoAlbum;
+using Report;
+using Utility;
 
 
 namespace DalroVik

@@ -4,17 +4,12 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Drawing.Imaging;
-using Class_fuc;
 using Utility;
-using ApplicationUtility;
 using DalroVik.fol_kanri;
 using PhotoAlbum;
 using Report;
 using System.Xml.XPath;
 using System.Xml.Schema;
-using Class_photocloud;
-using Deny;
-using Drawing;
 using DalroVik.Properties;
 
 namespace DalroVik

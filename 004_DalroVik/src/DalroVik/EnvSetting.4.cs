@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using TCWebAPI;
-using ApplicationUtil;
 using System.Xml.Serialization;
 
 namespace DalroVik

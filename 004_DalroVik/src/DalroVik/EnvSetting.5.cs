@@ -3,8 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using DalroVik.Helpers;
-using DalroVik.BusinessLogic;
 
 
 namespace DalroVik

@@ -5,9 +5,6 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Management;
 using System.Windows.Forms;
-using TCDataFileUtil;
-using TcCommon;
-using DalroVik.Domain;
 using DalroVik.Properties;
 
 namespace DalroVik

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using QueueButtonLib;
 using CloudClass;
 using WebAPI;
 using TCWebAPI;
@@ -1703,7 +1702,7 @@ namespace DalroVik
                     }
                 }
             }
-            foreach (TreeNode childNode in treeViewSection.Nodes.get_allNode())
+            foreach (TreeNode childNode in Class_fuc.get_allNode(treeViewSection.Nodes))
             {
                 UpdateSectionNode(childNode);
             }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using CloudClass;
 using System.IO;
 using Microsoft.VisualBasic.FileIO;
-using DalroVik.Utility;
+using Utility;
 using Supplement;
 using TCWebAPI;
 

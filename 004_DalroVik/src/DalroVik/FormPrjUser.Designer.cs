@@ -9,6 +9,11 @@ namespace DalroVik
 
     public partial class FormPrjUser : Form
     {
+        /// <summary>
+        /// 必要なデザイナー変数です。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -955,5 +960,82 @@ namespace DalroVik
             this.PerformLayout();
 
         }
+
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Panel panelUserListTitle;
+        private System.Windows.Forms.Label labelUserListTitle;
+        private System.Windows.Forms.ContextMenuStrip MenuUser;
+        private System.Windows.Forms.ToolStripMenuItem ユーザの追加ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem menuDeletePrjUser;
+        private System.Windows.Forms.TreeView treeViewProject;
+        private System.Windows.Forms.ContextMenuStrip MenuFolder;
+        private System.Windows.Forms.ToolStripMenuItem MenuAddProject;
+        private System.Windows.Forms.ToolStripMenuItem MenuEditProject;
+        private System.Windows.Forms.ToolStripMenuItem MenuDeleteProject;
+        private System.Windows.Forms.ToolStripMenuItem MenuAddFolder;
+        private System.Windows.Forms.ToolStripMenuItem MenuEditFolder;
+        private System.Windows.Forms.ToolStripMenuItem MenuDeleteFolder;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_AddDeliveryFolder;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_EditDeliveryFolder;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_DeleteDeliveryFolder;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem ManuAllExpand;
+        private System.Windows.Forms.ToolStripMenuItem MenuAllNotExpand;
+        private System.Windows.Forms.ToolStripMenuItem MenuSort;
+        private System.Windows.Forms.ToolStripMenuItem MenuSortName;
+        private System.Windows.Forms.ToolStripMenuItem MenuSortId;
+        private System.Windows.Forms.ImageList imageList1;
+        private System.Windows.Forms.SplitContainer splitContainerBase;
+        private System.Windows.Forms.ToolStrip toolStrip1;
+        private System.Windows.Forms.ToolStripButton toolStripButtonAddProject;
+        private System.Windows.Forms.ToolStripButton toolStripButtonDeleteProject;
+        private System.Windows.Forms.ToolStripButton toolStripButtonAddAnyFolder;
+        private System.Windows.Forms.ToolStripButton toolStripButtonDeleteAnyFolder;
+        private System.Windows.Forms.ToolStripButton toolStripButtonAddDeliveryFolder;
+        private System.Windows.Forms.ToolStripButton toolStripButtonDelteDeliveryFolder;
+        private System.Windows.Forms.ToolStrip toolStrip2;
+        private System.Windows.Forms.ToolStripLabel labelProjectName;
+        private System.Windows.Forms.SplitContainer splitContainerClient;
+        private System.Windows.Forms.Panel panelAddFolderUser;
+        private System.Windows.Forms.Button buttonAddFolderUser;
+        private System.Windows.Forms.Button buttonDeleteFolderUser;
+        private ListViewNF listViewFolderUser;
+        private System.Windows.Forms.ColumnHeader columnReadOnly;
+        private System.Windows.Forms.ColumnHeader columnName;
+        private System.Windows.Forms.ColumnHeader columnSection;
+        private System.Windows.Forms.ColumnHeader columnId;
+        private System.Windows.Forms.ColumnHeader columnAuthority;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStripFolderUser;
+        private System.Windows.Forms.ToolStripMenuItem 全て選択ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ユーザを削除ToolStripMenuItem;
+        private ListViewNF listViewPrjUser;
+        private System.Windows.Forms.ColumnHeader columnHeader4;
+        private System.Windows.Forms.ColumnHeader columnHeader5;
+        private System.Windows.Forms.ColumnHeader columnHeader6;
+        private System.Windows.Forms.ColumnHeader columnHeader7;
+        private System.Windows.Forms.Panel panelSectionUserTitle;
+        private System.Windows.Forms.Label labelSectionUserTitle;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.SplitContainer splitContainer1;
+        private System.Windows.Forms.TreeView treeViewSection;
+        private System.Windows.Forms.ContextMenuStrip ContextMenuStrip3;
+        private System.Windows.Forms.ToolStripMenuItem ManuAddGroupUser;
+        private System.Windows.Forms.ToolStripMenuItem MenuAddAllUser;
+        private System.Windows.Forms.Panel panelCovor;
+        private System.Windows.Forms.Label labelCover;
+        private ListViewNF listViewSectionUser;
+        private System.Windows.Forms.ColumnHeader columnHeader2;
+        private System.Windows.Forms.ColumnHeader columnHeader1;
+        private System.Windows.Forms.ColumnHeader columnHeader3;
+        private System.Windows.Forms.ContextMenuStrip MenuSectionUserList;
+        private System.Windows.Forms.ToolStripMenuItem MenuAllSelect;
+        private System.Windows.Forms.Button buttonAdd;
+        private System.Windows.Forms.Button buttonDel;
+        private System.Windows.Forms.ToolTip toolTip1;
+        private System.Windows.Forms.Button buttonServerSynchronism;
+        private System.Windows.Forms.Button buttonCancel;
+        private System.Windows.Forms.Button buttonTs0pUser;
+        private System.Windows.Forms.Button buttonProjectInfo;
+        private System.Windows.Forms.Button buttonSendMail;
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using TCWebAPI.WebApi;
+using static TCWebAPI.WebApi;
 
 namespace DalroVik.fol_main
 {

@@ -1,5 +1,5 @@
 using System;
-using TCWebAPI.WebApi;
+using static TCWebAPI.WebApi;
 
 namespace DalroVik.fol_main
 {
