@@ -16,10 +16,9 @@ using Utility;
 using System.Threading.Tasks;
 using System.Runtime.InteropServices;
 using TCWebAPI;
-using TCWebAPI.WebViewer;
 using DalroVik.fol_preview;
-using DalroVik.PhotoAlbum;
-using DalroVik.Report;
+using PhotoAlbum;
+using Report;
 
 namespace DalroVik
 {
@@ -541,7 +540,7 @@ namespace DalroVik
         public void CopyAppSetting()
         {
             string configPath = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
-            string oldPath = configPath.Substring(0, configPath.LastIndexOf(@"\" + 1));
+            string oldPath = configPath.Substring(0, configPath.LastIndexOf(@"\") + 1);
 
             string localPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string alvirio2AppDataPath = string.Format(@"{0}\{1}", localPath, "Vendor_A_Software_Co");
@@ -736,6 +735,17 @@ namespace DalroVik
         public List<SyncFile> CloneSyncFileList()
         {
             return new List<SyncFile>(syncFileList);
+        }
+
+        /// <summary>
+        /// 同期リストの持ち主。同期リストはサインイン中のユーザーのものだけなので、
+        /// TUserID は SyncFile.TUserID と同じ既定値 "" のまま。
+        /// </summary>
+        public SyncUser TUser { get; } = new SyncUser();
+
+        public class SyncUser
+        {
+            public string TUserID = "";
         }
 
         public void SetSyncFileList(List<SyncFile> list)

@@ -15,7 +15,6 @@ using System.Data.SqlClient;
 using CloudClass;
 
 using TCWebAPI;
-using WebAPI =TCWebAPI;
 
 
 namespace DalroVik
@@ -333,7 +332,7 @@ namespace DalroVik
                             folderPathUnifiedSlash = folderPathUnifiedSlash.Replace("\\", "/");
 
                             //  削除済ボックスに存在するかチェック
-                            WebAPI.WebApiRetern WRet1 = Class_fuc.IsExistsFolderInTrashBox(Class_fuc.GetProjectID(), folderPathUnifiedSlash);
+                            TCWebAPI.WebApiRetern WRet1 = Class_fuc.IsExistsFolderInTrashBox(Class_fuc.GetProjectID(), folderPathUnifiedSlash);
                             // A failed trash check aborts the rest of the drop. The cursor and
                             // drag state are restored before returning.
                             if (!WRet1.NoError())
@@ -409,7 +408,7 @@ namespace DalroVik
                                     subFolderNames = subFolderNames.Replace("\\", "/");
 
                                     //  削除済ボックスに存在するかチェック
-                                    WebAPI.WebApiRetern WRet2 = Class_fuc.IsExistsFolderInTrashBox(Class_fuc.GetProjectID(), subFolderNames);
+                                    TCWebAPI.WebApiRetern WRet2 = Class_fuc.IsExistsFolderInTrashBox(Class_fuc.GetProjectID(), subFolderNames);
                                     if (!WRet2.NoError())
                                     {
                                         MessageBox.Show(

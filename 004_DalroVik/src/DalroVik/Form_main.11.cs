@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using TCHttpClient;
-using TCLibrary;
 using System.Linq;
 using System.IO;
 using WebAPI;
@@ -540,7 +538,7 @@ namespace DalroVik
             {
                 ReplaceFileNameDialog rf = new ReplaceFileNameDialog();
                 var text = "";
-                if (target == ReplaceTarget.ReplaceTarget_Flder)
+                if (target == ReplaceTarget.ReplaceTarget_Folder)
                 {
                     text = Properties.Resources.msg_ReplaceFolderName;
                 }

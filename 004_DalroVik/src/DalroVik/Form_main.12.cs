@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 
 using CloudClass;
-using ContextMenuStripEx;
 
 using WebAPI;
 
@@ -18,8 +17,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms.DataVisualization.Charting;
 
 using static Class_cls;
-using static Class_Setting;
-using static ApplicationData;
 using System.Reflection.Emit;
 
 using Color = System.Drawing.Color;
@@ -469,7 +466,7 @@ namespace DalroVik
             ApplicationData.Instance.memoFilter = GetMemoFilter();
 
             //ドラッグ&ドロップのプロセスID取得
-            IntPtr hWnd = Utility.NativeMethods.WindowFromPoint(Cursor.Position);
+            IntPtr hWnd = Utility.NativeMethods.WindowFromPoint(System.Windows.Forms.Cursor.Position);
             uint processID = 0;
             Utility.NativeMethods.GetWindowThreadProcessId(hWnd, out processID);
 
@@ -579,7 +576,7 @@ namespace DalroVik
             ApplicationData.Instance.memoFilter = GetMemoFilter();
 
             //ドラッグ&ドロップのプロセスID取得
-            IntPtr hWnd = Utility.NativeMethods.WindowFromPoint(Cursor.Position);
+            IntPtr hWnd = Utility.NativeMethods.WindowFromPoint(System.Windows.Forms.Cursor.Position);
             uint processID = 0;
             Utility.NativeMethods.GetWindowThreadProcessId(hWnd, out processID);
 

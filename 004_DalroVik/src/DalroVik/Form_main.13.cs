@@ -14,13 +14,9 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Shell;
 using BMPCanvas;
-using BMPMethodSc;
-using BMPProcess;
-using BMPProcess.BMPProcessPublic;
 using CloudClass;
 using Ionic.Zip;
 using SpreadsheetLight;
-using SuperR.Controls;
 
 namespace DalroVik
 {
@@ -125,7 +121,7 @@ namespace DalroVik
 							{
 								flag = false;
 							}
-							else if (!StringCheck.Instance.CheckFileName(Path.GetFileNameWithoutExtension(text), out error_msg))
+							else if (!StringCheck.Instance.CheckFileName(Path.GetFileNameWithoutExtension(text), ref error_msg))
 							{
 								flag = false;
 								List<string> list = new List<string>();
@@ -259,11 +255,11 @@ namespace DalroVik
 							bool flag3 = true;
 							if ((treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder)?.Type == WebAPI.TerioFolder.FolderType.Delivery)
 							{
-								flag3 = Class_fuc.DeleteDeliveryFolder(projectID, folderIdList, WebAPI.TerioRawData.ManageMode.OFF, out error_msg);
+								flag3 = Class_fuc.DeleteDeliveryFolder(projectID, folderIdList, WebAPI.TerioRawData.ManageMode.OFF, ref error_msg);
 							}
 							else
 							{
-								flag3 = Class_fuc.Set_DeleteFolder(projectID, folderIdList, out error_msg, false);
+								flag3 = Class_fuc.Set_DeleteFolder(projectID, folderIdList, ref error_msg, false);
 							}
 							// The document list is rebuilt after the delete call whether it
 							// succeeded or failed.
@@ -342,7 +338,7 @@ namespace DalroVik
 			{
 				e.CancelEdit = true;
 			}
-			else if (!StringCheck.Instance.CheckSubFolderName(label, out error_msg))
+			else if (!StringCheck.Instance.CheckSubFolderName(label, ref error_msg))
 			{
 				e.CancelEdit = true;
 				List<string> list = new List<string>();
@@ -392,7 +388,7 @@ namespace DalroVik
 				else
 				{
 					List<TCWebAPI.TerioServiceFolder> list2 = new List<TCWebAPI.TerioServiceFolder>();
-					if (Class_fuc.GetAPI_SearchFolder(text3, text4, WebAPI.TerioFolder.WithRawData.ON, out list2, out error_msg))
+					if (Class_fuc.GetAPI_SearchFolder(text3, text4, WebAPI.TerioFolder.WithRawData.ON, ref list2, ref error_msg))
 					{
 						// The rename is also refused when a server folder under the same root
 						// already has the new full path.
@@ -411,7 +407,7 @@ namespace DalroVik
 					string error_msg2 = "";
 					pauseAutoUpdate_flg = true;
 					WebAPI.TerioFolder folder = Class_fuc.GetFolder_lst().Find((WebAPI.TerioFolder x) => x.Id == soceFolID);
-					if (Class_fuc.Set_RenameFolder(text3, folder, newFolderPath, out error_msg2))
+					if (Class_fuc.Set_RenameFolder(text3, folder, newFolderPath, ref error_msg2))
 					{
 						// The cached folder and the node text are updated by hand, and the tree is
 						// re-sorted. e.CancelEdit is then set so the control does not apply the
@@ -445,7 +441,7 @@ namespace DalroVik
 		{
 			List<TCWebAPI.TerioUser> userInfoList = new List<TCWebAPI.TerioUser>();
 			string error_msg = "";
-			string projectID = Get_ProjectID(out event_flg, out error_msg);
+			string projectID = Get_ProjectID(ref event_flg, ref error_msg);
 			Class_fuc._WebApi.GetUserLastSignIn(projectID, userInfoList);
 		}
 
@@ -502,7 +498,7 @@ namespace DalroVik
 				}
 				string error_msg = "";
 				bool flag = true;
-				EnvSetting envSetting = new EnvSetting(Get_ProjectID(out flag, out error_msg));
+				EnvSetting envSetting = new EnvSetting(Get_ProjectID(ref flag, ref error_msg));
 				EnvSettingModel envSettingModel2 = envSetting.envSettingModel = new EnvSettingModel();
 				// Abort from the settings dialog closes the main form. The dialog is only disposed
 				// on the other path.
@@ -696,7 +692,7 @@ namespace DalroVik
 				string gID = Class_fuc.Get_GroupID_id(treeView_cloud.SelectedNode.Name);
 				string xMLHold_FLG = Class_info.fileSynchronism(_AcountID);
 				string text = "";
-				if (Class_fuc.Set_ConvertLog(projectID, fileID, gID, xMLHold_FLG, out text) && File.Exists(text))
+				if (Class_fuc.Set_ConvertLog(projectID, fileID, gID, xMLHold_FLG, ref text) && File.Exists(text))
 				{
 					Form_viewLog form_viewLog = new Form_viewLog
 					{

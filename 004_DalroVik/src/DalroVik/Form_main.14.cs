@@ -13,7 +13,6 @@ using System.Xml.Linq;
 using Ionic.Zip;
 using Utility;
 using WebAPI;
-using DalroVik.main;
 using DalroVik.fol_preview;
 using DalroVik.fol_main;
 using BMPCanvas;

@@ -1,5 +1,4 @@
 using CloudClass;
-using Common;
 using System;
 using System.Collections.Generic;
 using System.IO;

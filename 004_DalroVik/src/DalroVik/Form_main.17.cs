@@ -7,13 +7,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using DalroVik.Properties;
-using DalroVik.fol_hashu;
 using DalroVik.fol_kanri;
 using DalroVik.fol_main;
-using DalroVik.fol_syoki;
-using DalroVik.fol_system;
 
-using TCProject;
 
 using Utility;
 

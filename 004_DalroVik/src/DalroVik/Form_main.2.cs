@@ -13,9 +13,6 @@ using Ionic.Zip;
 using static Class_fuc;
 using TCWebAPI;
 using System.Collections.Generic;
-using TerioCommon;
-using TerioCommon.Util;
-using TerioCloudClient;
 using PhotoAlbum;
 using DalroVik.fol_main;
 using System.Linq;
@@ -23,11 +20,6 @@ using System.Threading;
 using Report;
 using DalroVik.fol_preview;
 using Microsoft.SqlServer.Server;
-using TerioUtility.TerioLog;
-using TerioCommon.Function;
-using DalroVik.fol_settings;
-using DalroVik.fol_synchPreview;
-using DalroVik.fol_nyukanPreview;
 using System.Drawing.Imaging;
 
 namespace DalroVik
@@ -63,7 +55,7 @@ namespace DalroVik
                 {
                     // 追加画面が開いているか確認
                     // ドキュメント一覧モードと、リストの閲覧で、追加画面があるかどうかの条件は異なる
-                    if( _viewerViewMode != fol_preview.viewMode.DOCUMEMNTLIST  &&  pdfView1.CheckAdditionDiscarded())
+                    if( _viewerViewMode != BMPCanvas.ViewerMode.Full  &&  pdfView1.CheckAdditionDiscarded())
                     {
                         // 閲覧画面を閉じる場合、既にリストがあるかチェックする
                         ret = System.Windows.Forms.MessageBox.Show(this, DalroVik.Properties.Resources.msg_Popup_AdditionDiscarded, this.Text,

@@ -8,7 +8,6 @@ using WebAPI;
 using BMPCanvas;
 using System.Runtime.CompilerServices;
 
-using Category_cls;
 using CloudClass;
 
 namespace DalroVik
@@ -271,7 +270,7 @@ namespace DalroVik
                 if (_viewerViewMode != BMPCanvas.ViewerMode.Full)
                 {
                     pdfView1.Clear();
-                    Viewer_SelectFile();
+                    Viewer_SelectFile("");
                 }
 
                 toolStripStatusLabel_state.Text = DalroVik.Properties.Resources.msg_FileListUpdate;
@@ -755,7 +754,7 @@ namespace DalroVik
                 string LargePath = Class_info.fileSynchronism(_AcountID) + "\\" + Path.GetFileNameWithoutExtension(existsFullName) + ".jpg";
                 string SmallPath = Class_info.fileThumbnail_out(_AcountID, thisProjectID) + "\\" + Path.GetFileNameWithoutExtension(existsFullName) + ".bmp";
                 //LargePathのIMGでtry-catchではエラーを取れないからロックが発生する
-                if (_listviewMode != FileListViewMode.Icon)
+                if (_listviewMode != FileListViewMode.icon)
                 {
                     //表示モードを大きなサムネイルにした時作動する
                     #region 拡張子ごとのアイコンを登録する
@@ -882,7 +881,6 @@ namespace DalroVik
             listView_cloud.EndUpdate();
         }
 
-        private delegate void delegate_set_thums();
         private void SetThumsEndInvoke(IAsyncResult ar)
         {
             ((delegate_set_thums)ar.AsyncState).EndInvoke(ar);

@@ -345,6 +345,7 @@ namespace DalroVik
 					progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
 					labelUpload.Text = Properties.Resources.msg_Downloading2;
 					labelUpload.Visible = true;
+					buttonStop.Visible = true;
 					button_serverDownload.Enabled = false;
 					// The context menus stay disabled until FinishDownload() re-enables them on
 					// either the success or the error path.

@@ -18,13 +18,11 @@ using System.Runtime.Remoting.Messaging;
 using System.Printing;
 using System.Windows.Controls;
 using System.Globalization;
-using Library;
 using CloudClass;
 using TCWebAPI;
 using Server;
 using Utility;
 using Supplement;
-using Supplement.StringExpansion;
 using DalroVik.fol_main;
 
 namespace DalroVik
@@ -86,6 +84,7 @@ namespace DalroVik
                     progressBar.Style = ProgressBarStyle.Marquee;
                     labelUpload.Text = Properties.Resources.msg_Downloading2;
                     labelUpload.Visible = true;
+                    buttonStop.Visible = true;
 
                     // The download button and context menus stay disabled until DownloadError or
                     // EndDownload runs on the UI thread.

@@ -4,30 +4,12 @@ using System.Windows.Forms;
 using System.IO;
 using WebAPI;
 using BMPCanvas;
-using BMPCanvas.Editor;
 using CloudClass;
-using CloudClass.FileIO;
-using PdfDocument;
 using Microsoft.Win32;
-using OSPlatform;
 using Utility;
-using DalroVik.Controller.Print;
 using DalroVik.fol_main;
-using DalroVik.viewer;
-using DalroVik.dlg_user;
-using DalroVik.Controller.Account;
-using DalroVik.Controller.Account.CheckPermit;
-using DalroVik.Controller.Folder;
-using DalroVik.cls;
-using TCPrinter;
-using DalroVik.prn_print;
-using DalroVik.Controller.Board;
-using DalroVik.fol_file.Lock;
-using DalroVik.fol_file.FolderLock;
-using DalroVik.fol_print.Batch;
 using DalroVik.fol_preview;
 using Report;
-using DalroVik.fol_transfer_verify;
 
 namespace DalroVik
 {
@@ -244,7 +226,7 @@ namespace DalroVik
             {
                 // エラーメッセージを表示して終了
                 MessageBox.Show(this,
-                                CloudClass.Class_MSG.msgLst.err_selectUpFile,
+                                Class_MSG.msgLst.err_selectUpFile,
                                 this.Text,
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
@@ -486,7 +468,7 @@ namespace DalroVik
  
                 // アップロード終了時は選択位置を戻す
                 // ※位置を維持しておかないと誤った選択位置からダウンロードしてしまう
-                ReSelect_TreeCloud(preSelectedFolerPath);
+                ReSelect_TreeCloud(preSelectedFolerPath, "", "");
             }
 
             try
@@ -748,7 +730,7 @@ namespace DalroVik
 
                 // アップロード終了時は選択位置を戻す
                 // ※位置を維持しておかないと誤った選択位置からダウンロードしてしまう
-                ReSelect_TreeCloud(preSelectedFolerPath);
+                ReSelect_TreeCloud(preSelectedFolerPath, "", "");
             }
 
             try
@@ -854,7 +836,7 @@ namespace DalroVik
                 // ファイルリスト（ステータス）で選択されてるのが1ページ目以外ならビューワーを開く
                 if ((listView_cloud.SelectedItems.Count >= 1) &&
                     (listView_cloud.SelectedItems[0].SubItems[listView_cloud.SelectedItems[0].SubItems.Count - 2].Text != "1") &&
-                    (listView_cloud.SelectedItems[0].SubItems[listView_cloud.SelectedItems[0].SubItems.Count - 4].Text == CloudClass.Class_MSG.msgLst.StateFile(CloudClass.ListViewFileState.NEW)))
+                    (listView_cloud.SelectedItems[0].SubItems[listView_cloud.SelectedItems[0].SubItems.Count - 4].Text == Class_MSG.msgLst.StateFile(CloudClass.ListViewFileState.NEW)))
                 {
                     string gid = listView_cloud.SelectedItems[0].SubItems[listView_cloud.SelectedItems[0].SubItems.Count - 1].Text;
                     Viewer_SelectFile(gid);

@@ -5,7 +5,6 @@ using System.Net.NetworkInformation;
 using System.Threading;
 using System.Windows.Forms;
 using CloudClass;
-using ManipulatingPdf;
 using Microsoft.VisualBasic.FileIO;
 using SpreadsheetLight;
 using TCWebAPI;
@@ -270,36 +269,6 @@ namespace DalroVik
         /// </summary>
         private int combobox_width_default;
 
-        /// <summary>
-        /// ファイルリストの表示方法
-        /// </summary>
-        private enum FileListViewMode
-        {
-            /// <summary>
-            /// 詳細表示
-            /// </summary>
-            detailed,
-
-            /// <summary>
-            /// 一覧表示
-            /// </summary>
-            list,
-
-            /// <summary>
-            /// アイコン表示
-            /// </summary>
-            icon,
-
-            /// <summary>
-            /// サムネイル表示
-            /// </summary>
-            thumbnail,
-
-            /// <summary>
-            /// コンテンツ
-            /// </summary>
-            contents
-        }
         #endregion フィールド_フォーム制御系が入ります
 
         #region フィールド_データ管理系が入ります
@@ -318,12 +287,6 @@ namespace DalroVik
         /// 非同期動作を中断するための非同期デリゲート
         /// </summary>
         private delegate_set_update dele_sUpdate;
-
-        /// <summary>
-        /// 非同期デリゲート
-        /// </summary>
-        /// <param name="prevPath">前回選択したパス</param>
-        private delegate void delegate_set_update(string prevPath);
 
         /// <summary>
         /// すべてのリスト情報の取得が完了したかどうかを表すフラグ

@@ -33,9 +33,7 @@ using PdfSharp.Pdf.Security;
 
 using DalroVik.Properties;
 
-using AWSTerioLib;
 using WebAPI;
-using TerioCloudClient;
 
 #pragma warning disable 1591
 namespace DalroVik
