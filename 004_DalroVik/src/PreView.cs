@@ -8,6 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DalroVik.fol_preview;
 using BelvoZo;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 using Utility;
 
 public class PreView : Panel

@@ -19,76 +19,9 @@ namespace BMPCanvas
     public partial class PdfView : UserControl
     {
         /// <summary>
-        /// PDF一覧のindex
-        /// </summary>
-        public int PdfFileListIndex;
-
-        /// <summary>
-        /// xmlデータ
-        /// </summary>
-        BelvoZoDocument xmlDocument;
-
-        /// <summary>
-        /// 元xmlのファイル拡張子
-        /// </summary>
-        const string XMLORIGINALEXTENSION = "xml_org";
-
-        /// <summary>
-        /// 右クリック選択項目(吹き出し一覧)
-        /// </summary>
-        private ListViewItem RightSelectItemBallon;
-
-        /// <summary>
-        /// ダブルクリックフラグ(吹き出し一覧)
-        /// </summary>
-        bool doubleClickFlagBalloon = false;
-
-        /// <summary>
-        /// 画像一覧リストビュー
-        /// </summary>
-        private ListViewNF listViewJpegThumb;
-
-        /// <summary>
-        /// 吹き出し一覧リストビュー
-        /// </summary>
-        private ListViewNF listViewBalloon;
-
-
-        /// <summary>
-        /// Xmlファイル名
-        /// </summary>
-        public string XmlName;
-
-        /// <summary>
-        /// 描画対象ページのページ番号を参照取得する場合に使用
-        /// </summary>
-        public int PageNo = 1;
-
-        /// <summary>
-        /// PDF一覧
-        /// </summary>
-        public List<FileInfo> PdfFileList;
-
-
-        /// <summary>
-        /// [フィルター]画像タブの写真フィルター設定のデータ
-        /// </summary>
-        PhotoAlbumPhotoFilterData photoAlbumPhotoFilterData = new PhotoAlbumPhotoFilterData();
-
-        /// <summary>
-        /// [フィルター]吹き出しタブの写真フィルター設定のデータ
-        /// </summary>
-        private PhotoAlbumPhotoFilterData balloonFilterData = new PhotoAlbumPhotoFilterData();
-
-        /// <summary>
         /// このBMPCanvasを識別するための名前を付けておく
         /// </summary>
         private static string PdfViewName = "";
-
-        /// <summary>
-        /// 描画処理中
-        /// </summary>
-        static bool Drawing = false;
 
 
         /// <summary>

@@ -5,14 +5,11 @@ using System.Data.OleDb;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using FileState = AlravioCloud.Common.ServiceConstants.FileState;
 
 using Point = System.Drawing.Point;
-using System.Windows.Media;
 using Image = System.Drawing.Image;
 using Font = System.Drawing.Font;
 
-using AlravioStoreClient;
 
 using PdfSharp;
 using PdfSharp.Pdf;
@@ -23,16 +20,6 @@ namespace BMPCanvas
 {
     public partial class PdfView : UserControl
     {
-        private BelvoZo.BelvoZoDocument xmlDocument;
-        /// <summary>
-        /// Handlers here use PdfViewData.Instance.PageNo, not this field.
-        /// </summary>
-        public int PageNo; // ページごと.
-        /// <summary>
-        /// This holds the real stroke sizes for the thickness menu entries, indexed 0 to 4 in menu
-        /// order. Square edits read it to resize the block.
-        /// </summary>
-        private double[] contextMenuColorSizeThicknessReal_Tbl; // 右クリックメニュー編集:太さ色用(スタート時はピンク色).
 
         private void editColorToolStripMenuItem1_Blue_Click(object sender, EventArgs e)
         {

@@ -1,14 +1,10 @@
-using CoreSystem.Util.Logger;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DalroVik.fol_preview;
-using DalroVik.fol_zipexception;
-using AlravioUtility;
 using BelvoZo;
-using static DalroVik.fol_preview.PdfViewCommonClass;
 
 namespace BMPCanvas
 {

@@ -14,20 +14,6 @@ namespace BMPCanvas
     {
         #region メンバ変数
 
-        /// <summary>表示対象のXMLデータを管理するデータオブジェクト</summary>
-        private BelvoZoDocument xmlDocument = null;
-
-        /// <summary>
-        /// デザイナサポート
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>表示ページ(先頭は0)</summary>
-        public int PageNo = 0;
-
-        /// <summary>フィールドライン一時記憶用ディクショナリ</summary>
-        private Dictionary<string, string> FillLineSizeDic = new Dictionary<string, string>();
-
         /// <summary>
         /// Static, so the value is shared by every PdfView instance.
         /// </summary>
@@ -700,21 +686,6 @@ namespace BMPCanvas
             // the menu is opened.
             contextMenuCameraPinDirection_Open(sender, e);
         }
-
-        /// <summary>
-        /// 入力方向の表示順位テーブル
-        /// </summary>
-        private BelvoZoDocument.PinDirectionNum[] contextMenuCameraPinDirection_Tbl =
-        {
-             BelvoZoDocument.PinDirectionNum.PinDirectionM45,
-             BelvoZoDocument.PinDirectionNum.PinDirection0,
-             BelvoZoDocument.PinDirectionNum.PinDirection45,
-             BelvoZoDocument.PinDirectionNum.PinDirection90,
-             BelvoZoDocument.PinDirectionNum.PinDirection135,
-             BelvoZoDocument.PinDirectionNum.PinDirection180,
-             BelvoZoDocument.PinDirectionNum.PinDirectionM135,
-             BelvoZoDocument.PinDirectionNum.PinDirectionM90
-        };
 
         /// <summary>
         /// 方向転換コンテキストメニューのボタンの押下時に動作する

@@ -9,15 +9,9 @@ using System.Drawing.Drawing2D;
 
 using Ionic.Zip;
 
-using Ixlador.PDFlib;
 
-using BMPCanvas.ImageToXObject;
-using BMPCanvas.DrawObjects;
-using BMPCanvas.AddObjects;
 using DalroVik;
-using BMPCanvas.Spt;
 
-using C14nExport;
 
 namespace BMPCanvas
 {

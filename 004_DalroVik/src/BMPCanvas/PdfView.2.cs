@@ -9,10 +9,7 @@ namespace BMPCanvas
     using System.Windows.Forms;
     using System.Xml;
     using DalroVik.fol_preview;
-    using DalroVik.fol_Setting;
-    using AlravioDataManager;
     using BelvoZo;
-    using DalroVik.PrintReport;
 
 
     /// <summary>

@@ -7,13 +7,13 @@ using System.Resources;
 
 using System.Runtime.InteropServices;      // DLLのインポート時に使用
 
-using PDFtoBitmap.Utility;
 using PDFtoBitmap;
 using DalroVik;
 using CloudClass;
 using Utility;
 using DalroVik.fol_preview;
 using BelvoZo;
+using Size = System.Drawing.Size;
 
 using Ionic.Zip;
 

@@ -9,13 +9,9 @@ using System.Xml.Serialization;
 using System.Linq;
 using DalroVik.fol_preview;
 
-using ZKFramework;
-using TerioCommunication;
-using TerioCommunication.TpWebAPI;
-using TerioCommunication.TpIapi;
-using TerioConstants;
 using BelvoZo;
-using Class_fuc;
+using Point = System.Drawing.Point;
+using static Class_fuc;
 using Properties = DalroVik.Properties;
 
 namespace BMPCanvas

@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using CloudClass;
-using PdfConvert;
-using Pdf2wmf;
 
 namespace BMPCanvas
 {

@@ -9,7 +9,6 @@ using Utility;
 using DalroVik;
 using System.Runtime.InteropServices;
 using System.Drawing;
-using Class_MSG;
 using fol_preview = DalroVik.fol_preview;
 using Properties = DalroVik.Properties;
 

@@ -6,30 +6,17 @@ using System.Windows.Forms;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using System.IO;
-using NkInkDraw;
 using BelvoZo;
-using System.Windows.Media;
 using Ionic.Zip;
 using System.Runtime.InteropServices;
 using System.Web.UI;
+using UserControl = System.Windows.Forms.UserControl;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using Point = System.Windows.Point;
 using DalroVik;
 using DalroVik.fol_preview;
-using TerioCloudClient.UpdateInfo;
-using TerioCloudClient.Logic;
-using TerioCloudClient.Logic.Application.Client.Domain.Bbs;
-using TerioCloudClient.Logic.Application.Client.Domain.Print;
-using TerioCloudClient.Properties;
 using System.Windows.Forms.DataVisualization.Charting;
-using TerioCloudClient.Logic.Application.Client.Service.Parts;
-using static TerioCloudClient.WebApiClient;
-using WinAPI = TerioCloudClient.WinApi.WinApi;
-using TerioCloudClient.WinApi;
-using TerioCloudClient.Logic.Application.Client.Domain.Download;
-using TerioCloudClient.InformationHelper;
-using TerioCloudClient.Upload;
 
 namespace BMPCanvas
 {

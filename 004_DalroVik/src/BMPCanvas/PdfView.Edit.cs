@@ -10,7 +10,6 @@ using PdfView = BMPCanvas.PdfView;
 using SimpleInputBox = DalroVik.fol_preview.SimpleInputBox;
 using Block = BelvoZo.Block;
 using BelvoZo;
-using DalroVik.fol_mikomi;
 
 namespace BMPCanvas
 {

@@ -7,7 +7,6 @@ using System;
 using System.Net.Http;
 using System.Security;
 using System.Xml.Linq;
-using Alravio_Class;
 using BelvoZo;
 using DalroVik.fol_preview;
 using Utility;

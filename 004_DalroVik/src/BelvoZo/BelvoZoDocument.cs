@@ -6,7 +6,7 @@ using System.Xml;
 using System.Drawing;
 using DalroVik;
 using Properties = DalroVik.Properties;
-using BMPCanvas.PdfView;
+using static BMPCanvas.PdfView;
 using System.Data;
 
 namespace BelvoZo

@@ -121,7 +121,9 @@ namespace BelvoZo
         /// <summary>読み込み</summary>
         Read = 0,
         /// <summary>書き込み</summary>
-        Write = 1
+        Write = 1,
+        /// <summary>サーバ上の書類の閲覧(ファイルが必要)</summary>
+        Server_Browsing = 2
     }
 
     /// <summary>

@@ -9,8 +9,9 @@ using System.Drawing;
 using System.Threading;
 
 using BelvoZo;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 using Utility;
-using BelvoZo.Draw;
 using System.IO;
 using System.Drawing.Imaging;
 

@@ -12,6 +12,8 @@ using System.Xml;
 using TCWebAPI;
 using DalroVik.Properties;
 using BelvoZo;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 using Utility;
 
 namespace DalroVik.fol_preview

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DalroVik.Properties;
 using BelvoZo;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 using System.IO;
 using System.Linq;
 using Path = System.IO.Path;

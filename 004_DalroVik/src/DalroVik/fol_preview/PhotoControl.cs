@@ -5,6 +5,7 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using BelvoZo;
+using Size = System.Drawing.Size;
 using Utility;
 using System.Collections.Generic;
 using TCWebAPI;

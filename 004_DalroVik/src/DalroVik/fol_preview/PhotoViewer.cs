@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DalroVik.Properties;
 
 using BelvoZo;
+using Point = System.Drawing.Point;
 
 namespace DalroVik.fol_preview
 {
