@@ -737,6 +737,7 @@ namespace DalroVik
             this.splitContainer_topAndButtom.Panel2MinSize = 60;
             this.splitContainer_topAndButtom.Size = new System.Drawing.Size(1000, 544);
             this.splitContainer_topAndButtom.SplitterDistance = 400;
+            this.splitContainer_topAndButtom.FixedPanel = System.Windows.Forms.FixedPanel.Panel2;
             // 
             // splitContainer_treelistAndViewer
             // 
@@ -766,6 +767,7 @@ namespace DalroVik
             this.splitContainer_treeAndList.Panel2MinSize = 200;
             this.splitContainer_treeAndList.Size = new System.Drawing.Size(1000, 400);
             this.splitContainer_treeAndList.SplitterDistance = 240;
+            this.splitContainer_treeAndList.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
             // 
             // panel_main_treelist_tree
             // 
