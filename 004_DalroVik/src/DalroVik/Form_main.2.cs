@@ -55,7 +55,7 @@ namespace DalroVik
                 {
                     // 追加画面が開いているか確認
                     // ドキュメント一覧モードと、リストの閲覧で、追加画面があるかどうかの条件は異なる
-                    if( _viewerViewMode != BMPCanvas.ViewerMode.Full  &&  pdfView1.CheckAdditionDiscarded())
+                    if( _viewerViewMode != BMPCanvas.ViewerMode.Off  &&  pdfView1.CheckAdditionDiscarded())
                     {
                         // 閲覧画面を閉じる場合、既にリストがあるかチェックする
                         ret = System.Windows.Forms.MessageBox.Show(this, DalroVik.Properties.Resources.msg_Popup_AdditionDiscarded, this.Text,
