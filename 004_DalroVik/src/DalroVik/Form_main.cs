@@ -94,7 +94,7 @@ namespace DalroVik
             // tooltip on the next line carries the meaning.
             button_listviewMode.Text = Properties.Resources.symbol_BlackTriangleDown;
             toolTip1.SetToolTip(button_listviewMode, Properties.Resources.msg_ChangeDisplayMethod);
-            // The items are added in the same order as the FileListViewMode enum: detailed, list,
+            // The items are added in the same order as the FileListViewMode enum: details, list,
             // icon, thumbnail, contents. If a selected index is mapped to that enum, reordering
             // either list without the other would show one mode and apply another. AddRange
             // appends, so this must run only once per form.
