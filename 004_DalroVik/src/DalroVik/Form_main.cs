@@ -783,7 +783,7 @@ namespace DalroVik
         private ToolStripMenuItem toolStripMenuItem1;
         private ToolStripMenuItem 外部参照エラーログの表示ToolStripMenuItem;
         private Label labelUpload;
-        private ProgressBar progressBar;
+        private System.Windows.Forms.ProgressBar progressBar;
         private ToolStripMenuItem ToolStripMenuItem_setting_UserLastLoginDateTime;
         private ToolStripMenuItem toolStripMenuItem_setting_projectLimit;
         private Button buttonStop;
