@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Marshal = Utility.ComMarshal; // COM activation and release that also run under Mono (see ComMarshal)
 using System.Collections.Generic;
 using System.Security.Permissions;     //★全般的なインポート項目
 using System.Security.AccessControl;   //★フォルダ（ディレクトリ）アクセス許可設定用

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
+using Marshal = Utility.ComMarshal; // COM activation and release that also run under Mono (see ComMarshal)
 
 namespace Utility
 {
@@ -27,7 +28,7 @@ namespace Utility
             // Excel is looked up first so a machine without it fails with
             // InvalidComObjectException, which the instance getter swallows and turns into a null
             // instance.
-            if (Type.GetTypeFromProgID("Excel.Application") != null)
+            if (ComMarshal.GetTypeFromProgID("Excel.Application") != null)
             {
                 try
                 {

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
+using Marshal = Utility.ComMarshal; // COM activation and release that also run under Mono (see ComMarshal)
 
 namespace Utility
 {
@@ -66,7 +67,7 @@ namespace Utility
             object oApp = null;
             try
             {
-                oApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
+                oApp = Activator.CreateInstance(ComMarshal.GetTypeFromProgID("Excel.Application"));
                 if (oApp == null) return 0.0;
                 // The COM object is late-bound here, so the property is read through reflection
                 // rather than a typed interface.

@@ -7,7 +7,7 @@ namespace Utility {
     /// Draws several segments end to end, each sized by its own value and given its own color. The
     /// inherited Value is not drawn.
     /// </summary>
-    public class MultipleValueProgressBar : ProgressBar {
+    public class MultipleValueProgressBar : System.Windows.Forms.ProgressBar {
 
         private List<MultipleValueProgressBarItem> valueList = new List<MultipleValueProgressBarItem>();
 

@@ -4,6 +4,7 @@ using System;
 using System.Drawing.Imaging;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Marshal = Utility.ComMarshal; // COM activation and release that also run under Mono (see ComMarshal)
 using DalroVik.Properties;
 
 namespace Utility
@@ -57,7 +58,7 @@ namespace Utility
                 // Version is read late-bound. This returns 0 when no object comes back and -1 on
                 // any failure, including PowerPoint not being installed: then GetTypeFromProgID
                 // gives null and CreateInstance throws.
-                object powerPoint = Activator.CreateInstance(Type.GetTypeFromProgID("PowerPoint.Application"));
+                object powerPoint = Activator.CreateInstance(ComMarshal.GetTypeFromProgID("PowerPoint.Application"));
                 if (powerPoint == null) return 0;
                 else return double.Parse(powerPoint.GetType().InvokeMember("Version", BindingFlags.GetProperty, null, powerPoint, null).ToString());
             }
@@ -83,7 +84,7 @@ namespace Utility
             try
             {
                 //PowerPointオブジェクトをCOM呼出し
-                Type comType = Type.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"));
+                Type comType = ComMarshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"));
                 // A new PowerPoint instance is started for each call and quit in the outer
                 // finally.
                 oWord = (Application)Activator.CreateInstance(comType);
@@ -191,7 +192,7 @@ namespace Utility
             try
             {
                 //PowerPointオブジェクトをCOM呼出し
-                Type comType = Type.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"));
+                Type comType = ComMarshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"));
                 oWord = (Application)Activator.CreateInstance(comType);
 
                 //アラートを非表示にする

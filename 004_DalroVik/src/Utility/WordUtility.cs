@@ -5,6 +5,7 @@ using System.Reflection;
 using Microsoft.Office.Interop.Word;
 using DalroVik.Properties;
 using System.Runtime.InteropServices;
+using Marshal = Utility.ComMarshal; // COM activation and release that also run under Mono (see ComMarshal)
 
 namespace Utility
 {
@@ -57,7 +58,7 @@ namespace Utility
             {
                 // Late-bound. A null instance makes the finally throw, so the method then returns
                 // -1, not 0.
-                object word = Activator.CreateInstance(Type.GetTypeFromProgID("Word.Application"));
+                object word = Activator.CreateInstance(ComMarshal.GetTypeFromProgID("Word.Application"));
                 try
                 {
                     if (word == null) return 0;
@@ -104,7 +105,7 @@ namespace Utility
             try
             {
                 //WordオブジェクトをCOM呼出し
-                Type comType = Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
+                Type comType = ComMarshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
                 // A new Word instance for each call, kept hidden, with alerts off so no prompt can
                 // block, and quit in the outer finally.
                 oWord = (Application)Activator.CreateInstance(comType);
@@ -259,7 +260,7 @@ namespace Utility
             try
             {
                 //Wordオブジェクトをインスタンス化
-                Type comType = Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
+                Type comType = ComMarshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046"));
                 oWord = (Application)Activator.CreateInstance(comType);
 
                 //Wordを非表示にする
