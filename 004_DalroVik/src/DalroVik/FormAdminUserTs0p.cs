@@ -1270,7 +1270,7 @@ namespace DalroVik
 						auth.Add("TS2P");
 					}
 				}
-				if (_searchForm.checkedListBoxAuth.GetItemChecked(6))
+				if (_searchForm.checkedListBoxAuth.GetItemChecked(_searchForm.checkedListBoxAuth.Items.Count - 1))
 				{
 					auth.Add("TS6");
 				}

@@ -618,13 +618,13 @@ namespace DalroVik
                 }
 
                 //プロジェクトファイル削除
-                _webApi.DeleteProjectFile(pd.Project.Id);
+                _webApi.DeleteProjectFile(pd.Project.Id, null);
 
                 //プロジェクトフォルダ削除
-                _webApi.DeleteProjectFolder(pd.Project.Id);
+                _webApi.DeleteProjectFolder(pd.Project.Id, null);
 
                 //プロジェクトグループ削除
-                _webApi.DeleteProjectGroup(pd.Project.Id);
+                _webApi.DeleteProjectGroup(pd.Project.Id, null);
 
                 //プロジェクトの削除
                 _webApi.DeleteProject(pd.Project.Id);
