@@ -92,7 +92,7 @@ namespace CloudServer
                 case "checkChunkFile": ret = CheckChunk(zid, q["chunkFileNumber"], q["chunkFileSize"]); break;
                 default: ret = 999; break;
             }
-            return Resp.Rows(new XElement[0], ret).Header("X-Teriocloud-ZipIdentifier", "zipIdentifier=" + zid);
+            return Resp.Code(ret).Header("X-Teriocloud-ZipIdentifier", "zipIdentifier=" + zid);
         }
 
         /// <summary>api_register_file_by_chunk_upload.php: the zip's entries named fileNm[i] become documents.</summary>

@@ -109,7 +109,11 @@ namespace CloudServer
             foreach (var h in r.Headers.Where(h => h.Key != "Set-Cookie")) ctx.Response.Headers[h.Key] = h.Value;
             ctx.Response.Headers["X-Teriocloud-Result"] = "retcode=" + r.Ret + ";";
             ctx.Response.ContentType = r.Type;
-            ctx.Response.ContentLength64 = r.Body.Length;
+            // The client leaves some replies open (chunk uploads, range downloads). Mono's HttpWebRequest
+            // frees the connection of such a reply only when it has no content (204) or, once read to
+            // the end, when it came chunked; with a Content-Length it keeps it, and the third request waits.
+            if (r.Body.Length == 0) ctx.Response.StatusCode = 204;
+            else ctx.Response.SendChunked = true;
             ctx.Response.OutputStream.Write(r.Body, 0, r.Body.Length);
             ctx.Response.Close();
         }
