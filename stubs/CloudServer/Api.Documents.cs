@@ -212,7 +212,7 @@ namespace CloudServer
         }
 
         /// <summary>operation_takeout_by_range.php: prepare (a zip of &lt;id&gt;.pdf|tif and &lt;id&gt;.xml),
-        /// fetch by ranges, finish (a take-out with updTakeoutFlg=1 is counted, and costs a point on a prepaid domain).</summary>
+        /// fetch by ranges, finish (a take-out with updTakeoutFlg=1 is counted, and costs a prepaid domain a point).</summary>
         Resp TakeoutByRange(Req q)
         {
             Rec d = Doc(q["fileId"]);
@@ -233,20 +233,18 @@ namespace CloudServer
                     if (q["updTakeoutFlg"] == "1")
                     {
                         d["takeout_count"] = (d.L("takeout_count") + 1).ToString();
-                        if (q.Dom.L("download_point_limit") > 0) q.Dom["download_point_present"] = (q.Dom.L("download_point_present") + 1).ToString();
+                        if (Prepaid(q.Dom)) q.Dom["download_point_present"] = (q.Dom.L("download_point_present") + 1).ToString();
                     }
                     return Resp.Rows(One(DocRow(d)));
             }
             return Resp.Code(999);
         }
 
-        /// <summary>operation_takeOutCost.php: the domain record with the points these files would cost
-        /// (one a file on a domain with a point limit, none otherwise).</summary>
-        Resp TakeOutCost(Req q)
-        {
-            int files = q.Array("fil_nm").Count;
-            return Resp.Rows(One(Resp.Row(DomainView(q.Dom, q.Dom.L("download_point_limit") > 0 ? files : 0), DomainKeys)));
-        }
+        /// <summary>A domain whose contract_cd list holds "prepaid" pays a download point a take-out.</summary>
+        static bool Prepaid(Rec dom) => dom.List("contract_cd").Contains("prepaid");
+
+        /// <summary>operation_takeOutCost.php: the domain record with the points these files would cost.</summary>
+        Resp TakeOutCost(Req q) => Resp.Rows(One(Resp.Row(DomainView(q.Dom, Prepaid(q.Dom) ? q.Array("fil_nm").Count : 0), DomainKeys)));
 
         /// <summary>operation_mobile_synchronize.php merge: the uploaded zip's XML becomes the document's
         /// annotation; its other entries (photos) are stored with the document.</summary>
