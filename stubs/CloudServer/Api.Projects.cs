@@ -12,7 +12,7 @@ namespace CloudServer
         const string ProjectKeys = "project_cd project_nm project_kn project_del_flg mpr_regdt mpr_upddt maxUserNumber userCount maxStorageM usedStorageM lastDocumentRegistration is_enable_delivery_folder delivery_folder_max_size delivery_folder_used_size";
         const string GroupKeys = "group_cd group_nm group_kn group_description";
         const string FolderKeys = "category_cd category_nm category_kn category_description project_cd is_personal account_id";
-        const string ServiceFolderKeys = "project_cd group_cd category_cd category_nm category_kn category_description folderLevel hasDocument hasFolder hasChild hasLock hasNotPermission dest_category_cd dest_category_kn folder_type";
+        const string ServiceFolderKeys = "project_cd group_cd category_cd category_nm category_kn category_description folderLevel hasDocument hasFolder hasChild hasLock hasNotPermission dest_category_cd dest_category_nm dest_category_kn folder_type";
 
         XElement ProjectRow(Rec p, int err = 0)
         {
@@ -177,9 +177,16 @@ namespace CloudServer
                     new XAttribute("read_only", ReadOnly(f, q.User["account_id"]) ? "true" : "false"), new XElement("folder_nm", f["category_nm"]))))));
         }
 
-        XElement FolderRow(Rec f, int line, string extra = "")
+        /// <summary>A service_folder row; dest marks a folder just copied or moved (its dest_* fields are itself).</summary>
+        XElement FolderRow(Rec f, int line, bool dest = false)
         {
             var v = new Rec(f);
+            if (dest)
+            {
+                v["dest_category_cd"] = f["category_cd"];
+                v["dest_category_nm"] = f["category_nm"];
+                v["dest_category_kn"] = f["category_kn"];
+            }
             var below = S["folders"].Where(x => x["project_cd"] == f["project_cd"] && x["del_flg"] != "1" && x["category_nm"].StartsWith(f["category_nm"] + "/")).ToList();
             var docs = S["docs"].Where(d => d["category_cd"] == f["category_cd"] && d["del_flg"] != "1").ToList();
             v["group_cd"] = GroupOf(f);
@@ -189,7 +196,7 @@ namespace CloudServer
             v["hasChild"] = docs.Any() || below.Any() ? "true" : "false";
             v["hasLock"] = docs.Any(d => d["lock_flg"] == "1") ? "true" : "false";
             v["hasNotPermission"] = "false";
-            XElement row = Resp.Row(v, ServiceFolderKeys + extra);
+            XElement row = Resp.Row(v, ServiceFolderKeys);
             row.Add(new XAttribute("line_no", line));
             return row;
         }
@@ -240,17 +247,13 @@ namespace CloudServer
             {
                 RenamePath(src, dest);
                 if (q.F["dest_category_kn"] != null) src["category_kn"] = q["dest_category_kn"];
-                return Resp.Rows(Subtree(src).Select((f, n) => FolderRow(f, n + 1)));
+                return Resp.Rows(Subtree(src).Select((f, n) => FolderRow(f, n + 1, true)));
             }
             if (method != "copy") return Resp.Code(999);
             var created = Subtree(src).OrderBy(f => f["category_nm"], StringComparer.Ordinal).ToList().Select(f =>
-            {
-                Rec c = CreateFolderPath(src["project_cd"], dest + f["category_nm"].Substring(src["category_nm"].Length), f["category_kn"], f["category_description"], false, "");
-                c["dest_category_cd"] = c["category_cd"];
-                return c;
-            }).ToList();
+                CreateFolderPath(src["project_cd"], dest + f["category_nm"].Substring(src["category_nm"].Length), f["category_kn"], f["category_description"], false, "")).ToList();
             if (q.F["dest_category_kn"] != null) created[0]["category_kn"] = q["dest_category_kn"];
-            return Resp.Rows(created.Select((f, n) => FolderRow(f, n + 1)));
+            return Resp.Rows(created.Select((f, n) => FolderRow(f, n + 1, true)));
         }
 
         /// <summary>api_delivery_folder.php: a delivery folder is a top folder with a group of the same id.</summary>
