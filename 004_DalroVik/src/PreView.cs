@@ -857,7 +857,7 @@ public class PreView : Panel
 						if (this.ExtendViewFlag && this.PdfRasterLoaded)
 						{
 							int showAdd = (int)PdfViewData.Instance.ShowAddFilter;
-							if (PdfViewData.Instance.DispLayerMode == LayerMode.Normal)
+							if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
 							{
 								this.ExtendPaint(gr, x, y, this.ClientSize, bitmapWidth, bitmapHeight, Zoom, showAdd);
 							}
@@ -868,7 +868,7 @@ public class PreView : Panel
 						}
 						if (this.JpegXmlViewFlag)
 						{
-							if (PdfViewData.Instance.DispLayerMode == LayerMode.Normal)
+							if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
 							{
 								JpegExtendPaint(gr, x, y, this.ClientSize, bitmapWidth, bitmapHeight, Zoom);
 							}
@@ -1011,7 +1011,7 @@ public class PreView : Panel
 			if (this.ExtendViewFlag && this.PdfRasterLoaded)
 			{
 				int showAdd = (int)PdfViewData.Instance.ShowAddFilter;
-				if (PdfViewData.Instance.DispLayerMode == LayerMode.Normal)
+				if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
 				{
 					this.ExtendPaint(gr, x, y, this.ClientSize, bitmapWidth, bitmapHeight, Zoom, showAdd);
 				}
@@ -1483,7 +1483,7 @@ public class PreView : Panel
 					break;
 				case HitTestType.Shape:
 					if (PdfViewData.Instance.EditState != PdfViewData.EditStateNum.Select) break;
-					if (shape.shapeKind == ShapeInfoEnum.Square)
+					if (shape.shapeKind == ShapeInfoEnum.Rectangle)
 					{
 						MemoShapeSquareClickArgs argS = new MemoShapeSquareClickArgs();
 						argS.shapeInfo = shape;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using DalroVik;
 using DalroVik.fol_preview;
 using DalroVik.Properties;
+using Properties = DalroVik.Properties;
 using BelvoZo;
 
 namespace BMPCanvas
@@ -98,7 +99,7 @@ namespace BMPCanvas
                 if (this.photoAlbumPhotoFilterData.PhotographerFilterEnable)
                 {
                     // MyPhoto keeps only photos whose Author equals the signed-in user's Id.
-                    if (this.photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.MyPhoto)
+                    if (this.photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.Oneself)
                     {
                         // 自分の撮影した写真のみ
                         if (Class_fuc._WebApi.ThisUser.Id != photoImage.Author)
@@ -401,7 +402,7 @@ namespace BMPCanvas
 
                 // In NoLayer mode only balloons whose block has no layer are listed; every other
                 // mode goes on to the per-mode checks below.
-                if ((PdfViewData.Instance.DispLayerMode != LayerMode.NoLayer)
+                if ((PdfViewData.Instance.DispLayerMode != LayerMode.Layer0)
                     || (string.IsNullOrEmpty(layer)))
                 {
                     if (PdfViewData.Instance.DispLayerMode == LayerMode.SelectLayer)
@@ -500,7 +501,7 @@ namespace BMPCanvas
                 // 写真対象者のチェック
                 if (this.balloonFilterData.PhotographerFilterEnable)
                 {
-                    if (this.balloonFilterData.FilterMode == PhotographerFilterMode.MyPhoto)
+                    if (this.balloonFilterData.FilterMode == PhotographerFilterMode.Oneself)
                     {
                         // 自分の撮影した写真のみ
                         if (Class_fuc._WebApi.ThisUser.Id != balloonInfo.photoImage.Author)
@@ -924,7 +925,7 @@ namespace BMPCanvas
                     report.AddFileName(PdfViewData.Instance.PdfViewName);
 
                     // 出力処理
-                    string tempFullpath = Path.Combine(PhotoAlbumData.Instance.GetTempReportFolder(),
+                    string tempFullpath = Path.Combine(PhotoAlbum.PhotoAlbumData.Instance.GetTempReportFolder(),
                         Path.GetRandomFileName());
                     tempFullpath = Path.ChangeExtension(tempFullpath, "xlsx");
 

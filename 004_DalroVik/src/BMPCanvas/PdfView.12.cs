@@ -22,7 +22,7 @@ namespace BMPCanvas
         /// <summary>
         /// Static and set through SetReadOnlyFlg, so one call affects every PdfView.
         /// </summary>
-        private static string UserReadOnly;
+        private static string UserReadOnly = "0";
 
         #endregion
 

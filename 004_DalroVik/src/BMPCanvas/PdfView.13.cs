@@ -120,7 +120,7 @@ namespace BMPCanvas
             this.panel7 = new System.Windows.Forms.Panel();
             this.panel5 = new System.Windows.Forms.Panel();
             this.MaxPageLabel = new System.Windows.Forms.Label();
-            this.PreViewPanel = new BMPCanvas.PreView();
+            this.PreViewPanel = new PreView();
             this.contextMenuColorSize = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.contextMenuColorSizeThickness = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuColorSizeThickness_1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -1328,7 +1328,7 @@ namespace BMPCanvas
             this.PreViewPanel.Margin = new System.Windows.Forms.Padding(0);
             this.PreViewPanel.MinimumSize = new System.Drawing.Size(1, 1);
             this.PreViewPanel.Name = "PreViewPanel";
-            this.PreViewPanel.PdfLayout = BMPCanvas.PreView.LayoutType.ScreenFit;
+            this.PreViewPanel.PdfLayout = PreView.LayoutType.ScreenFit;
             this.PreViewPanel.Size = new System.Drawing.Size(942, 556);
             this.PreViewPanel.TabIndex = 0;
             this.PreViewPanel.ViewOn = false;

@@ -809,6 +809,10 @@ namespace BMPCanvas
             #endregion
 
             #endregion
+
+            // xpdfの格納フォルダと作業フォルダ
+            XpdfPath = Class_info.xpdfDir;
+            TempFolderName = Class_info.previewThumbnail_tmp();
         }
 
         #endregion constructor & destructor

@@ -710,7 +710,7 @@ namespace BMPCanvas
                 }
                 else if (DalroVik.fol_preview.PdfViewData.Instance.DispLayerMode == DalroVik.fol_preview.LayerMode.SelectLayer)
                 {
-                    if (DalroVik.fol_preview.PdfViewData.Instance.SelectedLayerAuthor == CloudClass.Class_fuc._WebApi.LoginId)
+                    if (DalroVik.fol_preview.PdfViewData.Instance.SelectedLayerAuthor == Class_fuc._WebApi.LoginId)
                     {
                         this.EditMemoButton.Enabled = true;
                         this.EditCameraButton.Enabled = true;

@@ -746,7 +746,7 @@ namespace BMPCanvas
         {
             // The labels say Editor for the default layer and Sheet for the select or shared
             // layer; other modes leave them unchanged.
-            if (PdfViewData.Instance.DispLayerMode == LayerMode.DefaultLayer)
+            if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
             {
                 this.labelTargetPhoto.Text = Properties.Resources.Editor;
                 this.labelTargetBalloon.Text = Properties.Resources.Editor;
@@ -772,7 +772,7 @@ namespace BMPCanvas
             foreach (PhotoImage pi in e.PhotoInfo.PhotoImageList.Keys)
             {
                 // Editorだから、自分がAuthor
-                if (PdfViewData.Instance.EDIT_Filter == FilterMode.Editor)
+                if (PdfViewData.Instance.EDIT_Filter == PdfViewData.EditFilter.Myself)
                 {
                     if (pi.Author != _WebApi.ThisUser.Id)
                     {
@@ -851,7 +851,7 @@ namespace BMPCanvas
                 this.contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = true;
                 this.contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = true;
                 // Delete is shown for every pin but enabled only in Editor filter.
-                if (PdfViewData.Instance.EDIT_Filter != FilterMode.Editor)
+                if (PdfViewData.Instance.EDIT_Filter != PdfViewData.EditFilter.Myself)
                 {
                     // generally, this must not affective.
                     this.contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;

@@ -12,10 +12,10 @@ namespace BMPCanvas
         private void MojiRectClick(object sender, DalroVik.fol_preview.MojiClickArgs e)
         {
 
-            // The author rule flips with the filter. Under EditFilter.All only the current user's
+            // The author rule flips with the filter. Under EditFilter.Myself only the current user's
             // own notes open the menu; under any other filter only other users' notes do, and
             // deletion is then disabled further down.
-            if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.All)
+            if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
             {
                 if (e.MojiInfo.author != Class_fuc._WebApi.ThisUser.Id)
                 {
@@ -85,7 +85,7 @@ namespace BMPCanvas
             // Delete is re-enabled on every open and then switched off again for any filter other
             // than All, because the same menu items are reused by every click handler and would
             // otherwise keep the last handler's state.
-            if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.All)
+            if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
             {
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
             }
@@ -108,7 +108,7 @@ namespace BMPCanvas
 
             // The sender is cast to PreView, so this handler only works when subscribed to a
             // PreView control's event.
-            contextSelectMenu.Show((DalroVik.fol_preview.PreView)sender, pt);
+            contextSelectMenu.Show((PreView)sender, pt);
         }
 
 
@@ -126,7 +126,7 @@ namespace BMPCanvas
                 // opens at all.
                 foreach (BelvoZo.PhotoImage photoInfo in e.PhotoInfo.PhotoImageList.Keys)
                 {
-                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                     {
                         if (photoInfo.Author != Class_fuc._WebApi.ThisUser.Id)
                         {
@@ -246,7 +246,7 @@ namespace BMPCanvas
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Image = DalroVik.Properties.Resources.icon_dustbox16;
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = false;
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
-                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                     {
                         contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
                     }
@@ -282,7 +282,7 @@ namespace BMPCanvas
                     }
                     DalroVik.fol_preview.PdfViewData.Instance.EDIT_IconSelectMenuPinDirection = dirNum;
 
-                    contextSelectMenu.Show((DalroVik.fol_preview.PreView)sender, pt);
+                    contextSelectMenu.Show((PreView)sender, pt);
                 }
             }
             else
@@ -309,7 +309,7 @@ namespace BMPCanvas
             {
                 foreach (BelvoZo.PhotoImage photoInfo in e.PhotoInfo.PhotoImageList.Keys)
                 {
-                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                     {
                         if (photoInfo.Author != Class_fuc._WebApi.ThisUser.Id)
                         {
@@ -391,7 +391,7 @@ namespace BMPCanvas
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Image = DalroVik.Properties.Resources.icon_dustbox16;
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = true;
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = true;
-                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                    if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                     {
                         contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
                     }
@@ -408,7 +408,7 @@ namespace BMPCanvas
                     DalroVik.fol_preview.PdfViewData.Instance.EDIT_IconSelectMenuEdit_Photo = e;
                     DalroVik.fol_preview.PdfViewData.Instance.EDIT_IconSelectMenuEdit_Size = firstPinText.Size.ToString();
 
-                    contextSelectMenu.Show((DalroVik.fol_preview.PreView)sender, pt);
+                    contextSelectMenu.Show((PreView)sender, pt);
                 }
             }
             else
@@ -427,7 +427,7 @@ namespace BMPCanvas
             // Outside Select mode, clicks on lines do nothing.
             if (DalroVik.fol_preview.PdfViewData.Instance.EditState == DalroVik.fol_preview.PdfViewData.EditStateNum.Select)
             {
-                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                 {
                     // Here the author comes from the event args themselves rather than from a
                     // photo or a block.
@@ -493,7 +493,7 @@ namespace BMPCanvas
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Image = DalroVik.Properties.Resources.icon_dustbox16;
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = true;
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = true;
-                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                 {
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
                 }
@@ -507,7 +507,7 @@ namespace BMPCanvas
                 // for the other kinds.
                 DalroVik.fol_preview.PdfViewData.Instance.EDIT_IconSelectMenuEdit_Thickness = e.lineInfo.setWidth.ToString();
 
-                contextSelectMenu.Show((DalroVik.fol_preview.PreView)sender, pt);
+                contextSelectMenu.Show((PreView)sender, pt);
             }
         }
         private void MemoLineArrowClick(object sender, DalroVik.fol_preview.MemoLineArrowClickArgs e)
@@ -516,7 +516,7 @@ namespace BMPCanvas
             // Memo_LineArrow differ.
             if (DalroVik.fol_preview.PdfViewData.Instance.EditState == DalroVik.fol_preview.PdfViewData.EditStateNum.Select)
             {
-                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                 {
                     if (e.Author != Class_fuc._WebApi.ThisUser.Id)
                     {
@@ -580,7 +580,7 @@ namespace BMPCanvas
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Image = DalroVik.Properties.Resources.icon_dustbox16;
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = true;
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = true;
-                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                 {
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
                 }
@@ -592,7 +592,7 @@ namespace BMPCanvas
                     DalroVik.fol_preview.PdfViewData.EditStateNum.Memo_LineArrow;
                 DalroVik.fol_preview.PdfViewData.Instance.EDIT_IconSelectMenuEdit_Thickness = e.lineInfo.setWidth.ToString();
 
-                contextSelectMenu.Show((DalroVik.fol_preview.PreView)sender, pt);
+                contextSelectMenu.Show((PreView)sender, pt);
             }
         }
         private void MemoShapeSquareClick(object sender, DalroVik.fol_preview.MemoShapeSquareClickArgs e)
@@ -600,7 +600,7 @@ namespace BMPCanvas
             // Squares expose colour and line thickness but no size, comment or direction.
             if (DalroVik.fol_preview.PdfViewData.Instance.EditState == DalroVik.fol_preview.PdfViewData.EditStateNum.Select)
             {
-                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter == DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                 {
                     if (e.Author != Class_fuc._WebApi.ThisUser.Id)
                     {
@@ -664,7 +664,7 @@ namespace BMPCanvas
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Image = DalroVik.Properties.Resources.icon_dustbox16;
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = true;
                 contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = true;
-                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.All)
+                if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
                 {
                     contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = false;
                 }
@@ -678,7 +678,7 @@ namespace BMPCanvas
                 // lines.
                 DalroVik.fol_preview.PdfViewData.Instance.EDIT_IconSelectMenuEdit_Thickness = e.shapeInfo.width.ToString();
 
-                contextSelectMenu.Show((DalroVik.fol_preview.PreView)sender, pt);
+                contextSelectMenu.Show((PreView)sender, pt);
             }
         }
         /// <summary>

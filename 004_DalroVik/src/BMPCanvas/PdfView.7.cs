@@ -788,7 +788,7 @@ namespace BMPCanvas
                     fol_preview.PdfViewData.Instance.StartSavePdf();
 
                     //フィルター状態によって保存先ファイルを変更する
-                    if (fol_preview.PdfViewData.Instance.DispLayerMode == fol_preview.LayerMode.OwnerLayer)
+                    if (fol_preview.PdfViewData.Instance.DispLayerMode == fol_preview.LayerMode.Layer0)
                     {
                         //過去ユーザｰ選択状態を記憶しておくことで、ダウンロード遅延時の発生を抑止
                         ApplicationData.Instance.memoFilter = fol_preview.PdfViewData.Instance.selectedEditerUserList;

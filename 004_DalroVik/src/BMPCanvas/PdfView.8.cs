@@ -44,7 +44,7 @@ namespace BMPCanvas
 
             // Only these three modes change IsLayerDownload. In any other mode the value left by
             // an earlier call decides which filter is applied below.
-            if (PdfViewData.Instance.DispLayerMode == LayerMode.AuthorLayer)
+            if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
             {
                 // 書き込み者でのフィルター
                 ApplicationData.Instance.memoFilter = PdfViewData.Instance.selectedEditerUserList;

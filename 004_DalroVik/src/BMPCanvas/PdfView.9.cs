@@ -859,7 +859,7 @@ namespace BMPCanvas
 
             // 絞り込み
             FilterType type = PdfViewData.Instance.EntryPersonFilter;
-            if (type != FilterType.All && type != FilterType.Existed)
+            if (type != FilterType.ShowAll && type != FilterType.UserSelect)
             {
                 return;
             }

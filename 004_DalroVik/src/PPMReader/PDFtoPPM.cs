@@ -699,7 +699,7 @@ namespace PPMReader
 		/// </summary>
 		public String ExtractFileName(String Path)
 		{
-			String s = Path.Substring(Path.LastIndexOf('\\') + 1);
+			String s = Path.Substring(Path.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 			if (s.LastIndexOf('.') > 0)
 			{
 				s = s.Remove(s.LastIndexOf('.'));

@@ -727,7 +727,7 @@ namespace DalroVik.fol_preview
         {
             Page page = xmlDocument.PdfPages[PageNo];
             PhotoImage photoImage = null;
-            if (Instance.DispLayerMode == LayerMode.MyLayer)
+            if (Instance.DispLayerMode == LayerMode.Layer0)
             {
                 photoImage = page.SearchPhotoImageFromLayer0(inName);
             }

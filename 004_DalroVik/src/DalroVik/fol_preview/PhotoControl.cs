@@ -94,7 +94,7 @@ namespace DalroVik.fol_preview
                     PhotoImage jpegInfo = null;
                     // Which layer the photo is looked up in depends on the display mode. In any
                     // other mode jpegInfo stays null and the file is skipped.
-                    if (PdfViewData.Instance.DispLayerMode == LayerMode.StandardLayer)
+                    if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
                     {
                         jpegInfo = pdfPage.SearchPhotoImageFromLayer0(jpegFile);
                     }

@@ -39,6 +39,8 @@ namespace DalroVik.fol_preview
         PhotoAndDrawing = 0,
         /// <summary>写真のみ</summary>
         PurePhoto = 1,
+        /// <summary>保存先の写真</summary>
+        SavePath = 2,
     }
 
     /// <summary>

@@ -589,7 +589,7 @@ namespace DalroVik.fol_preview
             DataRow[] rows;
             if (common)
             {
-                rows = PdfViewData.Instance.GetLayerList();
+                rows = PdfViewData.Instance.GetLayerList(null);
             }
             else
             {
