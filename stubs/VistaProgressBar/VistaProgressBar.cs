@@ -11,14 +11,16 @@ namespace ProgressBar
 
         private vState state = vState.Normal;
 
-        /// <summary>Green while normal, yellow when paused, red on error.</summary>
+        /// <summary>The usual colour while normal, yellow when paused, red on error.</summary>
         public vState State
         {
             get { return state; }
             set
             {
                 state = value;
-                ForeColor = value == vState.Error ? Color.Red : value == vState.Pause ? Color.Gold : Color.LimeGreen;
+                if (value == vState.Error) ForeColor = Color.Red;
+                else if (value == vState.Pause) ForeColor = Color.Gold;
+                else ResetForeColor();
                 Invalidate();
             }
         }
