@@ -105,7 +105,7 @@ namespace DalroVik.fol_preview
 
 			contextMenuStripJpegThumb.Opening += new CancelEventHandler(contextMenuStripJpegThumb_Opening);
 
-			if (PdfViewData.Instance.PhotoDispMode == PdfViewData.PhotoDispModes.On)
+			if (PdfViewData.Instance.PhotoDispMode == PhotoMode.PhotoAndDrawing)
                 radioButtonPhotoAndDrawing.Checked = true;
 			else
 				radioButtonPhoto.Checked = true;
@@ -1209,7 +1209,7 @@ namespace DalroVik.fol_preview
 			if (photoAlbumPhotoFilterData.PhotographerFilterEnable)
 			{
 				string filterImageAuthorText = "";
-				if (photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.Current)
+				if (photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.Oneself)
 					filterImageAuthorText += Resources.Photographer + @": " + Class_fuc._WebApi.ThisUser.Name + @", ";
 
 				if (photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.UserSelect)
@@ -1281,7 +1281,7 @@ namespace DalroVik.fol_preview
 			if (photoAlbumPhotoFilterData.PhotographerFilterEnable)
 			{
 				// カレントユーザーのみ
-				if (photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.Current && Class_fuc._WebApi.ThisUser.Id != photoImage.Author)
+				if (photoAlbumPhotoFilterData.FilterMode == PhotographerFilterMode.Oneself && Class_fuc._WebApi.ThisUser.Id != photoImage.Author)
 					return false;
 
 				// ユーザーを選択

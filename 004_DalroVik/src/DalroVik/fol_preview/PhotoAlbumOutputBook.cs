@@ -1194,7 +1194,7 @@ namespace DalroVik.fol_preview {
 
 				// ユーザ条件
 				string filterUser = "";
-				if (filter.FilterMode == PhotographerFilterMode.MySelf) {
+				if (filter.FilterMode == PhotographerFilterMode.Oneself) {
 					filterUser += Properties.Resources.Photographer + ": " + Class_fuc._WebApi.ThisUser.Name + ", ";
 				}
 				if (filter.FilterMode == PhotographerFilterMode.UserSelect) {
@@ -1266,7 +1266,7 @@ namespace DalroVik.fol_preview {
 		protected virtual bool PhotoFilter(BelvoZo.PhotoImage photoImage) {
 			if (filter.PhotographerFilterEnable) {
 				// ユーザ条件
-				if (filter.FilterMode == PhotographerFilterMode.MySelf) {
+				if (filter.FilterMode == PhotographerFilterMode.Oneself) {
 					if (Class_fuc._WebApi.ThisUser.Id != photoImage.Author) {
 						return false;
 					}
@@ -1949,7 +1949,7 @@ namespace DalroVik.fol_preview {
 							//ピン情報名のフォルダ
 							string destDetailItemDir = "";
 							//環境設定のopton「写真の格納状況をフォルダ名で表現する」
-							if (Properties.Settings.Default.PhotoViewerMode == (int)PhotoViewerModel.ViewerMode.PhotoAllocation) {
+							if (Properties.Settings.Default.PhotoViewerMode == (int)PhotoViewerModel.Mode.CommentFolder) {
 								//指定している編集箇所ID(A,B等)をフォルダ名にする
 								destDetailItemDir = PhotoViewerModel.GetDetailItemText(photo, selectDetailItem);
 							}

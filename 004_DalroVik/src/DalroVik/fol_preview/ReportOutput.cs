@@ -402,7 +402,7 @@ namespace DalroVik.fol_preview
 			if (balloonFilterData.PhotographerFilterEnable)
 			{
 				string authorText = "";
-				if (balloonFilterData.FilterMode == PhotographerFilterMode.LoginUser)
+				if (balloonFilterData.FilterMode == PhotographerFilterMode.Oneself)
 				{
 					// Example: "Author: Name, ". The trailing ", " is left in place, and the date
 					// text is appended directly after it.
@@ -698,7 +698,7 @@ namespace DalroVik.fol_preview
 			{
 				// The filter is keyed by user Id. In UserSelect mode an empty FilterUser lets
 				// every author through.
-				if (balloonFilterData.FilterMode == PhotographerFilterMode.LoginUser && Class_fuc._WebApi.ThisUser.Id != balloonInfo.photoImage.Author)
+				if (balloonFilterData.FilterMode == PhotographerFilterMode.Oneself && Class_fuc._WebApi.ThisUser.Id != balloonInfo.photoImage.Author)
 				{
 					return false;
 				}

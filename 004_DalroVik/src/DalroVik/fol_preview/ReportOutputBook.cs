@@ -2004,7 +2004,7 @@ namespace DalroVik.fol_preview
             if (filter.PhotographerFilterEnable)
             {
                 //ログインユーザー
-                if (filter.FilterMode == PhotographerFilterMode.LoginUser)
+                if (filter.FilterMode == PhotographerFilterMode.Oneself)
                 {
                     // Compares the stored author id with the signed-in user's id.
                     if ( _WebApi.ThisUser.Id != balloonInfo.photoImage.Author)
@@ -2151,7 +2151,7 @@ namespace DalroVik.fol_preview
                 string strFilterUsers = "";
 
                 //ログインユーザー
-                if (this.filter.FilterMode == PhotographerFilterMode.LoginUser)
+                if (this.filter.FilterMode == PhotographerFilterMode.Oneself)
                 {
                     strFilterUsers = strFilterUsers +  Resources.Author + ": " + _WebApi.ThisUser.Name + ", ";
                 }
