@@ -129,8 +129,11 @@ namespace DalroVik
             {
                 return;
             }
+            decimal percent = numericUpDownMaxStrageMDeliveryFolderPercent.Value;
+            _inLink = true;
             numericUpDownMaxStrageMDeliveryFolder.Maximum = numericUpDownMaxStrageM.Value;
-            SyncSize(numericUpDownMaxStrageMDeliveryFolderPercent.Value);
+            _inLink = false;
+            SyncSize(percent);
         }
 
         // 上限(MB)から割合を求める。基準はプロジェクトの容量上限(無ければ入力できる最大値)
