@@ -16,4 +16,7 @@ SERVER_PID=$!
 trap 'kill $SERVER_PID 2>/dev/null' EXIT INT TERM
 while [ ! -s "$DATA/url" ]; do kill -0 $SERVER_PID; sleep 0.2; done
 echo "stand-in cloud server at $(cat "$DATA/url"), data in $DATA"
-MONO_IOMAP=all mono 004_DalroVik/bin/Debug/DalroVik.exe
+# Acrobat Reader stand-in: registered under App Paths, where the print code looks for it. The client runs
+# from its own folder, where it starts PdfInfo.exe by name.
+mono 004_DalroVik/bin/Debug/AcroRd32.exe --register
+cd 004_DalroVik/bin/Debug && MONO_IOMAP=all mono DalroVik.exe

@@ -409,9 +409,7 @@ namespace PPMReader
 				{
 					options = options + " " + "-upw " + QuoteArgument(this.UserPassword);
 				}
-				// OutputName gets only an opening quote. Windows argument parsing accepts an
-				// unterminated quote at the end of the line.
-				options = options + " " + "\"" + PdfName + "\"" + " " + "\"" + OutputName;
+				options = options + " " + "\"" + PdfName + "\"" + " " + "\"" + OutputName + "\"";
 
 				DateTime StartTime = DateTime.Now;
 				Process task = Process.Start(new ProcessStartInfo(PdftoppmPath, options)
