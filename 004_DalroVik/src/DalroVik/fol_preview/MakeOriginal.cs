@@ -101,7 +101,8 @@ namespace DalroVik
             }
 
             // 書き込みの座標は表示(回転後)のページに対するもの
-            bool quarter = (pdfPage.Rotate / 90) % 2 != 0;
+            int rotate = ((pdfPage.Rotate % 360) + 360) % 360;
+            bool quarter = rotate == 90 || rotate == 270;
             double pageWidth = quarter ? pdfPage.Height.Point : pdfPage.Width.Point;
             double pageHeight = quarter ? pdfPage.Width.Point : pdfPage.Height.Point;
             double scale = Math.Min(PIXEL_PER_POINT, MAX_PIXEL / Math.Max(pageWidth, pageHeight));
@@ -137,6 +138,13 @@ namespace DalroVik
                     using (XImage image = XImage.FromStream(ms))
                     using (XGraphics gfx = XGraphics.FromPdfPage(pdfPage, XGraphicsPdfPageOptions.Append))
                     {
+                        // 表示の向きの画像を、回転前のページの座標に置く
+                        switch (rotate)
+                        {
+                            case 90: gfx.MultiplyTransform(new XMatrix(0, -1, 1, 0, 0, pdfPage.Height.Point)); break;
+                            case 180: gfx.MultiplyTransform(new XMatrix(-1, 0, 0, -1, pdfPage.Width.Point, pdfPage.Height.Point)); break;
+                            case 270: gfx.MultiplyTransform(new XMatrix(0, 1, -1, 0, pdfPage.Width.Point, 0)); break;
+                        }
                         gfx.DrawImage(image, 0, 0, pageWidth, pageHeight);
                     }
                 }
