@@ -32,6 +32,14 @@ namespace DalroVik.fol_preview
             // 図面の書き込みではなく、写真の書き込みを描く
             preView.ExtendViewFlag = false;
             preView.Pan = true;
+            // 写真上の書き込みはここでは編集しないので、クリックしても何もしない
+            preView.PhotoRectClick += (s, e) => { };
+            preView.BalloonRectClick += (s, e) => { };
+            preView.FirstPinRectClick += (s, e) => { };
+            preView.MojiRectClick += (s, e) => { };
+            preView.MemoLineLineClick += (s, e) => { };
+            preView.MemoLineArrowClick += (s, e) => { };
+            preView.MemoShapeSquareClick += (s, e) => { };
             Controls.Add(preView);
             Shown += (s, e) => ShowPhoto();
             preView.Resize += (s, e) => ShowPhoto();
