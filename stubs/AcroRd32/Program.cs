@@ -1,8 +1,9 @@
 // Stand-in for Adobe Acrobat Reader (AcroRd32.exe), which the viewer starts to print a PDF as
 //   AcroRd32.exe /o /p "<pdf>"
 // and finds through the registry key HKLM\Software\Microsoft\Windows\CurrentVersion\App Paths\AcroRd32.exe.
-// It is a plain stand-in, not a PDF reader: /p hands the file to the system's print command (CUPS "lp",
-// job title = the file name) when there is one, and reports that no printer is present otherwise.
+// It is a plain stand-in, not a PDF reader: /p "prints" to the stand-in printer, the spool folder
+// <temp>/DalroVikPrintSpool that the System.Printing stand-in lists: the job (submitter, file name) stays
+// there for a moment and is then done. Like a reader window, the program then stays open until it is closed.
 //   AcroRd32.exe --register   writes its own path into that registry key (Mono keeps HKLM in /etc/mono/registry).
 using System;
 using System.Diagnostics;
@@ -39,20 +40,14 @@ namespace AcroRd32
                 Console.Error.WriteLine("AcroRd32 stand-in: usage /o /p <pdf>");
                 return 1;
             }
-            try
-            {
-                ProcessStartInfo lp = new ProcessStartInfo("lp", "-t \"" + Path.GetFileName(file).Replace("\"", "\\\"") + "\" \"" + file.Replace("\"", "\\\"") + "\"") { UseShellExecute = false };
-                using (Process p = Process.Start(lp))
-                {
-                    p.WaitForExit();
-                    return p.ExitCode;
-                }
-            }
-            catch (Exception)
-            {
-                Console.Error.WriteLine("AcroRd32 stand-in: no printer on this machine (lp not found), " + file + " is not printed");
-                return 1;
-            }
+            string spool = Path.Combine(Path.GetTempPath(), "DalroVikPrintSpool");
+            Directory.CreateDirectory(spool);
+            string job = Path.Combine(spool, Process.GetCurrentProcess().Id.ToString());
+            File.WriteAllLines(job, new[] { Environment.UserName, Path.GetFileName(file) });
+            System.Threading.Thread.Sleep(2000);
+            File.Delete(job);
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            return 0;
         }
     }
 }

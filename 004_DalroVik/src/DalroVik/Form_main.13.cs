@@ -12,7 +12,6 @@ using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using System.Windows.Shell;
 using BMPCanvas;
 using CloudClass;
 using Ionic.Zip;

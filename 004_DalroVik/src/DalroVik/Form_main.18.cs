@@ -10,7 +10,6 @@ using Microsoft.VisualBasic.FileIO;
 using WebAPI;
 using DalroVik.fol_main;
 using TCWebAPI;
-using System.Windows.Controls;
 
 namespace DalroVik
 {

@@ -15,8 +15,6 @@ using System.IO.Packaging;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using System.Runtime.Remoting.Messaging;
-using System.Printing;
-using System.Windows.Controls;
 using System.Globalization;
 using CloudClass;
 using TCWebAPI;

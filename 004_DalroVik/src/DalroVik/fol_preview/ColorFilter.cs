@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Controls;
 using System.Windows.Forms;
 
 namespace DalroVik.fol_preview
@@ -9,7 +8,7 @@ namespace DalroVik.fol_preview
     /// </summary>
     public class ColorFilter
     {
-        public DataGridCheckBoxColumn checkBox { get; set; }
+        public DataGridViewCheckBoxColumn checkBox { get; set; }
         public String colorName { get; set; }
         public DataGridViewImageColumn colorImage { get; set; }
     }
