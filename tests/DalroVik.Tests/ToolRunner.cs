@@ -17,7 +17,7 @@ namespace DalroVik.Tests
 
         public void Start(string exeName)
         {
-            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exeName);
+            var exe = Path.Combine(Path.GetDirectoryName(typeof(ToolRunner).Assembly.Location), exeName);
             var psi = new ProcessStartInfo("mono", "\"" + exe + "\"")
             {
                 UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true,
