@@ -14,12 +14,13 @@ namespace CloudClass
 
     /// <summary>
     /// Contract state of the domain: Charge is a paid contract, Free a free trial, Error no valid
-    /// contract information.
+    /// contract information. EnvSetting reads the value as a number: 0 (a free trial) hides the
+    /// photo album and report format tabs from an administrator.
     /// </summary>
     public enum TrialStatus
     {
-        Charge = 0,
-        Free = 1,
+        Free = 0,
+        Charge = 1,
         Error = 2,
     }
 
