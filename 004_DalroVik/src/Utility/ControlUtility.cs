@@ -17,6 +17,8 @@ namespace Utility
                 try
                 {
                     // CreateGraphics で直接描画するコントロールもあるので、画面からコピーする
+                    // (閉じたばかりのダイアログの跡が残らないよう、先に描き直す)
+                    control.Refresh();
                     g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, bmp.Size);
                 }
                 catch
