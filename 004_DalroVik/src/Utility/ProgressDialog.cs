@@ -22,6 +22,8 @@ namespace Utility
 
         private ManualResetEvent startEvent;
         private volatile bool closing;
+        /// <summary>The form Close last asked to close; its own timer closes it (see Run).</summary>
+        private volatile ProgressBarForm closeRequest;
         private Form ownerForm;
 
         private Thread thread;
@@ -147,7 +149,8 @@ namespace Utility
             try
             {
 
-                form = new ProgressBarForm();
+                ProgressBarForm f = new ProgressBarForm();
+                form = f;
 
                 form.Text = _title;
 
@@ -164,13 +167,22 @@ namespace Utility
                     form.Top = ownerForm.Top + (ownerForm.Height - form.Height) / 2;
                 }
 
+                // A close request posted from another thread can be lost under Mono, so the form
+                // also closes itself once Close has asked for it.
+                System.Windows.Forms.Timer closeTimer = new System.Windows.Forms.Timer();
+                closeTimer.Interval = 100;
+                closeTimer.Tick += delegate { if (closeRequest == f) f.Close(); };
+                closeTimer.Start();
+
                 // Blocks this thread until form_Closing lets the form close. The form is then
                 // disposed and the field cleared, which IsNull reports.
-                form.ShowDialog();
+                f.ShowDialog();
 
-                form.Dispose();
+                closeTimer.Dispose();
+                f.Dispose();
 
-                form = null;
+                // A Show made meanwhile has already put its own form here.
+                if (form == f) form = null;
             }
             catch { }
         }
@@ -184,6 +196,7 @@ namespace Utility
             {
                 // Set before the close request so that form_Closing lets it through.
                 closing = true;
+                closeRequest = form;
 
                 // Close only queues the close on the dialog thread and returns at once. With no
                 // owner, Activate throws and the empty catch swallows it.
