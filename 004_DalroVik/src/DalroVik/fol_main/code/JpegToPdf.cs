@@ -246,8 +246,10 @@ namespace DalroVik.fol_main.code
                             // The DPI keeps the physical size of the longer side when it is scaled
                             // to maxPixel_. Example: 4000 px at 72 dpi is 55.6 in; 2048/55.6 gives
                             // about 36.9 dpi, so 2048 px stays 55.6 in. HorizontalResolution is
-                            // used for both axes.
-                            float res = (float)maxPixel_ / ((float)maxValue / sourceBitmap.HorizontalResolution);
+                            // used for both axes. A JPEG without resolution data reads as 0 dpi under
+                            // libgdiplus (GDI+ assumes 96), which would make SetResolution throw.
+                            float srcRes = sourceBitmap.HorizontalResolution > 0 ? sourceBitmap.HorizontalResolution : 96;
+                            float res = (float)maxPixel_ / ((float)maxValue / srcRes);
                             outputBitmap.SetResolution(res, res);
                             // Rotation comes after drawing and happens in place. 90 and 270 swap
                             // width and height, which the equal X and Y DPI tolerate.
