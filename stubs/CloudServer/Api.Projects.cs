@@ -240,7 +240,9 @@ namespace CloudServer
             if (method == "search" || method == "list") return ServiceFolderList(q);
             Rec src = Folder(q["category_cd"]);
             if (src == null) return Resp.Code(NotFound);
-            if (method == "findDocument") return Resp.Rows(Docs(src["project_cd"]).Where(d => d["category_cd"] == src["category_cd"]).Select(d => DocRow(d)));
+            // findDocument: the dest_* fields start as the document's own place (the client sets only what changes)
+            if (method == "findDocument") return Resp.Rows(Docs(src["project_cd"]).Where(d => d["category_cd"] == src["category_cd"]).Select(d => Resp.Row(new Rec(DocView(d))
+                { ["dest_category_cd"] = d["category_cd"], ["dest_org_nm"] = d["org_nm"], ["dest_group_cd"] = GroupOf(src) }, DocKeys + DestKeys)));
             string dest = q["dest_category_nm"];
             if (FolderByName(src["project_cd"], dest) != null) return Resp.Code(Duplicate);
             if (method == "move")
@@ -267,9 +269,11 @@ namespace CloudServer
                 {
                     string name = q.At("group_name", i);
                     if (Project(q, q["project_cd"]) == null) return One(Resp.Error(NotFound, "no such project"));
-                    if (name == "" || name.Contains("/") || FolderByName(q["project_cd"], name) != null) return One(Resp.Error(Duplicate, "folder exists"));
+                    if (name == "" || FolderByName(q["project_cd"], name) != null) return One(Resp.Error(Duplicate, "folder exists"));
+                    // a path: a subfolder of an existing delivery folder (the client makes those too)
+                    if (name.Contains("/") && FolderByName(q["project_cd"], Top(name))?["folder_type"] != Delivery) return One(Resp.Error(NotFound, "no such delivery folder"));
                     f = CreateFolderPath(q["project_cd"], name, "", "", false, "", Delivery);
-                    EnsureGroup(f["project_cd"], name, f["category_cd"]);
+                    if (!name.Contains("/")) EnsureGroup(f["project_cd"], name, f["category_cd"]);
                 }
                 else
                 {

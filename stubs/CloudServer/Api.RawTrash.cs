@@ -138,10 +138,11 @@ namespace CloudServer
                 case "getTrashList":
                     return Resp.Rows(TrashRows(projectCd).ToList());
                 case "cleanUpTrashBox":
+                    var cleaned = TrashRows(projectCd).ToList();
                     var folders = S["folders"].Where(f => f["project_cd"] == projectCd && f["del_flg"] == "1").ToList();
                     DeleteFolders(folders);
                     foreach (Rec d in S["docs"].Where(d => d["project_cd"] == projectCd && d["del_flg"] == "1").ToList()) DeleteDoc(d);
-                    return Resp.Code(0);
+                    return Resp.Rows(cleaned);
                 case "SearchFolderFromTrashBox":
                     return Resp.Code(S["folders"].Any(f => f["project_cd"] == projectCd && f["del_flg"] == "1" && f["category_nm"] == q["category_nm"]) ? 906 : 0);
                 case "SearchFileFromTrashBox":

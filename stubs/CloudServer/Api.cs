@@ -4,7 +4,7 @@
 // Folders have full path names ("共有フォルダー/a/b"); the first segment is a top folder whose
 // folder_type the client casts to TerioFolder.FolderType: 0 Common, 1 Personal, 2 Any, 3 Delivery.
 // A folder's group is the group whose id is its top folder's id (delivery folders), else the group
-// named like the top folder (the common folder's group is named after the project), else the top
+// named like the top folder (the client finds a folder's group by its top folder's name), else the top
 // folder's own id. Ids are numbers from one counter.
 using System;
 using System.Collections.Generic;
@@ -151,7 +151,7 @@ namespace CloudServer
         string GroupOf(Rec f)
         {
             Rec top = FolderByName(f["project_cd"], Top(f["category_nm"])) ?? f;
-            string groupName = top["category_nm"] == CommonFolder ? f["project_cd"] : top["category_nm"];
+            string groupName = top["category_nm"];
             Rec g = S["groups"].Find(x => x["project_cd"] == f["project_cd"] && x["group_cd"] == top["category_cd"])
                 ?? S["groups"].Find(x => x["project_cd"] == f["project_cd"] && x["group_nm"] == groupName);
             return g != null ? g["group_cd"] : top["category_cd"];
@@ -211,11 +211,11 @@ namespace CloudServer
             });
         }
 
-        /// <summary>A new project's common folder and its group (named after the project).</summary>
+        /// <summary>A new project's common folder and its group (named like it).</summary>
         void InitProject(Rec p)
         {
             CreateFolderPath(p["project_cd"], CommonFolder, "", "", false, "");
-            EnsureGroup(p["project_cd"], p["project_cd"]);
+            EnsureGroup(p["project_cd"], CommonFolder);
         }
 
         /// <summary>Makes the user a member of the project: common group, own personal folder and group.</summary>
@@ -223,7 +223,7 @@ namespace CloudServer
         {
             user.SetList("project_cd", user.List("project_cd").Concat(new[] { projectCd }));
             var groups = user.List("group_cd");
-            groups.Add(EnsureGroup(projectCd, projectCd)["group_cd"]);
+            groups.Add(EnsureGroup(projectCd, CommonFolder)["group_cd"]);
             if (withFolder)
             {
                 CreateFolderPath(projectCd, user["account_id"], "", "", true, user["account_id"]);
