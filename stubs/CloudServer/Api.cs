@@ -75,6 +75,7 @@ namespace CloudServer
                 ["api/api_get_statistics_usetime.php"] = UseTime,
                 ["api/api_tctakeout.php"] = TcTakeout,
                 ["api/api_tcregist.php"] = TcRegist,
+                ["api/api_get_tcc_info.php"] = TccInfo,
             };
         }
 

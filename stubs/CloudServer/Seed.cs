@@ -4,10 +4,12 @@
 // own trial check refuses it. A running server reads the data folder again on its next request.
 //
 //   seed --data DIR --domain CD[:NAME] [--contract CODE [--start yyyy/MM/dd] [--end yyyy/MM/dd]]
-//        [--quota MB] [--accounts N] [--points N] [--option NAME[:START[:END]]]... [--notice TYPE:TEXT]...
+//        [--quota MB] [--accounts N] [--points N] [--option NAME[:START[:END]]]... [--notice TYPE:TEXT]... [--tcc-version V]
 //        [--user LOGIN:PASSWORD[:AUTH,AUTH..[:EXPIRATION yyyy/MM/dd]]]... [--project NAME]...
 // Every --user of the call becomes a member (with a personal folder) of every --project of the call.
+// --photo FIL_ID:IMAGE stores a photo with a document (as the mobile app would), e.g. after an upload.
 using System;
+using System.IO;
 using System.Linq;
 
 namespace CloudServer
@@ -44,6 +46,11 @@ namespace CloudServer
                 dom["start_date"] = o.One("start", today);
                 dom["end_date"] = o.One("end", DateTime.Today.AddYears(1).ToString("yyyy/MM/dd"));
             }
+            if (o.Has("tcc-version"))
+            {
+                S["tcc"].Clear();
+                S.Add("tcc", new Rec { ["version"] = o.One("tcc-version") });
+            }
             if (o.Has("quota")) dom["quota_size_M"] = o.One("quota");
             if (o.Has("accounts")) dom["account_limit"] = o.One("accounts");
             if (o.Has("points")) dom["download_point_limit"] = o.One("points");
@@ -60,6 +67,11 @@ namespace CloudServer
                 string[] a = n.Split(new[] { ':' }, 2);
                 S.Add("notices", new Rec { ["corporation_cd"] = dom["corporation_cd"], ["id"] = S.NewId(), ["type"] = a[0], ["message"] = a.Length > 1 ? a[1] : "",
                     ["startDateTime"] = Store.Now(), ["endDateTime"] = DateTime.Now.AddDays(30).ToString("yyyy/MM/dd HH:mm:ss") });
+            }
+            foreach (string ph in o.All("photo"))
+            {
+                string[] a = ph.Split(new[] { ':' }, 2);
+                File.Copy(a[1], Path.Combine(PhotoDir(a[0]), Path.GetFileName(a[1])), true);
             }
             var users = o.All("user").Select(spec =>
             {
