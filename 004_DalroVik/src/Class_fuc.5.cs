@@ -1021,7 +1021,13 @@ partial class Class_fuc
             {
                 // The deletion result becomes the return value, so a failed delete reports the
                 // move as failed even though the copy exists.
-                ret = DeleteDeliveryFolder(ProjectID, fromFolderID_lst, TerioRawData.ManageMode.OFF, ref strMSG);
+                // Its success text ("deleted") is no message for the caller, who shows any as a failure.
+                string delMSG = "";
+                ret = DeleteDeliveryFolder(ProjectID, fromFolderID_lst, TerioRawData.ManageMode.OFF, ref delMSG);
+                if (!ret)
+                {
+                    strMSG = delMSG;
+                }
             }
         }
         return ret;

@@ -370,6 +370,7 @@ internal partial class Class_fuc
             if (destFol != null)
             {
                 String destname = destFol.Name;
+                rtnbool = true;
 
                 fromFol = true;
 
@@ -648,6 +649,10 @@ internal partial class Class_fuc
                         allTSFile_dic.Clear();
                         fromFol = false;
                     }
+                }
+                if (!fromFol)
+                {
+                    rtnbool = false;
                 }
                 return rtnbool;
             }

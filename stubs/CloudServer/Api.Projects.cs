@@ -118,7 +118,8 @@ namespace CloudServer
                     f = CreateFolderPath(projectCd, name, q.At("category_kn", i), q.At("category_description", i), q.At("is_personal", i) == "1", q.At("account_id", i));
                     return One(Resp.Row(f, FolderKeys));
                 case "delete":
-                    if (f == null) break;
+                    // a folder already gone with its parent (the client deletes a whole project's folders in one call)
+                    if (f == null) return One(Resp.Row(new Rec { ["category_cd"] = q.At("category_cd", i), ["project_cd"] = projectCd }, FolderKeys));
                     DeleteFolders(Subtree(f));
                     return One(Resp.Row(f, FolderKeys));
                 case "modify":

@@ -80,6 +80,27 @@ namespace DalroVik.Tests
             return wait.Single().FilID;
         }
 
+        void UploadRaw(string prj, string folderPath, string name, byte[] data)
+        {
+            string local = Path.Combine(tmp, name), err = "";
+            File.WriteAllBytes(local, data);
+            var none = new List<nonefile> { new nonefile { treeFilePath = folderPath + "/" + name, ExistsFilePath = local, UpFilePath = local, ServerSideName = name } };
+            var wait = new List<waitfile>();
+            Assert.Equal(UploadResult.Success, Class_fuc.Set_UploadFileDelivery(prj, ref none, ref wait, ref err));
+        }
+
+        /// <summary>A delivery folder (top, made by the administrator) with the given subfolders.</summary>
+        static string DeliveryFolder(string prj, params string[] subs)
+        {
+            var api = Class_fuc._WebApi;
+            Assert.True(api.ModifyProject(prj, Project, "", -1, -1, TerioProject.IsEnableDeliveryFolderType.Use, 100).NoError());
+            string top = Unique("deliv"), err = "";
+            Assert.True(api.CreateDeliveryFolder(prj, top).NoError());
+            Class_fuc.SET_SelectProject(prj, ref err, true);
+            foreach (string sub in subs) NewFolder(prj, top + "/" + sub, true);
+            return top;
+        }
+
         static byte[] Pdf(int size) => Enumerable.Range(0, size).Select(i => (byte)(i * 7 + i / 251)).ToArray();
 
         static string Unique(string name) => name + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -235,21 +256,12 @@ namespace DalroVik.Tests
         [Fact]
         public void DeliveryFolder_RawDataUploadDownloadRenameAndDelete()
         {
-            string prj = SignIn();
-            var api = Class_fuc._WebApi;
-            Assert.True(api.ModifyProject(prj, Project, "", -1, -1, TerioProject.IsEnableDeliveryFolderType.Use, 100).NoError());
-            string top = Unique("deliv"), err = "";
-            Assert.True(api.CreateDeliveryFolder(prj, top).NoError());
-            Class_fuc.SET_SelectProject(prj, ref err, true);
-            TerioFolder sub = NewFolder(prj, top + "/in", true);
+            string prj = SignIn(), err = "";
+            string top = DeliveryFolder(prj, "in");
+            TerioFolder sub = Folder(top + "/in");
             Assert.Equal(TerioFolder.FolderType.Delivery, sub.Type);
-
-            string local = Path.Combine(tmp, "raw.dat");
             byte[] data = Pdf(1500000);
-            File.WriteAllBytes(local, data);
-            var none = new List<nonefile> { new nonefile { treeFilePath = sub.Name + "/raw.dat", ExistsFilePath = local, UpFilePath = local, ServerSideName = "raw.dat" } };
-            var wait = new List<waitfile>();
-            Assert.Equal(UploadResult.Success, Class_fuc.Set_UploadFileDelivery(prj, ref none, ref wait, ref err));
+            UploadRaw(prj, sub.Name, "raw.dat", data);
             TerioUserFile raw = Files(prj, sub.Name).Single();
             Assert.True(raw.IsRawData);
 
@@ -264,6 +276,18 @@ namespace DalroVik.Tests
             Assert.True(Class_fuc.DeleteRawData(new List<string> { raw.FileId }, TerioRawData.ManageMode.None, ref deleted, ref err), err);
             Assert.True(Class_fuc.DeleteDeliveryFolder(prj, new List<string> { Folder(top).Id }, TerioRawData.ManageMode.None, ref err), err);
             Assert.Null(Files(prj, top));
+        }
+
+        [Fact]
+        public void DeliveryFolder_MoveTakesTheFolderAwayWithoutMessage()
+        {
+            string prj = SignIn(), err = "";
+            string top = DeliveryFolder(prj, "a", "b");
+            UploadRaw(prj, top + "/a", "raw.dat", Pdf(1000));
+            Assert.True(Class_fuc.Set_MoveFolderDelivery(prj, new List<string> { Folder(top + "/a").Id }, Folder(top + "/b").Id, true, ref err));
+            Assert.Equal("", err);
+            Assert.Equal("raw.dat", Files(prj, top + "/b/a").Single().OrgFileName);
+            Assert.Null(Folder(top + "/a"));
         }
 
         [Fact]
@@ -360,6 +384,8 @@ namespace DalroVik.Tests
             var all = new List<TerioProject>();
             api.GetProjectListAll(all);
             Assert.Equal(200, all.Single(p => p.Id == newId).MaxStorageM);
+            Assert.True(api.CreateAdminFolder(newId, Common + "/a/b", "", "", 0, "").NoError());
+            Assert.True(api.DeleteProjectFolder(newId, null).NoError());   // as a project's deletion does, parents first
             Assert.True(api.DeleteProject(newId).NoError());
 
             var groups = new List<TerioGroup>();
