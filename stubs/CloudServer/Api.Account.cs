@@ -55,7 +55,6 @@ namespace CloudServer
             string token = Guid.NewGuid().ToString("N");
             sessions[token] = user["contractor_cd"];
             user.SetList("secure_ids", user.List("secure_ids").Concat(new[] { q["secureId"] }));
-            user["client_version"] = q["clientVersion"];
             Stat(user, "1");
             var options = S["options"].Where(o => o["corporation_cd"] == dom["corporation_cd"]).ToList();
             if (options.Any(o => o["name"] == "MultiFactorAuthentication"))
@@ -91,10 +90,14 @@ namespace CloudServer
             return Resp.Code(mfaCodes.TryGetValue(q.Token, out code) && code == q["authenticationCode"] ? 0 : 901);
         }
 
-        /// <summary>api_get_tcc_info.php getVersion: the newest client (seed --tcc-version), else the one the user
-        /// signed in with. There is no installer to hand out.</summary>
-        Resp TccInfo(Req q) => q["method"] != "getVersion" ? Resp.Code(NotFound)
-            : Resp.Code(0).Header("X-Teriocloud-TCC", "version=" + (S["tcc"].FirstOrDefault()?["version"] ?? q.User["client_version"]));
+        /// <summary>api_get_tcc_info.php getVersion: the newest client release, once a seed (--tcc-version) named
+        /// one; before that none is known (902). There is no installer to hand out.</summary>
+        Resp TccInfo(Req q)
+        {
+            Rec release = S["tcc"].FirstOrDefault();
+            return q["method"] != "getVersion" || release == null ? Resp.Code(NotFound)
+                : Resp.Code(0).Header("X-Teriocloud-TCC", "version=" + release["version"]);
+        }
 
         Resp DomainInfo(Req q) => Resp.Rows(One(Resp.Row(DomainView(q.Dom), DomainKeys)));
 
