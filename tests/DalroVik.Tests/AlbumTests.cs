@@ -36,14 +36,7 @@ namespace DalroVik.Tests
         public AlbumTests()
         {
             Directory.CreateDirectory(work);
-            // The program's start (ApplicationData.Init*) copies the templates shipped next to the exe
-            // into the user's folders; the test runner is not that exe, so the copies are put in place
-            // here and the Init methods find them.
-            CopyTemplates(Path.Combine(AppData, "TerioCloud", "PhotoAlbumBook"), "Vertical3Left.xlsx", "Vertical3Right.xlsx", "Vertical6Up.xlsx", "Horizontal8Up.xlsx", "PhotoAlbumBook.xml");
-            CopyTemplates(Path.Combine(AppData, "TerioCloud", "ReportBook"), "DrawingLeft.xlsx", "DrawingRight.xlsx", "ReportBook.xml");
-            CopyTemplates(Class_info.TerioCloudFolder(), "data.xlsx", "OriginalReport.xlsx");
-            ApplicationData.Instance.InitPhotoAlbumFormBook();
-            ApplicationData.Instance.InitReportBook();
+            InitTemplates();
             // the format tables are read once, as the output dialogs read them (InitFormat)
             PhotoAlbumFormatManagementBook.Instance.Dpi = Dpi;
             if (PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Count == 0)
@@ -411,6 +404,20 @@ namespace DalroVik.Tests
                 : album.MakeReport1Sheet1Page(output, "alice", (string)row["ReportSheet"], analysis, "", null, false);
             Assert.True(ok, "ErrNo " + album.ErrNo);
             return output;
+        }
+
+        /// <summary>
+        /// The program's start (ApplicationData.Init*) copies the templates shipped next to the exe into
+        /// the user's folders; the test runner is not that exe, so the copies are put in place here and
+        /// the Init methods find them.
+        /// </summary>
+        static void InitTemplates()
+        {
+            CopyTemplates(Path.Combine(AppData, "TerioCloud", "PhotoAlbumBook"), "Vertical3Left.xlsx", "Vertical3Right.xlsx", "Vertical6Up.xlsx", "Horizontal8Up.xlsx", "PhotoAlbumBook.xml");
+            CopyTemplates(Path.Combine(AppData, "TerioCloud", "ReportBook"), "DrawingLeft.xlsx", "DrawingRight.xlsx", "ReportBook.xml");
+            CopyTemplates(Class_info.TerioCloudFolder(), "data.xlsx", "OriginalReport.xlsx");
+            ApplicationData.Instance.InitPhotoAlbumFormBook();
+            ApplicationData.Instance.InitReportBook();
         }
 
         static void CopyTemplates(string dir, params string[] names)
