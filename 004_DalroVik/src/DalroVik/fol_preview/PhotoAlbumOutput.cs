@@ -736,6 +736,9 @@ namespace DalroVik.fol_preview
 			if (listViewPhoto.SelectedItems[0].Index == 0)
 				return;
 
+			// Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+			System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+			this.listViewPhoto.ListViewItemSorter = null;
 			this.listViewPhoto.BeginUpdate();
 			// Removing the item before inserting it means index i is already the final position.
 			// Example: the item at 3 moves to 2.
@@ -745,6 +748,7 @@ namespace DalroVik.fol_preview
 			this.listViewPhoto.Items.Insert(i, item);
 			this.listViewPhoto.Items[i].EnsureVisible();
 			this.listViewPhoto.EndUpdate();
+			this.listViewPhoto.ListViewItemSorter = moveSorter;
 			// The list gets focus back so the moved item stays selected and visible.
 			this.listViewPhoto.Select();
 			this.listViewPhoto.SelectedItems[0].Focused = true;
@@ -766,6 +770,9 @@ namespace DalroVik.fol_preview
 			if (listViewPhoto.SelectedItems[0].Index == listViewPhoto.Items.Count - 1)
 				return;
 
+			// Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+			System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+			this.listViewPhoto.ListViewItemSorter = null;
 			this.listViewPhoto.BeginUpdate();
 			// As in BackPhoto: the item at 3 is removed and reinserted at 4.
 			int i = listViewPhoto.SelectedItems[0].Index + 1;
@@ -774,6 +781,7 @@ namespace DalroVik.fol_preview
 			this.listViewPhoto.Items.Insert(i, item);
 			this.listViewPhoto.Items[i].EnsureVisible();
 			this.listViewPhoto.EndUpdate();
+			this.listViewPhoto.ListViewItemSorter = moveSorter;
 			this.listViewPhoto.Select();
 			this.listViewPhoto.SelectedItems[0].Focused = true;
             comboBoxSortOrder.SelectedIndex = -1;
@@ -1532,6 +1540,9 @@ namespace DalroVik.fol_preview
 				if (listViewPhoto.InsertionMark.AppearsAfterItem)
 					dropIndex++;
 
+				// Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+				System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+				this.listViewPhoto.ListViewItemSorter = null;
 				this.listViewPhoto.BeginUpdate();
 				// Insert a clone first and remove the original after it. Both indices are taken
 				// before the removal. Example with 5 items: dragging item 1 to land after item 3
@@ -1548,6 +1559,7 @@ namespace DalroVik.fol_preview
 				this.listViewPhoto.Items[dropIndex].EnsureVisible();
 
 				this.listViewPhoto.EndUpdate();
+				this.listViewPhoto.ListViewItemSorter = moveSorter;
 				movingItem.Selected = true;
                 // Any manual reorder clears the sort combo. This fires its handler with empty
                 // text, which sorts nothing, so the hand-made order stays.

@@ -661,6 +661,9 @@ namespace DalroVik.fol_preview {
 			if (listViewPhoto.SelectedItems[0].Index == 0) {
 				return;
 			}
+			// Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+			System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+			this.listViewPhoto.ListViewItemSorter = null;
 			this.listViewPhoto.BeginUpdate();
 			// Moves the selected item to its left neighbour's index. Removing and re-inserting the
 			// same ListViewItem keeps its Tag.
@@ -670,6 +673,7 @@ namespace DalroVik.fol_preview {
 			listViewPhoto.Items.Insert(cnt, item);
 			listViewPhoto.Items[cnt].EnsureVisible();
 			this.listViewPhoto.EndUpdate();
+			this.listViewPhoto.ListViewItemSorter = moveSorter;
 			this.listViewPhoto.Select();
 			listViewPhoto.SelectedItems[0].Focused = true;
 
@@ -698,6 +702,9 @@ namespace DalroVik.fol_preview {
 			if (listViewPhoto.SelectedItems[0].Index == listViewPhoto.Items.Count - 1) {
 				return;
 			}
+			// Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+			System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+			this.listViewPhoto.ListViewItemSorter = null;
 			this.listViewPhoto.BeginUpdate();
 			// Mirror of BackPhoto, one step toward the end of the list.
 			int cnt = listViewPhoto.SelectedItems[0].Index + 1;
@@ -706,6 +713,7 @@ namespace DalroVik.fol_preview {
 			listViewPhoto.Items.Insert(cnt, item);
 			listViewPhoto.Items[cnt].EnsureVisible();
 			this.listViewPhoto.EndUpdate();
+			this.listViewPhoto.ListViewItemSorter = moveSorter;
 			this.listViewPhoto.Select();
 			listViewPhoto.SelectedItems[0].Focused = true;
 
@@ -1533,6 +1541,9 @@ namespace DalroVik.fol_preview {
 				}
 
 				// ドラッグアンドドロップされたアイテムを挿入
+				// Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+				System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+				this.listViewPhoto.ListViewItemSorter = null;
 				listViewPhoto.BeginUpdate();
 				// A clone is inserted first and the original removed afterwards, so the index
 				// computed before the move is still right for the insert. Dragging item 1 to after
@@ -1551,6 +1562,7 @@ namespace DalroVik.fol_preview {
 				// 挿入したアイテムを選択する
 				listViewPhoto.Items[index].EnsureVisible();
 				listViewPhoto.EndUpdate();
+				this.listViewPhoto.ListViewItemSorter = moveSorter;
 				itemDrag.Selected = true;
 
 				//150625 並び順をクリア

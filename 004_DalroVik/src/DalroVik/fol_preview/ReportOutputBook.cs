@@ -882,6 +882,9 @@ namespace DalroVik.fol_preview
             //先頭の場合何にもしない
             if (this.listViewPhoto.SelectedItems[0].Index == 0) { return; }
 
+            // Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+            System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+            this.listViewPhoto.ListViewItemSorter = null;
             this.listViewPhoto.BeginUpdate();
             // Remove, then Insert one place earlier. [A, B, C] with B selected becomes [A, C],
             // then [B, A, C].
@@ -891,6 +894,7 @@ namespace DalroVik.fol_preview
             this.listViewPhoto.Items.Insert(index, item);
             this.listViewPhoto.Items[index].EnsureVisible();
             this.listViewPhoto.EndUpdate();
+            this.listViewPhoto.ListViewItemSorter = moveSorter;
             //再選択
             this.listViewPhoto.Select();
             this.listViewPhoto.SelectedItems[0].Focused = true;
@@ -923,6 +927,9 @@ namespace DalroVik.fol_preview
             //終端の場合何にもしない
             if (this.listViewPhoto.SelectedItems[0].Index == this.listViewPhoto.Items.Count - 1) { return; }
 
+            // Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+            System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+            this.listViewPhoto.ListViewItemSorter = null;
             this.listViewPhoto.BeginUpdate();
             // Remove, then Insert one place later. [A, B, C] with B selected becomes [A, C], then
             // [A, C, B]. The index stays valid because the removal shortened the list by one.
@@ -932,6 +939,7 @@ namespace DalroVik.fol_preview
             this.listViewPhoto.Items.Insert(index, item);
             this.listViewPhoto.Items[index].EnsureVisible();
             this.listViewPhoto.EndUpdate();
+            this.listViewPhoto.ListViewItemSorter = moveSorter;
             //再選択
             this.listViewPhoto.Select();
             this.listViewPhoto.SelectedItems[0].Focused = true;
@@ -1694,6 +1702,9 @@ namespace DalroVik.fol_preview
                     newindex++;
                 }
 
+                // Mono sorts at EndUpdate by the indexes from before the move, which undoes it.
+                System.Collections.IComparer moveSorter = this.listViewPhoto.ListViewItemSorter;
+                this.listViewPhoto.ListViewItemSorter = null;
                 this.listViewPhoto.BeginUpdate();
                 // The clone is inserted first and the original removed afterwards, so newindex
                 // counts positions in the list before the removal. With [A, B, C, D], dropping A
@@ -1707,6 +1718,7 @@ namespace DalroVik.fol_preview
                     newindex = this.listViewPhoto.Items.Count - 1;
                 this.listViewPhoto.Items[newindex].EnsureVisible();
                 this.listViewPhoto.EndUpdate();
+                this.listViewPhoto.ListViewItemSorter = moveSorter;
                 item.Selected = true;
 
                 //並び順のクリア
