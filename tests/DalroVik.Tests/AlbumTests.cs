@@ -362,6 +362,15 @@ namespace DalroVik.Tests
             }
         }
 
+        // Moving the selected photo with the album dialog's > button changes the order the album takes
+        // its checked photos in.
+        [Fact]
+        public void PhotoOrder_MovesTheSelectedPhotoOnePlace()
+        {
+            using (var dialog = new AlbumDialog())
+                Assert.Equal("photo2.jpg photo1.jpg photo3.jpg", dialog.MoveRight(photos.Take(3), 0));
+        }
+
         // A form with a cover: the cover sheet comes first, gets the drawing name, and keeps no keyword.
         [Fact]
         public void CoverSheet_ComesFirstWithTheDrawingName()
@@ -389,6 +398,20 @@ namespace DalroVik.Tests
         }
 
         // ---- helpers ----
+
+        /// <summary>The album dialog's photo list, with its handle and default order, without the dialog's load.</summary>
+        class AlbumDialog : PhotoAlbumOutputBook
+        {
+            public string MoveRight(IEnumerable<PhotoImage> list, int index)
+            {
+                IntPtr handle = listViewPhoto.Handle;
+                listViewPhoto.ListViewItemSorter = photoListViewDefaultSorter;
+                foreach (PhotoImage photo in list) listViewPhoto.Items.Add(photo.FileName).Tag = photo;
+                listViewPhoto.Items[index].Selected = true;
+                FrontPhoto();
+                return string.Join(" ", listViewPhoto.Items.Cast<ListViewItem>().Select(i => ((PhotoImage)i.Tag).FileName));
+            }
+        }
 
         string BookAlbum(List<PhotoImage> list, bool newPage)
         {
