@@ -14,13 +14,12 @@ namespace CloudClass
 
     /// <summary>
     /// Contract state of the domain: Charge is a paid contract, Free a free trial, Error no valid
-    /// contract information. EnvSetting reads the value as a number: 0 (a free trial) hides the
-    /// photo album and report format tabs from an administrator.
+    /// contract information.
     /// </summary>
     public enum TrialStatus
     {
-        Free = 0,
-        Charge = 1,
+        Charge = 0,
+        Free = 1,
         Error = 2,
     }
 
