@@ -30,6 +30,10 @@ namespace DalroVik
             textBox_loginid.Text = Properties.Settings.Default.accountID;
 
             listView_cloud.ListViewItemSorter = new ListViewItemComparer();
+            // 一覧のイメージリストは追加した画像をすぐ複製するようにハンドルを作っておく
+            // （Mono はハンドルを作るまで画像を参照で持つため、追加後に破棄される画像が描画時に使えなくなる）
+            IntPtr imageListHandle = imageList_cloudFile_small.Handle;
+            imageListHandle = imageList_cloudFile_large.Handle;
 
             // ビューワーから本画面の処理を呼ぶ
             pdfView1.FormMain = this;

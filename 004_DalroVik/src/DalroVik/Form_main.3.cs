@@ -760,9 +760,10 @@ namespace DalroVik
                     #region 拡張子ごとのアイコンを登録する
                     if (File.Exists(LargePath) || File.Exists(SmallPath))
                     {
-                        // The small .bmp is preferred over the .jpg. Image.FromFile keeps the file
-                        // locked, and the image it returns is passed on and not disposed here.
-                        using (Image thumbnail = Class_fuc.createThumbnail(Image.FromFile((File.Exists(SmallPath) ? SmallPath : LargePath), false), 256, 256))
+                        // The small .bmp is preferred over the .jpg. It is read through a stream (GDI+
+                        // takes the backslash path as a file name under Mono), and the image read is
+                        // passed on and not disposed here.
+                        using (Image thumbnail = Class_fuc.createThumbnail(Image.FromStream(new MemoryStream(File.ReadAllBytes(File.Exists(SmallPath) ? SmallPath : LargePath))), 256, 256))
                         {
                             try
                             {
