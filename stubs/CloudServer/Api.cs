@@ -152,7 +152,9 @@ namespace CloudServer
         {
             Rec top = FolderByName(f["project_cd"], Top(f["category_nm"])) ?? f;
             string groupName = top["category_nm"] == CommonFolder ? f["project_cd"] : top["category_nm"];
+            // the common folder's group is the one named like it (the client finds a folder's group by its top folder's name)
             Rec g = S["groups"].Find(x => x["project_cd"] == f["project_cd"] && x["group_cd"] == top["category_cd"])
+                ?? S["groups"].Find(x => x["project_cd"] == f["project_cd"] && x["group_nm"] == top["category_nm"] && top["category_nm"] == CommonFolder)
                 ?? S["groups"].Find(x => x["project_cd"] == f["project_cd"] && x["group_nm"] == groupName);
             return g != null ? g["group_cd"] : top["category_cd"];
         }
@@ -211,10 +213,11 @@ namespace CloudServer
             });
         }
 
-        /// <summary>A new project's common folder and its group (named after the project).</summary>
+        /// <summary>A new project's common folder and its group (named like it), and the project's group (named after the project).</summary>
         void InitProject(Rec p)
         {
             CreateFolderPath(p["project_cd"], CommonFolder, "", "", false, "");
+            EnsureGroup(p["project_cd"], CommonFolder);
             EnsureGroup(p["project_cd"], p["project_cd"]);
         }
 
