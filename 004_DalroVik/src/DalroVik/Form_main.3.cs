@@ -192,6 +192,9 @@ namespace DalroVik
         {
             // Called from event handlers without the lock; any failure is swallowed in catch so a
             // lookup error never breaks the calling event.
+            // 展開はまとめて描画する（Mono の TreeView は展開時に画面をスクロールコピーし、その完了を X の
+            // イベントで待つため、進捗ダイアログのスレッドが同時にイベントを読むと待ち続ける）
+            treeView_cloud.BeginUpdate();
             try
             {
                 // The selection is cleared first so the fallback at the end can tell whether any
@@ -251,6 +254,10 @@ namespace DalroVik
             catch
             {
                 Application.DoEvents();
+            }
+            finally
+            {
+                treeView_cloud.EndUpdate();
             }
         }
 

@@ -640,11 +640,10 @@ namespace DalroVik
 											destFileName = System.IO.Path.Combine(selectPath_, System.IO.Path.GetFileName(fullbmpFileName));
 											if (System.IO.File.Exists(fullbmpFileName))
 											{
-												Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
 												// AllDialogs shows the shell's overwrite and
 												// progress dialogs. With DoNothing, cancelling one
 												// of those dialogs does not throw.
-												computer.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+												Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
 											}
 											//原寸ダウンロード ファイル削除（これを削除しないとゴミが残る）
 											System.IO.File.Delete(fullbmpFileName);
@@ -829,10 +828,9 @@ namespace DalroVik
 															// コピー
 															if (System.IO.File.Exists(fullbmpFileName))
 															{
-																Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
 																// The file is copied to the folder that mirrors the
 																// cloud tree under the chosen destination.
-																computer.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+																Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
 															}
 															//原寸ダウンロード ファイル削除（これを削除しないとゴミが残る）
 															System.IO.File.Delete(fullbmpFileName);

@@ -283,10 +283,9 @@ namespace DalroVik
                                         // and that file is skipped.
                                         System.IO.File.SetLastWriteTime(ChangeFile, DateTime.Parse(tuf.AnnotTimestamp));
 
-                                        Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
                                         string ChangedFile = Path.Combine(selectPath_, Path.GetFileName(tuf.OrgFileName));
                                         
-                                        computer.FileSystem.CopyFile(ChangeFile
+                                        Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(ChangeFile
                                             , ChangedFile
                                             , Microsoft.VisualBasic.FileIO.UIOption.AllDialogs
                                             , Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
@@ -472,11 +471,10 @@ namespace DalroVik
                                                 System.IO.File.Move(downloadFile, ChangeFile);
                                                 System.IO.File.SetLastWriteTime(ChangeFile, DateTime.Parse(tuf.AnnotTimestamp));
 
-                                                Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
 
                                                 string ChangedFile = Path.Combine(Path.Combine(selectPath_, rfp), Path.GetFileName(tuf.OrgFileName));
 
-                                                computer.FileSystem.CopyFile(ChangeFile
+                                                Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(ChangeFile
                                                     , ChangedFile
                                                     , Microsoft.VisualBasic.FileIO.UIOption.AllDialogs
                                                     , Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
