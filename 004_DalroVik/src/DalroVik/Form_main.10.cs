@@ -394,7 +394,7 @@ namespace DalroVik
                                     // inputFolderPath. orgSubFolderName only decides whether the
                                     // folder is taken. The stored path is built from these
                                     // sanitized segments.
-                                    string[] subFolderName_arry = path.Remove(0, rootPath.Length).TrimStart(Path.DirectorySeparatorChar).Split('\\');
+                                    string[] subFolderName_arry = path.Remove(0, rootPath.Length).TrimStart(Path.DirectorySeparatorChar).Split('\\', Path.DirectorySeparatorChar);
                                     string subFolderNames = "";
                                     for (int _num = 0; _num < subFolderName_arry.Length; _num++)
                                     {
@@ -463,7 +463,7 @@ namespace DalroVik
                                 }
 
                                 //  ファイルが存在するフォルダのクラウド上のパス
-                                string[] fileFolderName_arry = Path.GetDirectoryName(subfile.Remove(0, rootPath.Length)).TrimStart(Path.DirectorySeparatorChar).Split('\\');
+                                string[] fileFolderName_arry = Path.GetDirectoryName(subfile.Remove(0, rootPath.Length)).TrimStart(Path.DirectorySeparatorChar).Split('\\', Path.DirectorySeparatorChar);
                                 string fileFolderNames = "";
                                 for (int _num = 0; _num < fileFolderName_arry.Length; _num++)
                                 {

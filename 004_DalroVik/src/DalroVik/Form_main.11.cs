@@ -315,7 +315,7 @@ namespace DalroVik
                                             // then "Server/Top/Sub". Segments are always run
                                             // through the replacement here, even when this
                                             // subfolder's own name passed the check.
-                                            string[] foldersSplite = di.Remove(0, folderPtN.Length).TrimStart(Path.DirectorySeparatorChar).Split('\\');
+                                            string[] foldersSplite = di.Remove(0, folderPtN.Length).TrimStart(Path.DirectorySeparatorChar).Split('\\', Path.DirectorySeparatorChar);
                                             //文字列の置き換え発生する可能性あり(パス部)
 
                                             var replacePath = "";
@@ -359,7 +359,7 @@ namespace DalroVik
                                             // with each segment cleaned the same way as the
                                             // subfolder paths above. The result always matches the
                                             // folder keys added earlier.
-                                            string[] foldersSplite = Path.GetDirectoryName(file.Remove(0, folderPtN.Length)).TrimStart(Path.DirectorySeparatorChar).Split('\\');
+                                            string[] foldersSplite = Path.GetDirectoryName(file.Remove(0, folderPtN.Length)).TrimStart(Path.DirectorySeparatorChar).Split('\\', Path.DirectorySeparatorChar);
                                             //文字列の置き換え発生する可能性あり(パス部)
                                             var replacePath = "";
                                             for (int i = 0; i < foldersSplite.Length; i++)

@@ -756,7 +756,7 @@ namespace DalroVik
                         //追加を表示
                         TreeNode returnTreeNode = new TreeNode();
                         string fullPath = returnCreateObj[0].Name;
-                        fullPath = treeView_cloud.Nodes[0].FullPath + "\\" + fullPath.Replace("/", Path.DirectorySeparatorChar.ToString());
+                        fullPath = treeView_cloud.Nodes[0].FullPath + "\\" + fullPath.Replace("/", treeView_cloud.PathSeparator);
                         // The returned server path is made relative to the selected node, so the
                         // new child node's text is only the remainder of the path.
                         fullPath = fullPath.Remove(0, treeView_cloud.SelectedNode.FullPath.Length).TrimStart('\\');
