@@ -396,6 +396,7 @@ namespace CloudServer
             string path = q["path"].Trim('/');
             if (path != "") folder = CreateFolderPath(folder["project_cd"], folder["category_nm"] + "/" + path, "", "", false, "");
             string name = Path.GetFileName(q["file_name"]);
+            if (name.EndsWith(".Terio")) name = name.Substring(0, name.Length - ".Terio".Length);   // a take-out file is the document under its own name
             if (Docs(folder["project_cd"]).Any(d => d["category_cd"] == folder["category_cd"] && d["org_nm"] == name)) return Resp.Code(Duplicate);
             if (GroupLockedByOther(q, folder)) return Resp.Code(969);
             byte[] data = Assemble(q["tcRegistId"]);

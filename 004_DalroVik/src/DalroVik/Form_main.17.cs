@@ -644,10 +644,10 @@ namespace DalroVik
         /// </summary>
         private static bool isInsideFolder(string basePath, string path)
         {
-            // Appending a single backslash after trimming makes the check match whole folder
+            // Appending a single separator after trimming makes the check match whole folder
             // names, so a base of C:\out does not accept C:\output\x. An empty base resolves to
             // the current drive root. The comparison ignores case because Windows paths do.
-            string baseFull = Path.GetFullPath(string.IsNullOrEmpty(basePath) ? "\\" : basePath).TrimEnd('\\') + "\\";
+            string baseFull = Path.GetFullPath(string.IsNullOrEmpty(basePath) ? "\\" : basePath).TrimEnd('\\', Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(path);
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
         }

@@ -84,6 +84,8 @@ namespace DalroVik.fol_main
         /* Load時実行 */
         private void TcRegistListView_Load(object sender, EventArgs e)
         {
+            // 追加した画像をすぐ複製するようにハンドルを作っておく（Mono はそれまで破棄される画像を参照で持つ）
+            IntPtr imageListHandle = TcRegistListViewImageList.Handle;
             TcRegistListViewImageList.Images.Clear();
             try
             {
@@ -119,8 +121,10 @@ namespace DalroVik.fol_main
             this.Text = Resources.msg_tcRegist_selectFolder_title;
             TcRegistListViewLabel.Text = Resources.msg_tcRegist_listview;
             TcRegistListViewUpPathButton.Text = Resources.button_tcRegist_folderUp;
-            TcRegistListViewPathText.Text = "C:\\";
-            updateListView("C:\\");
+            // システムドライブのルートから（Windows では C:\）
+            string root = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
+            TcRegistListViewPathText.Text = root;
+            updateListView(root);
         }
 
         /* ウィンドウが閉じられた際に実行 */
@@ -254,7 +258,7 @@ namespace DalroVik.fol_main
                         {
                             /* アクセスしているだけ... */
                             List<string> _check = getFolderList(targetPath);
-                            Directory.GetFiles(path, "*.Alravio");
+                            Directory.GetFiles(path, "*.Terio");
                         }
                         catch (Exception)
                         {
@@ -267,7 +271,7 @@ namespace DalroVik.fol_main
                     }
 
                     /* ファイルを追加 */
-                    string[] fileList = Directory.GetFiles(path, "*.Alravio");
+                    string[] fileList = Directory.GetFiles(path, "*.Terio");
                     foreach (string file in fileList)
                     {
                         // アクセスチェック
@@ -331,7 +335,7 @@ namespace DalroVik.fol_main
         {
             List<string> retList = new List<string>();
             // Not caught here, so a folder that cannot be listed throws to the caller.
-            string[] fileList = Directory.GetFiles(path, "*.Alravio");
+            string[] fileList = Directory.GetFiles(path, "*.Terio");
             foreach (string file in fileList) {
                 try {
                     using (StreamReader reader = new StreamReader(file)) {
@@ -348,8 +352,8 @@ namespace DalroVik.fol_main
 
             try {
                 // Depth-first: each subfolder's "\\"-ended path is followed by its own contents.
-                // Example: C:\A with x.Alravio and B\y.Alravio gives C:\A\x.Alravio, C:\A\B\,
-                // C:\A\B\y.Alravio. Any exception ends this loop and keeps the entries already
+                // Example: C:\A with x.Terio and B\y.Terio gives C:\A\x.Terio, C:\A\B\,
+                // C:\A\B\y.Terio. Any exception ends this loop and keeps the entries already
                 // added.
                 List<string> folderList = TcRegistListView.getFolderList(path);
                 foreach (string folder in folderList) {
