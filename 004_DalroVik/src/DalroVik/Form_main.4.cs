@@ -709,14 +709,14 @@ namespace DalroVik
 					{
 						//選択フォルダとそのサブフォルダを対象とする
 						string tempPath = this.treeView_cloud.Nodes[0].Text + "/" + selectTreePath.Replace("\\", "/");
-						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath == tempPath))
+						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath.Replace("\\", "/") == tempPath))
 						{
 							downTargetLst.Add(t);
 						}
 						// The trailing slash keeps "A/B" from matching a sibling folder named
 						// "A/BC" when collecting subfolders.
 						string treePath_ = this.treeView_cloud.Nodes[0].Text + "/" + selectTreePath.Replace("\\", "/")+"/";
-						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath.IndexOf(treePath_) == 0))
+						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath.Replace("\\", "/").IndexOf(treePath_) == 0))
 						{
 							downTargetLst.Add(t);
 						}
