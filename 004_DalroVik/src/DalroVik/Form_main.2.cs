@@ -318,6 +318,8 @@ namespace DalroVik
             // クラウドのツリーノードを初期化
             if (treeView_cloud.Nodes.Count > 0 && treeView_cloud.Nodes[0] != null)
             {
+                // 選択は上で保存したパスで後から戻す（Mono は消したノードの子孫を選択したまま残す）
+                treeView_cloud.SelectedNode = null;
                 treeView_cloud.Nodes[0].Nodes.Clear();
             }
             // ファイルのリストビューの初期化
