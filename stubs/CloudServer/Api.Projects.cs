@@ -240,7 +240,9 @@ namespace CloudServer
             if (method == "search" || method == "list") return ServiceFolderList(q);
             Rec src = Folder(q["category_cd"]);
             if (src == null) return Resp.Code(NotFound);
-            if (method == "findDocument") return Resp.Rows(Docs(src["project_cd"]).Where(d => d["category_cd"] == src["category_cd"]).Select(d => DocRow(d)));
+            // a found document's destination is where it is (the client sets another group only for a move or copy into another group)
+            if (method == "findDocument") return Resp.Rows(Docs(src["project_cd"]).Where(d => d["category_cd"] == src["category_cd"]).Select(d => Resp.Row(
+                new Rec(DocView(d)) { ["dest_category_cd"] = d["category_cd"], ["dest_org_nm"] = d["org_nm"], ["dest_group_cd"] = GroupOf(src) }, DocKeys + DestKeys)));
             string dest = q["dest_category_nm"];
             if (FolderByName(src["project_cd"], dest) != null) return Resp.Code(Duplicate);
             if (method == "move")
