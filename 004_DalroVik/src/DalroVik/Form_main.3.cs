@@ -192,6 +192,9 @@ namespace DalroVik
         {
             // Called from event handlers without the lock; any failure is swallowed in catch so a
             // lookup error never breaks the calling event.
+            // 展開はまとめて描画する（Mono の TreeView は展開時に画面をスクロールコピーし、その完了を X の
+            // イベントで待つため、進捗ダイアログのスレッドが同時にイベントを読むと待ち続ける）
+            treeView_cloud.BeginUpdate();
             try
             {
                 // The selection is cleared first so the fallback at the end can tell whether any
@@ -251,6 +254,10 @@ namespace DalroVik
             catch
             {
                 Application.DoEvents();
+            }
+            finally
+            {
+                treeView_cloud.EndUpdate();
             }
         }
 
@@ -760,9 +767,10 @@ namespace DalroVik
                     #region 拡張子ごとのアイコンを登録する
                     if (File.Exists(LargePath) || File.Exists(SmallPath))
                     {
-                        // The small .bmp is preferred over the .jpg. Image.FromFile keeps the file
-                        // locked, and the image it returns is passed on and not disposed here.
-                        using (Image thumbnail = Class_fuc.createThumbnail(Image.FromFile((File.Exists(SmallPath) ? SmallPath : LargePath), false), 256, 256))
+                        // The small .bmp is preferred over the .jpg. It is read through a stream (GDI+
+                        // takes the backslash path as a file name under Mono), and the image read is
+                        // passed on and not disposed here.
+                        using (Image thumbnail = Class_fuc.createThumbnail(Image.FromStream(new MemoryStream(File.ReadAllBytes(File.Exists(SmallPath) ? SmallPath : LargePath))), 256, 256))
                         {
                             try
                             {

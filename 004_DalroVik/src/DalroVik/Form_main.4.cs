@@ -640,11 +640,10 @@ namespace DalroVik
 											destFileName = System.IO.Path.Combine(selectPath_, System.IO.Path.GetFileName(fullbmpFileName));
 											if (System.IO.File.Exists(fullbmpFileName))
 											{
-												Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
 												// AllDialogs shows the shell's overwrite and
 												// progress dialogs. With DoNothing, cancelling one
 												// of those dialogs does not throw.
-												computer.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+												Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
 											}
 											//原寸ダウンロード ファイル削除（これを削除しないとゴミが残る）
 											System.IO.File.Delete(fullbmpFileName);
@@ -710,14 +709,14 @@ namespace DalroVik
 					{
 						//選択フォルダとそのサブフォルダを対象とする
 						string tempPath = this.treeView_cloud.Nodes[0].Text + "/" + selectTreePath.Replace("\\", "/");
-						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath == tempPath))
+						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath.Replace("\\", "/") == tempPath))
 						{
 							downTargetLst.Add(t);
 						}
 						// The trailing slash keeps "A/B" from matching a sibling folder named
 						// "A/BC" when collecting subfolders.
 						string treePath_ = this.treeView_cloud.Nodes[0].Text + "/" + selectTreePath.Replace("\\", "/")+"/";
-						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath.IndexOf(treePath_) == 0))
+						foreach (TreeNode t in treeNodeLst.FindAll(s => s.FullPath.Replace("\\", "/").IndexOf(treePath_) == 0))
 						{
 							downTargetLst.Add(t);
 						}
@@ -829,10 +828,9 @@ namespace DalroVik
 															// コピー
 															if (System.IO.File.Exists(fullbmpFileName))
 															{
-																Microsoft.VisualBasic.Devices.Computer computer = new Microsoft.VisualBasic.Devices.Computer();
 																// The file is copied to the folder that mirrors the
 																// cloud tree under the chosen destination.
-																computer.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+																Microsoft.VisualBasic.FileIO.FileSystem.CopyFile(fullbmpFileName, destFileName, Microsoft.VisualBasic.FileIO.UIOption.AllDialogs, Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
 															}
 															//原寸ダウンロード ファイル削除（これを削除しないとゴミが残る）
 															System.IO.File.Delete(fullbmpFileName);
