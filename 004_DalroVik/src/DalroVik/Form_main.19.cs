@@ -33,6 +33,7 @@ namespace DalroVik
 
             // ビューワーから本画面の処理を呼ぶ
             pdfView1.FormMain = this;
+            pdfView1.SetLabel(ref label_ViewFileNM);
             PdfViewData.Instance.StartSavePdf = StartViewerSavePdf;
             PdfViewData.Instance.EndSavePdf = EndViewerSavePdf;
             PdfViewData.Instance.PrintStart = PrintStart;

@@ -659,22 +659,22 @@ namespace DalroVik
             this.panel_TS0.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.panel_TS0.Location = new System.Drawing.Point(866, 2);
             this.panel_TS0.Name = "panel_TS0";
-            this.panel_TS0.Size = new System.Drawing.Size(130, 56);
+            this.panel_TS0.Size = new System.Drawing.Size(130, 60);
             this.panel_TS0.TabIndex = 3;
             // 
             // buttonManagementUser
             // 
             this.buttonManagementUser.Location = new System.Drawing.Point(2, 2);
             this.buttonManagementUser.Name = "buttonManagementUser";
-            this.buttonManagementUser.Size = new System.Drawing.Size(126, 25);
+            this.buttonManagementUser.Size = new System.Drawing.Size(126, 27);
             this.buttonManagementUser.TabIndex = 0;
             this.buttonManagementUser.Click += new System.EventHandler(this.buttonManagementUser_Click);
             // 
             // buttonManagementProject
             // 
-            this.buttonManagementProject.Location = new System.Drawing.Point(2, 29);
+            this.buttonManagementProject.Location = new System.Drawing.Point(2, 31);
             this.buttonManagementProject.Name = "buttonManagementProject";
-            this.buttonManagementProject.Size = new System.Drawing.Size(126, 25);
+            this.buttonManagementProject.Size = new System.Drawing.Size(126, 27);
             this.buttonManagementProject.TabIndex = 1;
             this.buttonManagementProject.Click += new System.EventHandler(this.buttonManagementProject_Click);
             // 
@@ -717,9 +717,9 @@ namespace DalroVik
             // 
             // buttonStop
             // 
-            this.buttonStop.Location = new System.Drawing.Point(538, 2);
+            this.buttonStop.Location = new System.Drawing.Point(538, 1);
             this.buttonStop.Name = "buttonStop";
-            this.buttonStop.Size = new System.Drawing.Size(90, 24);
+            this.buttonStop.Size = new System.Drawing.Size(90, 26);
             this.buttonStop.TabIndex = 2;
             this.buttonStop.Visible = false;
             this.buttonStop.Click += new System.EventHandler(this.buttonStop_Click);
@@ -845,17 +845,17 @@ namespace DalroVik
             // 
             // button_list_addFil
             // 
-            this.button_list_addFil.Location = new System.Drawing.Point(3, 3);
+            this.button_list_addFil.Location = new System.Drawing.Point(3, 2);
             this.button_list_addFil.Name = "button_list_addFil";
-            this.button_list_addFil.Size = new System.Drawing.Size(100, 24);
+            this.button_list_addFil.Size = new System.Drawing.Size(100, 26);
             this.button_list_addFil.TabIndex = 0;
             this.button_list_addFil.Click += new System.EventHandler(this.toolStripMenuItem_list_fileAdd_Click);
             // 
             // button_list_addFol
             // 
-            this.button_list_addFol.Location = new System.Drawing.Point(107, 3);
+            this.button_list_addFol.Location = new System.Drawing.Point(107, 2);
             this.button_list_addFol.Name = "button_list_addFol";
-            this.button_list_addFol.Size = new System.Drawing.Size(100, 24);
+            this.button_list_addFol.Size = new System.Drawing.Size(100, 26);
             this.button_list_addFol.TabIndex = 1;
             this.button_list_addFol.Click += new System.EventHandler(this.toolStripMenuItem_tree_folderAdd_Click);
             // 
@@ -1015,27 +1015,27 @@ namespace DalroVik
             // button_viewHV
             // 
             this.button_viewHV.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-            this.button_viewHV.Location = new System.Drawing.Point(108, 3);
+            this.button_viewHV.Location = new System.Drawing.Point(108, 2);
             this.button_viewHV.Name = "button_viewHV";
-            this.button_viewHV.Size = new System.Drawing.Size(90, 24);
+            this.button_viewHV.Size = new System.Drawing.Size(90, 26);
             this.button_viewHV.TabIndex = 1;
             this.button_viewHV.Click += new System.EventHandler(this.button_viewHV_Click);
             // 
             // button_fullViewer
             // 
             this.button_fullViewer.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-            this.button_fullViewer.Location = new System.Drawing.Point(202, 3);
+            this.button_fullViewer.Location = new System.Drawing.Point(202, 2);
             this.button_fullViewer.Name = "button_fullViewer";
-            this.button_fullViewer.Size = new System.Drawing.Size(100, 24);
+            this.button_fullViewer.Size = new System.Drawing.Size(100, 26);
             this.button_fullViewer.TabIndex = 2;
             this.button_fullViewer.Click += new System.EventHandler(this.button_fullViewer_Click);
             // 
             // button_closeViewer
             // 
             this.button_closeViewer.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
-            this.button_closeViewer.Location = new System.Drawing.Point(306, 3);
+            this.button_closeViewer.Location = new System.Drawing.Point(306, 2);
             this.button_closeViewer.Name = "button_closeViewer";
-            this.button_closeViewer.Size = new System.Drawing.Size(90, 24);
+            this.button_closeViewer.Size = new System.Drawing.Size(90, 26);
             this.button_closeViewer.TabIndex = 3;
             this.button_closeViewer.Click += new System.EventHandler(this.button_closeViewer_Click);
             // 
