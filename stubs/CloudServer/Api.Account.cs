@@ -90,6 +90,15 @@ namespace CloudServer
             return Resp.Code(mfaCodes.TryGetValue(q.Token, out code) && code == q["authenticationCode"] ? 0 : 901);
         }
 
+        /// <summary>api_get_tcc_info.php getVersion: the newest client release, once a seed (--tcc-version) named
+        /// one; before that none is known (902). There is no installer to hand out.</summary>
+        Resp TccInfo(Req q)
+        {
+            Rec release = S["tcc"].FirstOrDefault();
+            return q["method"] != "getVersion" || release == null ? Resp.Code(NotFound)
+                : Resp.Code(0).Header("X-Teriocloud-TCC", "version=" + release["version"]);
+        }
+
         Resp DomainInfo(Req q) => Resp.Rows(One(Resp.Row(DomainView(q.Dom), DomainKeys)));
 
         Resp UpdateDomain(Req q)
