@@ -30,6 +30,10 @@ namespace DalroVik
             textBox_loginid.Text = Properties.Settings.Default.accountID;
 
             listView_cloud.ListViewItemSorter = new ListViewItemComparer();
+            // 一覧は追加した画像をすぐ破棄する。Mono の ImageList はハンドルを作るまで画像を複写せずに
+            // 持つため、先にハンドルを作っておく（.NET は追加時に複写する）。
+            IntPtr imageListHandle = imageList_cloudFile_large.Handle;
+            imageListHandle = imageList_cloudFile_small.Handle;
 
             // ビューワーから本画面の処理を呼ぶ
             pdfView1.FormMain = this;
@@ -90,8 +94,12 @@ namespace DalroVik
             {
                 string projectId = Get_PreProjectID();
                 ApplicationData.Instance.SelectProjectID = projectId;
+                // サインイン中はプログレスダイアログのスレッドが X のイベントを読むため、Mono では
+                // 表示中のツリーを展開するとスクロールのイベントを待ち続ける。描画を止めて組み立てる。
+                treeView_cloud.BeginUpdate();
                 SetComboboxProject(projectId);
                 comboBox_projectSelect_SelectedIndexChanged(comboBox_projectSelect, EventArgs.Empty);
+                treeView_cloud.EndUpdate();
 
                 startAutoUpdate_flg = true;
                 StartAutoSynchro();

@@ -1076,7 +1076,7 @@ namespace DalroVik
             // Bitmap.FromFile keeps the source file locked and its image is never disposed here;
             // only the 256x256 copy is disposed in the finally block, so the thumbnail file stays
             // open after this call.
-            Image image = Class_fuc.createThumbnail(Bitmap.FromFile(thumfile, false), 256, 256);
+            Image image = Class_fuc.createThumbnail(Bitmap.FromFile(thumfile.Replace('\\', Path.DirectorySeparatorChar), false), 256, 256);
             try
             {
                 // Assigning into an ImageList stores a copy of the image, which is why the local

@@ -732,7 +732,7 @@ namespace DalroVik
             List<string> someItemExistsName = new List<string>();
             // File images are added after the folder icons, so the first file image index equals
             // the current image count.
-            int imgCount = imageList_cloudFile_small.Images.Count;
+            int imgCount = imageList_cloudFile_large.Images.Count;
 
             listView_cloud.BeginUpdate();
             int itmCount = 0;
@@ -762,7 +762,7 @@ namespace DalroVik
                     {
                         // The small .bmp is preferred over the .jpg. Image.FromFile keeps the file
                         // locked, and the image it returns is passed on and not disposed here.
-                        using (Image thumbnail = Class_fuc.createThumbnail(Image.FromFile((File.Exists(SmallPath) ? SmallPath : LargePath), false), 256, 256))
+                        using (Image thumbnail = Class_fuc.createThumbnail(Image.FromFile((File.Exists(SmallPath) ? SmallPath : LargePath).Replace('\\', Path.DirectorySeparatorChar), false), 256, 256))
                         {
                             try
                             {

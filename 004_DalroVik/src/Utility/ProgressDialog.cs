@@ -147,7 +147,10 @@ namespace Utility
             try
             {
 
-                form = new ProgressBarForm();
+                // The next Show may set the field before this dialog has closed; this thread
+                // disposes only its own form.
+                ProgressBarForm progressForm = new ProgressBarForm();
+                form = progressForm;
 
                 form.Text = _title;
 
@@ -166,11 +169,14 @@ namespace Utility
 
                 // Blocks this thread until form_Closing lets the form close. The form is then
                 // disposed and the field cleared, which IsNull reports.
-                form.ShowDialog();
+                progressForm.ShowDialog();
 
-                form.Dispose();
+                progressForm.Dispose();
 
-                form = null;
+                if (form == progressForm)
+                {
+                    form = null;
+                }
             }
             catch { }
         }
