@@ -1,0 +1,374 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CloudClass;
+using Xunit;
+using R = DalroVik.Properties.Resources;
+
+namespace DalroVik.Tests
+{
+    /// <summary>
+    /// The main window's jobs through Form_main as the program joins them (its own sign-in, menus and
+    /// handlers) against the stand-in server, then the rules they rest on. The modal dialogs it opens
+    /// are answered by <see cref="Dialogs"/>.
+    /// </summary>
+    [Collection("cloud")]
+    public class MainWindowTests : IDisposable
+    {
+        const string User = "p3user", Project = "P3-A", Other = "P3-B";
+        static bool seeded;
+        readonly CloudFixture cloud;
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "p3t_" + Guid.NewGuid().ToString("N"));
+        readonly Dialogs dialogs = new Dialogs();
+        Form_main main;
+
+        public MainWindowTests(CloudFixture cloud)
+        {
+            this.cloud = cloud;
+            Directory.CreateDirectory(tmp);
+            // where Program.Main's initialisers put the album and report work folders
+            PhotoAlbum.PhotoAlbumBookModel.Instance.PhotoAlbumDir = tmp;
+            Report.ReportBookModel.Instance.ReportDir = tmp;
+            if (seeded) return;
+            seeded = true;
+            string[] contract = { "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31" };
+            cloud.Seed(new[] { "--domain", "p3dom" }.Concat(contract).Concat(new[] { "--user", User + ":secret:TS0,TS1",
+                "--user", "p3pass:secret:TS1", "--user", "p3old:secret:TS1:2020/01/01", "--user", "p3none:secret:TS6",
+                "--option", "UrlScheme", "--project", Project, "--project", Other }).ToArray());
+            cloud.Seed("--domain", "p3trial", "--user", "p3trial:secret:TS1", "--project", "P3-T");
+            cloud.Seed(new[] { "--domain", "p3mfa", "--option", "MultiFactorAuthentication", "--user", "p3mfa:secret:TS1", "--project", "P3-M" }.Concat(contract).ToArray());
+            cloud.Seed(new[] { "--domain", "p3weak", "--option", "StrengthenPasswords", "--user", "p3weak:abc:TS1", "--project", "P3-W" }.Concat(contract).ToArray());
+            cloud.Seed("--domain", "p3pre", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "50", "--user", "p3pre:secret:TS1", "--project", "P3-P");
+            // documents of the personal folder, uploaded through the program's own upload
+            string err = "";
+            bool over = false;
+            Assert.True(Class_fuc.WebApi_Load());
+            Assert.True(Class_fuc.SignIn(User, CloudFixture.Password, ref err, ref over), err);
+            string prj = Class_fuc._WebApi.ProjectList.Find(p => p.Name == Project).Id;
+            Class_fuc.SET_SelectProject(prj, ref err, false);
+            foreach (var doc in new[] { "planA.pdf", "bigPlan.pdf", "floor.dwg" })
+            {
+                string local = Path.Combine(tmp, doc);
+                File.WriteAllBytes(local, Pdf(doc == "bigPlan.pdf" ? "0 0 1 rg 0 0 595 842 re f" : "BT /F1 24 Tf 100 700 Td (plan) Tj ET"));
+                var none = new List<nonefile> { new nonefile { treeFilePath = User + "/" + doc, ExistsFilePath = local, UpFilePath = local, ServerSideName = doc } };
+                var wait = new List<waitfile>();
+                Assert.Equal(UploadResult.Success, Class_fuc.Set_UploadFile(prj, ref none, ref wait, ref err, ""));
+            }
+            Class_fuc.SignOut();
+        }
+
+        public void Dispose()
+        {
+            if (main != null && !main.IsDisposed)
+            {
+                if (Get<string>("_AcountID") != "") Call("SignOut", false);
+                main.Close();
+                main.Dispose();
+            }
+            dialogs.Dispose();
+            try { Directory.Delete(tmp, true); } catch { }
+        }
+
+        // ---- helpers: the window, its private members, its sign-in ----
+
+        T Get<T>(string name) => (T)typeof(Form_main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(main);
+        object Call(string name, params object[] args) => typeof(Form_main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
+        void Click(string item) => Get<ToolStripItem>(item).PerformClick();
+
+        static void Pump(Func<bool> until, int ms = 10000)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (!until() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+            Application.DoEvents();
+        }
+
+        Form_main Open()
+        {
+            main = new Form_main();
+            main.Show();
+            Pump(() => Get<Panel>("panel_login").Visible);
+            return main;
+        }
+
+        /// <summary>Signs in from the sign-in panel as a user does; true when the main panel came up.</summary>
+        bool SignIn(string user = User, string password = CloudFixture.Password)
+        {
+            if (main == null) Open();
+            Get<TextBox>("textBox_loginid").Text = user;
+            Get<TextBox>("textBox_password").Text = password;
+            Get<Button>("button_login").PerformClick();
+            bool signedIn = Get<Panel>("panel_main").Visible;
+            if (signedIn) Pump(() => Get<bool>("documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
+            return signedIn;
+        }
+
+        TreeView Tree => Get<TreeView>("treeView_cloud");
+        ListView List => Get<ListView>("listView_cloud");
+
+        void OpenFolder(string name)
+        {
+            Tree.SelectedNode = Tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == name);
+            Pump(() => List.Items.Count > 0);
+        }
+
+        ListViewItem Item(string name) => List.Items.Cast<ListViewItem>().First(i => i.Text == name);
+
+        static byte[] Pdf(string content)
+        {
+            string[] objs = { "<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
+                "<< /Length " + content.Length + " >>\nstream\n" + content + "\nendstream", "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            var pdf = new System.Text.StringBuilder("%PDF-1.4\n");
+            var offsets = new List<int>();
+            for (int i = 0; i < objs.Length; i++) { offsets.Add(pdf.Length); pdf.Append(i + 1).Append(" 0 obj\n").Append(objs[i]).Append("\nendobj\n"); }
+            int xref = pdf.Length;
+            pdf.Append("xref\n0 6\n0000000000 65535 f \n");
+            foreach (int o in offsets) pdf.Append(o.ToString("D10")).Append(" 00000 n \n");
+            pdf.Append("trailer\n<< /Size 6 /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+            return System.Text.Encoding.ASCII.GetBytes(pdf.ToString());
+        }
+
+        // ---- jobs ----
+
+        // M1, M4: sign-in opens the main panel on the project saved in the settings, with its folder
+        // tree, the administrator's buttons and the auto-sync started.
+        [Fact]
+        public void SignIn_OpensTheSavedProjectWithItsFolderTree()
+        {
+            Open();
+            Properties.Settings.Default.ProjectID = "";
+            Assert.True(SignIn());
+            string other = Class_fuc._WebApi.ProjectList.Find(p => p.Name == Other).Id;
+            Assert.Equal(Project, Tree.Nodes[0].Text);
+            Call("SignOut", false);
+            Properties.Settings.Default.ProjectID = other;
+
+            Assert.True(SignIn());
+            Assert.False(Get<Panel>("panel_login").Visible);
+            Assert.Equal(Other, Get<ComboBox>("comboBox_projectSelect").Text);
+            Assert.Equal(Other, Tree.Nodes[0].Text);
+            Assert.Contains(User, Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.True(Get<Panel>("panel_TS0").Visible);
+            Assert.True(Get<bool>("startAutoUpdate_flg"));
+            Assert.Equal(User, Get<string>("_AcountID"));
+        }
+
+        // M1: the client's own checks refuse an ended trial, a passed expiration date and a user
+        // without authority; a wrong password is refused by the server. The sign-in panel stays.
+        [Theory]
+        [InlineData("p3trial", CloudFixture.Password, "TrialFinisy")]
+        [InlineData("p3old", CloudFixture.Password, "msg_PassedExpiration")]
+        [InlineData("p3none", CloudFixture.Password, "err_NoAuthority")]
+        [InlineData(User, "wrong", "")]
+        public void SignIn_RefusedStaysOnTheSignInPanel(string user, string password, string message)
+        {
+            Open();
+            dialogs.Answer(DialogResult.OK);
+            Assert.False(SignIn(user, password));
+            Assert.True(Get<Panel>("panel_login").Visible);
+            Assert.Equal("", Get<string>("_AcountID"));
+            Assert.Equal("", Get<TextBox>("textBox_password").Text);
+            string expected = message == "err_NoAuthority" ? Class_MSG.msgLst.err_NoAuthority
+                : message == "" ? Class_MSG.SigninMSG(901) : R.ResourceManager.GetString(message);
+            Assert.Equal(expected, dialogs.Seen.Single());
+        }
+
+        // M1: with the server option on, the code mailed to the user is asked for; a wrong code is
+        // refused and asked again, the mailed one signs in, a cancel signs out.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SignIn_AsksForTheMailedSecondFactorCode(bool enterCode)
+        {
+            Open();
+            string mail = Path.Combine(cloud.DataDir, "mail.log");
+            if (enterCode)
+                dialogs.Answer(Code("000000"), DialogResult.OK, Code(() => File.ReadAllLines(mail).Last().Split(' ').Last()));
+            else
+                dialogs.Answer(DialogResult.Cancel);
+            Assert.Equal(enterCode, SignIn("p3mfa"));
+            Assert.Equal(enterCode ? new[] { "Authentication", R.msg_Authentication_ng, "Authentication" } : new[] { "Authentication" }, dialogs.Seen);
+        }
+
+        static Action<Form> Code(string code) => Code(() => code);
+
+        static Action<Form> Code(Func<string> code) => f =>
+        {
+            Field<TextBox>(f, "AuthenticationCode_textBox").Text = code();
+            Field<Button>(f, "AuthenticationAuthentication_button").PerformClick();
+        };
+
+        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        // M1: a password too weak for the server option must be changed first; the user is signed out
+        // and signs in with the new one.
+        [Fact]
+        public void SignIn_WeakPasswordIsChangedBeforeUse()
+        {
+            Open();
+            dialogs.Answer((Action<Form>)(f =>
+            {
+                var boxes = f.Controls.OfType<TextBox>().ToList();
+                boxes[0].Text = "abc";
+                boxes[1].Text = boxes[2].Text = "Strong1!";
+                ((Button)f.AcceptButton).PerformClick();
+            }), DialogResult.OK);
+            Assert.False(SignIn("p3weak", "abc"));
+            Assert.Equal(new[] { "ChangePass", R.msg_ok_passchange }, dialogs.Seen);
+            Assert.True(SignIn("p3weak", "Strong1!"));
+        }
+
+        // M1: a newer client on the server is offered (and may be declined); a prepaid domain with
+        // few points left is warned. Both let the sign-in go on.
+        [Fact]
+        public void SignIn_OffersANewerVersionAndWarnsOfFewPoints()
+        {
+            cloud.Seed("--domain", "p3pre", "--tcc-version", "99.0.0.0");
+            try
+            {
+                Open();
+                dialogs.Answer(DialogResult.Cancel, DialogResult.OK);
+                Assert.True(SignIn("p3pre"));
+                Assert.Equal("DownloadInstall", dialogs.Seen[0]);
+                Assert.Equal(R.RemainingPointWarning + " 50", dialogs.Seen[1]);
+            }
+            finally
+            {
+                cloud.Seed("--domain", "p3pre", "--tcc-version", "0.0.0.1");
+            }
+        }
+
+        // M2: File > sign out asks first (naming unregistered files when there are some); No keeps
+        // the session, Yes returns to the sign-in panel with the window emptied.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SignOut_AsksThenReturnsToTheSignInPanel(bool unregistered)
+        {
+            Assert.True(SignIn());
+            if (unregistered) Get<List<nonefile>>("noneFile_lst").Add(new nonefile());
+            dialogs.Answer(DialogResult.No);
+            Click("ToolStripMenuItem_file_signout");
+            Assert.True(Get<Panel>("panel_main").Visible);
+
+            dialogs.Answer(DialogResult.Yes);
+            Click("ToolStripMenuItem_file_signout");
+            Assert.Equal(unregistered ? R.msg_unregistered_signout : Class_MSG.msgLst.SignOut_Conf, dialogs.Seen.Last());
+            Assert.True(Get<Panel>("panel_login").Visible);
+            Assert.Equal(0, Tree.Nodes.Count);
+            Assert.Null(Get<ComboBox>("comboBox_projectSelect").DataSource);
+            Assert.False(Get<ToolStripMenuItem>("ToolStripMenuItem_setting").Enabled);
+            Assert.Equal("", Class_fuc._WebApi.LoginId);
+        }
+
+        // M3: closing asks to sign out (No keeps the window), then saves the window's place, the kept
+        // login ID and the project; the next window starts from them.
+        [Fact]
+        public void Close_SavesTheWindowAndTheLoginIdForTheNextStart()
+        {
+            Assert.True(SignIn());
+            main.WindowState = FormWindowState.Normal;
+            main.Bounds = new Rectangle(40, 30, 900, 700);
+            Pump(() => main.Bounds.Width == 900, 1000);
+            Rectangle bounds = main.Bounds;
+            string project = ApplicationData.Instance.SelectProjectID;
+            Get<CheckBox>("checkBox_retention").Checked = true;
+            dialogs.Answer(DialogResult.No);
+            main.Close();
+            Assert.False(main.IsDisposed);
+
+            dialogs.Answer(DialogResult.Yes);
+            main.Close();
+            Assert.True(main.IsDisposed);
+            Properties.Settings.Default.Reload();
+            Assert.Equal(bounds, Properties.Settings.Default.Bounds);
+            Assert.Equal(User, Properties.Settings.Default.accountID);
+            Assert.Equal(project, Properties.Settings.Default.ProjectID);
+
+            Open();
+            Assert.Equal(User, Get<TextBox>("textBox_loginid").Text);
+            Assert.True(Get<CheckBox>("checkBox_retention").Checked);
+            Assert.Equal(bounds, main.Bounds);
+        }
+
+        // M4: choosing another project loads its tree and keeps the choice for the next start.
+        [Fact]
+        public void ChooseProject_LoadsItsTreeAndRemembersIt()
+        {
+            Assert.True(SignIn());
+            var combo = Get<ComboBox>("comboBox_projectSelect");
+            combo.SelectedIndex = combo.FindStringExact(Other);
+            Pump(() => Tree.Nodes.Count > 0 && Tree.Nodes[0].Text == Other && ApplicationData.Instance.GetDocumentListCompletion);
+            Assert.Equal(Other, Tree.Nodes[0].Text);
+            Assert.Equal(combo.SelectedValue, Properties.Settings.Default.ProjectID);
+            Assert.Equal(combo.SelectedValue, ApplicationData.Instance.SelectProjectID);
+        }
+
+        // M5: a folder lists its files; the thumbnail view shows each file's own thumbnail; a column
+        // click sorts and a second one reverses.
+        [Fact]
+        public void Browse_ListsFilesWithTheirOwnThumbnailsAndSorts()
+        {
+            Assert.True(SignIn());
+            OpenFolder(User);
+            Assert.Equal(new[] { "bigPlan.pdf", "floor.dwg", "planA.pdf" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+
+            Click("ToolStripMenuItem_list_listMode_thumbnail");
+            Assert.Equal(View.LargeIcon, List.View);
+            Func<string, Color> middle = name => ((Bitmap)List.LargeImageList.Images[Item(name).ImageIndex]).GetPixel(48, 48);
+            Pump(() => middle("bigPlan.pdf").B > 200, 15000);
+            Assert.True(middle("bigPlan.pdf").B > 200 && middle("bigPlan.pdf").R < 100, "bigPlan's own (blue) thumbnail");
+            Assert.True(middle("planA.pdf").B < 100 || middle("planA.pdf").R > 200, "planA shows no blue thumbnail");
+
+            Call("listView_cloud_ColumnClick", List, new ColumnClickEventArgs(0));
+            string first = List.Items[0].Text;
+            Call("listView_cloud_ColumnClick", List, new ColumnClickEventArgs(0));
+            Assert.NotEqual(first, List.Items[0].Text);
+            Assert.Equal(first, List.Items[List.Items.Count - 1].Text);
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs a window opens, in order, from a timer that ticks inside their
+    /// message loops. Seen holds each message box's text, or the type name of any other dialog.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Seen = new List<string>();
+        readonly Queue<object> answers = new Queue<object>();
+        readonly HashSet<Form> handled = new HashSet<Form>();
+        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
+
+        public Dialogs()
+        {
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible || handled.Contains(f) || f.GetType().Name == "ProgressBarForm") continue;
+                    handled.Add(f);
+                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Seen.Add(text != null ? (string)text.GetValue(f) : f.GetType().Name);
+                    object answer = answers.Count > 0 ? answers.Dequeue() : DialogResult.Cancel;
+                    var act = answer as Action<Form>;
+                    if (act != null) act(f);
+                    else f.DialogResult = (DialogResult)answer;
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>The answers to the next dialogs: a DialogResult closes one, an Action&lt;Form&gt; works it.</summary>
+        public void Answer(params object[] next)
+        {
+            foreach (object a in next) answers.Enqueue(a);
+        }
+
+        public void Dispose() => timer.Dispose();
+    }
+}
