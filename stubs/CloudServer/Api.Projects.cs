@@ -35,7 +35,7 @@ namespace CloudServer
                 p = S.Add("projects", new Rec
                 {
                     ["project_cd"] = S.NewId(), ["corporation_cd"] = q.Dom["corporation_cd"], ["project_del_flg"] = "0",
-                    ["mpr_regdt"] = Store.Now(), ["maxStorageM"] = "-1", ["maxUserNumber"] = "0",
+                    ["mpr_regdt"] = Store.Now(), ["maxStorageM"] = "-1", ["maxUserNumber"] = "-1",
                     ["is_enable_delivery_folder"] = "0", ["delivery_folder_max_size"] = "0",
                 });
                 InitProject(p);

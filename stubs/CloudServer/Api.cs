@@ -84,6 +84,7 @@ namespace CloudServer
             Func<Req, Resp> handler;
             if (ctx.Request.HttpMethod != "POST" || !routes.TryGetValue(path, out handler))
             {
+                Console.Error.WriteLine("404 " + ctx.Request.HttpMethod + " " + path);
                 ctx.Response.StatusCode = 404;
                 ctx.Response.Close();
                 return;

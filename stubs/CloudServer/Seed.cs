@@ -82,7 +82,7 @@ namespace CloudServer
                 if (p == null)
                 {
                     p = S.Add("projects", new Rec { ["project_cd"] = S.NewId(), ["corporation_cd"] = dom["corporation_cd"], ["project_nm"] = name,
-                        ["project_del_flg"] = "0", ["mpr_regdt"] = Store.Now(), ["maxStorageM"] = "-1", ["maxUserNumber"] = "0",
+                        ["project_del_flg"] = "0", ["mpr_regdt"] = Store.Now(), ["maxStorageM"] = "-1", ["maxUserNumber"] = "-1",
                         ["is_enable_delivery_folder"] = "0", ["delivery_folder_max_size"] = "0" });
                     InitProject(p);
                 }

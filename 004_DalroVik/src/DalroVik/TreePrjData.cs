@@ -92,6 +92,6 @@ namespace DalroVik
     public class TreeData
     {
         public TerioSection Section { get; set; }
-        public List<TerioUser> UserList { get; set; }
+        public List<TerioUser> UserList { get; set; } = new List<TerioUser>();
     }
 }

@@ -185,11 +185,12 @@ namespace Utility
                 // Set before the close request so that form_Closing lets it through.
                 closing = true;
 
-                // Close only queues the close on the dialog thread and returns at once. With no
-                // owner, Activate throws and the empty catch swallows it.
+                // The close runs on the dialog thread before the owner is activated: Mono refuses
+                // to close a form while another modal form is active. With no owner, Activate
+                // throws and the empty catch swallows it.
                 if (form != null && !form.IsDisposed)
                 {
-                    form.BeginInvoke(new MethodInvoker(form.Close));
+                    form.Invoke(new MethodInvoker(form.Close));
                 }
                 //親画面をアクティブにする
                 ownerForm.Activate();

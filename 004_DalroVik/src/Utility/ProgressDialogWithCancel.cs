@@ -243,7 +243,7 @@ namespace Utility {
                 // close while it is false.
                 this.closing = true;
                 if (form != null && !form.IsDisposed) {
-                    form.BeginInvoke(new MethodInvoker(form.Close));
+                    form.Invoke(new MethodInvoker(form.Close));
                 }
 
                 ownerForm.Activate();
