@@ -38,7 +38,7 @@ namespace CloudServer
                     ["mpr_regdt"] = Store.Now(), ["maxStorageM"] = "-1", ["maxUserNumber"] = "-1",
                     ["is_enable_delivery_folder"] = "0", ["delivery_folder_max_size"] = "0",
                 });
-                InitProject(p);
+                // the client creates the new project's common group and folder itself
             }
             if (p == null) return One(Resp.Error(NotFound, "no such project"));
             if (method == "delete")

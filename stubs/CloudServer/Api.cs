@@ -212,7 +212,7 @@ namespace CloudServer
             });
         }
 
-        /// <summary>A new project's common folder and its group (named after the project).</summary>
+        /// <summary>A seeded project's common folder and its group (named after the project).</summary>
         void InitProject(Rec p)
         {
             CreateFolderPath(p["project_cd"], CommonFolder, "", "", false, "");

@@ -777,7 +777,7 @@ namespace DalroVik
                         // The local lists and the tree are updated only after the server calls
                         // succeeded.
                         DeleteTree(treeViewSection.SelectedNode);
-                        treeViewSection.Nodes.Remove(treeViewSection.SelectedNode);
+                        treeViewSection.SelectedNode.Remove();
 
                     }
                     finally

@@ -630,7 +630,7 @@ namespace DalroVik
                 _webApi.DeleteProject(pd.Project.Id);
 
                 _prjList.RemoveAll(x => x.Id == pd.Project.Id);
-                treeViewProject.Nodes.Remove(pn);
+                pn.Remove();
             }
             catch (WebApiException ex)
             {

@@ -878,7 +878,6 @@ namespace DalroVik
             this.buttonTs0pUser.TabIndex = 3;
             this.buttonTs0pUser.Text = "パートナーユーザーの管理";
             this.buttonTs0pUser.UseVisualStyleBackColor = true;
-            this.buttonTs0pUser.Visible = false;
             this.buttonTs0pUser.Click += new System.EventHandler(this.button1_Click);
             // 
             // buttonProjectInfo

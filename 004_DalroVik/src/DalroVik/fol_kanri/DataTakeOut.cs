@@ -35,10 +35,10 @@ namespace DalroVik.fol_kanri
             TreePrjData prj = dataTakeOutModel.PrjData;
             labelProjectName.Text = prj.Project.Name;
 
-            // 共通フォルダと任意フォルダが持ち出しの対象
+            // 共通フォルダと任意フォルダが持ち出しの対象 (個別フォルダは種別が分からないことがあるので名前で除く)
             foreach (TerioFolder folder in prj.FolderList ?? new List<TerioFolder>())
             {
-                if (folder.Type == TerioFolder.FolderType.Common || folder.Type == TerioFolder.FolderType.Any)
+                if (!folder.IsPrivate && (folder.Type == TerioFolder.FolderType.Common || folder.Type == TerioFolder.FolderType.Any))
                 {
                     _folders.Add(folder);
                     checkedListBoxFolder.Items.Add(folder.Type == TerioFolder.FolderType.Common ? Properties.Resources.commonFolder : folder.Name);

@@ -43,7 +43,7 @@ namespace DalroVik.fol_kanri
                     {
                         continue;
                     }
-                    ListViewItem item = new ListViewItem(new string[] { group.Name, UserName(user) });
+                    ListViewItem item = new ListViewItem(new string[] { FolderName(group), UserName(user) });
                     item.Tag = group.Id;
                     listViewLock.Items.Add(item);
                 }
@@ -53,6 +53,17 @@ namespace DalroVik.fol_kanri
             {
                 Cursor = Cursors.Default;
             }
+        }
+
+        // グループのフォルダ名(共有フォルダは表示名、フォルダが分からなければグループ名)
+        private string FolderName(TerioGroup group)
+        {
+            TerioFolder folder = (takingReleaseModel.PrjData.FolderList ?? new List<TerioFolder>()).Find(x => x.GroupId == group.Id);
+            if (folder == null)
+            {
+                return group.Name;
+            }
+            return folder.Type == TerioFolder.FolderType.Common ? Properties.Resources.commonFolder : folder.Name;
         }
 
         // ロックしたユーザーのIDを名前にする(分からなければIDのまま)
