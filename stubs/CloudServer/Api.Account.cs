@@ -182,6 +182,7 @@ namespace CloudServer
             foreach (string k in new[] { "account_id", "account_password", "contractor_mail", "contractor_nm", "contractor_kn", "contractor_post",
                 "authority_cd", "accessDeviceLimit", "project_cd", "group_cd", "section_cd", "manageProjectId", "expirationDate", "isEnableUpdateMail", "doc_mail_type" })
                 if (q.F[k + "[" + i + "]"] != null) u[k] = q.At(k, i);
+            if (u["expirationDate"] == "reset") u["expirationDate"] = "";   // the client's "no expiration date"
             u["ctr_upddt"] = Store.Now();
             u["ctr_upddt_ms"] = DateTime.Now.ToString("yyyyMMddHHmmssfff");
         }

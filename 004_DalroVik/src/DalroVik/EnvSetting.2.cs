@@ -259,6 +259,9 @@ namespace DalroVik
         /// </summary>
         private void EnvSetting_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // The OK button's DialogResult tells this close from others: Mono raises FormClosing
+            // before the button's Click handler sets ok.
+            ok = DialogResult == DialogResult.OK;
             // The checks run only when there is something to save. With ok true and changed false,
             // the form closes and FormClosed still saves the current control values.
             if (ok && changed)

@@ -35,7 +35,7 @@ namespace DalroVik
         /// <summary>
         /// These are not const because Load adds one to each when the DocMailType column is shown.
         /// </summary>
-        private int COL_ERROR = 12;                 //ステータス
+        private int COL_ERROR = 13;                 //ステータス (文書登録メール内容の列の後)
         private int COL_COUNT = 13;                 //列数
         #endregion
 
@@ -183,13 +183,12 @@ namespace DalroVik
             }
 
 
-            // The DocMailType column sits before the status column in the designer. Showing it
-            // therefore moves COL_ERROR from 12 to 13 and COL_COUNT from 13 to 14. This must
-            // happen before LoadCsv, whose field loop is bounded by COL_COUNT.
+            // The DocMailType column sits before the status column in the designer, hidden unless
+            // the option is on. Showing it moves COL_COUNT from 13 to 14. This must happen before
+            // LoadCsv, whose field loop is bounded by COL_COUNT.
             if (Server.ServerInfo.Instance.FindOption("EmailNotification"))
             {
                 this.ColumnDocMailType.Visible = true;
-                COL_ERROR++;
                 COL_COUNT++;
             }
 
@@ -538,6 +537,7 @@ namespace DalroVik
                                             user.DevicePC, //端末数PC
                                             user.DeviceMobile, //端末数モバイル
                                             available, //利用可能期限
+                                            "", //文書登録メール内容 (非表示)
                                             user.Status   //ステータス
                                             );
                 }
@@ -1026,6 +1026,9 @@ namespace DalroVik
         /// </summary>
         private void FormLoadCsv_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // The OK button's DialogResult tells this close from others: Mono raises FormClosing
+            // before the button's Click handler sets ok.
+            ok = DialogResult == DialogResult.OK;
             // ok is cleared here, so a later close while the form is still open goes through the
             // cancel path.
             if (ok == true)
