@@ -612,6 +612,9 @@ namespace DalroVik
 				UseShellExecute = true,
 				WindowStyle = ProcessWindowStyle.Hidden
 			};
+			// The closed menu and its pointer grab reach the display only when messages are
+			// pumped (Mono); the busy wait below pumps none.
+			Application.DoEvents();
 			process = Process.Start(startInfo);
 			// Polls every millisecond until the settings tool exits. This blocks the UI thread so
 			// the settings file is not used while it is being edited.
@@ -639,6 +642,7 @@ namespace DalroVik
 				UseShellExecute = true,
 				WindowStyle = ProcessWindowStyle.Hidden
 			};
+			Application.DoEvents();
 			process = Process.Start(startInfo);
 			do
 			{

@@ -260,9 +260,9 @@ namespace DalroVik.fol_kanri
             {
                 temp = temp + item.Text + "\t";
                 temp = temp + item.SubItems[1].Text + "\t";
-                temp = temp + item.SubItems[2].Text + "\t";
-                temp = temp + item.SubItems[3].Text + "\t";
-                temp = temp + item.SubItems[4].Text + "\t";
+                temp = temp + (columnHeaderKana.Index < 0 ? "" : item.SubItems[columnHeaderKana.Index].Text) + "\t";
+                temp = temp + item.SubItems[columnHeaderLastDate.Index].Text + "\t";
+                temp = temp + item.SubItems[columnHeaderLImit.Index].Text + "\t";
                 temp += "\r\n";
             }
 
@@ -368,7 +368,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    strText = strText + "\"" + item.SubItems[2].Text.Replace("\"", "\"\"") + "\",";
+                                    strText = strText + "\"" + item.SubItems[columnHeaderKana.Index].Text.Replace("\"", "\"\"") + "\",";
                                 }
                                 catch
                                 {
@@ -376,7 +376,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    DateTime date = DateTime.ParseExact(item.SubItems[3].Text, Properties.Resources.DateTimeFormat, null);
+                                    DateTime date = DateTime.ParseExact(item.SubItems[columnHeaderLastDate.Index].Text, Properties.Resources.DateTimeFormat, null);
                                     strText = strText + "\"" + date.ToString("yyyy/MM/dd HH:mm:ss") + "\",";
                                 }
                                 catch
@@ -385,7 +385,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    DateTime date = DateTime.ParseExact(item.SubItems[4].Text, Properties.Resources.DateFormat, null);
+                                    DateTime date = DateTime.ParseExact(item.SubItems[columnHeaderLImit.Index].Text, Properties.Resources.DateFormat, null);
                                     strText = strText + "\"" + date.ToString("yyyy/MM/dd") + "\",";
                                 }
                                 catch
@@ -394,7 +394,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    strText = strText + "\"" + item.SubItems[5].Text.Replace("\"", "\"\"") + "\",";
+                                    strText = strText + "\"" + item.SubItems[columnHeaderEmail.Index].Text.Replace("\"", "\"\"") + "\",";
                                 }
                                 catch
                                 {
@@ -402,7 +402,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    strText = strText + "\"" + item.SubItems[6].Text.Replace("\"", "\"\"") + "\",";
+                                    strText = strText + "\"" + item.SubItems[columnHeaderSection.Index].Text.Replace("\"", "\"\"") + "\",";
                                 }
                                 catch
                                 {
@@ -641,7 +641,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    strText = strText + "\"" + item.SubItems[2].Text.Replace("\"", "\"\"") + "\",";
+                                    strText = strText + "\"" + item.SubItems[columnHeaderKana.Index].Text.Replace("\"", "\"\"") + "\",";
                                 }
                                 catch
                                 {
@@ -654,7 +654,7 @@ namespace DalroVik.fol_kanri
                                     // fails to parse and is written empty. In the output format,
                                     // "/" and ":" are the current culture's separators, as with
                                     // any custom format string.
-                                    DateTime date = DateTime.ParseExact(item.SubItems[3].Text, Properties.Resources.DateTimeFormat, null);
+                                    DateTime date = DateTime.ParseExact(item.SubItems[columnHeaderLastDate.Index].Text, Properties.Resources.DateTimeFormat, null);
                                     strText = strText + "\"" + date.ToString("yyyy/MM/dd HH:mm:ss") + "\",";
                                 }
                                 catch
@@ -663,7 +663,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    DateTime date = DateTime.ParseExact(item.SubItems[4].Text, Properties.Resources.DateFormat, null);
+                                    DateTime date = DateTime.ParseExact(item.SubItems[columnHeaderLImit.Index].Text, Properties.Resources.DateFormat, null);
                                     strText = strText + "\"" + date.ToString("yyyy/MM/dd") + "\",";
                                 }
                                 catch
@@ -672,7 +672,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    strText = strText + "\"" + item.SubItems[5].Text.Replace("\"", "\"\"") + "\",";
+                                    strText = strText + "\"" + item.SubItems[columnHeaderEmail.Index].Text.Replace("\"", "\"\"") + "\",";
                                 }
                                 catch
                                 {
@@ -680,7 +680,7 @@ namespace DalroVik.fol_kanri
                                 }
                                 try
                                 {
-                                    strText = strText + "\"" + item.SubItems[6].Text.Replace("\"", "\"\"") + "\",";
+                                    strText = strText + "\"" + item.SubItems[columnHeaderSection.Index].Text.Replace("\"", "\"\"") + "\",";
                                 }
                                 catch
                                 {
