@@ -84,6 +84,7 @@ namespace CloudServer
             Func<Req, Resp> handler;
             if (ctx.Request.HttpMethod != "POST" || !routes.TryGetValue(path, out handler))
             {
+                Console.Error.WriteLine("404 " + ctx.Request.HttpMethod + " " + path);
                 ctx.Response.StatusCode = 404;
                 ctx.Response.Close();
                 return;
@@ -213,7 +214,7 @@ namespace CloudServer
             });
         }
 
-        /// <summary>A new project's common folder and its group (named like it), and the project's group (named after the project).</summary>
+        /// <summary>A seeded project's common folder and its group (named like it), and the project's group (named after the project).</summary>
         void InitProject(Rec p)
         {
             CreateFolderPath(p["project_cd"], CommonFolder, "", "", false, "");
