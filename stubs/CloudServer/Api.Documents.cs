@@ -172,12 +172,13 @@ namespace CloudServer
                     new XElement("photoFileName", Path.GetFileName(f)), new XElement("digestData", Store.Md5(File.ReadAllBytes(f))))))));
         }
 
-        /// <summary>api_sync_photoFile.php: a zip of the asked photos; 998 when none of them is there.</summary>
+        /// <summary>api_sync_photoFile.php: a zip of the asked photos, each under its photoDirectory
+        /// (".&lt;fileId&gt;/name", where the client looks for them); 998 when none of them is there.</summary>
         Resp PhotoFiles(Req q)
         {
-            var files = Enumerable.Range(0, q.Count).Select(i => Path.Combine(PhotoDir(q.At("photoDirectory", i)), Path.GetFileName(q.At("photoFileName", i))))
-                .Where(File.Exists).Distinct().ToList();
-            return files.Count == 0 ? Resp.Code(998) : Resp.Zip(files.Select(f => new KeyValuePair<string, byte[]>(Path.GetFileName(f), File.ReadAllBytes(f))));
+            var files = Enumerable.Range(0, q.Count).Select(i => new KeyValuePair<string, string>(q.At("photoDirectory", i) + "/" + Path.GetFileName(q.At("photoFileName", i)),
+                Path.Combine(PhotoDir(q.At("photoDirectory", i)), Path.GetFileName(q.At("photoFileName", i))))).Where(f => File.Exists(f.Value)).Distinct().ToList();
+            return files.Count == 0 ? Resp.Code(998) : Resp.Zip(files.Select(f => new KeyValuePair<string, byte[]>(f.Key, File.ReadAllBytes(f.Value))));
         }
 
         Resp PhotoSize(Req q) => PerRow(q, i => One(Resp.Row(new Rec
