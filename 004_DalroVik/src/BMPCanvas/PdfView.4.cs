@@ -1084,7 +1084,11 @@ namespace BMPCanvas
 
                 if (ImgFile.Count > 0)
                 {
-                    thumbnailPanel.AddImage(new Bitmap(ImgFile[0]));
+                    // Read through a stream, as PreView does, so the converter's backslash path opens under Mono too.
+                    using (FileStream bitmapStream = new FileStream(ImgFile[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    {
+                        thumbnailPanel.AddImage(new Bitmap(bitmapStream));
+                    }
                 }
 
                 ImgFile.Clear();
