@@ -535,6 +535,8 @@ namespace DalroVik
             // These run even when the download failed or the file type was not handled, so the
             // panel shows and both settings menus are disabled after every non-empty call that
             // passes the xpdf check.
+            // Only the full viewer's page render closes the progress window; the split preview is drawn by now.
+            if (this._viewerViewMode != BMPCanvas.ViewerMode.Full) prog.Close();
             pdfView1.PreViewPanel.Visible = true;
             ToolStripMenuItem_setting_managementProject.Enabled = false;
             ToolStripMenuItem_setting_managementUser.Enabled = false;
