@@ -926,7 +926,7 @@ namespace BMPCanvas
                 using (FileStream fs = new FileStream(fol_preview.PdfViewData.Instance.PdfFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 using (Image mimage = Image.FromStream((Stream)fs))
                 {
-                    Bitmap mbitmap = new Bitmap(mimage);
+                    Bitmap mbitmap = (Bitmap)mimage; // the image itself: a copy keeps only the first frame
                     FrameDimension m_dimension = new FrameDimension(mbitmap.FrameDimensionsList[0]);
                     PageNum = mbitmap.GetFrameCount(m_dimension);
                     mbitmap.Dispose();
@@ -1009,7 +1009,7 @@ namespace BMPCanvas
                                 using (FileStream fs = new FileStream(fol_preview.PdfViewData.Instance.PdfFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                                 using (Image mimage = Image.FromStream((Stream)fs))
                                 {
-                                    Bitmap mbitmap = new Bitmap(mimage);
+                                    Bitmap mbitmap = (Bitmap)mimage; // the image itself: a copy keeps only the first frame
                                     FrameDimension m_dimension = new FrameDimension(mbitmap.FrameDimensionsList[0]);
                                     mbitmap.GetFrameCount(m_dimension);
                                     mbitmap.SelectActiveFrame(m_dimension, i - 1);
@@ -1031,7 +1031,11 @@ namespace BMPCanvas
                                         width = 380;
                                     }
                                     Image thumbnail = mbitmap.GetThumbnailImage(height, width, new Image.GetThumbnailImageAbort(delegate () { return false; }), IntPtr.Zero);
-                                    thumbnail.Save(fname, ImageFormat.Bmp);
+                                    // Saved through a stream, as the bitmaps are read, so the backslash path opens under Mono too.
+                                    using (FileStream thumbStream = new FileStream(fname, FileMode.Create, FileAccess.Write))
+                                    {
+                                        thumbnail.Save(thumbStream, ImageFormat.Bmp);
+                                    }
                                     thumbnail.Dispose();
                                     ImgFile.Clear();
                                     ImgFile.Add(fname);
