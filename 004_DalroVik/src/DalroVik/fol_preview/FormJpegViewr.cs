@@ -32,6 +32,8 @@ namespace DalroVik.fol_preview
             // 図面の書き込みではなく、写真の書き込みを描く
             preView.ExtendViewFlag = false;
             preView.Pan = true;
+            // PreView draws nothing until it is switched on
+            preView.ViewOn = true;
             // 写真上の書き込みはここでは編集しないので、クリックしても何もしない
             preView.PhotoRectClick += (s, e) => { };
             preView.BalloonRectClick += (s, e) => { };
