@@ -842,7 +842,11 @@ namespace DalroVik.fol_preview
                 EncoderParameter qualityParam = new EncoderParameter(Encoder.Quality, quality);
                 EncoderParameters encoderParams = new EncoderParameters(1);
                 encoderParams.Param[0] = qualityParam;
-                bmp.Save(outName, codecInfo, encoderParams);
+                // Saved through a stream, so a backslash path opens under Mono as it does for File.Copy.
+                using (FileStream outStream = new FileStream(outName, FileMode.Create, FileAccess.Write))
+                {
+                    bmp.Save(outStream, codecInfo, encoderParams);
+                }
             }
         }
         #endregion
