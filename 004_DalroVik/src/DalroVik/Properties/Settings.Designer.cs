@@ -553,7 +553,7 @@ namespace DalroVik.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("100, 100, 360, 420")]
+        [global::System.Configuration.DefaultSettingValueAttribute("100, 100, 340, 590")]
         public global::System.Drawing.Rectangle BalloonFilterBounds {
             get {
                 return ((global::System.Drawing.Rectangle)(this["BalloonFilterBounds"]));
