@@ -212,7 +212,7 @@ namespace BMPCanvas
                             PdfViewData.Instance.EditClickPointList.Add(new System.Windows.Point(sRect.X, sRect.Y));
                             // makeAddBlockXml reads the two corners from EditClickPointList, so
                             // the list is cleared only after the block has been added.
-                            xml = makeAddBlockXml(BlockKind.RECT, new Point(0, 0), "");
+                            xml = makeAddBlockXml(BlockKind.SQUARE, new Point(0, 0), "");
                             addXmlDoc.LoadXml(xml);
                             xmlDocument.ScanXmlPb(addXmlDoc);
                             SetEditorList(addXmlDoc);

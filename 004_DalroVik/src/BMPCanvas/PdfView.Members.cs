@@ -23,7 +23,6 @@ namespace BMPCanvas
             BALLOON,
             LINE,
             ARROW,
-            RECT,
             SQUARE
         }
     }
