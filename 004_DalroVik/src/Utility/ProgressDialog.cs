@@ -166,7 +166,9 @@ namespace Utility
 
                 // Blocks this thread until form_Closing lets the form close. The form is then
                 // disposed and the field cleared, which IsNull reports.
-                form.ShowDialog();
+                // Run, not ShowDialog: a modal loop disables the other forms under Mono, and the viewer's
+                // sync presses a hidden main-form button while this shows.
+                Application.Run(form);
 
                 form.Dispose();
 
