@@ -111,6 +111,8 @@ namespace CloudServer
                     && (q.F["availableProjectId"] == null || u.List("project_cd").Contains(q["projectId"])));
                 return Resp.Rows(users.Select(u => UserRow(u)));
             }
+            // a request without rows (the viewer's look-up of no new authors) answers no users
+            if (!q.HasAt("method", 0)) return Resp.Rows(new XElement[0]);
             return PerRow(q, i => One(SetUserRow(q, i)));
         }
 
