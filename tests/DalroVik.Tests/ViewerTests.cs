@@ -1,0 +1,571 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BelvoZo;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
+using BMPCanvas;
+using DalroVik.fol_preview;
+using TCWebAPI;
+using WebAPI;
+using Xunit;
+
+namespace DalroVik.Tests
+{
+    /// <summary>
+    /// The viewer (V1-V10) as the main window joins it: Form_main's own PdfView, signed in to the stand-in
+    /// server, showing plan.pdf (2 pages, annotation XML with pins, balloon, text, square, line, arrow and
+    /// photos) and detail.tif uploaded by the client and opened the way Viewer_SelectFile opens a file.
+    /// Then the rules the jobs rest on. All viewer work runs on one UI thread (ViewerSession.Ui).
+    /// </summary>
+    [Collection("cloud")]
+    public class ViewerTests : IClassFixture<ViewerSession>
+    {
+        private readonly ViewerSession s;
+
+        public ViewerTests(CloudFixture cloud, ViewerSession session)
+        {
+            s = session;
+            s.Ui(() => s.Start(cloud));
+        }
+
+        private PreView Pv => s.View.PreViewPanel;
+
+        // V1: the drawing opens on page 1 of 2 with its annotations; zoom, fit, rotate, page, thumbnails,
+        // and the next/previous file buttons walk the list (the TIFF's pages come from its frames).
+        [Fact]
+        public void V1_OpenDrawing_PageZoomFitRotateThumbnailsAndNextFile() => s.Ui(() =>
+        {
+            s.Open(s.PdfId, s.TifId);
+            s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
+            Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
+            Assert.Equal(6, s.Shown.BlockList.Count);
+            Assert.NotEmpty(s.Shown.LineList);
+            double fit = Pv.ZoomSize;
+            s.Click("ZoomInButton_Click");
+            Assert.True(Pv.ZoomSize > fit);
+            s.Click("ScreenSizeFitButton_Click");
+            Assert.Equal(fit, Pv.ZoomSize, 3);
+            s.Click("PageDownButton_Click");
+            s.Pump(() => { try { return Pv.PageNo == 2 && Pv.PdfRasterLoaded && Pv.BGImage.Height > Pv.BGImage.Width; } // page 2 is portrait
+                           catch (ArgumentException) { return false; } });                                       // (raster being swapped)
+            s.Click("RightTurnButton_Click");
+            Assert.Equal(90, Pv.Rotate);
+
+            s.Click("NextFileButton_Click");
+            s.Pump(() => s.View.PdfFileListIndex == 1 && Pv.PdfRasterLoaded && s.Get<Button>("savePdfButton").Enabled);
+            Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
+            Pv.ReDraw();
+            Assert.NotEmpty(s.Shown.LineList);
+            s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
+            s.Click("PrevFileButton_Click");
+            s.Pump(() => s.View.PdfFileListIndex == 0 && Pv.PdfRasterLoaded && s.Get<Button>("savePdfButton").Enabled);
+        });
+
+        // V2: the split preview renders page 1 of the selected PDF without the viewer's toolbar.
+        [Fact]
+        public void V2_SplitPreview_ShowsPageOne() => s.Ui(() =>
+        {
+            s.Call(s.Main, "view_viewer", ViewerMode.Split);
+            Assert.True(s.View.PdfLoadThumbnail(s.Local(s.PdfId), Class_info.previewThumbnail_out(), Class_info.previewThumbnail_maxwidth()));
+            Assert.True(Pv.BGImage.Width > Pv.BGImage.Height && Pv.BGImage.Height > 2, "page 1 (landscape) is shown");
+            Assert.False(s.Get<Panel>("ToolBarPanel").Visible);
+        });
+
+        // V3: the page's photos are downloaded and listed, one opens with its drawing, and the checked
+        // one is exported with the drawing burned in.
+        [Fact]
+        public void V3_Photos_ListOpenAndExport() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            var list = s.Get<ListView>("listViewJpegThumb");
+            Assert.Equal(new[] { "entrance (1)", "entrance 2 (1)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(File.Exists(((PhotoImage)i.Tag).JpegFullPath)));
+
+            s.WithDialog<FormJpegViewr>(() => s.Call(s.View, "ShowJpeg", list.Items[0]), f =>
+            {
+                var pv = f.Controls.OfType<PreView>().Single();
+                Assert.True(pv.ViewOn);
+                Assert.Equal(new Size(640, 480), pv.BGImage.Size);
+                Assert.NotEmpty(pv.Photo.BlockList);
+            });
+
+            list.Items[0].Checked = true;
+            var dest = s.NewDir();
+            Assert.True((bool)s.Call(s.View, "CopyJpeg", dest));
+            using (var photo = new Bitmap(Path.Combine(dest, "plan_P1", "plan_1_1_1_entrance.jpg")))
+            {
+                Color c = photo.GetPixel(200, 150); // on the red arrow drawn on the photo
+                Assert.True(c.R > 180 && c.G < 90, "drawing burned in: " + c);
+            }
+        });
+
+        // V4: the photo filter checks the photos whose comment matches; the display filter leaves only
+        // the photo pins on the drawing.
+        [Fact]
+        public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            var data = s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData");
+            data.commentFilterList.Add("crack");
+            try { s.Call(s.View, "ApplyPhotoFilter"); }
+            finally { data.commentFilterList.Clear(); }
+            var list = s.Get<ListView>("listViewJpegThumb");
+            Assert.Equal(new[] { true, false }, list.Items.Cast<ListViewItem>().Select(i => i.Checked));
+
+            PdfViewData.Instance.ShowAddFilter = ShowAdd.Photo;
+            try { s.View.ReDraw(); }
+            finally { PdfViewData.Instance.ShowAddFilter = ShowAdd.All; }
+            Assert.Single(s.Shown.PhotoList);
+            Assert.Empty(s.Shown.LineList);
+            Assert.Empty(s.Shown.MojiList);
+        });
+
+        // V5: the balloon list shows the page's balloon; opening it shows its comments.
+        [Fact]
+        public void V5_Balloons_ListAndComments() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            var list = s.Get<ListView>("listViewBalloon");
+            Assert.Equal("check the door (2)", list.Items.Cast<ListViewItem>().Single().Text);
+            list.Items[0].Selected = true;
+            s.WithDialog<CommentViewer>(() => s.Call(s.View, "listViewBalloon_DoubleClick", list, EventArgs.Empty), f =>
+            {
+                var rows = ((ListView)ViewerSession.Field(f, "listViewComment")).Items.Cast<ListViewItem>()
+                    .Select(i => i.Text + "=" + i.SubItems[1].Text).ToList();
+                Assert.Contains("Item=door frame", rows);
+                Assert.Contains("State=scratched", rows);
+            });
+        });
+
+        // V6: a square, an arrow and a pin are drawn with the edit tools, the arrow is turned blue, the
+        // square deleted; the saved XML holds the result.
+        [Fact]
+        public void V6_Annotate_DrawRecolourDelete() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            int before = s.Shown.BlockList.Count;
+            PointF a = s.Canvas(400, 200), b = s.Canvas(500, 260);
+            int square = s.Draw("contextMenuMemoShapeSquare_Click", a, b);
+            int arrow = s.Draw("contextMenuMemoLineArrow_Click", a, b);
+            s.Draw("contextMenuCameraFirstPin_Click", s.Canvas(700, 300));
+            Assert.Equal(before + 3, s.Shown.BlockList.Count);
+
+            s.SelectBlock(arrow, PdfViewData.EditStateNum.Memo_LineArrow);
+            s.Click("editColorToolStripMenuItem1_Blue_Click");
+            s.SelectBlock(square, PdfViewData.EditStateNum.Memo_ShapeSquare);
+            s.Click("deleteToolStripMenuItem1_Click");
+
+            var saved = ViewerSession.Read(s.View.PdfFileList[0].XmlName).PdfPages[1];
+            Assert.Equal(before + 2, saved.BlockList.Count);
+            Assert.Empty(saved.BlockList.SelectMany(x => x.Vectors).OfType<Box>().Where(x => x.Origin.X > 300));
+            Assert.EndsWith(".nil", saved.BlockList.Last().Vectors.OfType<PhotoImage>().Single().FileName);   // the new pin
+            Line made = saved.BlockList[before].Vectors.OfType<Line>().Single();
+            Assert.Equal(10, made.EndLineCap);
+            Assert.Equal(Color.Blue.ToArgb(), made.LineColor.ToArgb());
+        });
+
+        // V7: an unsynchronised edit trips the discarded-edit guard; the sync sends the XML to the
+        // server, which then holds the new block.
+        [Fact]
+        public void V7_Sync_SendsEditsAndGuardSeesThem() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            Assert.False(s.View.CheckAdditionDiscarded());
+            s.Draw("contextMenuMemoLineLine_Click", s.Canvas(100, 500), s.Canvas(200, 550));
+            Assert.True(s.View.CheckAdditionDiscarded());
+
+            var xml = s.View.PdfFileList[0].XmlName;
+            var up = new UploadFile { ServerSideName = Path.GetFileName(xml), FileName = xml, FolderId = s.FolderId };
+            string error = "";
+            var synced = new TerioAdminFile();
+            Assert.True(Class_fuc.SyncXMLFile(s.ProjectId, s.PdfId, up, ref error, ref synced), error);
+            var server = ViewerSession.Read(Path.Combine(s.Cloud.DataDir, "files", s.PdfId, "annot.xml"));
+            Assert.Contains(server.PdfPages[1].BlockList.SelectMany(x => x.Vectors).OfType<Line>(), l => l.Points[0].X < 150 && l.Points[0].Y > 450);
+        });
+
+        // V8: saving writes a PDF of both pages with the annotations burned in (the red square).
+        [Fact]
+        public void V8_SavePdf_BurnsAnnotationsIn() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            string output = Path.Combine(s.NewDir(), "out.pdf");
+            var file = s.View.PdfFileList[0];
+            Assert.Equal(0, (int)s.Call(s.View, "SavePdfFilter", file.FileName, Path.ChangeExtension(file.XmlName, "xml_org"), output));
+            using (var page = s.Render(output, 1, 842))
+            {
+                Assert.Equal(2, s.PageCount(output));
+                Color c = page.GetPixel(100, 425); // the square's red left edge at (98..102, 398..452) pt
+                Assert.True(c.R > 180 && c.G < 90 && c.B < 90, "red square: " + c);
+            }
+        });
+
+        // V9: printing hands the PDF to the reader, whose job is seen in the queue and waited out.
+        [Fact]
+        public void V9_Print_JobGoesThroughTheQueue() => s.Ui(() =>
+        {
+            string pdf = Path.Combine(s.NewDir(), "print.pdf");
+            File.Copy(s.Local(s.PdfId), pdf);
+            var print = AdobeAcrobatReaderPrint.Instance.Print(Path.Combine(ViewerSession.Bin, "AcroRd32.exe"), pdf);
+            s.Pump(() => print.IsCompleted, 30000);
+            Assert.NotEqual(-1, print.Result);
+            Assert.DoesNotContain(Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(Path.Combine(d, "cmdline")); } catch { return ""; } }),
+                cmd => cmd.Contains("AcroRd32") && cmd.Contains(pdf)); // the reader was closed after the job
+        });
+
+        // V10: the notes link opens the notes.
+        [Fact]
+        public void V10_Notes_Open() => s.Ui(() =>
+        {
+            s.WithDialog<Notes>(() => s.Call(s.View, "linkLabelNotes_LinkClicked", null, null),
+                f => Assert.Contains(f.Controls.Cast<Control>(), c => c.Text.Length > 20));
+        });
+
+        // Rules: each annotation kind is read from the XML the way the viewer draws it, and writing one
+        // kind (colour, text, delete) leaves the others as they were.
+        [Fact]
+        public void Xml_EachKind_ReadsAndWritesBack()
+        {
+            string xml = Path.Combine(s.NewDir(), "a.xml");
+            File.Copy(Path.Combine(ViewerSession.Data, "plan.xml"), xml);
+            var page = ViewerSession.Read(xml).PdfPages[1];
+            var kinds = page.BlockList.Select(b => string.Join("+", b.Vectors.Select(v => v.GetType().Name))).ToList();
+            Assert.Equal(new[] { "PhotoImage+PhotoImage+FillLine+Text", "PhotoImage+FillLine+Text", "Text", "Box", "Line", "Line" }, kinds);
+            var pin = page.BlockList[0];
+            Assert.True(pin.HasPhoto);
+            Assert.Equal(new[] { "A1_1_1.jpg", "A2_1_1.jpg" }, pin.Vectors.OfType<PhotoImage>().Select(p => p.GetExtensionFileName()));
+            Assert.Single(pin.Vectors.OfType<PhotoImage>().First().BlockList);
+            var balloon = page.BlockList[1].Vectors.OfType<PhotoImage>().Single();
+            Assert.True(page.BlockList[1].HasBalloon);
+            Assert.Equal(new[] { "Item", "State" }, balloon.CommentTitle);
+            Assert.Equal(new[] { "door frame", "scratched" }, balloon.LineComment);
+            Assert.Equal("Check this area", page.BlockList[2].Vectors.OfType<Text>().Single().Value);
+            var box = page.BlockList[3].Vectors.OfType<Box>().Single();
+            Assert.Equal(new[] { 100.0, 400.0, 100.0, 50.0 }, new[] { box.Origin.X, box.Origin.Y, box.BoxWidth, box.BoxHeight });
+            Assert.Equal(new[] { 0, 10 }, page.BlockList.Skip(4).Select(b => b.Vectors.OfType<Line>().Single().EndLineCap));
+
+            var doc = ViewerSession.Read(xml);
+            doc.UpdateNodeFromBlockId(page.BlockList[4].Id, 1, BelvoZoDocument.XMLNODE_UPDATE_TYPE.MEMO_LINE_LINE, BelvoZoDocument.XMLNODE_UPDATE_TAG.COLOR, "3");
+            doc.UpdateNodeFromBlockId(page.BlockList[2].Id, 1, BelvoZoDocument.XMLNODE_UPDATE_TYPE.MEMO_MOJI_MOJI, BelvoZoDocument.XMLNODE_UPDATE_TAG.STRING,
+                new BelvoZoDocument.XmlNode_Update_String { textValue = "Checked", blockRectXml = page.BlockList[2].BlockRect, textOrigin = new BelvoZo.Point() });
+            doc.DeleteNode(page.BlockList[3].Id, 1);
+            var again = ViewerSession.Read(xml).PdfPages[1];
+            kinds.RemoveAt(3);
+            Assert.Equal(kinds, again.BlockList.Select(b => string.Join("+", b.Vectors.Select(v => v.GetType().Name))));
+            Assert.Equal(Color.Blue.ToArgb(), again.BlockList[3].Vectors.OfType<Line>().Single().LineColor.ToArgb());
+            Assert.Equal("Checked", again.BlockList[2].Vectors.OfType<Text>().Single().Value);
+            Assert.Equal(new[] { "door frame", "scratched" }, again.BlockList[1].Vectors.OfType<PhotoImage>().Single().LineComment);
+        }
+
+        // Rules: the canvas shows an XML point turned with the page, zoomed and scrolled, and a click
+        // there maps back to the same XML point (page 842x595 pt, raster 2 px/pt, zoom 0.5, scroll 30,-12).
+        [Theory]
+        [InlineData(0, 130, 188)]
+        [InlineData(90, 425, 88)]
+        [InlineData(180, 772, 383)]
+        [InlineData(270, 230, 730)]
+        public void Coordinates_CanvasAndXmlRoundTrip(int rotate, float x, float y)
+        {
+            bool quarter = rotate % 180 != 0;
+            var page = new Page { PageWidth = 842, PageHeight = 595, RasterWidth = quarter ? 1190 : 1684, RasterHeight = quarter ? 1684 : 1190,
+                PixcelPerPoint = 2, ZoomRate = 0.5, CanvasRotate = rotate, BaseX = -30, BaseY = 12 };
+            var xml = page.TransPointCanvasToXml(x, y);
+            Assert.Equal(100, xml.X, 3);
+            Assert.Equal(200, xml.Y, 3);
+            if (rotate == 0) Assert.Equal(new PointF(x, y), new PointF(page.TransPointXmlToCanvasFX(100), page.TransPointXmlToCanvasFY(200)));
+        }
+
+        // Rules: drawing a page fills the hit-test lists at the canvas places of its text, lines, box and
+        // pins, so a click there finds the annotation and a click beside it finds nothing.
+        [Fact]
+        public void HitTest_ListsHoldCanvasRectsOfEachKind()
+        {
+            var page = ViewerSession.Read(Path.Combine(ViewerSession.Data, "plan.xml")).PdfPages[1];
+            page.PageWidth = 842; page.PageHeight = 595; page.RasterWidth = 842; page.RasterHeight = 595; page.PixcelPerPoint = 1; page.ZoomRate = 1;
+            page.CanvasWidth = 842; page.CanvasHeight = 595;
+            using (var bmp = new Bitmap(842, 595))
+            using (var g = Graphics.FromImage(bmp))
+                page.DrawAuthorFilter(g, new List<string> { "alice" }, 0);
+
+            Assert.Contains(page.MojiList, m => m.moji == "Check this area" && m.MojiRect.Contains(610, 393));
+            Assert.Single(page.ShapeList.Where(x => x.lineRect.Contains(150, 420)));
+            Assert.Empty(page.ShapeList.Where(x => x.lineRect.Contains(250, 420)));
+            Assert.Equal(2, page.LineList.Count(l => l.lineRect.Contains(350, 125) || l.lineRect.Contains(510, 470)));
+            Assert.Equal(2, page.PhotoList.Count(p => p.PhotoRect.Contains(512, 160) || p.PhotoRect.Contains(162, 310)));
+            Assert.Empty(page.PhotoList.Where(p => p.PhotoRect.Contains(700, 100)));
+        }
+
+        // Rules: the discarded-edit guard compares the working XML with the .xml_org copy made on open.
+        [Fact]
+        public void DiscardedEditGuard_ComparesXmlWithOriginal() => s.Ui(() =>
+        {
+            var dir = s.NewDir();
+            string xml = Path.Combine(dir, "d.xml"), org = Path.ChangeExtension(xml, "xml_org");
+            File.WriteAllText(xml, "<root/>");
+            File.WriteAllText(org, "<root/>");
+            using (var view = new PdfView())
+            {
+            Assert.False(view.CheckAdditionDiscarded());
+            view.PdfFileList.Add(new BMPCanvas.FileInfo { FileName = Path.Combine(dir, "d.pdf"), XmlName = xml });
+            view.PdfFileListIndex = 0;
+            Assert.False(view.CheckAdditionDiscarded());
+            File.WriteAllText(xml, "<root><mark/></root>");
+            Assert.True(view.CheckAdditionDiscarded());
+            }
+        });
+
+        // Rules: a real PDF's page count and page sizes, and its pages as bitmaps of the asked width
+        // (through the xpdf stand-in and the PPM reader).
+        [Fact]
+        public void Pdf_PageCountSizesAndBitmaps()
+        {
+            var info = new PPMReader.PdfInfo { XpdfPath = Path.Combine(ViewerSession.Bin, "xpdf") };
+            Assert.True(info.ReadInfo(Path.Combine(ViewerSession.Data, "plan.pdf"), 2));
+            Assert.Equal(2, info.Pages);
+            Assert.True(info.Height > info.Width, "page 2 is portrait");
+            using (var p1 = s.Render(Path.Combine(ViewerSession.Data, "plan.pdf"), 1, 380))
+            using (var p2 = s.Render(Path.Combine(ViewerSession.Data, "plan.pdf"), 2, 380))
+            {
+                Assert.InRange(p1.Width, 370, 380);          // the longer side fits the asked 380 px
+                Assert.InRange(p1.Height, p1.Width * 595 / 842 - 1, p1.Width * 595 / 842 + 1);
+                Assert.InRange(p2.Height, p1.Width - 1, p1.Width + 1);
+                Assert.Contains(Enumerable.Range(19, 8), x => p1.GetPixel(x, 134).GetBrightness() < 0.5f); // the frame, 50 pt in
+            }
+            var other = new PPMReader.PdfInfo { XpdfPath = info.XpdfPath };
+            Assert.True(other.ReadInfo(Path.Combine(ViewerSession.Data, "plan.xml"), 1));
+            Assert.Equal(0, other.Pages);                     // not a PDF: no pages
+            Assert.False(other.ReadInfo(Path.Combine(ViewerSession.Data, "none.pdf"), 1));
+        }
+    }
+
+    /// <summary>
+    /// One signed-in main window with its viewer for ViewerTests, on a UI thread of its own, and the
+    /// documents the client uploaded for it (photos laid into the stand-in's data, files/&lt;id&gt;/photos).
+    /// </summary>
+    public sealed class ViewerSession : IDisposable
+    {
+        public static readonly string Bin = Path.GetDirectoryName(typeof(ViewerSession).Assembly.Location);
+        public static readonly string Data = Path.Combine(Bin, "ViewerData");
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public CloudFixture Cloud;
+        public Form_main Main;
+        public PdfView View;
+        public string ProjectId, FolderId, GroupId, PdfId, TifId;
+        private readonly string work = Path.Combine(Path.GetTempPath(), "dvviewer_" + Guid.NewGuid().ToString("N"));
+        private Control marshal;
+
+        public void Ui(Action action)
+        {
+            if (marshal == null)
+            {
+                var ready = new ManualResetEvent(false);
+                var thread = new Thread(() => { marshal = new Control(); marshal.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
+            Exception failure = null;
+            marshal.Invoke((Action)(() => { try { action(); } catch (Exception e) { failure = e; } }));
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
+        public void Start(CloudFixture cloud)
+        {
+            if (Main != null) return;
+            Cloud = cloud;
+            Directory.CreateDirectory(work);
+            Directory.SetCurrentDirectory(Bin);            // PdfInfo.exe is started by name
+            Class_info.xpdfDir = Path.Combine(Bin, "xpdf");
+            Main = new Form_main();
+            Main.Show();
+            View = (PdfView)Field(Main, "pdfView1");
+            string error = "";
+            bool limit = false;
+            Assert.True(Class_fuc.SignIn("alice", CloudFixture.Password, ref error, ref limit), error);
+            var me = new List<TerioUser>();                // the rest of Form_main.SignIn the viewer needs
+            Assert.True(Class_fuc._WebApi.GetUserByLoginId(Class_fuc._WebApi.LoginId, me).NoError());
+            Class_fuc._WebApi.ThisUser = me.Single();
+            Call(Main, "Panel_Select", Enum.Parse(typeof(Form_main).GetNestedType("FormPanelMode", Any), "main"));
+            ProjectId = Class_fuc._WebApi.ProjectList.Single(p => p.Name == "Site-A").Id;
+            var folders = new List<TerioFolder>();
+            Class_fuc._WebApi.GetGroupFolderList(ProjectId, TerioFolder.WithRawData.OFF, folders, new List<TerioGroup>());
+            var folder = folders.Single(f => f.Name == "alice");
+            FolderId = folder.Id;
+            GroupId = folder.GroupId;
+            PdfId = Upload("plan.pdf");
+            TifId = Upload("detail.tif");
+            var photos = Path.Combine(Cloud.DataDir, "files", PdfId, "photos");
+            Directory.CreateDirectory(photos);
+            Photo(Path.Combine(photos, "A1_1_1.jpg"), Color.YellowGreen);
+            Photo(Path.Combine(photos, "A2_1_1.jpg"), Color.MediumAquamarine);
+            Photo(Path.Combine(photos, "B1_2_1.jpg"), Color.SlateBlue);
+        }
+
+        private string Upload(string name)
+        {
+            var up = new UploadFile { FileName = Path.Combine(Data, name), ServerSideName = name, FolderId = FolderId, GropuId = GroupId, FileType = name.EndsWith(".pdf") ? "PDF" : "TIFF" };
+            Assert.True(Class_fuc._WebApi.FileUpload(ProjectId, up, "", true).NoError());
+            var files = new List<TerioAdminFile>();
+            Class_fuc._WebApi.GetAdminFile(ProjectId, FolderId, files);
+            string id = files.Single(f => f.OrgName == name || f.Name == name).ID.ToString();
+            File.Copy(Path.Combine(Data, name), Path.Combine(work, id + Path.GetExtension(name)));
+            return id;
+        }
+
+        private static void Photo(string path, Color color)
+        {
+            using (var bmp = new Bitmap(640, 480))
+            {
+                using (var g = Graphics.FromImage(bmp)) g.Clear(color);
+                bmp.Save(path, ImageFormat.Jpeg);
+            }
+        }
+
+        public string Local(string id) => Directory.GetFiles(work, id + ".*").Single(f => !f.EndsWith(".xml") && !f.EndsWith(".xml_org"));
+
+        /// <summary>Opens the documents in the full viewer as Viewer_SelectFile does, each with a fresh copy of its XML.</summary>
+        public void Open(params string[] ids)
+        {
+            Call(Main, "view_viewer", ViewerMode.Full);
+            Pump(() => View.PreViewPanel.ZoomRitu.Count > 0);  // the viewer's Load has run
+            View.PreViewPanel.ViewOn = true;
+            View.PreViewPanel.PdfRasterLoaded = false;
+            PdfView.SetReadOnlyFlg("0");
+            View.ClearCache();
+            var files = ids.Select(id =>
+            {
+                string xml = Path.Combine(work, id + ".xml");
+                string text = File.ReadAllText(Path.Combine(Data, "plan.xml"));
+                File.WriteAllText(xml, id == TifId ? text.Replace(">plan<", ">detail<") : text);
+                return new BMPCanvas.FileInfo { FileName = Local(id), ViewName = id == PdfId ? "plan.pdf" : "detail.tif", XmlName = xml, FolderId = FolderId, FolderName = "alice" };
+            }).ToList();
+            var info = new CloudClass.viewFile_info { ProjectId = ProjectId, FolderID = FolderId, FolderName = "alice", GroupID = GroupId, FileId = ids[0], OrgFileName = files[0].ViewName, DispFileName = files[0].ViewName };
+            View.StartDraw(files, info, 0, Class_info.previewThumbnail_out(), Class_info.previewThumbnail_maxwidth());
+            Pump(() => View.PreViewPanel.PdfRasterLoaded && Get<Button>("savePdfButton").Enabled);
+            if (ids[0] == PdfId) Pump(() => PdfViewData.Instance.PhotoDownloadCompletion);
+            View.ReDraw();
+        }
+
+        /// <summary>The page last drawn by the viewer (its hit-test lists are from that drawing).</summary>
+        public Page Shown => (Page)Field(View.PreViewPanel, "xmlPage");
+
+        /// <summary>The canvas point of an XML point on the shown page.</summary>
+        public PointF Canvas(double x, double y) => new PointF(Shown.TransPointXmlToCanvasFX(x), Shown.TransPointXmlToCanvasFY(y));
+
+        /// <summary>Picks an edit tool from its menu, clicks the drawing at the canvas points and ends the tool
+        /// with the finish button, as the user does; returns the id of the block made last.</summary>
+        public int Draw(string menu, params PointF[] clicks)
+        {
+            Click(menu);
+            var pv = View.PreViewPanel;
+            pv.Cursor = Cursors.Cross;                      // what moving onto the drawing shows
+            foreach (var p in clicks)
+            {
+                pv.sRect = new Rectangle((int)p.X, (int)p.Y, 0, 0);
+                Call(View, "PreViewPanel_MouseClick", pv, new MouseEventArgs(MouseButtons.Left, 1, (int)p.X, (int)p.Y, 0));
+            }
+            Click("EditEndButton_Click");
+            return Shown.BlockList.Last().Id;
+        }
+
+        /// <summary>Selects a block as the right-click on it does before its menu opens.</summary>
+        internal void SelectBlock(int id, PdfViewData.EditStateNum kind)
+        {
+            PdfViewData.Instance.EDIT_IconSelectMenuEdit = kind;
+            PdfViewData.Instance.DeleteSelectBlockId = id;
+            PdfViewData.Instance.PageNo = View.PreViewPanel.PageNo;
+        }
+
+        public static BelvoZoDocument Read(string xml)
+        {
+            var doc = new BelvoZoDocument(xml, OpenMode.Read);
+            Assert.True(doc.Open());
+            return doc;
+        }
+
+        public Bitmap Render(string pdf, int page, int width)
+        {
+            string out_ = NewDir();
+            var files = PDFtoBitmap.PDFtoBMP.PDFtoBMPFile(pdf, page, out_, width, PPMReader.PpmColorMode.pcmColor, NewDir(), Path.Combine(Bin, "xpdf"), false);
+            using (var fs = File.OpenRead(files.Single().Replace('\\', '/').Replace("//", "/")))
+                return new Bitmap(fs);
+        }
+
+        public int PageCount(string pdf)
+        {
+            var info = new PPMReader.PdfInfo { XpdfPath = Path.Combine(Bin, "xpdf") };
+            Assert.True(info.ReadInfo(pdf, 1));
+            return info.Pages;
+        }
+
+        public string NewDir()
+        {
+            string dir = Path.Combine(work, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>Runs a call that shows a modal dialog, inspects the dialog once it is up, and closes it.</summary>
+        public void WithDialog<T>(Action show, Action<T> inspect) where T : Form
+        {
+            Exception failure = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var started = Stopwatch.StartNew();
+            timer.Tick += (o, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null && started.ElapsedMilliseconds < 10000) return;
+                timer.Stop();
+                try { Assert.NotNull(form); inspect(form); } catch (Exception x) { failure = x; }
+                form?.Close();
+            };
+            timer.Start();
+            show();
+            timer.Dispose();
+            if (failure != null) throw new TargetInvocationException(failure.Message, failure);
+        }
+
+        public void Pump(Func<bool> done, int timeout = 20000)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(clock.ElapsedMilliseconds < timeout, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public T Get<T>(string name) => (T)Field(View, name);
+
+        public void Click(string handler) => Call(View, handler, View, EventArgs.Empty);
+
+        public static object Field(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
+
+        public object Call(object o, string name, params object[] args)
+        {
+            var m = o.GetType().GetMethods(Any).Single(x => x.Name == name && x.GetParameters().Length == (args?.Length ?? 0) + x.GetParameters().Count(p => p.IsOptional && args != null && x.GetParameters().Length > args.Length));
+            var all = m.GetParameters().Select((p, i) => args != null && i < args.Length ? args[i] : p.DefaultValue).ToArray();
+            try { return m.Invoke(m.IsStatic ? null : o, all); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+        }
+
+        public void Dispose()
+        {
+            if (marshal != null)
+            {
+                Ui(() => Main?.Dispose());                  // no FormClosing: it saves the album settings Program.Main set up
+                marshal.Invoke((Action)(() => Application.ExitThread()));
+            }
+            try { Directory.Delete(work, true); } catch { }
+        }
+    }
+}
