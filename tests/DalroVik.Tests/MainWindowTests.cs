@@ -15,7 +15,7 @@ namespace DalroVik.Tests
     /// <summary>
     /// The main window's jobs through Form_main as the program joins them (its own sign-in, menus and
     /// handlers) against the stand-in server, then the rules they rest on. The modal dialogs it opens
-    /// are answered by <see cref="Dialogs"/>.
+    /// are answered by <see cref="DialogQueue"/>.
     /// </summary>
     [Collection("cloud")]
     public class MainWindowTests : IDisposable
@@ -24,7 +24,7 @@ namespace DalroVik.Tests
         static bool seeded;
         readonly CloudFixture cloud;
         readonly string tmp = Path.Combine(Path.GetTempPath(), "p3t_" + Guid.NewGuid().ToString("N"));
-        readonly Dialogs dialogs = new Dialogs();
+        readonly DialogQueue dialogs = new DialogQueue();
         Form_main main;
 
         public MainWindowTests(CloudFixture cloud)
@@ -337,14 +337,14 @@ namespace DalroVik.Tests
     /// Answers the modal dialogs a window opens, in order, from a timer that ticks inside their
     /// message loops. Seen holds each message box's text, or the type name of any other dialog.
     /// </summary>
-    sealed class Dialogs : IDisposable
+    sealed class DialogQueue : IDisposable
     {
         public readonly List<string> Seen = new List<string>();
         readonly Queue<object> answers = new Queue<object>();
         readonly HashSet<Form> handled = new HashSet<Form>();
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
 
-        public Dialogs()
+        public DialogQueue()
         {
             timer.Tick += delegate
             {
