@@ -176,9 +176,10 @@ namespace Utility
 
                 // Blocks this thread until form_Closing lets the form close. The form is then
                 // disposed and the field cleared, which IsNull reports.
-                // Run, not ShowDialog: a modal loop disables the other forms under Mono, and the viewer's
-                // sync presses a hidden main-form button while this shows.
-                Application.Run(f);
+                // Under Mono a modal loop disables every other form (the viewer's sync presses a hidden
+                // main-form button while this shows), and a form outside the modal loops is never
+                // activated while a modal dialog is open: modal only over a modal owner.
+                f.ShowDialog();
 
                 closeTimer.Dispose();
                 f.Dispose();
