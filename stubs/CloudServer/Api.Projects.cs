@@ -118,7 +118,8 @@ namespace CloudServer
                     f = CreateFolderPath(projectCd, name, q.At("category_kn", i), q.At("category_description", i), q.At("is_personal", i) == "1", q.At("account_id", i));
                     return One(Resp.Row(f, FolderKeys));
                 case "delete":
-                    if (f == null) break;
+                    // a folder already gone with its parent (the client deletes a whole project's folders in one call)
+                    if (f == null) return One(Resp.Row(new Rec { ["category_cd"] = q.At("category_cd", i), ["project_cd"] = projectCd }, FolderKeys));
                     DeleteFolders(Subtree(f));
                     return One(Resp.Row(f, FolderKeys));
                 case "modify":
@@ -269,9 +270,11 @@ namespace CloudServer
                 {
                     string name = q.At("group_name", i);
                     if (Project(q, q["project_cd"]) == null) return One(Resp.Error(NotFound, "no such project"));
-                    if (name == "" || name.Contains("/") || FolderByName(q["project_cd"], name) != null) return One(Resp.Error(Duplicate, "folder exists"));
+                    if (name == "" || FolderByName(q["project_cd"], name) != null) return One(Resp.Error(Duplicate, "folder exists"));
+                    // a path: a subfolder of an existing delivery folder (the client makes those too)
+                    if (name.Contains("/") && FolderByName(q["project_cd"], Top(name))?["folder_type"] != Delivery) return One(Resp.Error(NotFound, "no such delivery folder"));
                     f = CreateFolderPath(q["project_cd"], name, "", "", false, "", Delivery);
-                    EnsureGroup(f["project_cd"], name, f["category_cd"]);
+                    if (!name.Contains("/")) EnsureGroup(f["project_cd"], name, f["category_cd"]);
                 }
                 else
                 {

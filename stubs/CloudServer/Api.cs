@@ -4,7 +4,7 @@
 // Folders have full path names ("共有フォルダー/a/b"); the first segment is a top folder whose
 // folder_type the client casts to TerioFolder.FolderType: 0 Common, 1 Personal, 2 Any, 3 Delivery.
 // A folder's group is the group whose id is its top folder's id (delivery folders), else the group
-// named like the top folder (the common folder's group is named after the project), else the top
+// named like the top folder (the client finds a folder's group by its top folder's name), else the top
 // folder's own id. Ids are numbers from one counter.
 using System;
 using System.Collections.Generic;
@@ -75,6 +75,7 @@ namespace CloudServer
                 ["api/api_get_statistics_usetime.php"] = UseTime,
                 ["api/api_tctakeout.php"] = TcTakeout,
                 ["api/api_tcregist.php"] = TcRegist,
+                ["api/api_get_tcc_info.php"] = TccInfo,
             };
         }
 
@@ -227,7 +228,7 @@ namespace CloudServer
         {
             user.SetList("project_cd", user.List("project_cd").Concat(new[] { projectCd }));
             var groups = user.List("group_cd");
-            groups.Add(EnsureGroup(projectCd, projectCd)["group_cd"]);
+            groups.Add(EnsureGroup(projectCd, CommonFolder)["group_cd"]);
             if (withFolder)
             {
                 CreateFolderPath(projectCd, user["account_id"], "", "", true, user["account_id"]);

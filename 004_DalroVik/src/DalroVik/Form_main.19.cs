@@ -94,8 +94,12 @@ namespace DalroVik
             {
                 string projectId = Get_PreProjectID();
                 ApplicationData.Instance.SelectProjectID = projectId;
+                // サインイン中はプログレスダイアログのスレッドが X のイベントを読むため、Mono では
+                // 表示中のツリーを展開するとスクロールのイベントを待ち続ける。描画を止めて組み立てる。
+                treeView_cloud.BeginUpdate();
                 SetComboboxProject(projectId);
                 comboBox_projectSelect_SelectedIndexChanged(comboBox_projectSelect, EventArgs.Empty);
+                treeView_cloud.EndUpdate();
 
                 startAutoUpdate_flg = true;
                 StartAutoSynchro();

@@ -739,7 +739,7 @@ namespace DalroVik
             List<string> someItemExistsName = new List<string>();
             // File images are added after the folder icons, so the first file image index equals
             // the current image count.
-            int imgCount = imageList_cloudFile_small.Images.Count;
+            int imgCount = imageList_cloudFile_large.Images.Count;
 
             listView_cloud.BeginUpdate();
             int itmCount = 0;
