@@ -344,7 +344,9 @@ namespace CloudServer
                     rows.Add(Resp.Row(new Rec(DocView(CopyDoc(d, to, d["org_nm"]))) { ["dest_category_cd"] = to["category_cd"], ["dest_org_nm"] = d["org_nm"], ["dest_group_cd"] = GroupOf(to) }, DocKeys + DestKeys));
             }
             string handle = S.NewId();
-            S.Add("handles", new Rec { ["handle"] = handle, ["all"] = rows.Count.ToString(), ["complete"] = rows.Count.ToString(), ["rows"] = new XElement("result", rows).ToString() });
+            // the copied folders count as done work too (an empty folder's copy is not 0 of 0)
+            string done = (rows.Count + Subtree(src).Count()).ToString();
+            S.Add("handles", new Rec { ["handle"] = handle, ["all"] = done, ["complete"] = done, ["rows"] = new XElement("result", rows).ToString() });
             return Resp.Rows(rows).Header("X-Teriocloud-WaitHandle", "handle=" + handle);
         }
 

@@ -22,11 +22,27 @@ namespace DalroVik.Tests
         private readonly Dictionary<string, Action<Form>> handlers = new Dictionary<string, Action<Form>>();
         private readonly Dictionary<Form, DateTime> handled = new Dictionary<Form, DateTime>(), seen = new Dictionary<Form, DateTime>();
         private readonly Timer timer = new Timer { Interval = 30 };
+        // the progress dialog's caller blocks this thread until the dialog is activated, and the window
+        // manager does not activate a window over a modal one: its activation is raised from outside
+        private readonly System.Threading.Timer progressTimer;
+        private readonly HashSet<Form> progress = new HashSet<Form>();
 
         public Dialogs()
         {
             timer.Tick += (s, e) => Tick();
             timer.Start();
+            progressTimer = new System.Threading.Timer(_ => ActivateProgress(), null, 100, 100);
+        }
+
+        private void ActivateProgress()
+        {
+            try
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f.GetType().Name.StartsWith("ProgressBarForm") && f.IsHandleCreated && progress.Add(f))
+                        f.BeginInvoke((Action)(() => Ui.Call(f, "OnActivated", EventArgs.Empty)));
+            }
+            catch (Exception) { }
         }
 
         public Dialogs On<T>(Action<T> handler) where T : Form
@@ -85,6 +101,7 @@ namespace DalroVik.Tests
 
         public void Dispose()
         {
+            progressTimer.Dispose();
             timer.Stop();
             timer.Dispose();
         }
@@ -125,7 +142,7 @@ namespace DalroVik.Tests
 
     internal static class Cloud
     {
-        public const string Admin = "p4admin", Member = "p4bob", ProjectA = "P4-A", ProjectB = "P4-B";
+        public const string Admin = "p4admin", Member = "p4bob", ProjectA = "P4-A", ProjectB = "P4-B", Notice = "P4 maintenance notice";
         static bool seeded;
 
         /// <summary>The program's own sign-in and project choice, as an administrator of a domain of its own.</summary>
@@ -134,7 +151,7 @@ namespace DalroVik.Tests
             if (!seeded)
             {
                 cloud.Seed("--domain", "p4dom:P4 Domain", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--accounts", "50",
-                    "--user", Admin + ":secret:TS0,TS1", "--user", Member + ":secret:TS1", "--project", ProjectA, "--project", ProjectB);
+                    "--user", Admin + ":secret:TS0,TS1", "--user", Member + ":secret:TS1", "--project", ProjectA, "--project", ProjectB, "--notice", "1:" + Notice);
                 seeded = true;
             }
             string err = "";

@@ -92,7 +92,6 @@ namespace DalroVik.Tests
             bool okEnabled = true;
             using (var d = new Dialogs())
             {
-                d.Files.Enqueue(result);
                 ImportCsv(Csv(new[] { Unique("g") + "@p4", "pass1234x", "Good", "", "g@example.com", "", "TS1" },
                               new[] { "noatmark", "pass1234x", "NoAt", "", "n@example.com", "", "TS1" },
                               new[] { Cloud.Admin, "pass1234x", "Taken", "", "t@example.com", "", "TS1" },
@@ -101,6 +100,7 @@ namespace DalroVik.Tests
                     {
                         statuses = Statuses(f);
                         okEnabled = Ui.Field<Button>(f, "buttonOk").Enabled;
+                        d.Files.Enqueue(result);
                         Ui.Click(f, "buttonSave_Click");
                         f.Close();
                     }, d);
@@ -113,6 +113,223 @@ namespace DalroVik.Tests
             string[] saved = File.ReadAllLines(result, Encoding.GetEncoding("Shift_JIS"));
             Assert.Equal(5, saved.Length);
             Assert.EndsWith("\"" + Resources.msg_IdUseAtMark + "\",", saved[2]);
+        }
+
+        // ---- A1 project management ----
+
+        [Fact]
+        public void A1_ProjectManagement_AddsAProjectWithItsTreeNode()
+        {
+            Cloud.SignIn(cloud);
+            string name = Unique("Prj");
+            using (var d = new Dialogs())
+            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            {
+                frm.LoadServerData();
+                frm.Show();
+                Ui.Pump();
+                var tree = Ui.Field<TreeView>(frm, "treeViewProject");
+                var np = Ui.Field<ucNewProject>(frm, "newProject");
+                np.textBoxNewPrjName.Text = name;
+                np.textBoxNewPrjKana.Text = "kana";
+                Ui.Click(frm, "buttonAddProjectFinish_Click");
+                Assert.Contains(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == name);
+                frm.Hide();
+                Assert.Empty(d.Texts);
+            }
+            var all = new List<TerioProject>();
+            Class_fuc._WebApi.GetProject(all);
+            Assert.Contains(all, p => p.Name == name);
+        }
+
+        // ---- A2 user management ----
+
+        [Fact]
+        public void A2_UserManagement_AddsAGroupAndAUserInIt()
+        {
+            Cloud.SignIn(cloud);
+            string group = Unique("G"), id = Unique("new") + "@p4";
+            using (var d = new Dialogs())
+            using (var admin = new FormAdminUser { WebApi = Class_fuc._WebApi })
+            {
+                admin.LoadServerData();
+                admin.Show();
+                var tree = Ui.Field<TreeView>(admin, "treeViewSection");
+                tree.SelectedNode = tree.Nodes[0];
+                Ui.Click(admin, "所属の追加ToolStripMenuItem_Click");
+                TreeNode node = tree.SelectedNode;
+                Ui.Call(admin, "treeViewSection_AfterLabelEdit", tree, new NodeLabelEditEventArgs(node, group));
+                tree.SelectedNode = tree.Nodes.Find(group, true).FirstOrDefault() ?? node;
+                d.On<FormAdminUserDetail>(f =>
+                {
+                    f.textBoxID.Text = id;
+                    f.textBoxPass.Text = f.textBoxCheckPass.Text = "pass1234";
+                    f.textBoxName.Text = "NewUser";
+                    f.textBoxKana.Text = "kana";
+                    f.textBoxEmail.Text = "new@example.com";
+                    var auth = Ui.Field<CheckedListBox>(f, "checkedListBoxAuth");
+                    auth.SetItemChecked(auth.Items.Count - 1, true);
+                    var ok = Ui.Field<Button>(f, "buttonOk");
+                    ok.Focus();
+                    ok.PerformClick();
+                });
+                Ui.Click(admin, "ユーザの追加ToolStripMenuItem_Click");
+                admin.Hide();
+                Assert.Equal(new[] { Resources.msg_close_register }, d.Texts);
+            }
+            TerioUser user = Cloud.Users().Single(u => u.Id == id);
+            Assert.Equal("NewUser", user.Name);
+            var groups = new List<TerioSection>();
+            Class_fuc._WebApi.GetSection(groups);
+            Assert.Contains(user.SectionID, groups.Where(g => g.Name.EndsWith(group)).Select(g => g.Id));
+        }
+
+        // ---- A5 environment settings ----
+
+        [Fact]
+        public void A5_EnvironmentSettings_OkSavesTheTabsValues()
+        {
+            Cloud.SignIn(cloud);
+            Settings.Default.PdfRegistrationMode = 0;
+            Settings.Default.Env_Env_ShowTcInfoDialog = true;
+            using (var d = new Dialogs())
+            using (var env = new EnvSetting(Cloud.ProjectId(Cloud.ProjectA)) { envSettingModel = new EnvSettingModel() })
+            {
+                d.On<EnvSetting>(f =>
+                {
+                    Ui.Field<RadioButton>(f, "rbPdfModeForceRaster").Checked = true;
+                    Ui.Field<CheckBox>(f, "checkBoxShowTcInfoDialog").Checked = false;
+                    Ui.Field<Button>(f, "buttonOk").PerformClick();
+                });
+                Assert.Equal(DialogResult.OK, env.ShowDialog());
+                Assert.Empty(d.Texts);
+            }
+            Assert.Equal(2, Settings.Default.PdfRegistrationMode);
+            Assert.False(Settings.Default.Env_Env_ShowTcInfoDialog);
+        }
+
+        // ---- M24 usage statistics ----
+
+        [Fact]
+        public void M24_Statistics_SearchListsTheSignInsAndSavesCsvAndGraph()
+        {
+            Cloud.SignIn(cloud);
+            string csv = Path.Combine(tmp, "stat.csv"), bmp = Path.Combine(tmp, "graph.bmp");
+            int rows = -1;
+            using (var d = new Dialogs())
+            using (var search = new fol_main.StatisticsSearch())
+            {
+                d.On<fol_main.StatisticsGraph>(g => { d.Files.Enqueue(bmp); Ui.Click(g, "StatisticsGraph_ButtonSave_Click"); g.Close(); });
+                d.On<fol_main.Statistics>(f =>
+                {
+                    rows = Ui.All(f).OfType<DataGridView>().First().Rows.Count;
+                    d.Files.Enqueue(csv);
+                    Ui.Click(f, "Statistics_CSVButton_Click");
+                    Ui.Click(f, "Statistics_GraphButton_Click");
+                    f.Close();
+                });
+                d.On<fol_main.StatisticsSearch>(f => { Ui.Click(f, "buttonSearch_Click"); f.Close(); });
+                search.ShowDialog();
+                Assert.Empty(d.Texts);
+            }
+            Assert.True(rows > 0);
+            string[] lines = File.ReadAllLines(csv, Encoding.GetEncoding("Shift_JIS"));
+            Assert.Contains(lines, l => l.StartsWith("PC,"));
+            Assert.True(new FileInfo(bmp).Length > 0);
+        }
+
+        // ---- M22 last sign-in list ----
+
+        [Fact]
+        public void M22_UserLastLogin_ListsAProjectsMembersAndSavesTheCsv()
+        {
+            Cloud.SignIn(cloud);
+            string csv = Path.Combine(tmp, "last.csv");
+            Class_info.GetTerioTempFolder();   // the program's start makes its temp folder
+            using (var d = new Dialogs())
+            using (var f = new fol_kanri.UserLastLogin { WebApi = Class_fuc._WebApi })
+            {
+                f.LoadServerData();
+                f.Show();
+                var projects = Ui.Field<ListView>(f, "listViewProject");
+                projects.Items.Cast<ListViewItem>().First(i => i.Text == Cloud.ProjectA).Selected = true;
+                Ui.Pump();
+                Assert.Contains(Ui.Field<ListView>(f, "listViewUser").Items.Cast<ListViewItem>(), i => i.Text == Cloud.Admin);
+                d.Files.Enqueue(csv);
+                Ui.Click(f, "buttonOutputCsv_Click");
+                f.Hide();
+                Assert.Equal(new[] { string.Format(Resources.csv_dialog_output, csv) }, d.Texts);
+            }
+            string[] lines = File.ReadAllLines(csv, Encoding.GetEncoding("Shift_JIS"));
+            Assert.StartsWith("\"" + Resources.UserId, lines[0]);
+            Assert.Contains(lines, l => l.StartsWith("\"" + Cloud.Admin + "\""));
+        }
+
+        // ---- M15 copy a folder to another project ----
+
+        [Fact]
+        public void M15_CopyOtherPrj_CopiesTheFolderIntoTheChosenProjectsFolder()
+        {
+            Cloud.SignIn(cloud);
+            string name = Unique("cp");
+            var made = new List<TerioFolder>();
+            Class_fuc._WebApi.CreateFolder(Cloud.ProjectId(Cloud.ProjectA), WebApi.CommonFolder + "/" + name, "", "", 0, "", made);
+            using (var d = new Dialogs())
+            using (var copy = new fol_main.CopyOtherPrj { CopySrcPath = name, CopySrcId = made[0].Id })
+            {
+                d.On<fol_main.CopyOtherPrj>(f =>
+                {
+                    var tree = Ui.Field<TreeView>(f, "treeView_cpFolder");
+                    TreeNode prj = tree.Nodes.Cast<TreeNode>().First(n => n.Text == Cloud.ProjectB);
+                    tree.SelectedNode = prj;
+                    tree.SelectedNode = prj.Nodes.Cast<TreeNode>().First(n => n.Text == Resources.commonFolder);
+                    Ui.Field<Button>(f, "button_ok").PerformClick();
+                });
+                copy.ShowDialog();
+                Assert.Equal(new[] { Resources.finish }, d.Texts);
+            }
+            var folders = new List<TerioFolder>();
+            string err = "";
+            Class_fuc.GetAPI_Folder(Cloud.ProjectId(Cloud.ProjectB), folders, new List<TerioGroup>(), ref err);
+            Assert.Contains(folders, x => x.Name.EndsWith("/" + name));
+        }
+
+        // ---- M18 notices ----
+
+        [Fact]
+        public void M18_Notices_TheDialogShowsTheDomainsNoticeAndDontShowAgainIsKept()
+        {
+            Cloud.SignIn(cloud);
+            Settings.Default.Env_Env_ShowTcInfoDialog = true;
+            Class_fuc._WebApi.NoticeTypeList[1] = Resources.NoticeID_001;   // as Form_main's sign-in names the types
+            string text = null;
+            using (var d = new Dialogs())
+            using (var info = new fol_main.FormTCinfo { WebApi = Class_fuc._WebApi })
+            {
+                info.noticeList.AddRange(Class_fuc._WebApi.AdjustNotice(Settings.Default.Env_Env_ShowTcInfoDialog));
+                d.On<fol_main.FormTCinfo>(f =>
+                {
+                    text = Ui.Field<RichTextBox>(f, "richTextBoxTcInfo").Text;
+                    Ui.Field<CheckBox>(f, "checkBoxNextCheck").Checked = true;
+                    Ui.Click(f, "button1_Click");
+                });
+                info.ShowDialog();
+            }
+            Assert.Contains(Resources.NoticeID_001 + "\n" + Cloud.Notice, text.Replace("\r", ""));
+            Assert.False(Settings.Default.Env_Env_ShowTcInfoDialog);
+        }
+
+        // ---- M21 project info / limits ----
+
+        [Fact]
+        public void M21_ProjectLimit_ShowsTheProjectsMembersAgainstTheDomainLimit()
+        {
+            Cloud.SignIn(cloud);
+            using (var f = new fol_main.ProjectLimit(Cloud.ProjectId(Cloud.ProjectB)) { WebApi = Class_fuc._WebApi })
+            {
+                f.LoadServerData();
+                Assert.Equal("2 / 50", Ui.Field<Label>(f, "userValue").Text);
+            }
         }
     }
 }
