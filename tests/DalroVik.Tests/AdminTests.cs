@@ -331,5 +331,60 @@ namespace DalroVik.Tests
                 Assert.Equal("2 / 50", Ui.Field<Label>(f, "userValue").Text);
             }
         }
+
+        // ---- M23 DWG/JW to PDF settings, CAD compatibility ----
+
+        [Fact]
+        public void M23_CadCompatibilityIsWrittenToTheDwgSettingsAndTheResetRestoresTheDefault()
+        {
+            string file = Class_fuc.GetDwgToPdfSettingFileName();
+            using (var d = new Dialogs())
+            using (var main = new Form_main())
+            {
+                d.On<SetConpatiCad>(f =>
+                {
+                    Ui.All(f).OfType<CheckBox>().Single().Checked = true;
+                    ((Button)f.AcceptButton).PerformClick();
+                });
+                Ui.Click(main, "toolStripMenuItem1_Click");
+                Assert.Contains("Compatible=1", File.ReadAllText(file).Replace(" ", ""));
+                d.Answer = t => DialogResult.Yes;
+                Ui.Click(main, "dWGtoPDF変換設定の初期化ToolStripMenuItem_Click");
+                Assert.Equal(new[] { Resources.DwgToPdfSettingFileDefaultNotFound }, d.Texts);
+            }
+            Assert.Equal(File.ReadAllText(Class_fuc.GetDefaultDwgToPdfSettingFileName()), File.ReadAllText(file));
+        }
+
+        // ---- M25 mail delivery setting ----
+
+        [Fact]
+        public void M25_MailDelivery_OkKeepsTheChoicesAndTheProjectFormsMailButtonFollows()
+        {
+            Settings.Default.MailDeliveryProjectParticipation = true;
+            Settings.Default.PasswordReset = false;
+            using (var d = new Dialogs())
+            using (var main = new Form_main())
+            {
+                d.On<fol_kanri.MailDeliverySetting>(f =>
+                {
+                    Ui.Field<CheckBox>(f, "checkBoxSendMail").Checked = false;
+                    Ui.Field<CheckBox>(f, "checkBoxPasswordReset").Checked = true;
+                    Ui.Field<Button>(f, "buttonOk").PerformClick();
+                });
+                Ui.Click(main, "ToolStripMenuItem_setting_MailDelivery_Click");
+            }
+            Assert.False(Settings.Default.MailDeliveryProjectParticipation);
+            Assert.True(Settings.Default.PasswordReset);
+            Cloud.SignIn(cloud);
+            using (var d = new Dialogs())
+            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            {
+                frm.LoadServerData();
+                frm.Show();
+                Assert.False(Ui.Field<Button>(frm, "buttonSendMail").Enabled);
+                frm.Hide();
+                Assert.Empty(d.Texts);
+            }
+        }
     }
 }
