@@ -4,7 +4,7 @@
 // own trial check refuses it. A running server reads the data folder again on its next request.
 //
 //   seed --data DIR --domain CD[:NAME] [--contract CODE [--start yyyy/MM/dd] [--end yyyy/MM/dd]]
-//        [--quota MB] [--accounts N] [--points N] [--option NAME[:START[:END]]]... [--notice TYPE:TEXT]... [--tcc-version V]
+//        [--quota MB] [--accounts N] [--partners N] [--points N] [--option NAME[:START[:END]]]... [--notice TYPE:TEXT]... [--tcc-version V]
 //        [--user LOGIN:PASSWORD[:AUTH,AUTH..[:EXPIRATION yyyy/MM/dd]]]... [--project NAME]...
 // Every --user of the call becomes a member (with a personal folder) of every --project of the call.
 // --photo FIL_ID:IMAGE stores a photo with a document (as the mobile app would), e.g. after an upload.
@@ -53,6 +53,7 @@ namespace CloudServer
             }
             if (o.Has("quota")) dom["quota_size_M"] = o.One("quota");
             if (o.Has("accounts")) dom["account_limit"] = o.One("accounts");
+            if (o.Has("partners")) dom["partnerUserLimit"] = o.One("partners");
             if (o.Has("points")) dom["download_point_limit"] = o.One("points");
             Console.WriteLine("domain " + dom["corporation_cd"] + " contract " + dom["contract_cd"] + " " + dom["start_date"] + "-" + dom["end_date"]);
             foreach (string opt in o.All("option"))

@@ -150,7 +150,7 @@ namespace DalroVik.Tests
         {
             if (!seeded)
             {
-                cloud.Seed("--domain", "p4dom:P4 Domain", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--accounts", "50",
+                cloud.Seed("--domain", "p4dom:P4 Domain", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--accounts", "50", "--partners", "5",
                     "--user", Admin + ":secret:TS0,TS1", "--user", Member + ":secret:TS1", "--project", ProjectA, "--project", ProjectB, "--notice", "1:" + Notice);
                 seeded = true;
             }

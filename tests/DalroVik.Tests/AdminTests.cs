@@ -386,5 +386,58 @@ namespace DalroVik.Tests
                 Assert.Empty(d.Texts);
             }
         }
+
+        // ---- A4 partner users ----
+
+        [Fact]
+        public void A4_PartnerUsers_AddsAPartnerAndMakesItAMemberOfTheProject()
+        {
+            Cloud.SignIn(cloud);
+            string id = Unique("ptn") + "@p4";
+            using (var d = new Dialogs())
+            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            {
+                frm.LoadServerData();
+                frm.Show();
+                Ui.Pump();
+                var tree = Ui.Field<TreeView>(frm, "treeViewProject");
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == Cloud.ProjectA).Nodes[0];
+                d.Answer = t => t == Resources.msg_NewUserAdd2Project ? DialogResult.Yes : DialogResult.OK;
+                d.On<FormAdminUserDetail>(f =>
+                {
+                    f.textBoxID.Text = id;
+                    f.textBoxPass.Text = f.textBoxCheckPass.Text = "pass1234";
+                    f.textBoxName.Text = "Partner";
+                    f.textBoxKana.Text = "kana";
+                    f.textBoxEmail.Text = "ptn@example.com";
+                    var auth = Ui.Field<CheckedListBox>(f, "checkedListBoxAuth");
+                    auth.SetItemChecked(auth.Items.Count - 1, true);
+                    var ok = Ui.Field<Button>(f, "buttonOk");
+                    ok.Focus();
+                    ok.PerformClick();
+                });
+                d.On<FormAdminUserTs0p>(f => { Ui.Click(f, "ユーザの追加ToolStripMenuItem_Click"); f.Close(); });
+                Ui.Click(frm, "button1_Click");
+                frm.Hide();
+                Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project }, d.Texts);
+            }
+            Assert.Contains(Cloud.ProjectId(Cloud.ProjectA), Cloud.Users().Single(u => u.Id == id).ProjectID);
+        }
+
+        // ---- rules the jobs rest on ----
+
+        [Fact]
+        public void ProjectManagement_ListsTheDomainsUserGroups()
+        {
+            Cloud.SignIn(cloud);
+            string group = Unique("Sec");
+            Class_fuc._WebApi.CreateSection(group, "", "");
+            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            {
+                frm.LoadServerData();
+                TreeNode node = Ui.Field<TreeView>(frm, "treeViewSection").Nodes.Find(group, true).Single();
+                Assert.Equal(group, ((TreeData)node.Tag).Section.Name);
+            }
+        }
     }
 }

@@ -655,6 +655,7 @@ namespace DalroVik
 
                 TreeNode node = new TreeNode(name[name.Length - 1]);
                 node.Name = section.Name;
+                RefSectionList(node, section);
                 string parent = "";
                 for (int i = 0; i < name.Length - 1; i++)
                 {
