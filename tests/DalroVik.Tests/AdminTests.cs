@@ -439,5 +439,99 @@ namespace DalroVik.Tests
                 Assert.Equal(group, ((TreeData)node.Tag).Section.Name);
             }
         }
+
+        [Fact]
+        public void DwgWarningLog_ListsThisUsersLogsOfTheProjectNewestFirstAndClearDeletesOnlyThem()
+        {
+            Cloud.SignIn(cloud);
+            string prj = Cloud.ProjectId(Cloud.ProjectA), other = Cloud.ProjectId(Cloud.ProjectB);
+            string older = Path.Combine(tmp, "20240101_090000_" + prj + "_" + Cloud.Admin + ".txt"), newer = Path.Combine(tmp, "20240102_090000_" + prj + "_" + Cloud.Admin + ".txt");
+            string[] kept = { Path.Combine(tmp, "20240103_090000_" + other + "_" + Cloud.Admin + ".txt"), Path.Combine(tmp, "20240103_090000_" + prj + "_" + Cloud.Member + ".txt") };
+            foreach (string f in kept.Concat(new[] { older })) File.WriteAllText(f, "old");
+            File.WriteAllText(newer, "xref missing");
+            using (var d = new Dialogs())
+            using (var log = new fol_kanri.DwgWarningLog(tmp, prj))
+            {
+                log.Show();
+                Assert.Equal(new[] { Class_fuc.GetDwgRefLogDateTime(newer), Class_fuc.GetDwgRefLogDateTime(older) }, Ui.Field<ListBox>(log, "listBoxLog").Items.Cast<string>());
+                Assert.Equal("xref missing", Ui.Field<TextBox>(log, "textBoxLog").Text);
+                d.Answer = t => DialogResult.Yes;
+                Ui.Click(log, "buttonClear_Click");
+                Assert.Empty(Ui.Field<ListBox>(log, "listBoxLog").Items);
+                log.Hide();
+            }
+            Assert.Equal(kept.OrderBy(x => x), Directory.GetFiles(tmp).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void EnvironmentSettings_ABlankReplacementCharacterKeepsTheDialogOpenAndSavesNothing()
+        {
+            Cloud.SignIn(cloud);
+            Settings.Default.PdfRegistrationMode = 0;
+            using (var d = new Dialogs())
+            using (var env = new EnvSetting(Cloud.ProjectId(Cloud.ProjectA)) { envSettingModel = new EnvSettingModel() })
+            {
+                bool open = false;
+                d.On<EnvSetting>(f =>
+                {
+                    Ui.Field<RadioButton>(f, "rbPdfModeForceRaster").Checked = true;
+                    Ui.Field<TextBox>(f, "textBoxDependChar").Text = "";
+                    Ui.Field<Button>(f, "buttonOk").PerformClick();
+                    Ui.Pump();
+                    open = f.Visible;
+                    d.Answer = t => DialogResult.OK;
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                env.ShowDialog();
+                Assert.True(open);
+                Assert.Equal(new[] { Resources.ReplaceCharIsBlank, Resources.msg_close_cancel }, d.Texts);
+            }
+            Assert.Equal(0, Settings.Default.PdfRegistrationMode);
+        }
+
+        [Fact]
+        public void StatisticsSearch_APeriodOverTheKindsMaximumIsRefusedWithoutSearching()
+        {
+            using (var d = new Dialogs())
+            using (var search = new fol_main.StatisticsSearch())
+            {
+                d.On<fol_main.StatisticsSearch>(f =>
+                {
+                    Ui.Field<NumericUpDown>(f, "numericUpDownValue").Value = fol_main.StatisticsSearch.MaxMonth + 1;
+                    Ui.Click(f, "buttonSearch_Click");
+                    f.Close();
+                });
+                d.On<fol_main.Statistics>(f => { d.Texts.Add("searched"); f.Close(); });
+                search.ShowDialog();
+                Assert.Equal(new[] { string.Format(Resources.err_Statistice_SearchPeriod_period_MaxMonth, fol_main.StatisticsSearch.MaxMonth) }, d.Texts);
+            }
+        }
+
+        [Fact]
+        public void UserDetail_APasswordOutsideSevenToElevenLettersOrDigitsIsRefused()
+        {
+            Cloud.SignIn(cloud);
+            foreach (string pass in new[] { "abc123", "abc12345678x", "abc-1234" })
+                using (var d = new Dialogs())
+                using (var f = new FormAdminUserDetail { UserList = Cloud.Users(), WebApi = Class_fuc._WebApi })
+                {
+                    bool open = false;
+                    d.On<FormAdminUserDetail>(x =>
+                    {
+                        x.textBoxID.Text = Unique("pw") + "@p4";
+                        x.textBoxPass.Text = x.textBoxCheckPass.Text = pass;
+                        var ok = Ui.Field<Button>(x, "buttonOk");
+                        ok.Focus();
+                        ok.PerformClick();
+                        Ui.Pump();
+                        open = x.Visible;
+                        x.textBoxID.Focus();
+                        x.DialogResult = DialogResult.Cancel;
+                    });
+                    f.ShowDialog();
+                    Assert.True(open, pass);
+                    Assert.Equal(Resources.msg_StrengthenPasswords_error, d.Texts[0]);
+                }
+        }
     }
 }
