@@ -118,7 +118,7 @@ namespace DalroVik.Tests
         // ---- A1 project management ----
 
         [Fact]
-        public void A1_ProjectManagement_AddsAProjectWithItsTreeNode()
+        public void A1_ProjectManagement_AddsAProjectAndDeletesIt()
         {
             Cloud.SignIn(cloud);
             string name = Unique("Prj");
@@ -133,13 +133,22 @@ namespace DalroVik.Tests
                 np.textBoxNewPrjName.Text = name;
                 np.textBoxNewPrjKana.Text = "kana";
                 Ui.Click(frm, "buttonAddProjectFinish_Click");
-                Assert.Contains(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == name);
+                TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+                Assert.True(Projects().Any(p => p.Name == name));
+                tree.SelectedNode = node;
+                Ui.Click(frm, "MenuDeleteProject_Click");
+                Assert.Null(node.TreeView);
                 frm.Hide();
-                Assert.Empty(d.Texts);
+                Assert.Equal(new[] { Resources.msg_delProject }, d.Texts.Take(1));
             }
+            Assert.DoesNotContain(Projects(), p => p.Name == name);
+        }
+
+        static List<TerioProject> Projects()
+        {
             var all = new List<TerioProject>();
             Class_fuc._WebApi.GetProject(all);
-            Assert.Contains(all, p => p.Name == name);
+            return all;
         }
 
         // ---- A2 user management ----
@@ -532,6 +541,25 @@ namespace DalroVik.Tests
                     Assert.True(open, pass);
                     Assert.Equal(Resources.msg_StrengthenPasswords_error, d.Texts[0]);
                 }
+        }
+
+        [Fact]
+        public void UserManagement_CsvExportWritesEveryUserOfTheDomain()
+        {
+            Cloud.SignIn(cloud);
+            string csv = Path.Combine(tmp, "users.csv");
+            using (var d = new Dialogs())
+            using (var admin = new FormAdminUser { WebApi = Class_fuc._WebApi })
+            {
+                admin.LoadServerData();
+                admin.Show();
+                d.Files.Enqueue(csv);
+                Ui.Click(admin, "button2_Click");
+                admin.Hide();
+            }
+            string[] lines = File.ReadAllLines(csv, Encoding.GetEncoding("Shift_JIS"));
+            Assert.StartsWith("\"" + Resources.csv_item_acountId, lines[0]);
+            Assert.Equal(Cloud.Users().Select(u => u.Id).OrderBy(x => x), lines.Skip(1).Select(l => l.Split(',')[0].Trim('"')).OrderBy(x => x));
         }
     }
 }
