@@ -750,6 +750,7 @@ namespace DalroVik
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScroll = true;
             this.Name = "ucEditProject";
             this.Size = new System.Drawing.Size(570, 440);
             this.Controls.Add(this.groupBoxAddDeliveryFolder);

@@ -323,6 +323,7 @@ namespace DalroVik
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScroll = true;
             this.Name = "ucNewProject";
             this.Size = new System.Drawing.Size(570, 370);
             this.Controls.Add(this.gropuNewPrj);
