@@ -425,7 +425,7 @@ namespace DalroVik.Tests
                     ok.Focus();
                     ok.PerformClick();
                 });
-                d.On<FormAdminUserTs0p>(f => { Ui.Click(f, "ユーザの追加ToolStripMenuItem_Click"); f.Close(); });
+                d.On<FormAdminUserTs0p>(f => { Ui.Click(f, "ユーザの追加ToolStripMenuItem_Click"); f.DialogResult = DialogResult.Cancel; });
                 Ui.Click(frm, "button1_Click");
                 frm.Hide();
                 Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project }, d.Texts);
