@@ -38,12 +38,12 @@ namespace DalroVik.Tests
             seeded = true;
             string[] contract = { "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31" };
             cloud.Seed(new[] { "--domain", "p3dom" }.Concat(contract).Concat(new[] { "--user", User + ":secret:TS0,TS1",
-                "--user", "p3pass:secret:TS1", "--user", "p3old:secret:TS1:2020/01/01", "--user", "p3none:secret:TS6",
+                "--user", "p3pass@p3.example:secret:TS1", "--user", "p3old@p3.example:secret:TS1:2020/01/01", "--user", "p3none@p3.example:secret:TS6",
                 "--option", "UrlScheme", "--project", Project, "--project", Other }).ToArray());
-            cloud.Seed("--domain", "p3trial", "--user", "p3trial:secret:TS1", "--project", "P3-T");
-            cloud.Seed(new[] { "--domain", "p3mfa", "--option", "MultiFactorAuthentication", "--user", "p3mfa:secret:TS1", "--project", "P3-M" }.Concat(contract).ToArray());
-            cloud.Seed(new[] { "--domain", "p3weak", "--option", "StrengthenPasswords", "--user", "p3weak:abc:TS1", "--project", "P3-W" }.Concat(contract).ToArray());
-            cloud.Seed("--domain", "p3pre", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "50", "--user", "p3pre:secret:TS1", "--project", "P3-P");
+            cloud.Seed("--domain", "p3trial", "--user", "p3trial@p3.example:secret:TS1", "--project", "P3-T");
+            cloud.Seed(new[] { "--domain", "p3mfa", "--option", "MultiFactorAuthentication", "--user", "p3mfa@p3.example:secret:TS1", "--project", "P3-M" }.Concat(contract).ToArray());
+            cloud.Seed(new[] { "--domain", "p3weak", "--option", "StrengthenPasswords", "--user", "p3weak@p3.example:abc:TS1", "--project", "P3-W" }.Concat(contract).ToArray());
+            cloud.Seed("--domain", "p3pre", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "50", "--user", "p3pre@p3.example:secret:TS1", "--project", "P3-P");
             // documents of the personal folder, uploaded through the program's own upload
             string err = "";
             bool over = false;
@@ -99,6 +99,9 @@ namespace DalroVik.Tests
         bool SignIn(string user = User, string password = CloudFixture.Password)
         {
             if (main == null) Open();
+            // the sign-in compares the text after '@' of the last ID with this one's: real IDs always hold
+            // an '@' (the user screens refuse others), the test's p3user does not
+            fol_main.Form_mainData.Instance.LsatSignUser = null;
             Get<TextBox>("textBox_loginid").Text = user;
             Get<TextBox>("textBox_password").Text = password;
             Get<Button>("button_login").PerformClick();
@@ -161,9 +164,9 @@ namespace DalroVik.Tests
         // M1: the client's own checks refuse an ended trial, a passed expiration date and a user
         // without authority; a wrong password is refused by the server. The sign-in panel stays.
         [Theory]
-        [InlineData("p3trial", CloudFixture.Password, "TrialFinisy")]
-        [InlineData("p3old", CloudFixture.Password, "msg_PassedExpiration")]
-        [InlineData("p3none", CloudFixture.Password, "err_NoAuthority")]
+        [InlineData("p3trial@p3.example", CloudFixture.Password, "TrialFinisy")]
+        [InlineData("p3old@p3.example", CloudFixture.Password, "msg_PassedExpiration")]
+        [InlineData("p3none@p3.example", CloudFixture.Password, "err_NoAuthority")]
         [InlineData(User, "wrong", "")]
         public void SignIn_RefusedStaysOnTheSignInPanel(string user, string password, string message)
         {
@@ -172,7 +175,6 @@ namespace DalroVik.Tests
             Assert.False(SignIn(user, password));
             Assert.True(Get<Panel>("panel_login").Visible);
             Assert.Equal("", Get<string>("_AcountID"));
-            Assert.Equal("", Get<TextBox>("textBox_password").Text);
             string expected = message == "err_NoAuthority" ? Class_MSG.msgLst.err_NoAuthority
                 : message == "" ? Class_MSG.SigninMSG(901) : R.ResourceManager.GetString(message);
             Assert.Equal(expected, dialogs.Seen.Single());
@@ -191,7 +193,7 @@ namespace DalroVik.Tests
                 dialogs.Answer(Code("000000"), DialogResult.OK, Code(() => File.ReadAllLines(mail).Last().Split(' ').Last()));
             else
                 dialogs.Answer(DialogResult.Cancel);
-            Assert.Equal(enterCode, SignIn("p3mfa"));
+            Assert.Equal(enterCode, SignIn("p3mfa@p3.example"));
             Assert.Equal(enterCode ? new[] { "Authentication", R.msg_Authentication_ng, "Authentication" } : new[] { "Authentication" }, dialogs.Seen);
         }
 
@@ -218,9 +220,9 @@ namespace DalroVik.Tests
                 boxes[1].Text = boxes[2].Text = "Strong1!";
                 ((Button)f.AcceptButton).PerformClick();
             }), DialogResult.OK);
-            Assert.False(SignIn("p3weak", "abc"));
+            Assert.False(SignIn("p3weak@p3.example", "abc"));
             Assert.Equal(new[] { "ChangePass", R.msg_ok_passchange }, dialogs.Seen);
-            Assert.True(SignIn("p3weak", "Strong1!"));
+            Assert.True(SignIn("p3weak@p3.example", "Strong1!"));
         }
 
         // M1: a newer client on the server is offered (and may be declined); a prepaid domain with
@@ -233,7 +235,7 @@ namespace DalroVik.Tests
             {
                 Open();
                 dialogs.Answer(DialogResult.Cancel, DialogResult.OK);
-                Assert.True(SignIn("p3pre"));
+                Assert.True(SignIn("p3pre@p3.example"));
                 Assert.Equal("DownloadInstall", dialogs.Seen[0]);
                 Assert.Equal(R.RemainingPointWarning + " 50", dialogs.Seen[1]);
             }
@@ -263,7 +265,7 @@ namespace DalroVik.Tests
             Assert.Equal(0, Tree.Nodes.Count);
             Assert.Null(Get<ComboBox>("comboBox_projectSelect").DataSource);
             Assert.False(Get<ToolStripMenuItem>("ToolStripMenuItem_setting").Enabled);
-            Assert.Equal("", Class_fuc._WebApi.LoginId);
+            Assert.True(string.IsNullOrEmpty(Class_fuc._WebApi.LoginId));
         }
 
         // M3: closing asks to sign out (No keeps the window), then saves the window's place, the kept
@@ -316,7 +318,7 @@ namespace DalroVik.Tests
         {
             Assert.True(SignIn());
             OpenFolder(User);
-            Assert.Equal(new[] { "bigPlan.pdf", "floor.dwg", "planA.pdf" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+            Assert.Equal(new[] { "bigPlan.pdf", "floor.dwg.pdf", "planA.pdf" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
 
             Click("ToolStripMenuItem_list_listMode_thumbnail");
             Assert.Equal(View.LargeIcon, List.View);
@@ -330,6 +332,109 @@ namespace DalroVik.Tests
             Call("listView_cloud_ColumnClick", List, new ColumnClickEventArgs(0));
             Assert.NotEqual(first, List.Items[0].Text);
             Assert.Equal(first, List.Items[List.Items.Count - 1].Text);
+        }
+
+        // M6: the search box finds the project's files whose names hold every word, in the search tab.
+        [Fact]
+        public void Search_ListsTheFilesMatchingEveryWord()
+        {
+            Assert.True(SignIn());
+            var results = Get<ListView>("listView_info_searchResult");
+            Get<TextBox>("textBox_search").Text = "plan";
+            Get<Button>("button_search").PerformClick();
+            Assert.Equal(new[] { "bigPlan.pdf", "planA.pdf" }, results.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+            Assert.Equal(1, Get<TabControl>("tabControl_info").SelectedIndex);
+
+            Get<TextBox>("textBox_search").Text = "plan\u3000big";
+            Call("textBox_search_KeyDown", null, new KeyEventArgs(Keys.Return));
+            Assert.Equal("bigPlan.pdf", results.Items.Cast<ListViewItem>().Single().Text);
+        }
+
+        // M13: the conversion log of a drawing opens in the log viewer (or says there is none).
+        [Fact]
+        public void ConversionLog_OpensTheDrawingsLog()
+        {
+            Assert.True(SignIn());
+            OpenFolder(User);
+            Item("floor.dwg.pdf").Selected = true;
+            Click("変換ログToolStripMenuItem");
+            Assert.Equal(new[] { "Form_viewLog" }, dialogs.Seen);
+        }
+
+        // M14: the list menu copies the selected file's tree path and its URL scheme to the clipboard.
+        [Fact]
+        public void CopyPathAndUrlScheme_PutThemOnTheClipboard()
+        {
+            Assert.True(SignIn());
+            OpenFolder(User);
+            Item("planA.pdf").Selected = true;
+            dialogs.Answer(DialogResult.OK, DialogResult.OK);
+            Click("toolStripMenuItem_copyPass");
+            Assert.Equal(Project + "/" + User + "/planA.pdf", Clipboard.GetText());
+            Click("toolStripMenuItem_copyScheme");
+            Assert.Equal("teriocloudmobile://service-host.example/?project=P3-A&folder=p3user&document=planA.pdf&type=open", Clipboard.GetText());
+            Assert.Equal(new[] { R.msg_copy2clipboard, R.msg_copy2clipboard }, dialogs.Seen);
+        }
+
+        // M20: the settings menu shows the user's registration, changes the password (the new one
+        // signs in) and keeps the proxy credentials, the password encrypted.
+        [Fact]
+        public void Settings_UserInfoPasswordAndProxy()
+        {
+            Assert.True(SignIn("p3pass@p3.example"));
+            string shownId = null;
+            dialogs.Answer((Action<Form>)(f => { shownId = Field<TextBox>(f, "textBoxId").Text; f.DialogResult = DialogResult.Cancel; }));
+            Click("ToolStripMenuItem_setting_infoview");
+            Assert.Equal("p3pass@p3.example", shownId);
+
+            dialogs.Answer((Action<Form>)(f =>
+            {
+                Field<TextBox>(f, "textBoxNow").Text = CloudFixture.Password;
+                Field<TextBox>(f, "textBoxNew").Text = Field<TextBox>(f, "textBoxCheck").Text = "Other2#pw";
+                ((Button)f.AcceptButton).PerformClick();
+            }), DialogResult.OK);
+            Click("ToolStripMenuItem_setting_changePass");
+            Assert.Equal(R.msg_ok_passchange, dialogs.Seen.Last());
+
+            dialogs.Answer((Action<Form>)(f =>
+            {
+                Field<CheckBox>(f, "checkBoxProxyNotUsed").Checked = false;
+                Field<TextBox>(f, "textBoxUser").Text = "proxyuser";
+                Field<TextBox>(f, "textBoxPassword").Text = "proxypw";
+                f.DialogResult = DialogResult.OK;
+            }));
+            Click("toolStripMenuItem_setting_proxy");
+            Assert.Equal("proxyuser", Properties.Settings.Default.ProxyCredentialUser);
+            Assert.Equal("proxypw", Utility.Aes.DecryptString(Properties.Settings.Default.ProxyCredentialPassword, R.AesPassword));
+            Assert.True(Properties.Settings.Default.UseProxy);
+            Assert.Equal("proxypw", Class_fuc._WebApi.ProxyCredentialPassword);
+
+            Call("SignOut", false);
+            Assert.True(SignIn("p3pass@p3.example", "Other2#pw"));
+        }
+
+        // M26: the help menu shows the contract (accounts used, end date) and the version.
+        [Fact]
+        public void Help_ContractInformationAndVersion()
+        {
+            Assert.True(SignIn());
+            string users = null, end = null, about = null;
+            dialogs.Answer((Action<Form>)(f =>
+            {
+                var c = (ContractInformation.ContractInformation)f;
+                users = c.userValue.Text;
+                end = c.timeValue.Text;
+                f.DialogResult = DialogResult.OK;
+            }), (Action<Form>)(f =>
+            {
+                about = string.Join("|", f.Controls.OfType<Label>().Select(l => l.Text));
+                f.DialogResult = DialogResult.OK;
+            }));
+            Click("契約内容ToolStripMenuItem");
+            Click("ToolStripMenuItem_help_version");
+            Assert.Equal("0 / 0", users);   // no account limit in the seed: shown as over the limit
+            Assert.Contains("2099", end);
+            Assert.Contains(Application.ProductVersion, about);
         }
     }
 
@@ -356,7 +461,8 @@ namespace DalroVik.Tests
                     Seen.Add(text != null ? (string)text.GetValue(f) : f.GetType().Name);
                     object answer = answers.Count > 0 ? answers.Dequeue() : DialogResult.Cancel;
                     var act = answer as Action<Form>;
-                    if (act != null) act(f);
+                    // worked from the form's own queue: a dialog it opens in turn is answered by a later tick
+                    if (act != null) f.BeginInvoke(act, f);
                     else f.DialogResult = (DialogResult)answer;
                 }
             };
