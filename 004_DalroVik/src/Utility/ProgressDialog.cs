@@ -179,7 +179,7 @@ namespace Utility
                 // Under Mono a modal loop disables every other form (the viewer's sync presses a hidden
                 // main-form button while this shows), and a form outside the modal loops is never
                 // activated while a modal dialog is open: modal only over a modal owner.
-                f.ShowDialog();
+                if (ownerForm != null && ownerForm.Modal) f.ShowDialog(); else Application.Run(f);
 
                 closeTimer.Dispose();
                 f.Dispose();
@@ -201,12 +201,14 @@ namespace Utility
                 closing = true;
                 closeRequest = form;
 
-                // The close runs on the dialog thread before the owner is activated: Mono refuses
-                // to close a form while another modal form is active. With no owner, Activate
-                // throws and the empty catch swallows it.
+                // The close runs on the dialog thread, and its end is awaited before the owner is
+                // activated: Mono refuses to close a form while another modal form is active. Not
+                // Invoke: the form's timer may close it first, and the call would then wait forever.
+                // With no owner, Activate throws and the empty catch swallows it.
                 if (form != null && !form.IsDisposed)
                 {
-                    form.Invoke(new MethodInvoker(form.Close));
+                    form.BeginInvoke(new MethodInvoker(form.Close));
+                    thread.Join(2000);
                 }
                 //親画面をアクティブにする
                 ownerForm.Activate();
