@@ -342,6 +342,8 @@ namespace DalroVik.Tests
         {
             Assert.True(SignIn());
             ChooseProject(Project);
+            // the search reads the account's synchronised list: synchronise first, as a user would
+            Get<Button>("button_serverSynchronism").PerformClick();
             Pump(() => ApplicationData.Instance.GetDocumentListCompletion && ApplicationData.Instance.CloneDocumentList().Count > 0);
             var results = Get<ListView>("listView_info_searchResult");
             Get<TextBox>("textBox_search").Text = "plan";
