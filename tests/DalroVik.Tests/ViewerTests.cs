@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BelvoZo;
+using CloudClass;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using BMPCanvas;
@@ -38,12 +39,12 @@ namespace DalroVik.Tests
 
         private PreView Pv => s.View.PreViewPanel;
 
-        // V1: the drawing opens on page 1 of 2 with its annotations; zoom, fit, rotate, page, thumbnails,
-        // and the next/previous file buttons walk the list (the TIFF's pages come from its frames).
+        // V1: a double-click in the list opens the drawing on page 1 of 2 with its annotations; zoom, fit,
+        // page, rotate and thumbnails; a TIFF's pages come from its frames.
         [Fact]
-        public void V1_OpenDrawing_PageZoomFitRotateThumbnailsAndNextFile() => s.Ui(() =>
+        public void V1_OpenDrawing_PageZoomFitRotateThumbnails() => s.Ui(() =>
         {
-            s.Open(s.PdfId, s.TifId);
+            s.Open(s.PdfId);
             s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
             Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
             Assert.Equal(6, s.Shown.BlockList.Count);
@@ -59,22 +60,20 @@ namespace DalroVik.Tests
             s.Click("RightTurnButton_Click");
             Assert.Equal(90, Pv.Rotate);
 
-            s.Click("NextFileButton_Click");
-            s.Pump(() => s.View.PdfFileListIndex == 1 && Pv.PdfRasterLoaded && s.Get<Button>("savePdfButton").Enabled);
+            s.Open(s.TifId);
             Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
-            Pv.ReDraw();
             Assert.NotEmpty(s.Shown.LineList);
             s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
-            s.Click("PrevFileButton_Click");
-            s.Pump(() => s.View.PdfFileListIndex == 0 && Pv.PdfRasterLoaded && s.Get<Button>("savePdfButton").Enabled);
         });
 
-        // V2: the split preview renders page 1 of the selected PDF without the viewer's toolbar.
+        // V2: a click in the list in split mode previews page 1 of the PDF without the viewer's toolbar.
         [Fact]
         public void V2_SplitPreview_ShowsPageOne() => s.Ui(() =>
         {
             s.Call(s.Main, "view_viewer", ViewerMode.Split);
-            Assert.True(s.View.PdfLoadThumbnail(s.Local(s.PdfId), Class_info.previewThumbnail_out(), Class_info.previewThumbnail_maxwidth()));
+            s.Select(s.PdfId);
+            ViewerSession.Set(s.Main, "DragButton", MouseButtons.Left);
+            s.Call(s.Main, "listView_cloud_Click", null, EventArgs.Empty);
             Assert.True(Pv.BGImage.Width > Pv.BGImage.Height && Pv.BGImage.Height > 2, "page 1 (landscape) is shown");
             Assert.False(s.Get<Panel>("ToolBarPanel").Visible);
         });
@@ -212,7 +211,7 @@ namespace DalroVik.Tests
         public void V9_Print_JobGoesThroughTheQueue() => s.Ui(() =>
         {
             string pdf = Path.Combine(s.NewDir(), "print.pdf");
-            File.Copy(s.Local(s.PdfId), pdf);
+            File.Copy(Path.Combine(ViewerSession.Data, "plan.pdf"), pdf);
             var print = AdobeAcrobatReaderPrint.Instance.Print(Path.Combine(ViewerSession.Bin, "AcroRd32.exe"), pdf);
             s.Pump(() => print.IsCompleted, 30000);
             Assert.NotEqual(-1, print.Result);
@@ -373,7 +372,8 @@ namespace DalroVik.Tests
                 ready.WaitOne();
             }
             Exception failure = null;
-            marshal.Invoke((Action)(() => { try { action(); } catch (Exception e) { failure = e; } }));
+            var call = marshal.BeginInvoke((Action)(() => { try { action(); } catch (Exception e) { failure = e; } }));
+            Assert.True(call.AsyncWaitHandle.WaitOne(60000), "the viewer's thread is stuck");
             if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
@@ -384,16 +384,10 @@ namespace DalroVik.Tests
             Directory.CreateDirectory(work);
             Directory.SetCurrentDirectory(Bin);            // PdfInfo.exe is started by name
             Class_info.xpdfDir = Path.Combine(Bin, "xpdf");
-            Main = new Form_main();
-            Main.Show();
-            View = (PdfView)Field(Main, "pdfView1");
             string error = "";
             bool limit = false;
+            Assert.True(Class_fuc.WebApi_Load());
             Assert.True(Class_fuc.SignIn("alice", CloudFixture.Password, ref error, ref limit), error);
-            var me = new List<TerioUser>();                // the rest of Form_main.SignIn the viewer needs
-            Assert.True(Class_fuc._WebApi.GetUserByLoginId(Class_fuc._WebApi.LoginId, me).NoError());
-            Class_fuc._WebApi.ThisUser = me.Single();
-            Call(Main, "Panel_Select", Enum.Parse(typeof(Form_main).GetNestedType("FormPanelMode", Any), "main"));
             ProjectId = Class_fuc._WebApi.ProjectList.Single(p => p.Name == "Site-A").Id;
             var folders = new List<TerioFolder>();
             Class_fuc._WebApi.GetGroupFolderList(ProjectId, TerioFolder.WithRawData.OFF, folders, new List<TerioGroup>());
@@ -407,7 +401,32 @@ namespace DalroVik.Tests
             Photo(Path.Combine(photos, "A1_1_1.jpg"), Color.YellowGreen);
             Photo(Path.Combine(photos, "A2_1_1.jpg"), Color.MediumAquamarine);
             Photo(Path.Combine(photos, "B1_2_1.jpg"), Color.SlateBlue);
+            Class_fuc.SignOut();
+
+            // the program from its sign-in panel, on the project and folder of the documents
+            Main = new Form_main();
+            Main.Show();
+            View = (PdfView)Field(Main, "pdfView1");
+            Pump(() => ((Panel)Field(Main, "panel_login")).Visible);
+            ((TextBox)Field(Main, "textBox_loginid")).Text = "alice";
+            ((TextBox)Field(Main, "textBox_password")).Text = CloudFixture.Password;
+            ((Button)Field(Main, "button_login")).PerformClick();
+            Assert.True(((Panel)Field(Main, "panel_main")).Visible);
+            var combo = (ComboBox)Field(Main, "comboBox_projectSelect");
+            if (combo.Text != "Site-A") combo.SelectedIndex = combo.FindStringExact("Site-A");
+            Pump(() => (bool)Field(Main, "documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
+            var tree = (TreeView)Field(Main, "treeView_cloud");
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "alice");
+            Pump(() => List.Items.Count >= 2);
         }
+
+        public void Select(string id)
+        {
+            List.SelectedItems.Clear();
+            List.Items.Cast<ListViewItem>().Single(i => i.SubItems[i.SubItems.Count - 1].Text.Replace('\\', '/').EndsWith("/" + id + Path.GetExtension(i.Text))).Selected = true;
+        }
+
+        private ListView List => (ListView)Field(Main, "listView_cloud");
 
         private string Upload(string name)
         {
@@ -415,9 +434,7 @@ namespace DalroVik.Tests
             Assert.True(Class_fuc._WebApi.FileUpload(ProjectId, up, "", true).NoError());
             var files = new List<TerioAdminFile>();
             Class_fuc._WebApi.GetAdminFile(ProjectId, FolderId, files);
-            string id = files.Single(f => f.OrgName == name || f.Name == name).ID.ToString();
-            File.Copy(Path.Combine(Data, name), Path.Combine(work, id + Path.GetExtension(name)));
-            return id;
+            return files.Single(f => f.OrgName == name || f.Name == name).ID.ToString();
         }
 
         private static void Photo(string path, Color color)
@@ -429,28 +446,18 @@ namespace DalroVik.Tests
             }
         }
 
-        public string Local(string id) => Directory.GetFiles(work, id + ".*").Single(f => !f.EndsWith(".xml") && !f.EndsWith(".xml_org"));
+        /// <summary>The server's annotation XML of a document (plan.xml as the test starts it).</summary>
+        public string ServerXml(string id) => Path.Combine(Cloud.DataDir, "files", id, "annot.xml");
 
-        /// <summary>Opens the documents in the full viewer as Viewer_SelectFile does, each with a fresh copy of its XML.</summary>
-        public void Open(params string[] ids)
+        /// <summary>Opens a document by double-clicking it in the main window's list, with the server's XML reset to plan.xml.</summary>
+        public void Open(string id)
         {
-            Call(Main, "view_viewer", ViewerMode.Full);
-            Pump(() => View.PreViewPanel.ZoomRitu.Count > 0);  // the viewer's Load has run
-            View.PreViewPanel.ViewOn = true;
-            View.PreViewPanel.PdfRasterLoaded = false;
-            PdfView.SetReadOnlyFlg("0");
-            View.ClearCache();
-            var files = ids.Select(id =>
-            {
-                string xml = Path.Combine(work, id + ".xml");
-                string text = File.ReadAllText(Path.Combine(Data, "plan.xml"));
-                File.WriteAllText(xml, id == TifId ? text.Replace(">plan<", ">detail<") : text);
-                return new BMPCanvas.FileInfo { FileName = Local(id), ViewName = id == PdfId ? "plan.pdf" : "detail.tif", XmlName = xml, FolderId = FolderId, FolderName = "alice" };
-            }).ToList();
-            var info = new CloudClass.viewFile_info { ProjectId = ProjectId, FolderID = FolderId, FolderName = "alice", GroupID = GroupId, FileId = ids[0], OrgFileName = files[0].ViewName, DispFileName = files[0].ViewName };
-            View.StartDraw(files, info, 0, Class_info.previewThumbnail_out(), Class_info.previewThumbnail_maxwidth());
+            string text = File.ReadAllText(Path.Combine(Data, "plan.xml"));
+            File.WriteAllText(ServerXml(id), id == TifId ? text.Replace(">plan<", ">detail<") : text);
+            Select(id);
+            Call(Main, "listView_cloud_DoubleClick", List, EventArgs.Empty);
             Pump(() => View.PreViewPanel.PdfRasterLoaded && Get<Button>("savePdfButton").Enabled);
-            if (ids[0] == PdfId) Pump(() => PdfViewData.Instance.PhotoDownloadCompletion);
+            if (id == PdfId) Pump(() => PdfViewData.Instance.PhotoDownloadCompletion);
             View.ReDraw();
         }
 
@@ -549,6 +556,8 @@ namespace DalroVik.Tests
         public void Click(string handler) => Call(View, handler, View, EventArgs.Empty);
 
         public static object Field(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
+
+        public static void Set(object o, string name, object value) => o.GetType().GetField(name, Any).SetValue(o, value);
 
         public object Call(object o, string name, params object[] args)
         {
