@@ -14,6 +14,7 @@ using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using BMPCanvas;
 using DalroVik.fol_preview;
+using Utility;
 using TCWebAPI;
 using WebAPI;
 using Xunit;
@@ -171,8 +172,8 @@ namespace DalroVik.Tests
             Assert.Equal(Color.Blue.ToArgb(), made.LineColor.ToArgb());
         });
 
-        // V7: an unsynchronised edit trips the discarded-edit guard; the sync sends the XML to the
-        // server, which then holds the new block.
+        // V7: an unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
+        // the XML to the server, which then holds the new line, and reopens the drawing with nothing left unsent.
         [Fact]
         public void V7_Sync_SendsEditsAndGuardSeesThem() => s.Ui(() =>
         {
@@ -181,13 +182,12 @@ namespace DalroVik.Tests
             s.Draw("contextMenuMemoLineLine_Click", s.Canvas(100, 500), s.Canvas(200, 550));
             Assert.True(s.View.CheckAdditionDiscarded());
 
-            var xml = s.View.PdfFileList[0].XmlName;
-            var up = new UploadFile { ServerSideName = Path.GetFileName(xml), FileName = xml, FolderId = s.FolderId };
-            string error = "";
-            var synced = new TerioAdminFile();
-            Assert.True(Class_fuc.SyncXMLFile(s.ProjectId, s.PdfId, up, ref error, ref synced), error);
-            var server = ViewerSession.Read(Path.Combine(s.Cloud.DataDir, "files", s.PdfId, "annot.xml"));
+            s.View.PreViewPanel.PdfRasterLoaded = false;
+            s.WithDialog<Form>(() => s.Click("SyncButton_Click"), f => f.DialogResult = DialogResult.OK);
+            s.Pump(() => s.View.PreViewPanel.PdfRasterLoaded);
+            var server = ViewerSession.Read(s.ServerXml(s.PdfId));
             Assert.Contains(server.PdfPages[1].BlockList.SelectMany(x => x.Vectors).OfType<Line>(), l => l.Points[0].X < 150 && l.Points[0].Y > 450);
+            Assert.False(s.View.CheckAdditionDiscarded());
         });
 
         // V8: saving writes a PDF of both pages with the annotations burned in (the red square).
@@ -528,11 +528,11 @@ namespace DalroVik.Tests
             var started = Stopwatch.StartNew();
             timer.Tick += (o, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && !(f is ProgressBarForm));
                 if (form == null && started.ElapsedMilliseconds < 10000) return;
                 timer.Stop();
                 try { Assert.NotNull(form); inspect(form); } catch (Exception x) { failure = x; }
-                form?.Close();
+                if (form?.DialogResult == DialogResult.None) form.Close();
             };
             timer.Start();
             show();

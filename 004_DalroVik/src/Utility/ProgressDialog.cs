@@ -179,7 +179,7 @@ namespace Utility
                 // Under Mono a modal loop disables every other form (the viewer's sync presses a hidden
                 // main-form button while this shows), and a form outside the modal loops is never
                 // activated while a modal dialog is open: modal only over a modal owner.
-                f.ShowDialog();
+                if (ownerForm != null && ownerForm.Modal) f.ShowDialog(); else Application.Run(f);
 
                 closeTimer.Dispose();
                 f.Dispose();
