@@ -190,14 +190,14 @@ namespace DalroVik.Tests
             Assert.False(s.View.CheckAdditionDiscarded());
         });
 
-        // V8: saving writes a PDF of both pages with the annotations burned in (the red square).
+        // V8: the save button writes where the save dialog points a PDF of both pages with the annotations
+        // burned in (the red square).
         [Fact]
         public void V8_SavePdf_BurnsAnnotationsIn() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             string output = Path.Combine(s.NewDir(), "out.pdf");
-            var file = s.View.PdfFileList[0];
-            Assert.Equal(0, (int)s.Call(s.View, "SavePdfFilter", file.FileName, Path.ChangeExtension(file.XmlName, "xml_org"), output));
+            s.WithDialog<Form>(() => s.Click("savePdfButton_Click"), f => ViewerSession.SaveAs(f, output));
             using (var page = s.Render(output, 1, 842))
             {
                 Assert.Equal(2, s.PageCount(output));
@@ -206,17 +206,22 @@ namespace DalroVik.Tests
             }
         });
 
-        // V9: printing hands the PDF to the reader, whose job is seen in the queue and waited out.
+        // V9: the print button saves the drawing and hands it to the reader found in the registry, whose
+        // job is seen in the queue and waited out; the reader is closed after the job.
         [Fact]
         public void V9_Print_JobGoesThroughTheQueue() => s.Ui(() =>
         {
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\AcroRd32.exe"))
+                key.SetValue("", Path.Combine(ViewerSession.Bin, "AcroRd32.exe"));    // as start.sh registers the reader
+            ApplicationData.Instance.SetAdobeAcrobatReaderPath();                     // as Program.Main reads it
+            s.Open(s.PdfId);
             string pdf = Path.Combine(s.NewDir(), "print.pdf");
-            File.Copy(Path.Combine(ViewerSession.Data, "plan.pdf"), pdf);
-            var print = AdobeAcrobatReaderPrint.Instance.Print(Path.Combine(ViewerSession.Bin, "AcroRd32.exe"), pdf);
-            s.Pump(() => print.IsCompleted, 30000);
-            Assert.NotEqual(-1, print.Result);
+            bool printed = false;
+            PdfViewData.Instance.PrintEnd += () => printed = true;
+            s.WithDialog<Form>(() => s.Click("buttonPrint_Click"), f => ViewerSession.SaveAs(f, pdf));
+            s.Pump(() => printed, 30000);
             Assert.DoesNotContain(Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(Path.Combine(d, "cmdline")); } catch { return ""; } }),
-                cmd => cmd.Contains("AcroRd32") && cmd.Contains(pdf)); // the reader was closed after the job
+                cmd => cmd.Contains("AcroRd32") && cmd.Contains("print.pdf"));
         });
 
         // V10: the notes link opens the notes.
@@ -416,8 +421,12 @@ namespace DalroVik.Tests
             if (combo.Text != "Site-A") combo.SelectedIndex = combo.FindStringExact("Site-A");
             Pump(() => (bool)Field(Main, "documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
             var tree = (TreeView)Field(Main, "treeView_cloud");
-            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "alice");
-            Pump(() => List.Items.Count >= 2);
+            Pump(() =>
+            {
+                if (tree.SelectedNode?.Text != "alice")     // (again if a refresh of the tree took the selection)
+                    tree.SelectedNode = tree.Nodes.Count == 0 ? null : tree.Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "alice");
+                return List.Items.Count >= 2;
+            });
         }
 
         public void Select(string id)
@@ -556,6 +565,14 @@ namespace DalroVik.Tests
         public void Click(string handler) => Call(View, handler, View, EventArgs.Empty);
 
         public static object Field(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
+
+        /// <summary>Answers a save file dialog with a path, as typing it and pressing Save does.</summary>
+        public static void SaveAs(Form dialog, string path)
+        {
+            var owner = Field(dialog, "owner");
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
+        }
 
         public static void Set(object o, string name, object value) => o.GetType().GetField(name, Any).SetValue(o, value);
 
