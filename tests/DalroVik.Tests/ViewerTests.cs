@@ -89,7 +89,8 @@ namespace DalroVik.Tests
             Assert.Equal(new[] { "entrance (1)", "entrance 2 (1)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(File.Exists(((PhotoImage)i.Tag).JpegFullPath)));
 
-            s.WithDialog<FormJpegViewr>(() => s.Call(s.View, "ShowJpeg", list.Items[0]), f =>
+            list.Items[0].Selected = true;
+            s.WithDialog<FormJpegViewr>(() => s.Call(s.View, "listViewJpegThumb_DoubleClick", list, EventArgs.Empty), f =>
             {
                 var pv = f.Controls.OfType<PreView>().Single();
                 Assert.True(pv.ViewOn);
@@ -107,25 +108,32 @@ namespace DalroVik.Tests
             }
         });
 
-        // V4: the photo filter checks the photos whose comment matches; the display filter leaves only
-        // the photo pins on the drawing.
+        // V4: the photo filter dialog (comment "crack") checks the photos whose comment matches; the display
+        // filter dialog's "photos" choice leaves only the photo pins on the drawing.
         [Fact]
         public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
         {
             s.Open(s.PdfId);
-            var data = s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData");
-            data.commentFilterList.Add("crack");
-            try { s.Call(s.View, "ApplyPhotoFilter"); }
-            finally { data.commentFilterList.Clear(); }
+            s.WithDialog<PhotoAlbumPhotoFilter>(() => s.Click("buttonPhotoFilter_Click"), f =>
+            {
+                ((TextBox)ViewerSession.Field(f, "PhotoCommentFilterText")).Text = "crack";
+                ((Button)ViewerSession.Field(f, "buttonOK")).PerformClick();
+            });
+            s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData").commentFilterList.Clear();
             var list = s.Get<ListView>("listViewJpegThumb");
             Assert.Equal(new[] { true, false }, list.Items.Cast<ListViewItem>().Select(i => i.Checked));
 
-            PdfViewData.Instance.ShowAddFilter = ShowAdd.Photo;
-            try { s.View.ReDraw(); }
-            finally { PdfViewData.Instance.ShowAddFilter = ShowAdd.All; }
-            Assert.Single(s.Shown.PhotoList);
-            Assert.Empty(s.Shown.LineList);
-            Assert.Empty(s.Shown.MojiList);
+            s.WithDialog<PreviewFilter>(() => s.Click("ExtendDrawButon_Click"), f =>
+            {
+                ((RadioButton)ViewerSession.Field(f, "radioButtonShowAddPhoto")).Checked = true;
+                try
+                {
+                    Assert.Single(s.Shown.PhotoList);
+                    Assert.Empty(s.Shown.LineList);
+                    Assert.Empty(s.Shown.MojiList);
+                }
+                finally { ((RadioButton)ViewerSession.Field(f, "radioButtonShowAddAll")).Checked = true; }
+            });
         });
 
         // V5: the balloon list shows the page's balloon; opening it shows its comments.
