@@ -108,20 +108,23 @@ namespace DalroVik.Tests
             }
         });
 
-        // V4: the photo filter dialog (comment "crack") checks the photos whose comment matches; the display
+        // V4: the photo and balloon filter dialogs (by comment) check the photos and balloons whose comments match; the display
         // filter dialog's "photos" choice leaves only the photo pins on the drawing.
         [Fact]
         public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
         {
             s.Open(s.PdfId);
-            s.WithDialog<PhotoAlbumPhotoFilter>(() => s.Click("buttonPhotoFilter_Click"), f =>
+            Action<PhotoAlbumPhotoFilter> comment(string text) => f =>
             {
-                ((TextBox)ViewerSession.Field(f, "PhotoCommentFilterText")).Text = "crack";
+                ((TextBox)ViewerSession.Field(f, "PhotoCommentFilterText")).Text = text;
                 ((Button)ViewerSession.Field(f, "buttonOK")).PerformClick();
-            });
+            };
+            s.WithDialog(() => s.Click("buttonPhotoFilter_Click"), comment("crack"));
+            s.WithDialog<BalloonFilter>(() => s.Click("buttonBalloonFilter_Click"), comment("plumbing"));
             s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData").commentFilterList.Clear();
-            var list = s.Get<ListView>("listViewJpegThumb");
-            Assert.Equal(new[] { true, false }, list.Items.Cast<ListViewItem>().Select(i => i.Checked));
+            s.Get<PhotoAlbumPhotoFilterData>("balloonFilterData").commentFilterList.Clear();
+            Assert.Equal(new[] { true, false }, s.Get<ListView>("listViewJpegThumb").Items.Cast<ListViewItem>().Select(i => i.Checked));
+            Assert.False(s.Get<ListView>("listViewBalloon").Items[0].Checked);   // its comments do not name plumbing
 
             s.WithDialog<PreviewFilter>(() => s.Click("ExtendDrawButon_Click"), f =>
             {
@@ -373,13 +376,14 @@ namespace DalroVik.Tests
         public string ProjectId, FolderId, GroupId, PdfId, TifId;
         private readonly string work = Path.Combine(Path.GetTempPath(), "dvviewer_" + Guid.NewGuid().ToString("N"));
         private Control marshal;
+        private Thread thread;
 
         public void Ui(Action action)
         {
             if (marshal == null)
             {
                 var ready = new ManualResetEvent(false);
-                var thread = new Thread(() => { marshal = new Control(); marshal.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
+                thread = new Thread(() => { marshal = new Control(); marshal.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start();
                 ready.WaitOne();
@@ -537,19 +541,29 @@ namespace DalroVik.Tests
             return dir;
         }
 
-        /// <summary>Runs a call that shows a modal dialog, inspects the dialog once it is up, and closes it.</summary>
+        /// <summary>Runs a call that shows a modal dialog, works the dialog once it has been up for a tick, and
+        /// closes it; a dialog that does not come, or stays after that, is closed with a failure (no hang).</summary>
         public void WithDialog<T>(Action show, Action<T> inspect) where T : Form
         {
             Exception failure = null;
+            Form seen = null, done = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            var started = Stopwatch.StartNew();
+            var clock = Stopwatch.StartNew();
             timer.Tick += (o, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && !(f is ProgressBarForm));
-                if (form == null && started.ElapsedMilliseconds < 10000) return;
-                timer.Stop();
-                try { Assert.NotNull(form); inspect(form); } catch (Exception x) { failure = x; }
-                if (form?.DialogResult == DialogResult.None) form.Close();
+                var modal = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is ProgressBarForm)).ToList();
+                var form = modal.OfType<T>().FirstOrDefault();
+                if (done == null && form != null && form == seen)
+                {
+                    done = form;
+                    clock.Restart();
+                    try { inspect(form); } catch (Exception x) { failure = x; }
+                    if (form.DialogResult == DialogResult.None) form.Close();
+                }
+                seen = form;
+                if (clock.ElapsedMilliseconds < 10000 || modal.Count == 0) return;
+                failure = failure ?? new TimeoutException(done == null ? "no " + typeof(T).Name + " came" : typeof(T).Name + " stayed open");
+                modal.Last().Close();
             };
             timer.Start();
             show();
@@ -572,7 +586,12 @@ namespace DalroVik.Tests
 
         public void Click(string handler) => Call(View, handler, View, EventArgs.Empty);
 
-        public static object Field(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
+        public static object Field(object o, string name)
+        {
+            var t = o.GetType();
+            while (t.GetField(name, Any) == null) t = t.BaseType;
+            return t.GetField(name, Any).GetValue(o);
+        }
 
         /// <summary>Answers a save file dialog with a path, as typing it and pressing Save does.</summary>
         public static void SaveAs(Form dialog, string path)
@@ -598,6 +617,7 @@ namespace DalroVik.Tests
             {
                 Ui(() => Main?.Dispose());                  // no FormClosing: it saves the album settings Program.Main set up
                 marshal.Invoke((Action)(() => Application.ExitThread()));
+                thread.Join(10000);
             }
             try { Directory.Delete(work, true); } catch { }
         }
