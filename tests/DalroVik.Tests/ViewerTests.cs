@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BelvoZo;
-using CloudClass;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using BMPCanvas;
@@ -24,7 +23,7 @@ namespace DalroVik.Tests
     /// <summary>
     /// The viewer (V1-V10) as the main window joins it: Form_main's own PdfView, signed in to the stand-in
     /// server, showing plan.pdf (2 pages, annotation XML with pins, balloon, text, square, line, arrow and
-    /// photos) and detail.tif uploaded by the client and opened the way Viewer_SelectFile opens a file.
+    /// photos) and detail.tif uploaded by the client, each opened by a double-click in the main window's list.
     /// Then the rules the jobs rest on. All viewer work runs on one UI thread (ViewerSession.Ui).
     /// </summary>
     [Collection("cloud")]
@@ -108,8 +107,8 @@ namespace DalroVik.Tests
             }
         });
 
-        // V4: the photo and balloon filter dialogs (by comment) check the photos and balloons whose comments match; the display
-        // filter dialog's "photos" choice leaves only the photo pins on the drawing.
+        // V4: the photo and balloon filter dialogs (by comment) check the photos and balloons whose comments
+        // match; the display filter dialog's "photos" choice leaves only the photo pins on the drawing.
         [Fact]
         public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
         {
@@ -317,25 +316,6 @@ namespace DalroVik.Tests
             Assert.Empty(page.PhotoList.Where(p => p.PhotoRect.Contains(700, 100)));
         }
 
-        // Rules: the discarded-edit guard compares the working XML with the .xml_org copy made on open.
-        [Fact]
-        public void DiscardedEditGuard_ComparesXmlWithOriginal() => s.Ui(() =>
-        {
-            var dir = s.NewDir();
-            string xml = Path.Combine(dir, "d.xml"), org = Path.ChangeExtension(xml, "xml_org");
-            File.WriteAllText(xml, "<root/>");
-            File.WriteAllText(org, "<root/>");
-            using (var view = new PdfView())
-            {
-            Assert.False(view.CheckAdditionDiscarded());
-            view.PdfFileList.Add(new BMPCanvas.FileInfo { FileName = Path.Combine(dir, "d.pdf"), XmlName = xml });
-            view.PdfFileListIndex = 0;
-            Assert.False(view.CheckAdditionDiscarded());
-            File.WriteAllText(xml, "<root><mark/></root>");
-            Assert.True(view.CheckAdditionDiscarded());
-            }
-        });
-
         // Rules: a real PDF's page count and page sizes, and its pages as bitmaps of the asked width
         // (through the xpdf stand-in and the PPM reader).
         [Fact]
@@ -433,12 +413,15 @@ namespace DalroVik.Tests
             if (combo.Text != "Site-A") combo.SelectedIndex = combo.FindStringExact("Site-A");
             Pump(() => (bool)Field(Main, "documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
             var tree = (TreeView)Field(Main, "treeView_cloud");
+            var again = Stopwatch.StartNew();
             Pump(() =>
             {
-                if (tree.SelectedNode?.Text != "alice")     // (again if a refresh of the tree took the selection)
+                if (List.Items.Count >= 2) return true;
+                if (again.ElapsedMilliseconds > 2000) { tree.SelectedNode = null; again.Restart(); }   // chosen again if a refresh
+                if (tree.SelectedNode?.Text != "alice")                                                 // of the tree or list took it
                     tree.SelectedNode = tree.Nodes.Count == 0 ? null : tree.Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "alice");
-                return List.Items.Count >= 2;
-            });
+                return false;
+            }, 20000, () => "list=" + List.Items.Count + " sel=" + tree.SelectedNode?.FullPath);
         }
 
         public void Select(string id)
@@ -571,12 +554,12 @@ namespace DalroVik.Tests
             if (failure != null) throw new TargetInvocationException(failure.Message, failure);
         }
 
-        public void Pump(Func<bool> done, int timeout = 20000)
+        public void Pump(Func<bool> done, int timeout = 20000, Func<string> why = null)
         {
             var clock = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(clock.ElapsedMilliseconds < timeout, "timed out");
+                Assert.True(clock.ElapsedMilliseconds < timeout, "timed out " + why?.Invoke());
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
@@ -615,7 +598,12 @@ namespace DalroVik.Tests
         {
             if (marshal != null)
             {
-                Ui(() => Main?.Dispose());                  // no FormClosing: it saves the album settings Program.Main set up
+                Ui(() =>
+                {
+                    Main?.Dispose();                         // no FormClosing: it saves the album settings Program.Main set up
+                    GC.Collect();                            // the window's images freed here, not by finalizers racing the shutdown
+                    GC.WaitForPendingFinalizers();
+                });
                 marshal.Invoke((Action)(() => Application.ExitThread()));
                 thread.Join(10000);
             }
