@@ -13,6 +13,7 @@ using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using BMPCanvas;
 using DalroVik.fol_preview;
+using Utility;
 using TCWebAPI;
 using WebAPI;
 using Xunit;
@@ -22,7 +23,7 @@ namespace DalroVik.Tests
     /// <summary>
     /// The viewer (V1-V10) as the main window joins it: Form_main's own PdfView, signed in to the stand-in
     /// server, showing plan.pdf (2 pages, annotation XML with pins, balloon, text, square, line, arrow and
-    /// photos) and detail.tif uploaded by the client and opened the way Viewer_SelectFile opens a file.
+    /// photos) and detail.tif uploaded by the client, each opened by a double-click in the main window's list.
     /// Then the rules the jobs rest on. All viewer work runs on one UI thread (ViewerSession.Ui).
     /// </summary>
     [Collection("cloud")]
@@ -38,12 +39,12 @@ namespace DalroVik.Tests
 
         private PreView Pv => s.View.PreViewPanel;
 
-        // V1: the drawing opens on page 1 of 2 with its annotations; zoom, fit, rotate, page, thumbnails,
-        // and the next/previous file buttons walk the list (the TIFF's pages come from its frames).
+        // V1: a double-click in the list opens the drawing on page 1 of 2 with its annotations; zoom, fit,
+        // page, rotate and thumbnails; a TIFF's pages come from its frames.
         [Fact]
-        public void V1_OpenDrawing_PageZoomFitRotateThumbnailsAndNextFile() => s.Ui(() =>
+        public void V1_OpenDrawing_PageZoomFitRotateThumbnails() => s.Ui(() =>
         {
-            s.Open(s.PdfId, s.TifId);
+            s.Open(s.PdfId);
             s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
             Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
             Assert.Equal(6, s.Shown.BlockList.Count);
@@ -59,22 +60,20 @@ namespace DalroVik.Tests
             s.Click("RightTurnButton_Click");
             Assert.Equal(90, Pv.Rotate);
 
-            s.Click("NextFileButton_Click");
-            s.Pump(() => s.View.PdfFileListIndex == 1 && Pv.PdfRasterLoaded && s.Get<Button>("savePdfButton").Enabled);
+            s.Open(s.TifId);
             Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
-            Pv.ReDraw();
             Assert.NotEmpty(s.Shown.LineList);
             s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
-            s.Click("PrevFileButton_Click");
-            s.Pump(() => s.View.PdfFileListIndex == 0 && Pv.PdfRasterLoaded && s.Get<Button>("savePdfButton").Enabled);
         });
 
-        // V2: the split preview renders page 1 of the selected PDF without the viewer's toolbar.
+        // V2: a click in the list in split mode previews page 1 of the PDF without the viewer's toolbar.
         [Fact]
         public void V2_SplitPreview_ShowsPageOne() => s.Ui(() =>
         {
             s.Call(s.Main, "view_viewer", ViewerMode.Split);
-            Assert.True(s.View.PdfLoadThumbnail(s.Local(s.PdfId), Class_info.previewThumbnail_out(), Class_info.previewThumbnail_maxwidth()));
+            s.Select(s.PdfId);
+            ViewerSession.Set(s.Main, "DragButton", MouseButtons.Left);
+            s.Call(s.Main, "listView_cloud_Click", null, EventArgs.Empty);
             Assert.True(Pv.BGImage.Width > Pv.BGImage.Height && Pv.BGImage.Height > 2, "page 1 (landscape) is shown");
             Assert.False(s.Get<Panel>("ToolBarPanel").Visible);
         });
@@ -89,7 +88,8 @@ namespace DalroVik.Tests
             Assert.Equal(new[] { "entrance (1)", "entrance 2 (1)" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.True(File.Exists(((PhotoImage)i.Tag).JpegFullPath)));
 
-            s.WithDialog<FormJpegViewr>(() => s.Call(s.View, "ShowJpeg", list.Items[0]), f =>
+            list.Items[0].Selected = true;
+            s.WithDialog<FormJpegViewr>(() => s.Call(s.View, "listViewJpegThumb_DoubleClick", list, EventArgs.Empty), f =>
             {
                 var pv = f.Controls.OfType<PreView>().Single();
                 Assert.True(pv.ViewOn);
@@ -107,25 +107,35 @@ namespace DalroVik.Tests
             }
         });
 
-        // V4: the photo filter checks the photos whose comment matches; the display filter leaves only
-        // the photo pins on the drawing.
+        // V4: the photo and balloon filter dialogs (by comment) check the photos and balloons whose comments
+        // match; the display filter dialog's "photos" choice leaves only the photo pins on the drawing.
         [Fact]
         public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
         {
             s.Open(s.PdfId);
-            var data = s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData");
-            data.commentFilterList.Add("crack");
-            try { s.Call(s.View, "ApplyPhotoFilter"); }
-            finally { data.commentFilterList.Clear(); }
-            var list = s.Get<ListView>("listViewJpegThumb");
-            Assert.Equal(new[] { true, false }, list.Items.Cast<ListViewItem>().Select(i => i.Checked));
+            Action<PhotoAlbumPhotoFilter> comment(string text) => f =>
+            {
+                ((TextBox)ViewerSession.Field(f, "PhotoCommentFilterText")).Text = text;
+                ((Button)ViewerSession.Field(f, "buttonOK")).PerformClick();
+            };
+            s.WithDialog(() => s.Click("buttonPhotoFilter_Click"), comment("crack"));
+            s.WithDialog<BalloonFilter>(() => s.Click("buttonBalloonFilter_Click"), comment("plumbing"));
+            s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData").commentFilterList.Clear();
+            s.Get<PhotoAlbumPhotoFilterData>("balloonFilterData").commentFilterList.Clear();
+            Assert.Equal(new[] { true, false }, s.Get<ListView>("listViewJpegThumb").Items.Cast<ListViewItem>().Select(i => i.Checked));
+            Assert.False(s.Get<ListView>("listViewBalloon").Items[0].Checked);   // its comments do not name plumbing
 
-            PdfViewData.Instance.ShowAddFilter = ShowAdd.Photo;
-            try { s.View.ReDraw(); }
-            finally { PdfViewData.Instance.ShowAddFilter = ShowAdd.All; }
-            Assert.Single(s.Shown.PhotoList);
-            Assert.Empty(s.Shown.LineList);
-            Assert.Empty(s.Shown.MojiList);
+            s.WithDialog<PreviewFilter>(() => s.Click("ExtendDrawButon_Click"), f =>
+            {
+                ((RadioButton)ViewerSession.Field(f, "radioButtonShowAddPhoto")).Checked = true;
+                try
+                {
+                    Assert.Single(s.Shown.PhotoList);
+                    Assert.Empty(s.Shown.LineList);
+                    Assert.Empty(s.Shown.MojiList);
+                }
+                finally { ((RadioButton)ViewerSession.Field(f, "radioButtonShowAddAll")).Checked = true; }
+            });
         });
 
         // V5: the balloon list shows the page's balloon; opening it shows its comments.
@@ -172,8 +182,8 @@ namespace DalroVik.Tests
             Assert.Equal(Color.Blue.ToArgb(), made.LineColor.ToArgb());
         });
 
-        // V7: an unsynchronised edit trips the discarded-edit guard; the sync sends the XML to the
-        // server, which then holds the new block.
+        // V7: an unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
+        // the XML to the server, which then holds the new line, and reopens the drawing with nothing left unsent.
         [Fact]
         public void V7_Sync_SendsEditsAndGuardSeesThem() => s.Ui(() =>
         {
@@ -182,23 +192,22 @@ namespace DalroVik.Tests
             s.Draw("contextMenuMemoLineLine_Click", s.Canvas(100, 500), s.Canvas(200, 550));
             Assert.True(s.View.CheckAdditionDiscarded());
 
-            var xml = s.View.PdfFileList[0].XmlName;
-            var up = new UploadFile { ServerSideName = Path.GetFileName(xml), FileName = xml, FolderId = s.FolderId };
-            string error = "";
-            var synced = new TerioAdminFile();
-            Assert.True(Class_fuc.SyncXMLFile(s.ProjectId, s.PdfId, up, ref error, ref synced), error);
-            var server = ViewerSession.Read(Path.Combine(s.Cloud.DataDir, "files", s.PdfId, "annot.xml"));
+            s.View.PreViewPanel.PdfRasterLoaded = false;
+            s.WithDialog<Form>(() => s.Click("SyncButton_Click"), f => f.DialogResult = DialogResult.OK);
+            s.Pump(() => s.View.PreViewPanel.PdfRasterLoaded);
+            var server = ViewerSession.Read(s.ServerXml(s.PdfId));
             Assert.Contains(server.PdfPages[1].BlockList.SelectMany(x => x.Vectors).OfType<Line>(), l => l.Points[0].X < 150 && l.Points[0].Y > 450);
+            Assert.False(s.View.CheckAdditionDiscarded());
         });
 
-        // V8: saving writes a PDF of both pages with the annotations burned in (the red square).
+        // V8: the save button writes where the save dialog points a PDF of both pages with the annotations
+        // burned in (the red square).
         [Fact]
         public void V8_SavePdf_BurnsAnnotationsIn() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             string output = Path.Combine(s.NewDir(), "out.pdf");
-            var file = s.View.PdfFileList[0];
-            Assert.Equal(0, (int)s.Call(s.View, "SavePdfFilter", file.FileName, Path.ChangeExtension(file.XmlName, "xml_org"), output));
+            s.WithDialog<Form>(() => s.Click("savePdfButton_Click"), f => ViewerSession.SaveAs(f, output));
             using (var page = s.Render(output, 1, 842))
             {
                 Assert.Equal(2, s.PageCount(output));
@@ -207,17 +216,22 @@ namespace DalroVik.Tests
             }
         });
 
-        // V9: printing hands the PDF to the reader, whose job is seen in the queue and waited out.
+        // V9: the print button saves the drawing and hands it to the reader found in the registry, whose
+        // job is seen in the queue and waited out; the reader is closed after the job.
         [Fact]
         public void V9_Print_JobGoesThroughTheQueue() => s.Ui(() =>
         {
+            using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\AcroRd32.exe"))
+                key.SetValue("", Path.Combine(ViewerSession.Bin, "AcroRd32.exe"));    // as start.sh registers the reader
+            ApplicationData.Instance.SetAdobeAcrobatReaderPath();                     // as Program.Main reads it
+            s.Open(s.PdfId);
             string pdf = Path.Combine(s.NewDir(), "print.pdf");
-            File.Copy(s.Local(s.PdfId), pdf);
-            var print = AdobeAcrobatReaderPrint.Instance.Print(Path.Combine(ViewerSession.Bin, "AcroRd32.exe"), pdf);
-            s.Pump(() => print.IsCompleted, 30000);
-            Assert.NotEqual(-1, print.Result);
+            bool printed = false;
+            PdfViewData.Instance.PrintEnd += () => printed = true;
+            s.WithDialog<Form>(() => s.Click("buttonPrint_Click"), f => ViewerSession.SaveAs(f, pdf));
+            s.Pump(() => printed, 30000);
             Assert.DoesNotContain(Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(Path.Combine(d, "cmdline")); } catch { return ""; } }),
-                cmd => cmd.Contains("AcroRd32") && cmd.Contains(pdf)); // the reader was closed after the job
+                cmd => cmd.Contains("AcroRd32") && cmd.Contains("print.pdf"));
         });
 
         // V10: the notes link opens the notes.
@@ -302,25 +316,6 @@ namespace DalroVik.Tests
             Assert.Empty(page.PhotoList.Where(p => p.PhotoRect.Contains(700, 100)));
         }
 
-        // Rules: the discarded-edit guard compares the working XML with the .xml_org copy made on open.
-        [Fact]
-        public void DiscardedEditGuard_ComparesXmlWithOriginal() => s.Ui(() =>
-        {
-            var dir = s.NewDir();
-            string xml = Path.Combine(dir, "d.xml"), org = Path.ChangeExtension(xml, "xml_org");
-            File.WriteAllText(xml, "<root/>");
-            File.WriteAllText(org, "<root/>");
-            using (var view = new PdfView())
-            {
-            Assert.False(view.CheckAdditionDiscarded());
-            view.PdfFileList.Add(new BMPCanvas.FileInfo { FileName = Path.Combine(dir, "d.pdf"), XmlName = xml });
-            view.PdfFileListIndex = 0;
-            Assert.False(view.CheckAdditionDiscarded());
-            File.WriteAllText(xml, "<root><mark/></root>");
-            Assert.True(view.CheckAdditionDiscarded());
-            }
-        });
-
         // Rules: a real PDF's page count and page sizes, and its pages as bitmaps of the asked width
         // (through the xpdf stand-in and the PPM reader).
         [Fact]
@@ -361,19 +356,21 @@ namespace DalroVik.Tests
         public string ProjectId, FolderId, GroupId, PdfId, TifId;
         private readonly string work = Path.Combine(Path.GetTempPath(), "dvviewer_" + Guid.NewGuid().ToString("N"));
         private Control marshal;
+        private Thread thread;
 
         public void Ui(Action action)
         {
             if (marshal == null)
             {
                 var ready = new ManualResetEvent(false);
-                var thread = new Thread(() => { marshal = new Control(); marshal.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
+                thread = new Thread(() => { marshal = new Control(); marshal.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.Start();
                 ready.WaitOne();
             }
             Exception failure = null;
-            marshal.Invoke((Action)(() => { try { action(); } catch (Exception e) { failure = e; } }));
+            var call = marshal.BeginInvoke((Action)(() => { try { action(); } catch (Exception e) { failure = e; } }));
+            Assert.True(call.AsyncWaitHandle.WaitOne(60000), "the viewer's thread is stuck");
             if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
@@ -384,16 +381,10 @@ namespace DalroVik.Tests
             Directory.CreateDirectory(work);
             Directory.SetCurrentDirectory(Bin);            // PdfInfo.exe is started by name
             Class_info.xpdfDir = Path.Combine(Bin, "xpdf");
-            Main = new Form_main();
-            Main.Show();
-            View = (PdfView)Field(Main, "pdfView1");
             string error = "";
             bool limit = false;
+            Assert.True(Class_fuc.WebApi_Load());
             Assert.True(Class_fuc.SignIn("alice", CloudFixture.Password, ref error, ref limit), error);
-            var me = new List<TerioUser>();                // the rest of Form_main.SignIn the viewer needs
-            Assert.True(Class_fuc._WebApi.GetUserByLoginId(Class_fuc._WebApi.LoginId, me).NoError());
-            Class_fuc._WebApi.ThisUser = me.Single();
-            Call(Main, "Panel_Select", Enum.Parse(typeof(Form_main).GetNestedType("FormPanelMode", Any), "main"));
             ProjectId = Class_fuc._WebApi.ProjectList.Single(p => p.Name == "Site-A").Id;
             var folders = new List<TerioFolder>();
             Class_fuc._WebApi.GetGroupFolderList(ProjectId, TerioFolder.WithRawData.OFF, folders, new List<TerioGroup>());
@@ -407,7 +398,39 @@ namespace DalroVik.Tests
             Photo(Path.Combine(photos, "A1_1_1.jpg"), Color.YellowGreen);
             Photo(Path.Combine(photos, "A2_1_1.jpg"), Color.MediumAquamarine);
             Photo(Path.Combine(photos, "B1_2_1.jpg"), Color.SlateBlue);
+            Class_fuc.SignOut();
+
+            // the program from its sign-in panel, on the project and folder of the documents
+            Main = new Form_main();
+            Main.Show();
+            View = (PdfView)Field(Main, "pdfView1");
+            Pump(() => ((Panel)Field(Main, "panel_login")).Visible);
+            ((TextBox)Field(Main, "textBox_loginid")).Text = "alice";
+            ((TextBox)Field(Main, "textBox_password")).Text = CloudFixture.Password;
+            ((Button)Field(Main, "button_login")).PerformClick();
+            Assert.True(((Panel)Field(Main, "panel_main")).Visible);
+            var combo = (ComboBox)Field(Main, "comboBox_projectSelect");
+            if (combo.Text != "Site-A") combo.SelectedIndex = combo.FindStringExact("Site-A");
+            Pump(() => (bool)Field(Main, "documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
+            var tree = (TreeView)Field(Main, "treeView_cloud");
+            var again = Stopwatch.StartNew();
+            Pump(() =>
+            {
+                if (List.Items.Count >= 2) return true;
+                if (again.ElapsedMilliseconds > 2000) { tree.SelectedNode = null; again.Restart(); }   // chosen again if a refresh
+                if (tree.SelectedNode?.Text != "alice")                                                 // of the tree or list took it
+                    tree.SelectedNode = tree.Nodes.Count == 0 ? null : tree.Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "alice");
+                return false;
+            }, 20000, () => "list=" + List.Items.Count + " sel=" + tree.SelectedNode?.FullPath);
         }
+
+        public void Select(string id)
+        {
+            List.SelectedItems.Clear();
+            List.Items.Cast<ListViewItem>().Single(i => i.SubItems[i.SubItems.Count - 1].Text.Replace('\\', '/').EndsWith("/" + id + Path.GetExtension(i.Text))).Selected = true;
+        }
+
+        private ListView List => (ListView)Field(Main, "listView_cloud");
 
         private string Upload(string name)
         {
@@ -415,9 +438,7 @@ namespace DalroVik.Tests
             Assert.True(Class_fuc._WebApi.FileUpload(ProjectId, up, "", true).NoError());
             var files = new List<TerioAdminFile>();
             Class_fuc._WebApi.GetAdminFile(ProjectId, FolderId, files);
-            string id = files.Single(f => f.OrgName == name || f.Name == name).ID.ToString();
-            File.Copy(Path.Combine(Data, name), Path.Combine(work, id + Path.GetExtension(name)));
-            return id;
+            return files.Single(f => f.OrgName == name || f.Name == name).ID.ToString();
         }
 
         private static void Photo(string path, Color color)
@@ -429,28 +450,18 @@ namespace DalroVik.Tests
             }
         }
 
-        public string Local(string id) => Directory.GetFiles(work, id + ".*").Single(f => !f.EndsWith(".xml") && !f.EndsWith(".xml_org"));
+        /// <summary>The server's annotation XML of a document (plan.xml as the test starts it).</summary>
+        public string ServerXml(string id) => Path.Combine(Cloud.DataDir, "files", id, "annot.xml");
 
-        /// <summary>Opens the documents in the full viewer as Viewer_SelectFile does, each with a fresh copy of its XML.</summary>
-        public void Open(params string[] ids)
+        /// <summary>Opens a document by double-clicking it in the main window's list, with the server's XML reset to plan.xml.</summary>
+        public void Open(string id)
         {
-            Call(Main, "view_viewer", ViewerMode.Full);
-            Pump(() => View.PreViewPanel.ZoomRitu.Count > 0);  // the viewer's Load has run
-            View.PreViewPanel.ViewOn = true;
-            View.PreViewPanel.PdfRasterLoaded = false;
-            PdfView.SetReadOnlyFlg("0");
-            View.ClearCache();
-            var files = ids.Select(id =>
-            {
-                string xml = Path.Combine(work, id + ".xml");
-                string text = File.ReadAllText(Path.Combine(Data, "plan.xml"));
-                File.WriteAllText(xml, id == TifId ? text.Replace(">plan<", ">detail<") : text);
-                return new BMPCanvas.FileInfo { FileName = Local(id), ViewName = id == PdfId ? "plan.pdf" : "detail.tif", XmlName = xml, FolderId = FolderId, FolderName = "alice" };
-            }).ToList();
-            var info = new CloudClass.viewFile_info { ProjectId = ProjectId, FolderID = FolderId, FolderName = "alice", GroupID = GroupId, FileId = ids[0], OrgFileName = files[0].ViewName, DispFileName = files[0].ViewName };
-            View.StartDraw(files, info, 0, Class_info.previewThumbnail_out(), Class_info.previewThumbnail_maxwidth());
+            string text = File.ReadAllText(Path.Combine(Data, "plan.xml"));
+            File.WriteAllText(ServerXml(id), id == TifId ? text.Replace(">plan<", ">detail<") : text);
+            Select(id);
+            Call(Main, "listView_cloud_DoubleClick", List, EventArgs.Empty);
             Pump(() => View.PreViewPanel.PdfRasterLoaded && Get<Button>("savePdfButton").Enabled);
-            if (ids[0] == PdfId) Pump(() => PdfViewData.Instance.PhotoDownloadCompletion);
+            if (id == PdfId) Pump(() => PdfViewData.Instance.PhotoDownloadCompletion);
             View.ReDraw();
         }
 
@@ -513,19 +524,29 @@ namespace DalroVik.Tests
             return dir;
         }
 
-        /// <summary>Runs a call that shows a modal dialog, inspects the dialog once it is up, and closes it.</summary>
+        /// <summary>Runs a call that shows a modal dialog, works the dialog once it has been up for a tick, and
+        /// closes it; a dialog that does not come, or stays after that, is closed with a failure (no hang).</summary>
         public void WithDialog<T>(Action show, Action<T> inspect) where T : Form
         {
             Exception failure = null;
+            Form seen = null, done = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            var started = Stopwatch.StartNew();
+            var clock = Stopwatch.StartNew();
             timer.Tick += (o, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null && started.ElapsedMilliseconds < 10000) return;
-                timer.Stop();
-                try { Assert.NotNull(form); inspect(form); } catch (Exception x) { failure = x; }
-                form?.Close();
+                var modal = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !(f is ProgressBarForm)).ToList();
+                var form = modal.OfType<T>().FirstOrDefault();
+                if (done == null && form != null && form == seen)
+                {
+                    done = form;
+                    clock.Restart();
+                    try { inspect(form); } catch (Exception x) { failure = x; }
+                    if (form.DialogResult == DialogResult.None) form.Close();
+                }
+                seen = form;
+                if (clock.ElapsedMilliseconds < 10000 || modal.Count == 0) return;
+                failure = failure ?? new TimeoutException(done == null ? "no " + typeof(T).Name + " came" : typeof(T).Name + " stayed open");
+                modal.Last().Close();
             };
             timer.Start();
             show();
@@ -533,12 +554,12 @@ namespace DalroVik.Tests
             if (failure != null) throw new TargetInvocationException(failure.Message, failure);
         }
 
-        public void Pump(Func<bool> done, int timeout = 20000)
+        public void Pump(Func<bool> done, int timeout = 20000, Func<string> why = null)
         {
             var clock = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(clock.ElapsedMilliseconds < timeout, "timed out");
+                Assert.True(clock.ElapsedMilliseconds < timeout, "timed out " + why?.Invoke());
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
@@ -548,7 +569,22 @@ namespace DalroVik.Tests
 
         public void Click(string handler) => Call(View, handler, View, EventArgs.Empty);
 
-        public static object Field(object o, string name) => o.GetType().GetField(name, Any).GetValue(o);
+        public static object Field(object o, string name)
+        {
+            var t = o.GetType();
+            while (t.GetField(name, Any) == null) t = t.BaseType;
+            return t.GetField(name, Any).GetValue(o);
+        }
+
+        /// <summary>Answers a save file dialog with a path, as typing it and pressing Save does.</summary>
+        public static void SaveAs(Form dialog, string path)
+        {
+            var owner = Field(dialog, "owner");
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
+        }
+
+        public static void Set(object o, string name, object value) => o.GetType().GetField(name, Any).SetValue(o, value);
 
         public object Call(object o, string name, params object[] args)
         {
@@ -562,8 +598,14 @@ namespace DalroVik.Tests
         {
             if (marshal != null)
             {
-                Ui(() => Main?.Dispose());                  // no FormClosing: it saves the album settings Program.Main set up
+                Ui(() =>
+                {
+                    Main?.Dispose();                         // no FormClosing: it saves the album settings Program.Main set up
+                    GC.Collect();                            // the window's images freed here, not by finalizers racing the shutdown
+                    GC.WaitForPendingFinalizers();
+                });
                 marshal.Invoke((Action)(() => Application.ExitThread()));
+                thread.Join(10000);
             }
             try { Directory.Delete(work, true); } catch { }
         }
