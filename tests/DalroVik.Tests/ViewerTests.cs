@@ -405,6 +405,7 @@ namespace DalroVik.Tests
             Main.Show();
             View = (PdfView)Field(Main, "pdfView1");
             Pump(() => ((Panel)Field(Main, "panel_login")).Visible);
+            fol_main.Form_mainData.Instance.LsatSignUser = null;   // real ids hold an '@' (see README), the test's alice does not
             ((TextBox)Field(Main, "textBox_loginid")).Text = "alice";
             ((TextBox)Field(Main, "textBox_password")).Text = CloudFixture.Password;
             ((Button)Field(Main, "button_login")).PerformClick();
@@ -412,6 +413,8 @@ namespace DalroVik.Tests
             var combo = (ComboBox)Field(Main, "comboBox_projectSelect");
             if (combo.Text != "Site-A") combo.SelectedIndex = combo.FindStringExact("Site-A");
             Pump(() => (bool)Field(Main, "documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
+            // a folder's list is built once, from the project's document list: wait until that list came
+            Pump(() => ApplicationData.Instance.GetDocumentListCompletion && ApplicationData.Instance.CloneDocumentList().Any(d => d.FolderId == FolderId));
             var tree = (TreeView)Field(Main, "treeView_cloud");
             var again = Stopwatch.StartNew();
             Pump(() =>
