@@ -154,15 +154,7 @@ namespace DalroVik.Tests
                     "--user", Admin + ":secret:TS0,TS1", "--user", Member + ":secret:TS1", "--project", ProjectA, "--project", ProjectB, "--notice", "1:" + Notice);
                 seeded = true;
             }
-            string err = "";
-            bool over = false;
-            Assert.True(Class_fuc.WebApi_Load());
-            Assert.True(Class_fuc.SignIn(user, CloudFixture.Password, ref err, ref over), err);
-            var me = new List<TerioUser>();
-            Class_fuc._WebApi.GetUserByLoginId(user, me);
-            Class_fuc._WebApi.ThisUser = me[0];
-            string prj = Class_fuc._WebApi.ProjectList.Find(p => p.Name == project).Id;
-            Class_fuc.SET_SelectProject(prj, ref err, true);
+            CloudFixture.SignIn(user, project);
             return Class_fuc._WebApi;
         }
 

@@ -169,19 +169,7 @@ namespace DalroVik.Tests
                 TreeNode node = tree.SelectedNode;
                 Ui.Call(admin, "treeViewSection_AfterLabelEdit", tree, new NodeLabelEditEventArgs(node, group));
                 tree.SelectedNode = tree.Nodes.Find(group, true).FirstOrDefault() ?? node;
-                d.On<FormAdminUserDetail>(f =>
-                {
-                    f.textBoxID.Text = id;
-                    f.textBoxPass.Text = f.textBoxCheckPass.Text = "pass1234";
-                    f.textBoxName.Text = "NewUser";
-                    f.textBoxKana.Text = "kana";
-                    f.textBoxEmail.Text = "new@example.com";
-                    var auth = Ui.Field<CheckedListBox>(f, "checkedListBoxAuth");
-                    auth.SetItemChecked(auth.Items.Count - 1, true);
-                    var ok = Ui.Field<Button>(f, "buttonOk");
-                    ok.Focus();
-                    ok.PerformClick();
-                });
+                d.On<FormAdminUserDetail>(f => RegisterUser(f, id, "NewUser", "new@example.com"));
                 Ui.Click(admin, "ユーザの追加ToolStripMenuItem_Click");
                 admin.Hide();
                 Assert.Equal(new[] { Resources.msg_close_register }, d.Texts);
@@ -412,25 +400,28 @@ namespace DalroVik.Tests
                 var tree = Ui.Field<TreeView>(frm, "treeViewProject");
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == Cloud.ProjectA).Nodes[0];
                 d.Answer = t => t == Resources.msg_NewUserAdd2Project ? DialogResult.Yes : DialogResult.OK;
-                d.On<FormAdminUserDetail>(f =>
-                {
-                    f.textBoxID.Text = id;
-                    f.textBoxPass.Text = f.textBoxCheckPass.Text = "pass1234";
-                    f.textBoxName.Text = "Partner";
-                    f.textBoxKana.Text = "kana";
-                    f.textBoxEmail.Text = "ptn@example.com";
-                    var auth = Ui.Field<CheckedListBox>(f, "checkedListBoxAuth");
-                    auth.SetItemChecked(auth.Items.Count - 1, true);
-                    var ok = Ui.Field<Button>(f, "buttonOk");
-                    ok.Focus();
-                    ok.PerformClick();
-                });
+                d.On<FormAdminUserDetail>(f => RegisterUser(f, id, "Partner", "ptn@example.com"));
                 d.On<FormAdminUserTs0p>(f => { Ui.Click(f, "ユーザの追加ToolStripMenuItem_Click"); f.DialogResult = DialogResult.Cancel; });
                 Ui.Click(frm, "button1_Click");
                 frm.Hide();
                 Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project }, d.Texts);
             }
             Assert.Contains(Cloud.ProjectId(Cloud.ProjectA), Cloud.Users().Single(u => u.Id == id).ProjectID);
+        }
+
+        /// <summary>Fills the user detail dialog for a new user with the last authority checked, and presses OK.</summary>
+        private static void RegisterUser(FormAdminUserDetail f, string id, string name, string email)
+        {
+            f.textBoxID.Text = id;
+            f.textBoxPass.Text = f.textBoxCheckPass.Text = "pass1234";
+            f.textBoxName.Text = name;
+            f.textBoxKana.Text = "kana";
+            f.textBoxEmail.Text = email;
+            var auth = Ui.Field<CheckedListBox>(f, "checkedListBoxAuth");
+            auth.SetItemChecked(auth.Items.Count - 1, true);
+            var ok = Ui.Field<Button>(f, "buttonOk");
+            ok.Focus();
+            ok.PerformClick();
         }
 
         // ---- rules the jobs rest on ----

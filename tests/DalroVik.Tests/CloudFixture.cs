@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -55,6 +56,21 @@ namespace DalroVik.Tests
                 UseShellExecute = false, RedirectStandardOutput = true,
             };
             return Process.Start(psi);
+        }
+
+        /// <summary>The program's own sign-in (its user record as ThisUser) and project choice; the project's id.</summary>
+        public static string SignIn(string user, string project)
+        {
+            string err = "";
+            bool over = false;
+            Assert.True(Class_fuc.WebApi_Load());
+            Assert.True(Class_fuc.SignIn(user, Password, ref err, ref over), err);
+            var me = new List<TCWebAPI.TerioUser>();
+            Class_fuc._WebApi.GetUserByLoginId(user, me);
+            Class_fuc._WebApi.ThisUser = me[0];
+            string prj = Class_fuc._WebApi.ProjectList.Find(p => p.Name == project).Id;
+            Class_fuc.SET_SelectProject(prj, ref err, true);
+            return prj;
         }
 
         public void Dispose()

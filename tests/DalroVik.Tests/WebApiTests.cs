@@ -36,19 +36,7 @@ namespace DalroVik.Tests
 
         // ---- helpers: the program's own sign-in and project selection, a new folder, an upload ----
 
-        static string SignIn(string user = User, string project = Project)
-        {
-            string err = "";
-            bool over = false;
-            Assert.True(Class_fuc.WebApi_Load());
-            Assert.True(Class_fuc.SignIn(user, CloudFixture.Password, ref err, ref over), err);
-            var me = new List<TerioUser>();
-            Class_fuc._WebApi.GetUserByLoginId(user, me);
-            Class_fuc._WebApi.ThisUser = me[0];
-            string prj = Class_fuc._WebApi.ProjectList.Find(p => p.Name == project).Id;
-            Class_fuc.SET_SelectProject(prj, ref err, true);
-            return prj;
-        }
+        static string SignIn(string user = User, string project = Project) => CloudFixture.SignIn(user, project);
 
         static TerioFolder Folder(string path) => Class_fuc.localProject.TFolder_lst.Find(f => f.Name == path);
 
