@@ -43,11 +43,12 @@ namespace DwgTool
         }
 
         /// <summary>
-        /// Writes each drawing, its result and its references to a text log; no path, no log.
+        /// Writes each drawing, its result and its references to the external-reference error log;
+        /// no path or nothing not found, no log (the upload reports a written log to the user).
         /// </summary>
         public void OutputLog(string logPath)
         {
-            if (string.IsNullOrEmpty(logPath))
+            if (string.IsNullOrEmpty(logPath) || !IsNotFoundFile)
             {
                 return;
             }

@@ -36,7 +36,7 @@ namespace DalroVik.Tests
             Report.ReportBookModel.Instance.ReportDir = tmp;
             if (seeded) return;
             seeded = true;
-            string[] contract = { "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31" };
+            string[] contract = { "--contract", "standard,cadhpgl", "--start", "2020/01/01", "--end", "2099/12/31" };
             cloud.Seed(new[] { "--domain", "p3dom" }.Concat(contract).Concat(new[] { "--user", User + ":secret:TS0,TS1",
                 "--user", "p3pass@p3.example:secret:TS1", "--user", "p3old@p3.example:secret:TS1:2020/01/01", "--user", "p3none@p3.example:secret:TS6",
                 "--option", "UrlScheme", "--project", Project, "--project", Other }).ToArray());
@@ -193,19 +193,20 @@ namespace DalroVik.Tests
         }
 
         // M1: with the server option on, the code mailed to the user is asked for; a wrong code is
-        // refused and asked again, the mailed one signs in, a cancel signs out.
+        // refused and the same dialog asks again, the mailed one signs in, a cancel signs out.
         [Theory]
         [InlineData(false)]
+        [InlineData(true)]
         public void SignIn_AsksForTheMailedSecondFactorCode(bool enterCode)
         {
             Open();
             string mail = Path.Combine(cloud.DataDir, "mail.log");
             if (enterCode)
-                dialogs.Answer(Code("000000"), DialogResult.OK, Code(() => File.ReadAllLines(mail).Last().Split(' ').Last()));
+                dialogs.Answer((Action<Form>)(f => { Code("000000")(f); Code(() => File.ReadAllLines(mail).Last().Split(' ').Last())(f); }), DialogResult.OK);
             else
                 dialogs.Answer(DialogResult.Cancel);
             Assert.Equal(enterCode, SignIn("p3mfa@p3.example"));
-            Assert.Equal(enterCode ? new[] { "Authentication", R.msg_Authentication_ng, "Authentication" } : new[] { "Authentication" }, dialogs.Seen);
+            Assert.Equal(enterCode ? new[] { "Authentication", R.msg_Authentication_ng } : new[] { "Authentication" }, dialogs.Seen);
         }
 
         static Action<Form> Code(string code) => Code(() => code);
@@ -369,6 +370,22 @@ namespace DalroVik.Tests
             Click("toolStripMenuItem_copyScheme");
             Assert.Equal("teriocloudmobile://service-host.example/?project=P3-A&folder=p3user&document=planA.pdf&type=open", Clipboard.GetText());
             Assert.Equal(new[] { R.msg_copy2clipboard, R.msg_copy2clipboard }, dialogs.Seen);
+        }
+
+        // M13: a DWG drawing's list menu shows its conversion log, fetched from the server.
+        [Fact]
+        public void ConversionLog_ShowsTheDrawingsLog()
+        {
+            Assert.True(SignIn());
+            OpenFolder(User);
+            var item = Item("floor.dwg.pdf");
+            item.Selected = true;
+            Call("listView_cloud_MouseDown", List, new MouseEventArgs(MouseButtons.Right, 1, item.Bounds.X + 2, item.Bounds.Y + 2, 0));
+            string log = null;
+            dialogs.Answer((Action<Form>)(f => { log = f.Controls.OfType<TextBox>().Single().Text; f.DialogResult = DialogResult.OK; }));
+            Click("変換ログToolStripMenuItem");
+            Assert.Equal(new[] { "Form_viewLog" }, dialogs.Seen);
+            Assert.StartsWith("floor.dwg: ", log);
         }
 
         // M20: the settings menu shows the user's registration, changes the password (the new one

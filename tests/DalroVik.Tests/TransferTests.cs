@@ -261,6 +261,23 @@ namespace DalroVik.Tests
             Assert.True(File.Exists(Path.Combine(desktop, "inner", "deep.pdf")));
         }
 
+        // M19: the stop button ends a running download, and nothing is saved. (The status line is then
+        // overwritten by EndViewerSavePdf's take-out message, as after every download.)
+        [Fact]
+        public void Download_Stopped_SavesNothing()
+        {
+            Local("m19\\stop.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "m19"));
+            Select(Common + "\\m19");
+            Pick("stop.pdf");
+
+            Call("button_serverDownload_Click", form, EventArgs.Empty);
+            Get<Button>("buttonStop").PerformClick();
+            Pump(() => !Get<bool>("startDownload"));
+
+            Assert.False(File.Exists(Path.Combine(desktop, "stop.pdf")));
+        }
+
         // M9 drag out: a drop outside the program downloads the selection into the folder the drop data
         // names. The stand-in Windows has no other program's window, so the drop is the download the
         // drag hook's mouse-up starts (DragDropDownload past its window check).
