@@ -15,7 +15,7 @@ namespace DalroVik.Tests
     /// <summary>
     /// The main window's jobs through Form_main as the program joins them (its own sign-in, menus and
     /// handlers) against the stand-in server, then the rules they rest on. The modal dialogs it opens
-    /// are answered by <see cref="DialogQueue"/>.
+    /// are answered by <see cref="Dialogs"/>.
     /// </summary>
     [Collection("cloud")]
     public class MainWindowTests : IDisposable
@@ -24,7 +24,7 @@ namespace DalroVik.Tests
         static bool seeded;
         readonly CloudFixture cloud;
         readonly string tmp = Path.Combine(Path.GetTempPath(), "p3t_" + Guid.NewGuid().ToString("N"));
-        readonly DialogQueue dialogs = new DialogQueue();
+        readonly Dialogs dialogs = new Dialogs();
         Form_main main;
 
         public MainWindowTests(CloudFixture cloud)
@@ -183,13 +183,12 @@ namespace DalroVik.Tests
         public void SignIn_RefusedStaysOnTheSignInPanel(string user, string password, string message)
         {
             Open();
-            dialogs.Answer(DialogResult.OK);
             Assert.False(SignIn(user, password));
             Assert.True(Get<Panel>("panel_login").Visible);
             Assert.Equal("", Get<string>("_AcountID"));
             string expected = message == "err_NoAuthority" ? Class_MSG.msgLst.err_NoAuthority
                 : message == "" ? Class_MSG.SigninMSG(901) : R.ResourceManager.GetString(message);
-            Assert.Equal(expected, dialogs.Seen.Single());
+            Assert.Equal(expected, dialogs.Texts.Single());
         }
 
         // M1: with the server option on, the code mailed to the user is asked for; a wrong code is
@@ -201,12 +200,17 @@ namespace DalroVik.Tests
         {
             Open();
             string mail = Path.Combine(cloud.DataDir, "mail.log");
-            if (enterCode)
-                dialogs.Answer((Action<Form>)(f => { Code("000000")(f); Code(() => File.ReadAllLines(mail).Last().Split(' ').Last())(f); }), DialogResult.OK);
-            else
-                dialogs.Answer(DialogResult.Cancel);
+            bool asked = false;
+            dialogs.On<fol_main.Authentication>(f =>
+            {
+                asked = true;
+                if (!enterCode) { f.DialogResult = DialogResult.Cancel; return; }
+                Code("000000")(f);
+                Code(() => File.ReadAllLines(mail).Last().Split(' ').Last())(f);
+            });
             Assert.Equal(enterCode, SignIn("p3mfa@p3.example"));
-            Assert.Equal(enterCode ? new[] { "Authentication", R.msg_Authentication_ng } : new[] { "Authentication" }, dialogs.Seen);
+            Assert.True(asked);
+            Assert.Equal(enterCode ? new[] { R.msg_Authentication_ng } : new string[0], dialogs.Texts);
         }
 
         static Action<Form> Code(string code) => Code(() => code);
@@ -225,15 +229,15 @@ namespace DalroVik.Tests
         public void SignIn_WeakPasswordIsChangedBeforeUse()
         {
             Open();
-            dialogs.Answer((Action<Form>)(f =>
+            dialogs.On<ChangePass>(f =>
             {
                 var boxes = f.Controls.OfType<TextBox>().ToList();
                 boxes[0].Text = "abc";
                 boxes[1].Text = boxes[2].Text = "Strong1!";
                 ((Button)f.AcceptButton).PerformClick();
-            }), DialogResult.OK);
+            });
             Assert.False(SignIn("p3weak@p3.example", "abc"));
-            Assert.Equal(new[] { "ChangePass", R.msg_ok_passchange }, dialogs.Seen);
+            Assert.Equal(new[] { R.msg_ok_passchange }, dialogs.Texts);
             Assert.True(SignIn("p3weak@p3.example", "Strong1!"));
         }
 
@@ -244,9 +248,8 @@ namespace DalroVik.Tests
         public void SignIn_WarnsOfFewPoints()
         {
             Open();
-            dialogs.Answer(DialogResult.OK);
             Assert.True(SignIn("p3pre@p3.example"));
-            Assert.Equal(new[] { R.RemainingPointWarning + " 50" }, dialogs.Seen);
+            Assert.Equal(new[] { R.RemainingPointWarning + " 50" }, dialogs.Texts);
         }
 
         // M2: File > sign out asks first (naming unregistered files when there are some); No keeps
@@ -258,13 +261,13 @@ namespace DalroVik.Tests
         {
             Assert.True(SignIn());
             if (unregistered) Get<List<nonefile>>("noneFile_lst").Add(new nonefile());
-            dialogs.Answer(DialogResult.No);
+            dialogs.Answer = text => DialogResult.No;
             Click("ToolStripMenuItem_file_signout");
             Assert.True(Get<Panel>("panel_main").Visible);
 
-            dialogs.Answer(DialogResult.Yes);
+            dialogs.Answer = text => DialogResult.Yes;
             Click("ToolStripMenuItem_file_signout");
-            Assert.Equal(unregistered ? R.msg_unregistered_signout : Class_MSG.msgLst.SignOut_Conf, dialogs.Seen.Last());
+            Assert.Equal(unregistered ? R.msg_unregistered_signout : Class_MSG.msgLst.SignOut_Conf, dialogs.Texts.Last());
             Assert.True(Get<Panel>("panel_login").Visible);
             Assert.Equal(0, Tree.Nodes.Count);
             Assert.Null(Get<ComboBox>("comboBox_projectSelect").DataSource);
@@ -284,11 +287,11 @@ namespace DalroVik.Tests
             Rectangle bounds = main.Bounds;
             string project = ApplicationData.Instance.SelectProjectID;
             Get<CheckBox>("checkBox_retention").Checked = true;
-            dialogs.Answer(DialogResult.No);
+            dialogs.Answer = text => DialogResult.No;
             main.Close();
             Assert.False(main.IsDisposed);
 
-            dialogs.Answer(DialogResult.Yes);
+            dialogs.Answer = text => DialogResult.Yes;
             main.Close();
             Assert.True(main.IsDisposed);
             Properties.Settings.Default.Reload();
@@ -364,12 +367,11 @@ namespace DalroVik.Tests
             Assert.True(SignIn());
             OpenFolder(User);
             Item("planA.pdf").Selected = true;
-            dialogs.Answer(DialogResult.OK, DialogResult.OK);
             Click("toolStripMenuItem_copyPass");
             Assert.Equal(Project + "/" + User + "/planA.pdf", Clipboard.GetText());
             Click("toolStripMenuItem_copyScheme");
             Assert.Equal("teriocloudmobile://service-host.example/?project=P3-A&folder=p3user&document=planA.pdf&type=open", Clipboard.GetText());
-            Assert.Equal(new[] { R.msg_copy2clipboard, R.msg_copy2clipboard }, dialogs.Seen);
+            Assert.Equal(new[] { R.msg_copy2clipboard, R.msg_copy2clipboard }, dialogs.Texts);
         }
 
         // M13: a DWG drawing's list menu shows its conversion log, fetched from the server.
@@ -382,9 +384,9 @@ namespace DalroVik.Tests
             item.Selected = true;
             Call("listView_cloud_MouseDown", List, new MouseEventArgs(MouseButtons.Right, 1, item.Bounds.X + 2, item.Bounds.Y + 2, 0));
             string log = null;
-            dialogs.Answer((Action<Form>)(f => { log = f.Controls.OfType<TextBox>().Single().Text; f.DialogResult = DialogResult.OK; }));
+            dialogs.On<Form_viewLog>(f => { log = f.Controls.OfType<TextBox>().Single().Text; f.DialogResult = DialogResult.OK; });
             Click("変換ログToolStripMenuItem");
-            Assert.Equal(new[] { "Form_viewLog" }, dialogs.Seen);
+            Assert.Empty(dialogs.Texts);
             Assert.StartsWith("floor.dwg: ", log);
         }
 
@@ -395,26 +397,26 @@ namespace DalroVik.Tests
         {
             Assert.True(SignIn("p3pass@p3.example"));
             string shownId = null;
-            dialogs.Answer((Action<Form>)(f => { shownId = Field<TextBox>(f, "textBoxId").Text; f.DialogResult = DialogResult.Cancel; }));
+            dialogs.On<UserInfo>(f => { shownId = Field<TextBox>(f, "textBoxId").Text; f.DialogResult = DialogResult.Cancel; });
             Click("ToolStripMenuItem_setting_infoview");
             Assert.Equal("p3pass@p3.example", shownId);
 
-            dialogs.Answer((Action<Form>)(f =>
+            dialogs.On<ChangePass>(f =>
             {
                 Field<TextBox>(f, "textBoxNow").Text = CloudFixture.Password;
                 Field<TextBox>(f, "textBoxNew").Text = Field<TextBox>(f, "textBoxCheck").Text = "Other2#pw";
                 ((Button)f.AcceptButton).PerformClick();
-            }), DialogResult.OK);
+            });
             Click("ToolStripMenuItem_setting_changePass");
-            Assert.Equal(R.msg_ok_passchange, dialogs.Seen.Last());
+            Assert.Equal(R.msg_ok_passchange, dialogs.Texts.Last());
 
-            dialogs.Answer((Action<Form>)(f =>
+            dialogs.On<fol_kanri.ProxySettings>(f =>
             {
                 Field<CheckBox>(f, "checkBoxProxyNotUsed").Checked = false;
                 Field<TextBox>(f, "textBoxUser").Text = "proxyuser";
                 Field<TextBox>(f, "textBoxPassword").Text = "proxypw";
                 f.DialogResult = DialogResult.OK;
-            }));
+            });
             Click("toolStripMenuItem_setting_proxy");
             Assert.Equal("proxyuser", Properties.Settings.Default.ProxyCredentialUser);
             Assert.Equal("proxypw", Utility.Aes.DecryptString(Properties.Settings.Default.ProxyCredentialPassword, R.AesPassword));
@@ -431,62 +433,21 @@ namespace DalroVik.Tests
         {
             Assert.True(SignIn());
             string users = null, end = "-", about = null;
-            dialogs.Answer((Action<Form>)(f =>
+            dialogs.On<ContractInformation.ContractInformation>(c =>
             {
-                var c = (ContractInformation.ContractInformation)f;
                 users = c.userValue.Text;
                 end = c.timeValue.Text;
-                f.DialogResult = DialogResult.OK;
-            }), (Action<Form>)(f =>
+                c.DialogResult = DialogResult.OK;
+            }).On<fol_preview.About>(f =>
             {
                 about = string.Join("|", f.Controls.OfType<Label>().Select(l => l.Text));
                 f.DialogResult = DialogResult.OK;
-            }));
+            });
             Click("契約内容ToolStripMenuItem");
             Click("ToolStripMenuItem_help_version");
             Assert.Equal("0 / 0", users);   // no account limit in the seed: shown as over the limit
             Assert.Equal("", end);   // a paid contract
             Assert.Contains(Application.ProductVersion, about);
         }
-    }
-
-    /// <summary>
-    /// Answers the modal dialogs a window opens, in order, from a timer that ticks inside their
-    /// message loops. Seen holds each message box's text, or the type name of any other dialog.
-    /// </summary>
-    sealed class DialogQueue : IDisposable
-    {
-        public readonly List<string> Seen = new List<string>();
-        readonly Queue<object> answers = new Queue<object>();
-        readonly HashSet<Form> handled = new HashSet<Form>();
-        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
-
-        public DialogQueue()
-        {
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!f.Modal || !f.Visible || handled.Contains(f) || f.GetType().Name == "ProgressBarForm") continue;
-                    handled.Add(f);
-                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Seen.Add(text != null ? (string)text.GetValue(f) : f.GetType().Name);
-                    object answer = answers.Count > 0 ? answers.Dequeue() : DialogResult.Cancel;
-                    var act = answer as Action<Form>;
-                    // worked from the form's own queue: a dialog it opens in turn is answered by a later tick
-                    if (act != null) f.BeginInvoke(act, f);
-                    else f.DialogResult = (DialogResult)answer;
-                }
-            };
-            timer.Start();
-        }
-
-        /// <summary>The answers to the next dialogs: a DialogResult closes one, an Action&lt;Form&gt; works it.</summary>
-        public void Answer(params object[] next)
-        {
-            foreach (object a in next) answers.Enqueue(a);
-        }
-
-        public void Dispose() => timer.Dispose();
     }
 }
