@@ -47,6 +47,14 @@ namespace DalroVik.Tests
             return path;
         }
 
+        /// <summary>Project management on project A with the server's data loaded, as the settings menu opens it.</summary>
+        static FormPrjUser ProjectManagement()
+        {
+            var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi };
+            frm.LoadServerData();
+            return frm;
+        }
+
         /// <summary>Runs the user management's CSV import (new or modify) on a file; the handler sees the import form.</summary>
         static void ImportCsv(string csv, string handler, Action<FormLoadCsv> onForm, Dialogs d)
         {
@@ -123,9 +131,8 @@ namespace DalroVik.Tests
             Cloud.SignIn(cloud);
             string name = Unique("Prj");
             using (var d = new Dialogs())
-            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            using (var frm = ProjectManagement())
             {
-                frm.LoadServerData();
                 frm.Show();
                 Ui.Pump();
                 var tree = Ui.Field<TreeView>(frm, "treeViewProject");
@@ -374,9 +381,8 @@ namespace DalroVik.Tests
             Assert.True(Settings.Default.PasswordReset);
             Cloud.SignIn(cloud);
             using (var d = new Dialogs())
-            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            using (var frm = ProjectManagement())
             {
-                frm.LoadServerData();
                 frm.Show();
                 Assert.False(Ui.Field<Button>(frm, "buttonSendMail").Enabled);
                 frm.Hide();
@@ -392,9 +398,8 @@ namespace DalroVik.Tests
             Cloud.SignIn(cloud);
             string id = Unique("ptn") + "@p4";
             using (var d = new Dialogs())
-            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            using (var frm = ProjectManagement())
             {
-                frm.LoadServerData();
                 frm.Show();
                 Ui.Pump();
                 var tree = Ui.Field<TreeView>(frm, "treeViewProject");
@@ -432,9 +437,8 @@ namespace DalroVik.Tests
             Cloud.SignIn(cloud);
             string group = Unique("Sec");
             Class_fuc._WebApi.CreateSection(group, "", "");
-            using (var frm = new FormPrjUser { UsedProjectId = Cloud.ProjectId(Cloud.ProjectA), WebApi = Class_fuc._WebApi })
+            using (var frm = ProjectManagement())
             {
-                frm.LoadServerData();
                 TreeNode node = Ui.Field<TreeView>(frm, "treeViewSection").Nodes.Find(group, true).Single();
                 Assert.Equal(group, ((TreeData)node.Tag).Section.Name);
             }
