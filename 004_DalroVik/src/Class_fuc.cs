@@ -937,14 +937,6 @@ partial class Class_fuc
     /// <summary>
     ///   グループに属するフォルダー情報の取得
     /// </summary>
-    /// <summary>
-    /// フォルダ名（パス）順の比較
-    /// </summary>
-    private static int comTerioFolder(TerioFolder x, TerioFolder y)
-    {
-        return x.Name.CompareTo(y.Name);
-    }
-
     public static List<TerioFolder> TFolderFilter(string ProjectID, List<TerioFolder> refTFolder_lst, List<TerioGroup> TGroup_lst, ref TCWebAPI.WebApiRetern gret)
     {
         List<TerioFolder> retFolder_lst = new List<TerioFolder>();
@@ -1039,6 +1031,14 @@ partial class Class_fuc
 
         //結果返却
         return retFolder_lst;
+    }
+
+    /// <summary>
+    /// フォルダ名（パス）順の比較
+    /// </summary>
+    private static int comTerioFolder(TerioFolder x, TerioFolder y)
+    {
+        return x.Name.CompareTo(y.Name);
     }
 
 

@@ -82,8 +82,8 @@ namespace BMPCanvas
             contextSelectMenu.Items["deleteToolStripMenuItem1"].Image = DalroVik.Properties.Resources.icon_dustbox16;
             contextSelectMenu.Items["deleteToolStripMenuItem1"].Visible = true;
             contextSelectMenu.Items["deleteToolStripMenuItem1"].Enabled = true;
-            // Delete is re-enabled on every open and then switched off again for any filter other
-            // than All, because the same menu items are reused by every click handler and would
+            // Delete is re-enabled on every open and then switched off again unless the edit filter
+            // is Myself, because the same menu items are reused by every click handler and would
             // otherwise keep the last handler's state.
             if (DalroVik.fol_preview.PdfViewData.Instance.EDIT_Filter != DalroVik.fol_preview.PdfViewData.EditFilter.Myself)
             {

@@ -42,8 +42,8 @@ namespace BMPCanvas
                 Directory.CreateDirectory(tmpFolder);
             }
 
-            // Only these three modes change IsLayerDownload. In any other mode the value left by
-            // an earlier call decides which filter is applied below.
+            // Each of the three layer modes sets IsLayerDownload, which decides the filter applied
+            // below: Layer0 filters by the chosen writers, the select and shared layers by layer.
             if (PdfViewData.Instance.DispLayerMode == LayerMode.Layer0)
             {
                 // 書き込み者でのフィルター

@@ -712,8 +712,8 @@ namespace DalroVik
         {
 
 
-            // Only one polling loop may run. dele_sUpdate is never reset here, so after the loop
-            // ends a later call does not start a new one.
+            // Only one polling loop may run. dele_sUpdate is not reset when the loop ends; SignOut
+            // resets it, so a later call starts a new loop only after a sign-out.
             if (dele_sUpdate == null)
             {
                 dele_sUpdate = new delegate_set_update(auto_update_whileInfo);

@@ -1949,7 +1949,7 @@ namespace DalroVik.fol_preview {
 						// Parsing PhotoAllocationItem has no fallback here, unlike
 						// buttonSaveWithPhoto_Click. A value that does not parse throws, and the
 						// outer catch turns the whole export into a failure. Folders per detail
-						// item are used only in PhotoAllocation viewer mode.
+						// item are used only in CommentFolder viewer mode.
 						if (photo != null) {
 							//原本jpg
 							string jpegFullPath = photo.JpegFullPath;
