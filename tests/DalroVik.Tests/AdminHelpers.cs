@@ -133,10 +133,22 @@ namespace DalroVik.Tests
 
         public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
-        public static void Pump(int ms = 50)
+        /// <summary>
+        /// Runs this thread's window messages until <paramref name="until"/> holds, at least once; fails the
+        /// test when it still does not after <paramref name="ms"/> milliseconds (20 s unless given), with
+        /// <paramref name="why"/>'s text. Without a condition it is a pause: the messages run for ms (50 unless given).
+        /// </summary>
+        public static void Pump(Func<bool> until = null, int? ms = null, Func<string> why = null)
         {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            do { Application.DoEvents(); System.Threading.Thread.Sleep(5); } while (DateTime.Now < end);
+            int limit = ms ?? (until == null ? 50 : 20000);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            do
+            {
+                Application.DoEvents();
+                if (until != null && until()) return;
+                System.Threading.Thread.Sleep(5);
+            } while (clock.ElapsedMilliseconds < limit);
+            Assert.True(until == null || until(), "timed out after " + limit + " ms " + why?.Invoke());
         }
     }
 

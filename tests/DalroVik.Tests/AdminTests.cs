@@ -278,6 +278,9 @@ namespace DalroVik.Tests
             string name = Unique("cp");
             var made = new List<TerioFolder>();
             Class_fuc._WebApi.CreateFolder(Cloud.ProjectId(Cloud.ProjectA), WebApi.CommonFolder + "/" + name, "", "", 0, "", made);
+            File.WriteAllText(Path.Combine(tmp, "o.pdf"), "%PDF-1.4");
+            Assert.True(Class_fuc._WebApi.FileUpload(Cloud.ProjectId(Cloud.ProjectA), new UploadFile { FileName = Path.Combine(tmp, "o.pdf"), ServerSideName = "o.pdf",
+                FolderId = made[0].Id, GropuId = made[0].GroupId, FileType = "PDF" }, "", true).NoError());
             using (var d = new Dialogs())
             using (var copy = new fol_main.CopyOtherPrj { CopySrcPath = name, CopySrcId = made[0].Id })
             {
@@ -295,7 +298,10 @@ namespace DalroVik.Tests
             var folders = new List<TerioFolder>();
             string err = "";
             Class_fuc.GetAPI_Folder(Cloud.ProjectId(Cloud.ProjectB), folders, new List<TerioGroup>(), ref err);
-            Assert.Contains(folders, x => x.Name.EndsWith("/" + name));
+            TerioFolder copied = folders.Single(x => x.Name.EndsWith("/" + name));
+            var docs = new List<TerioUserFile>();
+            Class_fuc.GetAPI_FileInfo(Cloud.ProjectId(Cloud.ProjectB), null, docs, ref err);
+            Assert.Equal("o.pdf", docs.Single(x => x.FolderId == copied.Id).OrgFileName);
         }
 
         // ---- M18 notices ----

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using CloudClass;
 using Xunit;
+using static DalroVik.Tests.Ui;
 using R = DalroVik.Properties.Resources;
 
 namespace DalroVik.Tests
@@ -79,13 +80,6 @@ namespace DalroVik.Tests
         T Get<T>(string name) => (T)typeof(Form_main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(main);
         object Call(string name, params object[] args) => typeof(Form_main).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
         void Click(string item) => Get<ToolStripItem>(item).PerformClick();
-
-        static void Pump(Func<bool> until, int ms = 10000)
-        {
-            var end = DateTime.Now.AddMilliseconds(ms);
-            while (!until() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
-            Application.DoEvents();
-        }
 
         Form_main Open()
         {
@@ -283,7 +277,7 @@ namespace DalroVik.Tests
             Assert.True(SignIn());
             main.WindowState = FormWindowState.Normal;
             main.Bounds = new Rectangle(40, 30, 900, 700);
-            Pump(() => main.Bounds.Width == 900, 1000);
+            Pump(ms: 1000);   // the window manager's answer (it may keep its own size)
             Rectangle bounds = main.Bounds;
             string project = ApplicationData.Instance.SelectProjectID;
             Get<CheckBox>("checkBox_retention").Checked = true;

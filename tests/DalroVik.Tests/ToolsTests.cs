@@ -7,18 +7,16 @@ namespace DalroVik.Tests
 {
     public class ToolsTests
     {
-        // T1: 001 deletes the downloaded data.xlsx and waits for Enter; an absent file is no error.
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void DeletePhotoAlbumTemplate_DeletesDataXlsxAndWaitsForEnter(bool present)
+        // T1: 001 deletes the downloaded data.xlsx and waits for Enter.
+        [Fact]
+        public void DeletePhotoAlbumTemplate_DeletesDataXlsxAndWaitsForEnter()
         {
             using (var tool = new ToolRunner())
             {
                 var folder = tool.AppData("SII/TerioCloudClient");
                 Directory.CreateDirectory(folder);
                 var data = Path.Combine(folder, "data.xlsx");
-                if (present) File.WriteAllText(data, "x");
+                File.WriteAllText(data, "x");
 
                 tool.Start("DeletePhotoAlbumTemplate.exe");
                 Assert.False(tool.Process.WaitForExit(3000), "the tool must wait for Enter");

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static DalroVik.Tests.Ui;
 
 namespace DalroVik.Tests
 {
@@ -100,17 +101,11 @@ namespace DalroVik.Tests
 
         private object Call(string name, params object[] args) => Invoke(form, name, args);
 
-        private void Click(string handler) { Call(handler, form, EventArgs.Empty); Pump(() => false, 100); }
+        private void Click(string handler) { Call(handler, form, EventArgs.Empty); Pump(ms: 100); }
 
         private TreeView Tree => Get<TreeView>("treeView_cloud");
 
         private ListView List => Get<ListView>("listView_cloud");
-
-        private static void Pump(Func<bool> until, int ms = 10000)
-        {
-            var end = DateTime.Now.AddMilliseconds(ms);
-            do { Application.DoEvents(); System.Threading.Thread.Sleep(10); } while (!until() && DateTime.Now < end);
-        }
 
         /// <summary>Selects the tree node at a path below the project ("共有フォルダー\a"), as a click does.</summary>
         private TreeNode Select(string path)
@@ -118,7 +113,7 @@ namespace DalroVik.Tests
             TreeNode n = null;
             Pump(() => (n = Find(path)) != null, 3000);   // the tree may be in a rebuild
             Tree.SelectedNode = n;
-            Pump(() => false, 150);
+            Pump(ms: 150);
             return n;
         }
 
@@ -261,8 +256,8 @@ namespace DalroVik.Tests
             Assert.True(File.Exists(Path.Combine(desktop, "inner", "deep.pdf")));
         }
 
-        // M19: the stop button ends a running download, and nothing is saved. (The status line is then
-        // overwritten by EndViewerSavePdf's take-out message, as after every download.)
+        // M19: the stop button ends a running download as discontinued, and nothing is saved. (The status
+        // line is then overwritten by EndViewerSavePdf's take-out message, as after every download.)
         [Fact]
         public void Download_Stopped_SavesNothing()
         {
@@ -270,11 +265,15 @@ namespace DalroVik.Tests
             Register(Path.Combine(work, "m19"));
             Select(Common + "\\m19");
             Pick("stop.pdf");
+            var states = new List<string>();
+            Get<ToolStripStatusLabel>("toolStripStatusLabel_state").TextChanged += (o, e) => states.Add(((ToolStripItem)o).Text);
 
             Call("button_serverDownload_Click", form, EventArgs.Empty);
+            Assert.True(Get<bool>("startDownload"), "the download started");
             Get<Button>("buttonStop").PerformClick();
             Pump(() => !Get<bool>("startDownload"));
 
+            Assert.Contains(Resources("msg_DownloadDiscontinued"), states);
             Assert.False(File.Exists(Path.Combine(desktop, "stop.pdf")));
         }
 
@@ -371,6 +370,9 @@ namespace DalroVik.Tests
             Pick("t1.pdf", "t2.pdf", "t3.pdf");
             Click("toolStripMenuItem_list_fileDel_Click");
             Assert.Subset(new HashSet<string>(Trash()), new HashSet<string> { "t1.pdf", "t2.pdf", "t3.pdf" });
+            var trashed = new List<Class_cls.Val_LViewFile>();
+            Class_fuc.GetAPI_TrashList(Class_fuc.GetProjectID(), ref trashed);
+            Assert.Equal(907, Class_fuc.IsExistsFileInTrashBox(Class_fuc.GetProjectID(), trashed.FindAll(v => v.FilePath == Common + "/m12/t3.pdf")).RetCode);
 
             Select(Resources("garbageCan"));
             Pick("t1.pdf");
@@ -480,7 +482,6 @@ namespace DalroVik.Tests
             {
                 Drop(Select(Common + "\\m7l"), Local("late.pdf"));
                 Get<Button>("button_serverUpload").PerformClick();
-                Pump(() => shown.Count > 0, 3000);
             }
             finally
             {
@@ -490,23 +491,30 @@ namespace DalroVik.Tests
             Assert.Contains(Get<List<CloudClass.nonefile>>("noneFile_lst"), n => n.treeFilePath.EndsWith("late.pdf"));
         }
 
-        // On a prepaid domain without points left a download is refused before the folder is asked for.
+        // On a prepaid domain a download past the points left is refused before the folder is asked for;
+        // one within them is downloaded.
         [Fact]
-        public void Download_PrepaidDomainOutOfPoints_IsRefused()
+        public void Download_PrepaidDomain_OnlyWithinThePointsLeft()
         {
-            cloud.Seed("--domain", "dom2:Prepaid", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "0",
+            cloud.Seed("--domain", "dom2:Prepaid", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "1",
                 "--user", "carol:" + CloudFixture.Password + ":TS0,TS1", "--project", "Site-P");
             SignIn("carol");
             Local("m9p\\paid.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("m9p\\more.pdf".Replace('\\', Path.DirectorySeparatorChar));
             Register(Path.Combine(work, "m9p"));
             Select(Common + "\\m9p");
-            Pick("paid.pdf");
+            Pick("paid.pdf", "more.pdf");
 
             Click("button_serverDownload_Click");
 
             Assert.Contains(shown, t => t.Contains(Resources("PripaidPointOver")));
             Assert.False(Get<bool>("startDownload"));
             Assert.False(File.Exists(Path.Combine(desktop, "paid.pdf")));
+
+            Pick("paid.pdf");
+            Click("button_serverDownload_Click");
+            Pump(() => !Get<bool>("startDownload"));
+            Assert.True(File.Exists(Path.Combine(desktop, "paid.pdf")));
         }
 
         private static string StatusFile(string field) => (string)typeof(Form_main).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);

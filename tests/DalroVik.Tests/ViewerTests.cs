@@ -17,6 +17,7 @@ using Utility;
 using TCWebAPI;
 using WebAPI;
 using Xunit;
+using static DalroVik.Tests.Ui;
 
 namespace DalroVik.Tests
 {
@@ -45,7 +46,7 @@ namespace DalroVik.Tests
         public void V1_OpenDrawing_PageZoomFitRotateThumbnails() => s.Ui(() =>
         {
             s.Open(s.PdfId);
-            s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
+            Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
             Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
             Assert.Equal(6, s.Shown.BlockList.Count);
             Assert.NotEmpty(s.Shown.LineList);
@@ -55,15 +56,15 @@ namespace DalroVik.Tests
             s.Click("ScreenSizeFitButton_Click");
             Assert.Equal(fit, Pv.ZoomSize, 3);
             s.Click("PageDownButton_Click");
-            s.Pump(() => { try { return Pv.PageNo == 2 && Pv.PdfRasterLoaded && Pv.BGImage.Height > Pv.BGImage.Width; } // page 2 is portrait
-                           catch (ArgumentException) { return false; } });                                       // (raster being swapped)
+            Pump(() => { try { return Pv.PageNo == 2 && Pv.PdfRasterLoaded && Pv.BGImage.Height > Pv.BGImage.Width; } // page 2 is portrait
+                         catch (ArgumentException) { return false; } });                                         // (raster being swapped)
             s.Click("RightTurnButton_Click");
             Assert.Equal(90, Pv.Rotate);
 
             s.Open(s.TifId);
             Assert.Equal(2, s.Get<ComboBox>("PageBox1").Items.Count);
             Assert.NotEmpty(s.Shown.LineList);
-            s.Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
+            Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
         });
 
         // V2: a click in the list in split mode previews page 1 of the PDF without the viewer's toolbar.
@@ -194,7 +195,7 @@ namespace DalroVik.Tests
 
             s.View.PreViewPanel.PdfRasterLoaded = false;
             s.WithDialog<Form>(() => s.Click("SyncButton_Click"), f => f.DialogResult = DialogResult.OK);
-            s.Pump(() => s.View.PreViewPanel.PdfRasterLoaded);
+            Pump(() => s.View.PreViewPanel.PdfRasterLoaded);
             var server = ViewerSession.Read(s.ServerXml(s.PdfId));
             Assert.Contains(server.PdfPages[1].BlockList.SelectMany(x => x.Vectors).OfType<Line>(), l => l.Points[0].X < 150 && l.Points[0].Y > 450);
             Assert.False(s.View.CheckAdditionDiscarded());
@@ -229,7 +230,7 @@ namespace DalroVik.Tests
             bool printed = false;
             PdfViewData.Instance.PrintEnd += () => printed = true;
             s.WithDialog<Form>(() => s.Click("buttonPrint_Click"), f => ViewerSession.SaveAs(f, pdf));
-            s.Pump(() => printed, 30000);
+            Pump(() => printed, 30000);
             Assert.DoesNotContain(Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(Path.Combine(d, "cmdline")); } catch { return ""; } }),
                 cmd => cmd.Contains("AcroRd32") && cmd.Contains("print.pdf"));
         });
@@ -555,17 +556,6 @@ namespace DalroVik.Tests
             show();
             timer.Dispose();
             if (failure != null) throw new TargetInvocationException(failure.Message, failure);
-        }
-
-        public void Pump(Func<bool> done, int timeout = 20000, Func<string> why = null)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(clock.ElapsedMilliseconds < timeout, "timed out " + why?.Invoke());
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
 
         public T Get<T>(string name) => (T)Field(View, name);

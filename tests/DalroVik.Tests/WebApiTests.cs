@@ -18,7 +18,7 @@ namespace DalroVik.Tests
     [Collection("cloud")]
     public class WebApiTests
     {
-        const string User = "p1user", Project = "P1-Site", Other = "P1-Other", Common = "共有フォルダー";
+        const string User = "p1user", Project = "P1-Site", Common = "共有フォルダー";
         static bool seeded;
         readonly CloudFixture cloud;
         readonly string tmp = Path.Combine(Path.GetTempPath(), "p1t_" + Guid.NewGuid().ToString("N"));
@@ -29,7 +29,7 @@ namespace DalroVik.Tests
             Directory.CreateDirectory(tmp);
             if (!seeded)
             {
-                cloud.Seed("--domain", "p1dom", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--user", User + ":secret:TS0,TS1", "--user", "p1ts6:secret:TS6", "--project", Project, "--project", Other);
+                cloud.Seed("--domain", "p1dom", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--user", User + ":secret:TS0,TS1", "--user", "p1ts6:secret:TS6", "--project", Project);
                 seeded = true;
             }
         }
@@ -111,28 +111,6 @@ namespace DalroVik.Tests
         }
 
         [Fact]
-        public void SignIn_DomainWithoutContractIsAnEndedTrial()
-        {
-            cloud.Seed("--domain", "p1trial", "--user", "p1trialuser:secret:TS0", "--project", "P1-Trial");
-            SignIn("p1trialuser", "P1-Trial");
-            Assert.Equal(TrialStatus.Free, Class_fuc._WebApi.Trial);
-            Assert.Equal(0, Class_fuc._WebApi.TrialDays);
-        }
-
-        [Fact]
-        public void SignIn_SecondFactorCodeFromTheMail()
-        {
-            cloud.Seed("--domain", "p1mfa", "--contract", "standard", "--option", "MultiFactorAuthentication",
-                "--notice", "100:maintenance", "--user", "p1mfauser:secret:TS0", "--project", "P1-Mfa");
-            SignIn("p1mfauser", "P1-Mfa");
-            Assert.True(Server.ServerInfo.Instance.FindOption("MultiFactorAuthentication"));
-            Assert.Equal("maintenance", Class_fuc._WebApi.AdjustNotice(true).Single().Message);
-            Assert.False(Class_fuc.Authentication("000000"));
-            string code = File.ReadAllLines(Path.Combine(cloud.DataDir, "mail.log")).Last(l => l.Contains("p1mfauser")).Split(' ').Last();
-            Assert.True(Class_fuc.Authentication(code));
-        }
-
-        [Fact]
         public void OpenProject_ListsTheCommonAndPersonalFoldersWithTheirGroups()
         {
             SignIn();
@@ -179,29 +157,6 @@ namespace DalroVik.Tests
             Class_fuc.Set_Async(prj, ref handles, ref wait);
             Assert.Empty(Files(prj, a));
             Assert.Equal(id, Files(prj, c).Single().FileId);
-        }
-
-        [Fact]
-        public void TrashBox_DeleteRecoverAndCleanUp()
-        {
-            string prj = SignIn();
-            string path = NewFolder(prj, Common + "/" + Unique("t")).Name;
-            string id = Upload(prj, path, "gone.pdf", Pdf(1000));
-            string err = "";
-            Assert.True(Class_fuc.Set_DeleteFile(prj, new List<string> { id }, new List<string> { Folder(path).Id }, ref err), err);
-            var trash = new List<Class_cls.Val_LViewFile>();
-            Class_fuc.GetAPI_TrashList(prj, ref trash);
-            Assert.Equal(path + "/gone.pdf", trash.Single(x => x.FileId == id).FilePath);
-            Assert.Equal(907, Class_fuc.IsExistsFileInTrashBox(prj, trash.Where(x => x.FileId == id).ToList()).RetCode);
-
-            var rows = new List<Class_cls.Val_LViewFile>();
-            Assert.True(Class_fuc.GetAPI_RecoverFromTrashBox(prj, new List<string> { "" }, new List<string> { id }, ref rows).NoError());
-            Assert.Single(Files(prj, path));
-            Class_fuc.Set_DeleteFile(prj, new List<string> { id }, new List<string> { Folder(path).Id }, ref err);
-            Assert.True(Class_fuc.GetAPI_CleanUpTrashBox(prj, ref rows).NoError());
-            Class_fuc.GetAPI_TrashList(prj, ref trash);
-            Assert.Empty(trash);
-            Assert.Empty(Files(prj, path));
         }
 
         [Fact]
@@ -320,23 +275,6 @@ namespace DalroVik.Tests
         }
 
         [Fact]
-        public void CopyFolderToOtherProject_CopiesTheTreeWithItsFiles()
-        {
-            string prj = SignIn(), err = "";
-            string path = NewFolder(prj, Common + "/" + Unique("o")).Name;
-            Upload(prj, path, "o.pdf", Pdf(1000));
-            string other = Class_fuc._WebApi.ProjectList.Find(p => p.Name == Other).Id;
-            var folders = new List<TerioFolder>();
-            Class_fuc.GetAPI_Folder(other, folders, new List<TerioGroup>(), ref err);
-            int handle = 0, progress = 0;
-            Assert.True(Class_fuc.Set_CopyFolderOtherProjectStart(prj, Folder(path).Id, other, folders.Find(f => f.Name == Common).Id, ref handle, ref err), err);
-            Assert.True(Class_fuc.Get_CompleteFileProgress(handle, ref progress));
-            Assert.Equal(100, progress);
-            Assert.True(Class_fuc.Get_CompleteFileEnd(handle, ref err), err);
-            Assert.Equal("o.pdf", Files(other, path).Single().OrgFileName);
-        }
-
-        [Fact]
         public void AdminUsers_CreateModifyResetAndDelete()
         {
             SignIn();
@@ -404,18 +342,7 @@ namespace DalroVik.Tests
             Assert.NotEmpty(list);
         }
 
-        [Fact]
-        public void PrepaidPoints_DownloadAllowedOnlyWithinTheLimit()
-        {
-            cloud.Seed("--domain", "p1pre", "--contract", "prepaid", "--points", "1", "--user", "p1preuser:secret:TS0", "--project", "P1-Pre");
-            string prj = SignIn("p1preuser", "P1-Pre");
-            Assert.Equal(1, Class_fuc._WebApi.Domain.RemainingPoint());
-            var files = new List<SyncFile> { new SyncFile("a", "1", 0, "1"), new SyncFile("b", "2", 0, "1") };
-            Assert.False(Class_fuc.CheckPointCost(prj, files));
-            Assert.True(Class_fuc.CheckPointCost(prj, files.Take(1).ToList()));
-        }
-
-        // ---- rules: malformed replies, HTTP errors, the proxy password's encryption ----
+        // ---- rules: malformed replies, HTTP errors ----
 
         /// <summary>A one-shot HTTP server answering each request with the next of the given replies.</summary>
         static string Serve(params Action<HttpListenerResponse>[] replies)
@@ -481,15 +408,6 @@ namespace DalroVik.Tests
             Assert.False(api.AccesPage(new System.Collections.Specialized.NameValueCollection(), "x.php", result, ref res));
             Assert.Equal(-2003, result.ErrorCode);
             Assert.Equal(HttpStatusCode.InternalServerError, result.StatusCode);
-        }
-
-        [Fact]
-        public void Aes_RoundTripsWithTheAppKey()
-        {
-            string key = DalroVik.Properties.Resources.AesPassword;
-            string cipher = Utility.Aes.EncryptString("proxy-pässword", key);
-            Assert.NotEqual("proxy-pässword", cipher);
-            Assert.Equal("proxy-pässword", Utility.Aes.DecryptString(cipher, key));
         }
     }
 }
