@@ -134,9 +134,10 @@ namespace DalroVik.Tests
         public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         /// <summary>
-        /// Runs this thread's window messages until <paramref name="until"/> holds, at least once; fails the
-        /// test when it still does not after <paramref name="ms"/> milliseconds (20 s unless given), with
-        /// <paramref name="why"/>'s text. Without a condition it is a pause: the messages run for ms (50 unless given).
+        /// Runs this thread's window messages in passes 10 ms apart, at least one, until <paramref name="until"/>
+        /// holds after a pass; fails the test when it still does not after <paramref name="ms"/> milliseconds
+        /// (20 s unless given), with <paramref name="why"/>'s text. Without a condition it is a pause: passes
+        /// for ms (50 unless given).
         /// </summary>
         public static void Pump(Func<bool> until = null, int? ms = null, Func<string> why = null)
         {
@@ -145,8 +146,8 @@ namespace DalroVik.Tests
             do
             {
                 Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
                 if (until != null && until()) return;
-                System.Threading.Thread.Sleep(5);
             } while (clock.ElapsedMilliseconds < limit);
             Assert.True(until == null || until(), "timed out after " + limit + " ms " + why?.Invoke());
         }
