@@ -269,35 +269,6 @@ namespace DalroVik.Tests
             Assert.Contains(lines, l => l.StartsWith("\"" + Cloud.Admin + "\""));
         }
 
-        // ---- M15 copy a folder to another project ----
-
-        [Fact]
-        public void M15_CopyOtherPrj_CopiesTheFolderIntoTheChosenProjectsFolder()
-        {
-            Cloud.SignIn(cloud);
-            string name = Unique("cp");
-            var made = new List<TerioFolder>();
-            Class_fuc._WebApi.CreateFolder(Cloud.ProjectId(Cloud.ProjectA), WebApi.CommonFolder + "/" + name, "", "", 0, "", made);
-            using (var d = new Dialogs())
-            using (var copy = new fol_main.CopyOtherPrj { CopySrcPath = name, CopySrcId = made[0].Id })
-            {
-                d.On<fol_main.CopyOtherPrj>(f =>
-                {
-                    var tree = Ui.Field<TreeView>(f, "treeView_cpFolder");
-                    TreeNode prj = tree.Nodes.Cast<TreeNode>().First(n => n.Text == Cloud.ProjectB);
-                    tree.SelectedNode = prj;
-                    tree.SelectedNode = prj.Nodes.Cast<TreeNode>().First(n => n.Text == Resources.commonFolder);
-                    Ui.Field<Button>(f, "button_ok").PerformClick();
-                });
-                copy.ShowDialog();
-                Assert.Equal(new[] { Resources.finish }, d.Texts);
-            }
-            var folders = new List<TerioFolder>();
-            string err = "";
-            Class_fuc.GetAPI_Folder(Cloud.ProjectId(Cloud.ProjectB), folders, new List<TerioGroup>(), ref err);
-            Assert.Contains(folders, x => x.Name.EndsWith("/" + name));
-        }
-
         // ---- M18 notices ----
 
         [Fact]

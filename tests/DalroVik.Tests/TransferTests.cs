@@ -9,8 +9,9 @@ using Xunit;
 namespace DalroVik.Tests
 {
     /// <summary>
-    /// M7–M12, M16, M17 through Form_main as the program joins them, signed in as alice on Site-A: register,
-    /// synchronise, download, move/copy, folder and file edits, trash box, take-out and batch registration.
+    /// M7–M12, M15–M17 through Form_main as the program joins them, signed in as alice on Site-A: register,
+    /// synchronise, download, move/copy, folder and file edits, trash box, copy to another project, take-out and
+    /// batch registration.
     /// Each test works in folders of its own under the shared folder. Drag and drop can't be driven here:
     /// the tests call the drop and hook handlers the drags end in.
     /// </summary>
@@ -389,24 +390,80 @@ namespace DalroVik.Tests
 
         private static string Resources(string name) => Properties.Resources.ResourceManager.GetString(name);
 
-        // M16: a folder tree is taken out into the picked folder, each document as its file and its PDF.
+        // M16: a folder tree chosen in the list is taken out through the list's menu into the picked folder, each
+        // document as its file and its PDF, with the result list; after a download in the same session, which
+        // leaves its progress callback set.
         [Fact]
         public void TakeOut_FolderTreeIntoPickedFolder()
         {
             Local("m16\\top.pdf".Replace('\\', Path.DirectorySeparatorChar));
             Local("m16\\sub\\low.pdf".Replace('\\', Path.DirectorySeparatorChar));
             Register(Path.Combine(work, "m16"));
+            Select(Common + "\\m16");
+            Pick("top.pdf");
+            Click("button_serverDownload_Click");
+            Pump(() => !Get<bool>("startDownload"));
             Select(Common);
             Pick("m16");
 
-            Click("toolStripMenuItem_tcTakeout_Click");
+            ListMenu("toolStripMenuItem_tcTakeout");
 
             Assert.True(File.Exists(Path.Combine(desktop, "m16", "top.pdf.Terio.pdf")));
             Assert.True(File.Exists(Path.Combine(desktop, "m16", "sub", "low.pdf.Terio.pdf")));
+            Assert.True(File.Exists(Path.Combine(desktop, Resources("file_tcTakeout_takenout_result"))));
             Assert.False(File.Exists((string)typeof(Form_main).GetField("tcTakeouStatusFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)));
         }
 
-        // M17: the .Terio files of a local folder tree are registered under the selected cloud folder.
+        /// <summary>
+        /// Opens the list's menu as a right-click on the list does and clicks an item of it. A click that never
+        /// returns (its work waiting on this thread) fails after a minute instead of stopping the run.
+        /// </summary>
+        private void ListMenu(string name)
+        {
+            var menu = Get<ContextMenuStrip>("contextMenuStrip_list");
+            menu.Show(List, new System.Drawing.Point(5, 5));
+            ToolStripItem item = Assert.Single(menu.Items.Find(name, false));
+            Assert.True(item.Enabled, name);
+            var ui = System.Threading.Thread.CurrentThread;
+            bool stuck = false;
+            using (new System.Threading.Timer(_ => { stuck = true; ui.Abort(); }, null, 60000, System.Threading.Timeout.Infinite))
+                try { item.PerformClick(); } catch (System.Threading.ThreadAbortException) { System.Threading.Thread.ResetAbort(); }
+            menu.Close();
+            Assert.False(stuck, name + " did not return");
+            Pump(() => false, 100);
+        }
+
+        // M15: a folder chosen in the list is copied through the list's menu into another project's shared folder.
+        [Fact]
+        public void CopyOtherProject_FolderIntoTheChosenProject()
+        {
+            Local("m15\\copied.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "m15"));
+            Select(Common);
+            Pick("m15");
+            // its progress dialogs are left to themselves; the project's folders load when it is chosen
+            onDialog = f => f.GetType().Name.StartsWith("ProgressBarForm") || f is fol_main.CopyOtherPrj && CopyTo(f, "Site-B");
+
+            ListMenu("toolStripMenuItem_copyOtherPrj");
+
+            string err = "";
+            var folders = new List<WebAPI.TerioFolder>();
+            Class_fuc.GetAPI_Folder(Class_fuc._WebApi.ProjectList.Find(p => p.Name == "Site-B").Id, folders, new List<WebAPI.TerioGroup>(), ref err);
+            Assert.Contains(Common + "/m15", folders.Select(x => x.Name));
+            Assert.Contains(shown, t => t.Contains(Resources("finish")));
+        }
+
+        private static bool CopyTo(Form f, string project)
+        {
+            TreeView tree = All(f).OfType<TreeView>().First();
+            TreeNode prj = tree.Nodes.Cast<TreeNode>().First(n => n.Text == project);
+            tree.SelectedNode = prj;
+            tree.SelectedNode = prj.Nodes.Cast<TreeNode>().First(n => n.Text == Resources("commonFolder"));
+            All(f).OfType<Button>().First(b => b.Name == "button_ok").PerformClick();
+            return true;
+        }
+
+        // M17: the .Terio files of a local folder tree are registered under the folder shown, through the list's menu.
         [Fact]
         public void BatchRegistration_TerioTreeUnderSelectedFolder()
         {
@@ -414,9 +471,10 @@ namespace DalroVik.Tests
             Local("m17\\sub\\two.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
             Local("m17\\skip.txt".Replace('\\', Path.DirectorySeparatorChar), "not a take-out");
             Select(Common);
+            Pick();
             onDialog = f => f is fol_main.TcRegistListView && ChooseInRegistList(f, work, "m17");
 
-            Click("toolStripMenuItem_tcRegist_Click");
+            ListMenu("toolStripMenuItem_tcRegist");
 
             Dictionary<string, string> docs = ServerDocs();
             Assert.Contains(Common + "/m17/one.pdf", docs.Keys);

@@ -527,6 +527,9 @@ namespace DalroVik
 
             errorPhotoDL = false;
 
+            // 前回のダウンロードの進捗通知(showProgress)を外す。UIスレッドはTask.WaitAllで待つため、その中のInvokeは返らない
+            Class_fuc._WebApi.NoticeDownload = null;
+
             foreach (var item in tcTakeoutList)
             {
                 tasks.Add(tcTakeoutDoc(grpId, item, tcTakeoutWinPath, tcTakeoutResume, pd));

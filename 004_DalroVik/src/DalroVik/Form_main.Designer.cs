@@ -1133,12 +1133,7 @@ namespace DalroVik
             this.toolStripMenuItem_tree_folderDel,
             this.ToolStripMenuItem_tree_rename,
             this.ToolStripMenuItem_tree_property,
-            this.toolStripSeparator5,
-            this.toolStripMenuItem_copyOtherPrj,
-            this.ToolStripMenuItem_tree_cleanUpTrash,
-            this.toolStripSeparator6,
-            this.toolStripMenuItem_tcTakeout,
-            this.toolStripMenuItem_tcRegist});
+            this.ToolStripMenuItem_tree_cleanUpTrash});
             this.contextMenuStrip_tree.Name = "contextMenuStrip_tree";
             this.contextMenuStrip_tree.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip_tree_Opening);
             this.contextMenuStrip_tree.Closed += new System.Windows.Forms.ToolStripDropDownClosedEventHandler(this.contextMenuStrip_tree_Closed);
@@ -1214,6 +1209,11 @@ namespace DalroVik
             this.toolStripSeparator4,
             this.toolStripMenuItem_copyPass,
             this.toolStripMenuItem_copyScheme,
+            this.toolStripSeparator5,
+            this.toolStripMenuItem_copyOtherPrj,
+            this.toolStripSeparator6,
+            this.toolStripMenuItem_tcTakeout,
+            this.toolStripMenuItem_tcRegist,
             this.toolStripSeparator_list_sep3,
             this.toolStripMenuItem_list_fileRecover,
             this.toolStripMenuItem_list_fileDelTrash});
