@@ -228,7 +228,10 @@ namespace Utility {
 
                 // ShowDialog runs this thread's message loop and returns only after Close. The
                 // form is then nulled so setters stop posting to it.
-                form.ShowDialog();
+                // Under Mono a modal loop disables every other form, on any thread, and enables them
+                // again only when the form closes; the cancel button hides it, which ends the loop
+                // with the close refused, so the main form stayed disabled: modal only over a modal owner.
+                if (ownerForm != null && ownerForm.Modal) form.ShowDialog(); else Application.Run(form);
                 form.Dispose();
                 form = null;
             }
