@@ -215,6 +215,15 @@ namespace DalroVik.Tests
             Assert.True(add.IsOverlapLayoutType("myform"));
             Assert.NotNull(PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("MyForm"));
             Assert.True(File.Exists(Path.Combine(PhotoAlbumBookModel.Instance.PhotoAlbumDir, "MyForm.xlsx")));
+            // an album on the registered form has each photo in its #Photo n# frame (7 columns, 12 rows)
+            var pictures = Pictures(BookAlbum(photos, true, "MyForm"), (string)sheet["SheetName"]);
+            int[][] frames = { new[] { 2, 4 }, new[] { 10, 4 }, new[] { 2, 20 }, new[] { 10, 20 }, new[] { 2, 36 } };
+            Assert.Equal(5, pictures.Count);
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.InRange(pictures[i].Column, frames[i][0], frames[i][0] + 6);
+                Assert.InRange(pictures[i].Row, frames[i][1], frames[i][1] + 11);
+            }
 
             var delete = new PhotoAlbumDeleteFormatBookModel();
             delete.CreateFormatData();
@@ -413,9 +422,9 @@ namespace DalroVik.Tests
             }
         }
 
-        string BookAlbum(List<PhotoImage> list, bool newPage)
+        string BookAlbum(List<PhotoImage> list, bool newPage, string form = "Vertical3Left")
         {
-            DataRow row = PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("Vertical3Left");
+            DataRow row = PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find(form);
             PhotoAlbumBook album = PhotoAlbumBookModel.Instance.GetPhotoAlbumObj((string)row["FileName"], Dpi);
             list.ForEach(album.AddPhotoImage);
             album.AddFileName("drawing");

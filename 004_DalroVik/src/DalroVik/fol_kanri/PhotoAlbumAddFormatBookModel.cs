@@ -37,6 +37,9 @@ namespace DalroVik.fol_kanri
             DataColumn sheetAnalysisResult = new DataColumn("SheetAnalysisResult", typeof(SheetAnalysisResultBook));
             photoAlbumFormatTable.Columns.Add(sheetAnalysisResult);
 
+            // 行の高さ・列の幅は書式管理と同じ解像度で求める
+            photoAlbumCheckFormat.Dpi = PhotoAlbumFormatManagementBook.Instance.Dpi;
+
             // The name list starts from the formats already registered, so the duplicate check
             // also covers names stored earlier.
             layoutTypeList.Clear();

@@ -25,6 +25,8 @@ namespace DalroVik.fol_kanri
 			// passed on to AddFormat.
 			DataColumn column = new DataColumn("SheetAnalysisResult", typeof(SheetAnalysisResultBook));
 			photoAlbumFormatTable.Columns.Add(column);
+			// Row heights and column widths are measured at the format management's resolution.
+			photoAlbumCheckFormat.Dpi = ReportFormatManagementBook.Instance.Dpi;
 			layoutTypeList.Clear();
 			// Seeds the duplicate check with every layout already registered in the shared
 			// management table.
