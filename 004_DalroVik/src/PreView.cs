@@ -78,6 +78,8 @@ public class PreView : Panel
 	private int old_y;
 	private double old_z;
 	private bool old_f;
+	// Paint イベントの描画先（DrawToBitmap ではビットマップ）。null のときは画面に直接描く
+	private Graphics paintGraphics;
 	private bool OldExtendFlag = false;
 	private MouseEventArgs sPos = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
 	private MouseEventArgs ePos = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
@@ -891,9 +893,12 @@ public class PreView : Panel
 			try
 			{
 				br.Dispose();
-				Graphics g = this.CreateGraphics();
+				Graphics g = this.paintGraphics ?? this.CreateGraphics();
 				g.DrawImage(tmpBitmap, 0, 0);
-				g.Dispose();
+				if (g != this.paintGraphics)
+				{
+					g.Dispose();
+				}
 				gr.Dispose();
 				tmpBitmap.Dispose();
 			}
@@ -1265,7 +1270,15 @@ public class PreView : Panel
 					break;
 			}
 			this.ZoomSize = newZoom;
-			this.DrawPdfImage(this.rx, this.ry, this.ZoomSize);
+			this.paintGraphics = e.Graphics;
+			try
+			{
+				this.DrawPdfImage(this.rx, this.ry, this.ZoomSize);
+			}
+			finally
+			{
+				this.paintGraphics = null;
+			}
 		}
 	}
 

@@ -112,19 +112,32 @@ namespace DalroVik.Tests
         }
 
         // R3: the book report dialog: balloons with their comment lines and the drawing capture on the
-        // DrawingLeft form of ReportFormatManagementBook.
+        // DrawingLeft form of ReportFormatManagementBook. The capture is taken from the viewer's drawing
+        // (red left half, blue right half) while a window covers the viewer, as the dialog does.
         [Fact]
         public void R3_BookReport_WritesBalloonsAndTheDrawing()
         {
             DataRow row = ReportFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("DrawingLeft");
-            PhotoAlbumBook report = ReportBookModel.Instance.GetPhotoAlbumObj((string)row["FileName"], Dpi);
+            PhotoAlbumBase report = ReportBookModel.Instance.GetPhotoAlbumObj((string)row["FileName"], Dpi);
+            var drawing = new Bitmap(300, 200);
+            using (var g = Graphics.FromImage(drawing)) { g.Clear(Color.Red); g.FillRectangle(Brushes.Blue, 150, 0, 150, 200); }
+            using (var viewer = new Form { Width = 800, Height = 600 })
+            using (var cover = new Form { Width = 800, Height = 600, BackColor = Color.Yellow })
+            using (var dialog = new ReportDialog { model = new ReportOutputBookModel() })
+            {
+                var preview = new PreView { Dock = DockStyle.Fill, BGImage = drawing, PdfRasterLoaded = true, ViewOn = true, ExtendViewFlag = false, PdfLayout = PreView.LayoutType.ScreenFit };
+                viewer.Controls.Add(preview);
+                ApplicationData.Instance.preViewPanel = preview;
+                viewer.Show();
+                Pump();
+                cover.Show(viewer);
+                Pump();
+                dialog.Setting(ref report);
+            }
             balloons.ForEach(report.AddPhotoImage);
-            report.AddDrawingCapture(new Bitmap(400, 300));
-            report.AddFileName("drawing");
-            report.userList = new List<TerioUser>();
             string output = Path.Combine(work, "r3.xlsx");
 
-            Assert.True(report.MakeReportNewPage(output, "alice", (string)row["ReportSheet"], (SheetAnalysisResultBook)row["ReportAnalysisResult"], "", null, false), "ErrNo " + report.ErrNo);
+            Assert.True(((PhotoAlbumBook)report).MakeReportNewPage(output, "alice", (string)row["ReportSheet"], (SheetAnalysisResultBook)row["ReportAnalysisResult"], "", null, false), "ErrNo " + report.ErrNo);
 
             var template = KeywordCells(Path.Combine(ReportBookModel.Instance.ReportDir, "DrawingLeft.xlsx"), "DrawingLeft");
             var cells = Cells(output, "DrawingLeft");
@@ -136,6 +149,12 @@ namespace DalroVik.Tests
             Assert.Equal("B4", template["#DrawingCapture1#"]);
             Assert.InRange(capture.Column, 2, 35);
             Assert.InRange(capture.Row, 4, 65);
+            using (var picture = Image(output, "DrawingLeft"))
+            {
+                Color left = picture.GetPixel(picture.Width / 4, picture.Height / 2), right = picture.GetPixel(picture.Width * 3 / 4, picture.Height / 2);
+                Assert.True(left.R > 200 && left.G < 60 && left.B < 60, "left " + left);
+                Assert.True(right.B > 200 && right.R < 60 && right.G < 60, "right " + right);
+            }
         }
 
         // R4: the old-format report dialog: ReportModel's template sheet (the user's CustomReport.xlsx).
@@ -422,6 +441,17 @@ namespace DalroVik.Tests
             }
         }
 
+        /// <summary>The report dialog's report object setting (the checked balloons, the drawing capture), without the dialog's load.</summary>
+        class ReportDialog : ReportOutputBook
+        {
+            public void Setting(ref PhotoAlbumBase report) => Assert.True(PhotoAlbumSetting(ref report));
+        }
+
+        static void Pump()
+        {
+            for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
         string BookAlbum(List<PhotoImage> list, bool newPage, string form = "Vertical3Left")
         {
             DataRow row = PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find(form);
@@ -525,6 +555,18 @@ namespace DalroVik.Tests
                     int col = int.Parse(m.ColumnId.Text) + 1, row = int.Parse(m.RowId.Text) + 1;
                     return (col, row, Ref(col, row));
                 }).ToList();
+            }
+        }
+
+        /// <summary>The one picture of a sheet.</summary>
+        static Bitmap Image(string xlsx, string sheet)
+        {
+            using (var doc = SpreadsheetDocument.Open(xlsx, false))
+            using (var stream = Part(doc, sheet).DrawingsPart.ImageParts.Single().GetStream())
+            {
+                var copy = new MemoryStream();
+                stream.CopyTo(copy);
+                return new Bitmap(copy);
             }
         }
 

@@ -7,25 +7,13 @@ namespace Utility
     public static class ControlUtility
     {
         /// <summary>
-        /// コントロールの表示内容(画面上に描かれている状態)をビットマップに取り込む
+        /// コントロールの描画内容をビットマップに取り込む
+        /// (画面からはコピーしないので、上に重なったダイアログなどは写らない)
         /// </summary>
         public static Bitmap CaptureControl(Control control)
         {
             Bitmap bmp = new Bitmap(System.Math.Max(control.ClientSize.Width, 1), System.Math.Max(control.ClientSize.Height, 1));
-            using (Graphics g = Graphics.FromImage(bmp))
-            {
-                try
-                {
-                    // CreateGraphics で直接描画するコントロールもあるので、画面からコピーする
-                    // (閉じたばかりのダイアログの跡が残らないよう、先に描き直す)
-                    control.Refresh();
-                    g.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, bmp.Size);
-                }
-                catch
-                {
-                    control.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
-                }
-            }
+            control.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
             return bmp;
         }
 
