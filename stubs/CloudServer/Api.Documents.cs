@@ -248,7 +248,8 @@ namespace CloudServer
         Resp TakeOutCost(Req q) => Resp.Rows(One(Resp.Row(DomainView(q.Dom, Prepaid(q.Dom) ? q.Array("fil_nm").Count : 0), DomainKeys)));
 
         /// <summary>operation_mobile_synchronize.php merge: the uploaded zip's XML becomes the document's
-        /// annotation; its other entries (photos) are stored with the document.</summary>
+        /// annotation; its other entries (photos) are stored with the document. The reply is the retcode
+        /// alone: the client reads only that and leaves the reply open (an empty one frees the connection).</summary>
         Resp MobileSynchronize(Req q)
         {
             Rec d = Doc(Path.GetFileNameWithoutExtension(q["fil_nm"]));
@@ -264,7 +265,7 @@ namespace CloudServer
             }
             d["annot_timestamp"] = Store.Now();
             Touch(d["category_cd"]);
-            return Resp.Rows(One(DocRow(d)));
+            return Resp.Code(0);
         }
 
         /// <summary>service_document.php: copy/move (done at once; the handle reports them complete),

@@ -295,9 +295,22 @@ namespace CloudServer
             d["cvt_status"] = "2";
             d["reg_date"] = d["annot_timestamp"] = Store.Now();
             d["reg_user"] = q.User["account_id"];
+            // every document has its annotation XML from registration on (the viewer opens and compares <id>.xml)
+            if (!File.Exists(S.FilePath(d["fil_id"], "annot.xml"))) NewAnnotation(d, fileType).Save(S.FilePath(d["fil_id"], "annot.xml"));
             Touch(folder["category_cd"]);
             return d;
         }
+
+        /// <summary>The annotation XML of a document nobody has annotated: root/file as the client reads it
+        /// (BelvoZoDocument.ScanXml) with its names, registered type and time, and an unfilled version (the
+        /// client stamps its first annotations 1.0000); no mark until a sync merges one.</summary>
+        static XDocument NewAnnotation(Rec d, string fileType) => new XDocument(new XDeclaration("1.0", "UTF-8", null),
+            new XElement("root", new XElement("file",
+                new XElement("filePhysicalName", d["fil_nm"]),
+                new XElement("fileDisplayName", Path.GetFileNameWithoutExtension(d["org_nm"])),
+                new XElement("fileType", fileType),
+                new XElement("version", ""),
+                new XElement("dateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")))));
 
         Rec CopyDoc(Rec d, Rec destFolder, string name)
         {
