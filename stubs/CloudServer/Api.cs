@@ -309,7 +309,7 @@ namespace CloudServer
                 new XElement("filePhysicalName", d["fil_nm"]),
                 new XElement("fileDisplayName", Path.GetFileNameWithoutExtension(d["org_nm"])),
                 new XElement("fileType", fileType),
-                new XElement("version", ""),
+                new XElement("version"),
                 new XElement("dateTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")))));
 
         Rec CopyDoc(Rec d, Rec destFolder, string name)
