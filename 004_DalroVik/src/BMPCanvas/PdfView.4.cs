@@ -489,6 +489,9 @@ namespace BMPCanvas
 
             PreViewPanel.BGImage.Dispose();
             PreViewPanel.BGImage = new Bitmap(1, 2);
+            // 簡易表示は1ページ目の画像のみ。前に全画面で開いた書類の注記とページは持ち越さない
+            PreViewPanel.xmlDocument = null;
+            PreViewPanel.PageNo = 1;
             PreViewPanel.ReDraw();
 
             ScreenAllFlag = false;
