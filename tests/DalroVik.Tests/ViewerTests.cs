@@ -78,6 +78,40 @@ namespace DalroVik.Tests
             Assert.False(s.Get<Panel>("ToolBarPanel").Visible);
         });
 
+        // V1: a drawing the program registered, with no annotation sent for it yet, opens, takes a line, is
+        // synced and closes (閉じる) with its discarded-edit guard answered from the XML the server gave it.
+        [Fact]
+        public void V1_NewDrawing_AnnotateSyncClose() => s.Ui(() =>
+        {
+            s.Open(s.NewId, false);
+            s.Draw("contextMenuMemoLineLine_Click", s.Canvas(100, 500), s.Canvas(200, 550));
+            s.View.PreViewPanel.PdfRasterLoaded = false;
+            s.WithDialog<Form>(() => s.Click("SyncButton_Click"), f => f.DialogResult = DialogResult.OK);
+            s.Pump(() => s.View.PreViewPanel.PdfRasterLoaded);
+            Assert.NotEmpty(ViewerSession.Read(s.ServerXml(s.NewId)).PdfPages[1].BlockList.SelectMany(x => x.Vectors).OfType<Line>());
+            s.Call(s.Main, "button_closeViewer_Click", null, EventArgs.Empty);
+            Assert.Equal(ViewerMode.Off, ViewerSession.Field(s.Main, "_viewerViewMode"));
+        });
+
+        // V2: back from the full viewer (page 2 of plan.pdf shown) to split mode, a click on another drawing
+        // previews its page 1 without plan's annotations.
+        [Fact]
+        public void V2_SplitPreviewAfterFullViewer_NoOtherAnnotations() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            s.Click("PageDownButton_Click");
+            s.Pump(() => Pv.PageNo == 2 && Pv.PdfRasterLoaded);
+            s.Call(s.Main, "button_fullViewer_Click", null, EventArgs.Empty);   // 通常表示に戻る
+            s.Select(s.NewId);
+            ViewerSession.Set(s.Main, "DragButton", MouseButtons.Left);
+            s.Call(s.Main, "listView_cloud_Click", null, EventArgs.Empty);
+            ViewerSession.Set(Pv, "xmlPage", null);
+            s.View.ReDraw();
+            Application.DoEvents();
+            Assert.True(Pv.PdfRasterLoaded);
+            Assert.Null(s.Shown);                                                // no annotation page drawn over it
+        });
+
         // V3: the page's photos are downloaded and listed, one opens with its drawing, and the checked
         // one is exported with the drawing burned in.
         [Fact]
@@ -353,7 +387,7 @@ namespace DalroVik.Tests
         public CloudFixture Cloud;
         public Form_main Main;
         public PdfView View;
-        public string ProjectId, FolderId, GroupId, PdfId, TifId;
+        public string ProjectId, FolderId, GroupId, PdfId, TifId, NewId;
         private readonly string work = Path.Combine(Path.GetTempPath(), "dvviewer_" + Guid.NewGuid().ToString("N"));
         private Control marshal;
         private Thread thread;
@@ -393,6 +427,7 @@ namespace DalroVik.Tests
             GroupId = folder.GroupId;
             PdfId = Upload("plan.pdf");
             TifId = Upload("detail.tif");
+            NewId = Upload("plan.pdf", "fresh.pdf");
             var photos = Path.Combine(Cloud.DataDir, "files", PdfId, "photos");
             Directory.CreateDirectory(photos);
             Photo(Path.Combine(photos, "A1_1_1.jpg"), Color.YellowGreen);
@@ -435,9 +470,10 @@ namespace DalroVik.Tests
 
         private ListView List => (ListView)Field(Main, "listView_cloud");
 
-        private string Upload(string name)
+        private string Upload(string file, string name = null)
         {
-            var up = new UploadFile { FileName = Path.Combine(Data, name), ServerSideName = name, FolderId = FolderId, GropuId = GroupId, FileType = name.EndsWith(".pdf") ? "PDF" : "TIFF" };
+            name = name ?? file;
+            var up = new UploadFile { FileName = Path.Combine(Data, file), ServerSideName = name, FolderId = FolderId, GropuId = GroupId, FileType = name.EndsWith(".pdf") ? "PDF" : "TIFF" };
             Assert.True(Class_fuc._WebApi.FileUpload(ProjectId, up, "", true).NoError());
             var files = new List<TerioAdminFile>();
             Class_fuc._WebApi.GetAdminFile(ProjectId, FolderId, files);
@@ -456,14 +492,15 @@ namespace DalroVik.Tests
         /// <summary>The server's annotation XML of a document (plan.xml as the test starts it).</summary>
         public string ServerXml(string id) => Path.Combine(Cloud.DataDir, "files", id, "annot.xml");
 
-        /// <summary>Opens a document by double-clicking it in the main window's list, with the server's XML reset to plan.xml.</summary>
-        public void Open(string id)
+        /// <summary>Opens a document by double-clicking it in the main window's list, with the server's XML reset to plan.xml
+        /// (or left as the server has it).</summary>
+        public void Open(string id, bool planXml = true)
         {
             string text = File.ReadAllText(Path.Combine(Data, "plan.xml"));
-            File.WriteAllText(ServerXml(id), id == TifId ? text.Replace(">plan<", ">detail<") : text);
+            if (planXml) File.WriteAllText(ServerXml(id), id == TifId ? text.Replace(">plan<", ">detail<") : text);
             Select(id);
             Call(Main, "listView_cloud_DoubleClick", List, EventArgs.Empty);
-            Pump(() => View.PreViewPanel.PdfRasterLoaded && Get<Button>("savePdfButton").Enabled);
+            Pump(() => View.PreViewPanel.PdfRasterLoaded && Get<Button>("savePdfButton").Enabled && !Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1").IsBusy);
             if (id == PdfId) Pump(() => PdfViewData.Instance.PhotoDownloadCompletion);
             View.ReDraw();
         }
