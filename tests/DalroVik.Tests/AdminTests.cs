@@ -34,15 +34,15 @@ namespace DalroVik.Tests
 
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 6);
 
-        // A user CSV as the export writes it: id, password, name, kana, mail, post, authority, then group,
-        // new-document mail, PC and mobile devices, expiration.
+        // A user CSV as the export writes it: id, password, name, kana, mail, post, authority, then group
+        // (if not given: none), new-document mail, PC and mobile devices, expiration.
         string Csv(params string[][] rows)
         {
             string[] head = { Resources.csv_item_acountId, Resources.csv_item_password, Resources.csv_item_name, Resources.csv_item_kana,
                 Resources.csv_item_mailAdd, Resources.csv_item_post, Resources.csv_item_auth, Resources.csv_item_GroupName,
                 Resources.csv_item_NewDocRegistMail, Resources.csv_item_DevicePC, Resources.csv_item_DeviceMobile, Resources.csv_item_AvailableTimeLimit };
             string path = Path.Combine(tmp, Unique("u") + ".csv");
-            var lines = rows.Select(r => r.Concat(new[] { "", "1", "1", "1", "" }).ToArray());
+            var lines = rows.Select(r => r.Concat(new[] { "", "1", "1", "1", "" }.Skip(r.Length - 7)).ToArray());
             File.WriteAllLines(path, new[] { head }.Concat(lines).Select(r => string.Join(",", r.Select(c => "\"" + c + "\""))), Encoding.GetEncoding("Shift_JIS"));
             return path;
         }
@@ -55,17 +55,17 @@ namespace DalroVik.Tests
             return frm;
         }
 
-        /// <summary>Runs the user management's CSV import (new or modify) on a file; the handler sees the import form.</summary>
-        static void ImportCsv(string csv, string handler, Action<FormLoadCsv> onForm, Dialogs d)
+        /// <summary>Runs the user management's CSV import (new or modify) on a file in the user management
+        /// dialog, modal as the main window opens it; the handler sees the import form, then after the dialog.</summary>
+        static void ImportCsv(string csv, string handler, Action<FormLoadCsv> onForm, Dialogs d, Action<FormAdminUser> after = null)
         {
             using (var admin = new FormAdminUser { WebApi = Class_fuc._WebApi })
             {
                 admin.LoadServerData();
-                admin.Show();
                 d.Files.Enqueue(csv);
                 d.On(onForm);
-                Ui.Click(admin, handler);
-                admin.Close();
+                d.On<FormAdminUser>(f => { Ui.Click(f, handler); after?.Invoke(f); f.Close(); });
+                admin.ShowDialog();
             }
         }
 
@@ -81,13 +81,16 @@ namespace DalroVik.Tests
         public void A3_CsvImport_RegistersTheFilesUsers()
         {
             Cloud.SignIn(cloud);
-            string id = Unique("imp") + "@p4";
+            string id = Unique("imp") + "@p4", group = Unique("Imp");
+            List<string> shown = null;
             using (var d = new Dialogs())
             {
-                ImportCsv(Csv(new[] { id, "pass1234x", "Imported", "", "imp@example.com", "", "TS1" }), "button8_Click",
-                    f => { d.Texts.AddRange(Statuses(f)); d.Texts.Add("rows:" + Ui.Field<DataGridView>(f, "GridUser").Rows.Count); Ui.Field<Button>(f, "buttonOk").PerformClick(); }, d);
-                Assert.Contains(Resources.msg_CreateNewUserInfo, d.Texts);
+                ImportCsv(Csv(new[] { id, "pass1234x", "Imported", "", "imp@example.com", "", "TS1", group }), "button8_Click",
+                    f => Ui.Field<Button>(f, "buttonOk").PerformClick(), d,
+                    f => shown = ((TreeData)Ui.Field<TreeView>(f, "treeViewSection").Nodes.Find(group, true).Single().Tag).UserList.Select(u => u.Id).ToList());
+                Assert.Equal(new[] { Resources.msg_CreateNewUserInfo }, d.Texts);
             }
+            Assert.Equal(new[] { id }, shown);
             Assert.Equal("Imported", Cloud.Users().Single(u => u.Id == id).Name);
         }
 

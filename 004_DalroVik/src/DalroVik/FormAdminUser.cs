@@ -1660,8 +1660,10 @@ namespace DalroVik
         {
             _sectionList.Sort(new SectionComparer());
 
-            treeViewSection.Nodes.Clear();
+            // Cleared inside the update: under Mono clearing an expanded tree scrolls the window and
+            // waits for an X event that the progress dialog's thread may take first.
             treeViewSection.BeginUpdate();
+            treeViewSection.Nodes.Clear();
             // Keeps siblings in alphabetical order of their Text as nodes are added.
             treeViewSection.Sorted = true;
 

@@ -168,10 +168,13 @@ namespace Utility
                 }
 
                 // A close request posted from another thread can be lost under Mono, so the form
-                // also closes itself once Close has asked for it.
+                // also closes itself once Close has asked for it. Mono's Close does nothing while
+                // another modal form is the active one (the window manager may have left the focus
+                // on the caller's dialog); a modal form's DialogResult closes it regardless and
+                // enables its owner again.
                 System.Windows.Forms.Timer closeTimer = new System.Windows.Forms.Timer();
                 closeTimer.Interval = 100;
-                closeTimer.Tick += delegate { if (closeRequest == f) f.Close(); };
+                closeTimer.Tick += delegate { if (closeRequest == f) { f.DialogResult = DialogResult.Cancel; f.Close(); } };
                 closeTimer.Start();
 
                 // Blocks this thread until form_Closing lets the form close. The form is then
