@@ -138,6 +138,9 @@ namespace CloudServer
                     u = S.Add("users", new Rec { ["contractor_cd"] = S.NewId(), ["corporation_cd"] = q.Dom["corporation_cd"],
                         ["domainOwnerFlag"] = "0", ["accessDeviceLimit"] = "0,0,0", ["isEnableUpdateMail"] = "1" });
                     UpdateUser(q, i, u);
+                    // a partner administrator's (TS0P, not TS0) new users are partners of the projects it manages
+                    if (q.User.List("authority_cd").Contains("TS0P") && !q.User.List("authority_cd").Contains("TS0"))
+                        u["availableProjectId"] = q.User["manageProjectId"];
                     return UserRow(u);
                 case "byId":
                     return u == null ? null : UserRow(u);

@@ -6,7 +6,8 @@
 //   seed --data DIR --domain CD[:NAME] [--contract CODE [--start yyyy/MM/dd] [--end yyyy/MM/dd]]
 //        [--quota MB] [--accounts N] [--partners N] [--points N] [--option NAME[:START[:END]]]... [--notice TYPE:TEXT]... [--tcc-version V]
 //        [--user LOGIN:PASSWORD[:AUTH,AUTH..[:EXPIRATION yyyy/MM/dd]]]... [--project NAME]...
-// Every --user of the call becomes a member (with a personal folder) of every --project of the call.
+// Every --user of the call becomes a member (with a personal folder) of every --project of the call; a
+// TS0P user (partner administrator) also manages them (manageProjectId).
 // --photo FIL_ID:IMAGE stores a photo with a document (as the mobile app would), e.g. after an upload.
 using System;
 using System.IO;
@@ -99,7 +100,11 @@ namespace CloudServer
                         ["is_enable_delivery_folder"] = "0", ["delivery_folder_max_size"] = "0" });
                     InitProject(p);
                 }
-                foreach (Rec u in users) AddMember(u, p["project_cd"], true);
+                foreach (Rec u in users)
+                {
+                    AddMember(u, p["project_cd"], true);
+                    if (u.List("authority_cd").Contains("TS0P")) u.SetList("manageProjectId", u.List("manageProjectId").Concat(new[] { p["project_cd"] }));
+                }
                 Console.WriteLine("project " + name + " " + p["project_cd"]);
             }
         }

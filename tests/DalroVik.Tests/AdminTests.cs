@@ -396,25 +396,50 @@ namespace DalroVik.Tests
         // ---- A4 partner users ----
 
         [Fact]
-        public void A4_PartnerUsers_AddsAPartnerAndMakesItAMemberOfTheProject()
+        public void A4_PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProject()
         {
-            Cloud.SignIn(cloud);
+            Cloud.SignIn(cloud, Cloud.PartnerAdmin);
             string id = Unique("ptn") + "@p4";
+            bool addShown = false;
+            List<string> listed = null;
             using (var d = new Dialogs())
+            {
+                d.Answer = t => t == Resources.msg_NewUserAdd2Project ? DialogResult.Yes : DialogResult.OK;
+                d.On<FormAdminUserDetail>(f => RegisterUser(f, id, "Partner", "ptn@example.com"));
+                d.On<FormAdminUserTs0p>(f =>
+                {
+                    var add = Ui.Field<ToolStripMenuItem>(f, "ユーザーの追加ToolStripMenuItem");
+                    addShown = add.Available;
+                    add.PerformClick();
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                PartnerUsers();
+                Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project }, d.Texts);
+                // project management opened again lists the partner from the server's data
+                d.On<FormAdminUserTs0p>(f =>
+                {
+                    listed = Ui.Field<ListView>(f, "listViewUser").Items.Cast<ListViewItem>().Select(x => x.Text).ToList();
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                PartnerUsers();
+            }
+            Assert.True(addShown);
+            Assert.Equal(new[] { id }, listed);
+            Assert.Contains(Cloud.ProjectId(Cloud.ProjectA), Cloud.Users().Single(u => u.Id == id).ProjectID);
+        }
+
+        /// <summary>Project management ▸ project A's members ▸ the partner user management button.</summary>
+        static void PartnerUsers()
+        {
             using (var frm = ProjectManagement())
             {
                 frm.Show();
                 Ui.Pump();
                 var tree = Ui.Field<TreeView>(frm, "treeViewProject");
-                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == Cloud.ProjectA).Nodes[0];
-                d.Answer = t => t == Resources.msg_NewUserAdd2Project ? DialogResult.Yes : DialogResult.OK;
-                d.On<FormAdminUserDetail>(f => RegisterUser(f, id, "Partner", "ptn@example.com"));
-                d.On<FormAdminUserTs0p>(f => { Ui.Click(f, "ユーザの追加ToolStripMenuItem_Click"); f.DialogResult = DialogResult.Cancel; });
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Cloud.ProjectA).Nodes[0];
                 Ui.Click(frm, "button1_Click");
                 frm.Hide();
-                Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project }, d.Texts);
             }
-            Assert.Contains(Cloud.ProjectId(Cloud.ProjectA), Cloud.Users().Single(u => u.Id == id).ProjectID);
         }
 
         /// <summary>Fills the user detail dialog for a new user with the last authority checked, and presses OK.</summary>
