@@ -53,7 +53,7 @@ namespace TCWebAPI
             XML = "";
             Post = "";
             url = "";
-            CustomErrorMessage = "";
+            CustomErrorMessage = null;
             InternalErrorText = "";
         }
 
