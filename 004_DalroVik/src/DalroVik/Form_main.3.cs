@@ -962,7 +962,7 @@ namespace DalroVik
 
                 // Only files directly inside the selected folder are taken; files in subfolders
                 // have a different directory name.
-                List<CloudClass.nonefile> somefile = noneFile_lst.FindAll(x => Path.GetDirectoryName(x.treeFilePath) == cloudPath);
+                List<CloudClass.nonefile> somefile = noneFile_lst.FindAll(x => Path.GetDirectoryName(x.treeFilePath)?.Replace("/", @"\") == cloudPath);
                 List<CloudClass.localfile> somelocalfile = new List<CloudClass.localfile>();
 
                 for (int i = 0; i < somefile.Count(); i++)
@@ -976,7 +976,7 @@ namespace DalroVik
                 }
 
 
-                var somefileRaw = noneFileListRawData.FindAll(x => Path.GetDirectoryName(x.treeFilePath) == cloudPath);
+                var somefileRaw = noneFileListRawData.FindAll(x => Path.GetDirectoryName(x.treeFilePath)?.Replace("/", @"\") == cloudPath);
                 for (int i = 0; i < somefileRaw.Count(); i++)
                 {
                     CloudClass.localfile addItem = new CloudClass.localfile();
@@ -1034,7 +1034,7 @@ namespace DalroVik
                 cloudPath = cloudPath.TrimStart('\\', '/');
                 cloudPath = cloudPath.Replace("/", @"\");
 
-                List<CloudClass.waitfile> somefile = waitFile_lst.FindAll(x => Path.GetDirectoryName(x.treeFilePath) == cloudPath);
+                List<CloudClass.waitfile> somefile = waitFile_lst.FindAll(x => Path.GetDirectoryName(x.treeFilePath)?.Replace("/", @"\") == cloudPath);
 
                 //反映される順番が大事この順番で処理する
                 string[] listFilesStatusArr = new string[] { "1", "2", "3", "-1", "", "11", "12", "13", "14", "100" };
