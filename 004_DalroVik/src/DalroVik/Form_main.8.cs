@@ -592,10 +592,10 @@ namespace DalroVik
         private void listView_cloud_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
             // The tile size is re-applied while drawing so that it stays in step with the current
-            // width.
+            // width, only when the width changed: Mono redraws the list on every set of TileSize.
             if (listView_cloud.Size.Width > 0)
             {
-                if (listView_cloud.TileSize.Height > 0)
+                if (listView_cloud.TileSize.Height > 0 && listView_cloud.TileSize.Width != listView_cloud.Size.Width - 25)
                 {
                     listView_cloud.TileSize = new System.Drawing.Size(listView_cloud.Size.Width - 25, 100);
                 }
@@ -660,8 +660,6 @@ namespace DalroVik
             b.Dispose();
 
             e.DrawFocusRectangle();
-
-            e.Graphics.Dispose();
         }
 
         private void listView_cloud_ColumnClick(object sender, ColumnClickEventArgs e)
