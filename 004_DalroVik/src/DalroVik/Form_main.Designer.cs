@@ -908,6 +908,7 @@ namespace DalroVik
             this.listView_cloud.ContextMenuStrip = this.contextMenuStrip_list;
             this.listView_cloud.FullRowSelect = true;
             this.listView_cloud.HideSelection = false;
+            this.listView_cloud.LabelEdit = true;
             this.listView_cloud.LargeImageList = this.imageList_cloudFile_large;
             this.listView_cloud.SmallImageList = this.imageList_cloudFile_small;
             this.listView_cloud.UseCompatibleStateImageBehavior = false;
