@@ -1055,8 +1055,8 @@ namespace DalroVik
                     if (exit_flg)
                     {
                         delegate_set_thum_set setThum = new delegate_set_thum_set(set_thums_set);
-                        // The index i + offset must match the position of the item in
-                        // listView_cloud and imageList_cloudFile_large.
+                        // set_thums_set finds the item by the thumbnail's name; i + offset is
+                        // only this file's place in the fetched batch.
                         this.Invoke(setThum, imageFile, i + offset);
                     }
                 }
@@ -1081,9 +1081,21 @@ namespace DalroVik
             Image image = Class_fuc.createThumbnail(Bitmap.FromFile(thumfile.Replace('\\', Path.DirectorySeparatorChar), false), 256, 256);
             try
             {
+                // lst_idx counts only the files whose thumbnails were fetched, so the item is found by
+                // the thumbnail's name (as set_thums makes it from the file) and its own image is set.
+                ListViewItem thumItem = listView_cloud.Items.Cast<ListViewItem>().FirstOrDefault(x =>
+                {
+                    string file = x.Tag is Class_cls.Val_LViewFile ? ((Class_cls.Val_LViewFile)x.Tag).FilePath?.Replace('/', '\\') : null;
+                    return file != null && Path.GetDirectoryName(file) + "\\" + Path.GetFileNameWithoutExtension(file) + ".jpg" == thumfile;
+                });
+                if (thumItem == null)
+                {
+                    return;
+                }
+                lst_idx = thumItem.Index;
                 // Assigning into an ImageList stores a copy of the image, which is why the local
                 // image can be disposed in the finally block without blanking the list entry.
-                imageList_cloudFile_large.Images[lst_idx] = image;
+                imageList_cloudFile_large.Images[thumItem.ImageIndex] = image;
                 // Toggling Selected off and on (or on and off) leaves the selection unchanged but
                 // makes the ListView repaint the item, so the new thumbnail appears at once.
                 if (listView_cloud.Items[lst_idx].Selected)
