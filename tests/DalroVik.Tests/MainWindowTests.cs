@@ -317,14 +317,18 @@ namespace DalroVik.Tests
             Assert.Equal(combo.SelectedValue, ApplicationData.Instance.SelectProjectID);
         }
 
-        // M5: a folder lists its files; the thumbnail view shows each file's own thumbnail; a column
-        // click sorts and a second one reverses.
+        // M5: a folder lists its files; the thumbnail view shows each file's own thumbnail, also one
+        // fetched alone; the contents view draws its tiles; a column click sorts and a second one reverses.
         [Fact]
         public void Browse_ListsFilesWithTheirOwnThumbnailsAndSorts()
         {
             Assert.True(SignIn());
             OpenFolder(User);
             Assert.Equal(new[] { "bigPlan.pdf", "floor.dwg.pdf", "planA.pdf" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
+            // the details view fetched the thumbnails; bigPlan's is fetched again, alone
+            string bigPlanJpg = Path.Combine(Class_info.fileSynchronism(User), ((Class_cls.Val_LViewFile)Item("bigPlan.pdf").Tag).FileId + ".jpg");
+            Pump(() => File.Exists(bigPlanJpg), 15000);
+            File.Delete(bigPlanJpg);
 
             Click("ToolStripMenuItem_list_listMode_thumbnail");
             Assert.Equal(View.LargeIcon, List.View);
@@ -338,6 +342,15 @@ namespace DalroVik.Tests
             Call("listView_cloud_ColumnClick", List, new ColumnClickEventArgs(0));
             Assert.NotEqual(first, List.Items[0].Text);
             Assert.Equal(first, List.Items[List.Items.Count - 1].Text);
+
+            // Mono's paint hands every tile the one Graphics of the list
+            Click("ToolStripMenuItem_list_listMode_contents");
+            Assert.Equal(View.Tile, List.View);
+            using (var bmp = new Bitmap(List.Width, 300))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                for (int i = 0; i < 2; i++) Call("listView_cloud_DrawItem", List, new DrawListViewItemEventArgs(g, List.Items[i], new Rectangle(0, i * 100, 300, 100), i, 0));
+            }
         }
 
         // M6: the search box finds the project's files whose names hold every word, in the search tab.
@@ -447,7 +460,7 @@ namespace DalroVik.Tests
             Click("ToolStripMenuItem_help_version");
             Assert.Equal("0 / 0", users);   // no account limit in the seed: shown as over the limit
             Assert.Equal("", end);   // a paid contract
-            Assert.Contains(Application.ProductVersion, about);
+            Assert.Matches(@"\S " + System.Text.RegularExpressions.Regex.Escape(Application.ProductVersion), about);   // a caption before the version
         }
     }
 }

@@ -216,6 +216,8 @@ namespace DalroVik.Tests
 
             TreeNode common = Select(Common);
             Drop(common, Path.Combine(work, "m7"), jpg);
+            Select(Common + "\\m7\\sub");
+            Assert.Equal(new[] { "plan.pdf" }, List.Items.Cast<ListViewItem>().Select(i => i.Text));   // waiting in a sub-folder
             Get<Button>("button_serverUpload").PerformClick();
             Pump(() => ServerDocs().ContainsKey(Common + "/site.jpg.pdf"));
 
@@ -353,8 +355,9 @@ namespace DalroVik.Tests
 
             Select(Common + "\\m11");
             Pick("old.pdf");
-            Call("listView_cloud_BeforeLabelEdit", List, new LabelEditEventArgs(List.SelectedItems[0].Index));
+            Click("toolStripMenuItem_list_fileReNM_Click");
             TextBox name = Get<TextBox>("textBoxFileName");
+            Pump(() => name.Visible, 3000);
             name.Text = "new.pdf";
             Call("textBoxFileName_Leave", name, EventArgs.Empty);
             Pump(() => ServerDocs().ContainsKey(Common + "/m11/new.pdf"), 3000);
@@ -382,9 +385,11 @@ namespace DalroVik.Tests
             Click("toolStripMenuItem_list_fileDelTrash_Click");
             Assert.DoesNotContain("t2.pdf", Trash());
             Assert.Contains("t3.pdf", Trash());
+            Assert.DoesNotContain("t2.pdf", List.Items.Cast<ListViewItem>().Select(i => i.Text));
 
             Click("ToolStripMenuItem_tree_cleanUpTrash_Click");
             Assert.Empty(Trash());
+            Assert.Empty(List.Items);
         }
 
         private static string Resources(string name) => Properties.Resources.ResourceManager.GetString(name);
