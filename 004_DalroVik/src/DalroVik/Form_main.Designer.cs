@@ -908,6 +908,7 @@ namespace DalroVik
             this.listView_cloud.ContextMenuStrip = this.contextMenuStrip_list;
             this.listView_cloud.FullRowSelect = true;
             this.listView_cloud.HideSelection = false;
+            this.listView_cloud.LabelEdit = true;
             this.listView_cloud.LargeImageList = this.imageList_cloudFile_large;
             this.listView_cloud.SmallImageList = this.imageList_cloudFile_small;
             this.listView_cloud.UseCompatibleStateImageBehavior = false;
@@ -1133,12 +1134,7 @@ namespace DalroVik
             this.toolStripMenuItem_tree_folderDel,
             this.ToolStripMenuItem_tree_rename,
             this.ToolStripMenuItem_tree_property,
-            this.toolStripSeparator5,
-            this.toolStripMenuItem_copyOtherPrj,
-            this.ToolStripMenuItem_tree_cleanUpTrash,
-            this.toolStripSeparator6,
-            this.toolStripMenuItem_tcTakeout,
-            this.toolStripMenuItem_tcRegist});
+            this.ToolStripMenuItem_tree_cleanUpTrash});
             this.contextMenuStrip_tree.Name = "contextMenuStrip_tree";
             this.contextMenuStrip_tree.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip_tree_Opening);
             this.contextMenuStrip_tree.Closed += new System.Windows.Forms.ToolStripDropDownClosedEventHandler(this.contextMenuStrip_tree_Closed);
@@ -1214,6 +1210,11 @@ namespace DalroVik
             this.toolStripSeparator4,
             this.toolStripMenuItem_copyPass,
             this.toolStripMenuItem_copyScheme,
+            this.toolStripSeparator5,
+            this.toolStripMenuItem_copyOtherPrj,
+            this.toolStripSeparator6,
+            this.toolStripMenuItem_tcTakeout,
+            this.toolStripMenuItem_tcRegist,
             this.toolStripSeparator_list_sep3,
             this.toolStripMenuItem_list_fileRecover,
             this.toolStripMenuItem_list_fileDelTrash});
