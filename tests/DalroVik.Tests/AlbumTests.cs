@@ -129,9 +129,9 @@ namespace DalroVik.Tests
                 viewer.Controls.Add(preview);
                 ApplicationData.Instance.preViewPanel = preview;
                 viewer.Show();
-                Pump();
+                Ui.Pump(ms: 300);
                 cover.Show(viewer);
-                Pump();
+                Ui.Pump(ms: 300);
                 dialog.Setting(ref report);
             }
             balloons.ForEach(report.AddPhotoImage);
@@ -445,11 +445,6 @@ namespace DalroVik.Tests
         class ReportDialog : ReportOutputBook
         {
             public void Setting(ref PhotoAlbumBase report) => Assert.True(PhotoAlbumSetting(ref report));
-        }
-
-        static void Pump()
-        {
-            for (int i = 0; i < 30; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
         }
 
         string BookAlbum(List<PhotoImage> list, bool newPage, string form = "Vertical3Left")
