@@ -431,10 +431,11 @@ public class PreView : Panel
 			this.BGImage.Dispose();
 			this.BGImage = new Bitmap(bitmapStream);
 			// PageNo is 1-based here, so frame PageNo - 1 is selected. The horizontal DPI is
-			// recorded for converting pixels to points.
+			// recorded for converting pixels to points. A TIFF without resolution data reads as
+			// 0 dpi under libgdiplus (GDI+ assumes 96), which would make the page size infinite.
 			FrameDimension frameDimension = new FrameDimension(this.BGImage.FrameDimensionsList[0]);
 			this.BGImage.SelectActiveFrame(frameDimension, PageNo - 1);
-			this.tiffDPI = this.BGImage.HorizontalResolution;
+			this.tiffDPI = this.BGImage.HorizontalResolution > 0 ? this.BGImage.HorizontalResolution : 96;
 		}
 		this.PdfRasterLoaded = true;
 		this.BGWorking = false;

@@ -191,7 +191,8 @@ namespace DalroVik.Tests
         });
 
         // V6: a square, an arrow and a pin are drawn with the edit tools, the arrow is turned blue, the
-        // square deleted; the saved XML holds the result.
+        // square deleted; the saved XML holds the result. A line drawn on detail.tif (a TIFF without a
+        // resolution tag) is saved where it was drawn.
         [Fact]
         public void V6_Annotate_DrawRecolourDelete() => s.Ui(() =>
         {
@@ -215,6 +216,11 @@ namespace DalroVik.Tests
             Line made = saved.BlockList[before].Vectors.OfType<Line>().Single();
             Assert.Equal(10, made.EndLineCap);
             Assert.Equal(Color.Blue.ToArgb(), made.LineColor.ToArgb());
+
+            s.Open(s.TifId);
+            s.Draw("contextMenuMemoLineLine_Click", s.Canvas(50, 50), s.Canvas(150, 100));
+            Line tif = ViewerSession.Read(s.View.PdfFileList[0].XmlName).PdfPages[1].BlockList.Last().Vectors.OfType<Line>().Single();
+            Assert.InRange(tif.Points[0].X, 48, 52);
         });
 
         // V7: an unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
