@@ -215,6 +215,22 @@ namespace DalroVik.Tests
             Assert.False(Settings.Default.Env_Env_ShowTcInfoDialog);
         }
 
+        // The album dialog's 環境設定 (photo album tab only) for a paid TS1 user, whose licence removes the album tab.
+        [Fact]
+        public void EnvironmentSettings_AlbumOnlyOpensWhenTheLicenceRemovedTheAlbumTab()
+        {
+            Cloud.SignIn(cloud);
+            string[] tabs = null;
+            using (var d = new Dialogs())
+            using (var env = new EnvSetting(Cloud.ProjectId(Cloud.ProjectA)) { envSettingModel = new EnvSettingModel { tabMode = EnvSettingModel.TabMode.PhotoAlbumOnly } })
+            {
+                d.On<EnvSetting>(f => { tabs = Ui.Field<TabControl>(f, "tabControl1").TabPages.Cast<TabPage>().Select(p => p.Name).ToArray(); f.Close(); });
+                env.ShowDialog();
+                Assert.Empty(d.Texts);
+            }
+            Assert.Equal(new[] { "tabPageDeliveryFolder" }, tabs);
+        }
+
         // ---- M24 usage statistics ----
 
         [Fact]

@@ -422,13 +422,15 @@ namespace DalroVik
                 tabControl1.TabPages.Remove(tabPageDeliveryFolder);
             }
 
-            // SelectTab looks the tab up by name, so it must run before any removal that could
-            // take away the named page. If licence checks have already removed it, SelectTab
-            // throws.
+            // SelectTab looks the tab up by name; the licence checks above may have removed it, so
+            // it is selected only where it is present.
             if (envSettingModel.tabMode == EnvSettingModel.TabMode.PhotoAlbumOnly)
             {
                 // 見るタブを絞ってフォーカス
-                tabControl1.SelectTab("tabPagePhotoReport");
+                if (tabControl1.TabPages.ContainsKey("tabPagePhotoReport"))
+                {
+                    tabControl1.SelectTab("tabPagePhotoReport");
+                }
                 tabControl1.TabPages.Remove(tabPage1);
                 tabControl1.TabPages.Remove(tabPageNameReplace);
                 tabControl1.TabPages.Remove(tabPage2);
@@ -442,7 +444,10 @@ namespace DalroVik
             if (envSettingModel.tabMode == EnvSettingModel.TabMode.ReportOnly)
             {
                 // 見るタブを絞ってフォーカス
-                tabControl1.SelectTab("tabPageReport");
+                if (tabControl1.TabPages.ContainsKey("tabPageReport"))
+                {
+                    tabControl1.SelectTab("tabPageReport");
+                }
                 tabControl1.TabPages.Remove(tabPage1);
                 tabControl1.TabPages.Remove(tabPageNameReplace);
                 tabControl1.TabPages.Remove(tabPage2);
