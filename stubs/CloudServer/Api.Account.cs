@@ -186,8 +186,12 @@ namespace CloudServer
                 default:
                     return Resp.Error(999, "unknown method " + method);
             }
-            u["ctr_upddt"] = Store.Now();
-            u["ctr_upddt_ms"] = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+            // membership calls leave the user's stamp as the client read it; changes to its own record renew it
+            if (method == "resetPassword" || method == "changePassword" || method == "clearSecureId")
+            {
+                u["ctr_upddt"] = Store.Now();
+                u["ctr_upddt_ms"] = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+            }
             return UserRow(u);
         }
 

@@ -367,7 +367,7 @@ namespace DalroVik.Tests
         // ---- A4 partner users ----
 
         [Fact]
-        public void A4_PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProject()
+        public void A4_PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProjectAndEditsIt()
         {
             Cloud.SignIn(cloud, Cloud.PartnerAdmin);
             string id = Unique("ptn") + "@p4";
@@ -382,10 +382,22 @@ namespace DalroVik.Tests
                     var add = Ui.Field<ToolStripMenuItem>(f, "ユーザーの追加ToolStripMenuItem");
                     addShown = add.Available;
                     add.PerformClick();
+                    // then edits the partner just added, in the same window
+                    d.On<FormAdminUserDetail>(x =>
+                    {
+                        x.textBoxName.Text = "Edited";
+                        var ok = Ui.Field<Button>(x, "buttonOk");
+                        ok.Focus();
+                        ok.PerformClick();
+                        Ui.Pump();
+                        if (x.Visible) { x.textBoxName.Focus(); x.Close(); }   // OK refused: closed unsaved
+                    });
+                    Ui.Field<ListView>(f, "listViewUser").Items.Cast<ListViewItem>().Single(x => x.Text == id).Selected = true;
+                    Ui.Click(f, "toolStripButtonUserEdit_Click");
                     f.DialogResult = DialogResult.Cancel;
                 });
                 PartnerUsers();
-                Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project }, d.Texts);
+                Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project, Resources.msg_close_register }, d.Texts);
                 // project management opened again lists the partner from the server's data
                 d.On<FormAdminUserTs0p>(f =>
                 {
@@ -396,7 +408,9 @@ namespace DalroVik.Tests
             }
             Assert.True(addShown);
             Assert.Equal(new[] { id }, listed);
-            Assert.Contains(Cloud.ProjectId(Cloud.ProjectA), Cloud.Users().Single(u => u.Id == id).ProjectID);
+            TerioUser user = Cloud.Users().Single(u => u.Id == id);
+            Assert.Contains(Cloud.ProjectId(Cloud.ProjectA), user.ProjectID);
+            Assert.Equal("Edited", user.Name);
         }
 
         /// <summary>Project management ▸ project A's members ▸ the partner user management button.</summary>
