@@ -58,8 +58,9 @@ namespace DalroVik.Tests
                 if (!f.Visible) continue;
                 if (handled.TryGetValue(f, out DateTime since))
                 {
-                    // a window left open (a button that did nothing) ends the test instead of hanging it
-                    if (DateTime.Now - since > TimeSpan.FromSeconds(20)) { Texts.Add("timeout: " + f.Text); f.Close(); }
+                    // a window left open (a button that did nothing) ends the test instead of hanging it; closed
+                    // outside this tick, so that a question its closing asks is answered
+                    if (DateTime.Now - since > TimeSpan.FromSeconds(20)) { Texts.Add("timeout: " + f.Text); handled[f] = DateTime.MaxValue.AddYears(-1); f.BeginInvoke((Action)f.Close); }
                     continue;
                 }
                 string type = f.GetType().Name;

@@ -391,7 +391,8 @@ namespace DalroVik.Tests
             List<string> listed = null;
             using (var d = new Dialogs())
             {
-                d.Answer = t => t == Resources.msg_NewUserAdd2Project ? DialogResult.Yes : DialogResult.OK;
+                // (a failed edit leaves the windows to the timeout: project management then closes without the mail)
+                d.Answer = t => t == Resources.msg_NewUserAdd2Project || t == Resources.msg_ConfProjectParticipationMailTrans ? DialogResult.Yes : DialogResult.OK;
                 d.On<FormAdminUserDetail>(f => RegisterUser(f, id, "Partner", "ptn@example.com"));
                 d.On<FormAdminUserTs0p>(f =>
                 {
@@ -405,14 +406,12 @@ namespace DalroVik.Tests
                         var ok = Ui.Field<Button>(x, "buttonOk");
                         ok.Focus();
                         ok.PerformClick();
-                        Ui.Pump();
-                        if (x.Visible) { x.textBoxName.Focus(); x.Close(); }   // OK refused: closed unsaved
                     });
                     Ui.Field<ListView>(f, "listViewUser").Items.Cast<ListViewItem>().Single(x => x.Text == id).Selected = true;
                     Ui.Click(f, "toolStripButtonUserEdit_Click");
                     f.DialogResult = DialogResult.Cancel;
                 });
-                PartnerUsers();
+                PartnerUsers(d);
                 Assert.Equal(new[] { Resources.msg_close_register, Resources.msg_NewUserAdd2Project, Resources.msg_close_register }, d.Texts);
                 // project management opened again lists the partner from the server's data
                 d.On<FormAdminUserTs0p>(f =>
@@ -420,7 +419,7 @@ namespace DalroVik.Tests
                     listed = Ui.Field<ListView>(f, "listViewUser").Items.Cast<ListViewItem>().Select(x => x.Text).ToList();
                     f.DialogResult = DialogResult.Cancel;
                 });
-                PartnerUsers();
+                PartnerUsers(d);
             }
             Assert.True(addShown);
             Assert.Equal(new[] { id }, listed);
@@ -429,17 +428,21 @@ namespace DalroVik.Tests
             Assert.Equal("Edited", user.Name);
         }
 
-        /// <summary>Project management ▸ project A's members ▸ the partner user management button.</summary>
-        static void PartnerUsers()
+        /// <summary>Project management ▸ project A's members ▸ the partner user management button. Project management
+        /// is modal, as the main window opens it: a progress dialog over a modeless owner is not closed while a modal
+        /// dialog is active.</summary>
+        static void PartnerUsers(Dialogs d)
         {
             using (var frm = ProjectManagement())
             {
-                frm.Show();
-                Ui.Pump();
-                var tree = Ui.Field<TreeView>(frm, "treeViewProject");
-                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Cloud.ProjectA).Nodes[0];
-                Ui.Click(frm, "button1_Click");
-                frm.Hide();
+                d.On<FormPrjUser>(f =>
+                {
+                    var tree = Ui.Field<TreeView>(f, "treeViewProject");
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Cloud.ProjectA).Nodes[0];
+                    Ui.Click(f, "button1_Click");
+                    f.Close();
+                });
+                frm.ShowDialog();
             }
         }
 
