@@ -129,6 +129,17 @@ namespace DalroVik.Tests
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
 
+        /// <summary>
+        /// Clicks a button as a user does: the focus moves to it first, so a text box keeps no caret while the
+        /// progress dialog the click may show paints on its own thread (Mono draws the caret from there and
+        /// crashed when the text box freed it at the same time).
+        /// </summary>
+        public static void Press(Button b)
+        {
+            b.Focus();
+            b.PerformClick();
+        }
+
         /// <summary>A handler as the designer wires it (sender and empty event args).</summary>
         public static void Click(object form, string handler) => Call(form, handler, null, EventArgs.Empty);
 

@@ -98,7 +98,7 @@ namespace DalroVik.Tests
             fol_main.Form_mainData.Instance.LsatSignUser = null;
             Get<TextBox>("textBox_loginid").Text = user;
             Get<TextBox>("textBox_password").Text = password;
-            Get<Button>("button_login").PerformClick();
+            Ui.Press(Get<Button>("button_login"));
             bool signedIn = Get<Panel>("panel_main").Visible;
             if (signedIn) Pump(() => Get<bool>("documentListGetEndFlg") && ApplicationData.Instance.GetDocumentListCompletion);
             return signedIn;
@@ -212,7 +212,7 @@ namespace DalroVik.Tests
         static Action<Form> Code(Func<string> code) => f =>
         {
             Field<TextBox>(f, "AuthenticationCode_textBox").Text = code();
-            Field<Button>(f, "AuthenticationAuthentication_button").PerformClick();
+            Ui.Press(Field<Button>(f, "AuthenticationAuthentication_button"));
         };
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -228,7 +228,7 @@ namespace DalroVik.Tests
                 var boxes = f.Controls.OfType<TextBox>().ToList();
                 boxes[0].Text = "abc";
                 boxes[1].Text = boxes[2].Text = "Strong1!";
-                ((Button)f.AcceptButton).PerformClick();
+                Ui.Press((Button)f.AcceptButton);
             });
             Assert.False(SignIn("p3weak@p3.example", "abc"));
             Assert.Equal(new[] { R.msg_ok_passchange }, dialogs.Texts);
@@ -412,7 +412,7 @@ namespace DalroVik.Tests
             {
                 Field<TextBox>(f, "textBoxNow").Text = CloudFixture.Password;
                 Field<TextBox>(f, "textBoxNew").Text = Field<TextBox>(f, "textBoxCheck").Text = "Other2#pw";
-                ((Button)f.AcceptButton).PerformClick();
+                Ui.Press((Button)f.AcceptButton);
             });
             Click("ToolStripMenuItem_setting_changePass");
             Assert.Equal(R.msg_ok_passchange, dialogs.Texts.Last());
