@@ -67,6 +67,8 @@ namespace DalroVik.Tests
         private void SignIn(string user)
         {
             if (Get<string>("_AcountID") != "") Call("SignOut", false);
+            // the focus leaves the sign-in text boxes as the sign-in button's click takes it (see Ui.Press)
+            Get<Button>("button_login").Focus();
             string err = ""; bool over = false;
             Assert.True(Class_fuc.SignIn(user, CloudFixture.Password, ref err, ref over), err);
             var users = new List<TCWebAPI.TerioUser>();

@@ -450,7 +450,7 @@ namespace DalroVik.Tests
             fol_main.Form_mainData.Instance.LsatSignUser = null;   // real ids hold an '@' (see README), the test's alice does not
             ((TextBox)Field(Main, "textBox_loginid")).Text = "alice";
             ((TextBox)Field(Main, "textBox_password")).Text = CloudFixture.Password;
-            ((Button)Field(Main, "button_login")).PerformClick();
+            DalroVik.Tests.Ui.Press((Button)Field(Main, "button_login"));
             Assert.True(((Panel)Field(Main, "panel_main")).Visible);
             var combo = (ComboBox)Field(Main, "comboBox_projectSelect");
             if (combo.Text != "Site-A") combo.SelectedIndex = combo.FindStringExact("Site-A");
