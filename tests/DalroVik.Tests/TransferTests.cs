@@ -242,20 +242,23 @@ namespace DalroVik.Tests
             Assert.NotNull(Select(Common + "\\m8bob"));
         }
 
-        // M9: the download button saves the chosen files and folders into the folder picked (the desktop).
+        // M9: the download button saves the chosen files and folders into the folder picked (the desktop);
+        // a TIFF comes back as the PDF the download makes of it (with its annotations).
         [Fact]
         public void Download_FileAndFolder_ComeBackIntoThePickedFolder()
         {
             Local("m9\\doc.pdf".Replace('\\', Path.DirectorySeparatorChar));
             Local("m9\\inner\\deep.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            using (var tif = new System.Drawing.Bitmap(40, 30)) tif.Save(Path.Combine(work, "m9", "scan.tif"), System.Drawing.Imaging.ImageFormat.Tiff);
             Register(Path.Combine(work, "m9"));
             Select(Common + "\\m9");
-            Pick("doc.pdf", "inner");
+            Pick("doc.pdf", "scan.tif", "inner");
 
             Click("button_serverDownload_Click");
             Pump(() => !Get<bool>("startDownload"));
 
             Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(desktop, "doc.pdf")));
+            Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(desktop, "scan.pdf")));
             Assert.True(File.Exists(Path.Combine(desktop, "inner", "deep.pdf")));
         }
 

@@ -21,7 +21,7 @@ namespace DalroVik
         private const int MAX_PIXEL = 6000;
 
         /// <summary>
-        /// <para>pdfIn と同じ名前の .xml の書き込みを焼き込んだPDFを pdfOut に保存する。</para>
+        /// <para>pdfIn(PDF、またはTIFF)と同じ名前の .xml の書き込みを焼き込んだPDFを pdfOut に保存する。</para>
         /// <para>jpegFolder：貼り付け写真のフォルダ(XMLのファイル名で探す)</para>
         /// <para>sheetFilter：出力するシートの指定 "個人 共有 メイン" の順に 1/0 (null は全て)</para>
         /// <para>tempFolder, idToNameFile, paperSize：作業フォルダ、作成者IDと名前の対応ファイル、用紙の言語(この処理では使わない)</para>
@@ -32,7 +32,8 @@ namespace DalroVik
             try
             {
                 string xmlName = Path.ChangeExtension(pdfIn, "xml");
-                PdfDocument pdf = PdfReader.Open(pdfIn, PdfDocumentOpenMode.Modify);
+                PdfDocument pdf = Class_fuc.PermitFILETYPE(Path.GetExtension(pdfIn)) == CloudClass.FileType.TIF
+                    ? TiffToPdf(pdfIn) : PdfReader.Open(pdfIn, PdfDocumentOpenMode.Modify);
                 if (File.Exists(xmlName))
                 {
                     using (BelvoZoDocument xml = new BelvoZoDocument(xmlName, OpenMode.Read))
@@ -59,6 +60,39 @@ namespace DalroVik
             {
                 return 1;
             }
+        }
+
+        /// <summary>
+        /// TIFFの各ページを、ビューワーと同じ大きさ(横解像度、無ければ96dpi)のPDFページにする
+        /// </summary>
+        private static PdfDocument TiffToPdf(string tiffIn)
+        {
+            PdfDocument pdf = new PdfDocument();
+            using (FileStream fs = File.OpenRead(tiffIn))
+            using (Image tiff = Image.FromStream(fs))
+            {
+                FrameDimension frames = new FrameDimension(tiff.FrameDimensionsList[0]);
+                for (int i = 0; i < tiff.GetFrameCount(frames); i++)
+                {
+                    tiff.SelectActiveFrame(frames, i);
+                    float dpi = tiff.HorizontalResolution > 0 ? tiff.HorizontalResolution : 96;
+                    PdfPage page = pdf.AddPage();
+                    page.Width = XUnit.FromPoint(tiff.Width / dpi * 72);
+                    page.Height = XUnit.FromPoint(tiff.Height / dpi * 72);
+                    using (Bitmap frame = new Bitmap(tiff))
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        frame.Save(ms, ImageFormat.Png);
+                        ms.Position = 0;
+                        using (XImage image = XImage.FromStream(ms))
+                        using (XGraphics gfx = XGraphics.FromPdfPage(page))
+                        {
+                            gfx.DrawImage(image, 0, 0, page.Width.Point, page.Height.Point);
+                        }
+                    }
+                }
+            }
+            return pdf;
         }
 
         /// <summary>
