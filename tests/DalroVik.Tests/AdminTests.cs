@@ -403,9 +403,7 @@ namespace DalroVik.Tests
                     d.On<FormAdminUserDetail>(x =>
                     {
                         x.textBoxName.Text = "Edited";
-                        var ok = Ui.Field<Button>(x, "buttonOk");
-                        ok.Focus();
-                        ok.PerformClick();
+                        Ui.Press(Ui.Field<Button>(x, "buttonOk"));
                     });
                     Ui.Field<ListView>(f, "listViewUser").Items.Cast<ListViewItem>().Single(x => x.Text == id).Selected = true;
                     Ui.Click(f, "toolStripButtonUserEdit_Click");
@@ -456,9 +454,7 @@ namespace DalroVik.Tests
             f.textBoxEmail.Text = email;
             var auth = Ui.Field<CheckedListBox>(f, "checkedListBoxAuth");
             auth.SetItemChecked(auth.Items.Count - 1, true);
-            var ok = Ui.Field<Button>(f, "buttonOk");
-            ok.Focus();
-            ok.PerformClick();
+            Ui.Press(Ui.Field<Button>(f, "buttonOk"));
         }
 
         // ---- rules the jobs rest on ----
@@ -556,9 +552,7 @@ namespace DalroVik.Tests
                     {
                         x.textBoxID.Text = Unique("pw") + "@p4";
                         x.textBoxPass.Text = x.textBoxCheckPass.Text = pass;
-                        var ok = Ui.Field<Button>(x, "buttonOk");
-                        ok.Focus();
-                        ok.PerformClick();
+                        Ui.Press(Ui.Field<Button>(x, "buttonOk"));
                         Ui.Pump();
                         open = x.Visible;
                         x.textBoxID.Focus();
