@@ -326,14 +326,14 @@ namespace BMPCanvas
                     }
                 }
 
-                // Only colour and comment filters active: combine just those. Both empty can only
-                // be reached here when the type filter is on, and the type block below then
-                // overwrites this.
+                // Only colour and comment filters active: combine just those. Both empty is
+                // reached here when the type filter is on or the photographer condition was
+                // dropped; every item then passes, and the type block below may overwrite this.
                 if (!PhotographerFilterEnable && !PhotoDateFilterEnable)
                 {
                     if (colorFilterCount == 0 && commentFilterCount == 0)
                     {
-                        listViewItem.Checked = false;
+                        listViewItem.Checked = true;
                     }
                     else
                     {
@@ -674,7 +674,7 @@ namespace BMPCanvas
                 {
                     if (colorFilterCount == 0 && commentFilterCount == 0)
                     {
-                        listViewItem.Checked = false;
+                        listViewItem.Checked = true;
                     }
                     else
                     {
