@@ -274,16 +274,25 @@ namespace BMPCanvas
 
                 PdfFileList.Clear();
                 PdfFileListIndex = -1;
+                int listIndex = -1;
+                int selectedIndex = -1;
                 foreach (FileInfo File in List)
                 {
+                    listIndex++;
                     // Only PDF and TIFF files are copied into the temp "in" folder and listed. The
                     // extension check is case-insensitive. Any other file is skipped but its XML
                     // is still backed up below.
                     if (Path.GetExtension(File.FileName).ToLower() == ".pdf" || Path.GetExtension(File.FileName).ToLower() == ".tiff" || Path.GetExtension(File.FileName).ToLower() == ".tif")
                     {
-                        // Files from different folders with the same file name map to the same
-                        // copy in the "in" folder, and the later copy overwrites the earlier one.
+                        // Files from different folders with the same file name get a numbered
+                        // copy in the "in" folder, so each list entry keeps its own content.
                         String InPdfName = ChangeInPdfName(File.FileName);
+                        String baseInPdfName = InPdfName;
+                        int copyNo = 1;
+                        while (PdfFileList.Exists(f => string.Equals(f.FileName, InPdfName, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            InPdfName = Path.Combine(Path.GetDirectoryName(baseInPdfName), Path.GetFileNameWithoutExtension(baseInPdfName) + "_" + copyNo++ + Path.GetExtension(baseInPdfName));
+                        }
                         ForceCopy(File.FileName, InPdfName);
                         FileInfo infoFile = new FileInfo();
                         infoFile.FileName = InPdfName;
@@ -292,6 +301,10 @@ namespace BMPCanvas
                         infoFile.FolderId = File.FolderId;
                         infoFile.FolderName = File.FolderName;
                         infoFile.GroupId = File.GroupId;
+                        if (listIndex == Selected)
+                        {
+                            selectedIndex = PdfFileList.Count;
+                        }
                         PdfFileList.Add(infoFile);
                     }
                     if (File.XmlName != null && "" != File.XmlName)
@@ -313,11 +326,11 @@ namespace BMPCanvas
                     {
                         // PdfFileListIndex was just set to -1, so this branch always runs when
                         // there are files. Selected == -1 cannot occur here because the outer
-                        // branch excludes it. Selected is used unchecked as an index into
-                        // PdfFileList.
+                        // branch excludes it. The position of the selected file in PdfFileList is
+                        // used unchecked as an index into PdfFileList.
                         if (PdfFileListIndex < 0 || PdfFileListIndex >= PdfFileList.Count)
                         {
-                            PdfFileListIndex = Selected;
+                            PdfFileListIndex = selectedIndex;
                             if (Selected == -1)
                             {
                                 throw new PDFtoBMPException(DalroVik.Properties.Resources.getCountMinus);
