@@ -301,6 +301,18 @@ namespace BMPCanvas
             {
                 Console.WriteLine(ex.Message);
                 isSuccess = false;
+                try
+                {
+                    string workFolder = Path.Combine(Path.GetTempPath(), @"TerioGUI\workPhoto\");
+                    if (Directory.Exists(workFolder))
+                    {
+                        Directory.Delete(workFolder, true);
+                    }
+                }
+                catch (Exception exDel)
+                {
+                    Console.WriteLine(exDel.Message);
+                }
             }
 
 
@@ -427,6 +439,9 @@ namespace BMPCanvas
             DataObject data = new DataObject(DataFormats.FileDrop, info);
             DragDropEffects move = DragDropEffects.Move;
             listViewJpegThumb.DoDragDrop(data, move);
+            // The drag has ended: a hook that no left-button release took off (a right-button or
+            // cancelled drag) is removed here, so it writes nothing later and no hook is left over.
+            NativeMethods.UnhookWindowsHookEx(hook);
         }
 
         private void PreViewPanel_Click(object sender, EventArgs e)
@@ -778,10 +793,15 @@ namespace BMPCanvas
                 {
                     // Start and End bracket both save paths.
                     fol_preview.PdfViewData.Instance.StartSavePdf();
-
-                    File.Copy(PdfFileList[PdfFileListIndex].FileName, path, true);
-
-                    fol_preview.PdfViewData.Instance.EndSavePdf();
+                    try
+                    {
+                        File.Copy(PdfFileList[PdfFileListIndex].FileName, path, true);
+                    }
+                    finally
+                    {
+                        fol_preview.PdfViewData.Instance.EndSavePdf();
+                        this.Cursor = Cursors.Default;
+                    }
                 }
                 else
                 {
@@ -812,12 +832,18 @@ namespace BMPCanvas
                     // The server is told that the file was taken out before the local copy is
                     // made.
                     Class_fuc._WebApi.SetUpdTakeoutFlg(fol_preview.PdfViewData.Instance.FileID);
-                    if (File.Exists(w_savefilename))
+                    try
                     {
-                        File.Copy(w_savefilename, path, true);
+                        if (File.Exists(w_savefilename))
+                        {
+                            File.Copy(w_savefilename, path, true);
+                        }
                     }
-
-                    fol_preview.PdfViewData.Instance.EndSavePdf();
+                    finally
+                    {
+                        fol_preview.PdfViewData.Instance.EndSavePdf();
+                        this.Cursor = Cursors.Default;
+                    }
 
                     if (Directory.Exists(tempSavePdfFolder))
                     {
