@@ -281,9 +281,12 @@ namespace BMPCanvas
                     // code.
                     thickness = "12"; // thicknessは 12で文字列用の太さ(TYPE="0~9"では無く数値を設定)
                     
-                    // Balloons shift the color code by 8 into the 9–17 range. This expects colCode
-                    // to be a preset number; a "#" user color would not parse here.
-                    colCode = (int.Parse(colCode) + 8).ToString(); // フォントカラーβ、引き出し線、枠線の場合(8+1~8+9)
+                    // Balloons shift a preset color code by 8 into the 9–17 range. A "#" user color
+                    // is kept as it is.
+                    if (!colCode.StartsWith("#"))
+                    {
+                        colCode = (int.Parse(colCode) + 8).ToString(); // フォントカラーβ、引き出し線、枠線の場合(8+1~8+9)
+                    }
                     break;
                
                 case BlockKind.SQUARE:
