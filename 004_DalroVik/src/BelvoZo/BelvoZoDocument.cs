@@ -3259,19 +3259,19 @@ namespace BelvoZo
 						foreach (var vector in block.Vectors)
 						{
 							// 他人の共有表示しないなら抜ける。
-							if (!PersonalSheetEnable && vector.ParentBlock.IsSharedLayer)
+							if (!SharedSheetEnable && vector.ParentBlock.IsSharedLayer)
 							{
 								break;
 							}
 
 							// データ共有を表示しないなら抜ける。
-							if (!SharedSheetEnable && !vector.ParentBlock.IsSharedLayer && !string.IsNullOrEmpty(vector.ParentBlock.Layer))
+							if (!PersonalSheetEnable && !vector.ParentBlock.IsSharedLayer && !string.IsNullOrEmpty(vector.ParentBlock.Layer))
 							{
 								break;
 							}
 
 							// メインシートを表示しないなら抜ける。
-							if (!MainSheetEnable)
+							if (!MainSheetEnable && !vector.ParentBlock.IsSharedLayer && string.IsNullOrEmpty(vector.ParentBlock.Layer))
 							{
 								break;
 							}
@@ -3846,7 +3846,7 @@ namespace BelvoZo
         {
             Dispose(false);
 
-            if (LayerTable.Rows.Count != 0)
+            if (LayerTable != null && LayerTable.Rows.Count != 0)
             {
                 LayerTable.Clear();
                 LayerTable.Dispose();
