@@ -97,7 +97,9 @@ class Class_cls
 				{ FN_LViewFile.FoldeNM, typeof(string) },
 				{ FN_LViewFile.FileSiz, typeof(string) },
 				{ FN_LViewFile.FileDate, typeof(string) },
-				{ FN_LViewFile.FileState, typeof(string) }
+				{ FN_LViewFile.FileState, typeof(string) },
+				{ FN_LViewFile.FolderPath, typeof(string) },
+				{ FN_LViewFile.FilePath, typeof(string) }
 			}
 		};
 		return DT_LViFile;
