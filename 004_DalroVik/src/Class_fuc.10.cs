@@ -237,6 +237,7 @@ partial class Class_fuc
                     convRfile.LineNo = rfile.LineNo;
                     convRfile.LockFlg = rfile.LockFlg;
                     convRfile.Name = rfile.Name;
+                    convRfile.OrgName = rfile.OrgName;
                     convRfile.PhyFileSize = rfile.PhyFileSize;
                     convRfile.PhyTimeStamp = rfile.PhyTimeStamp;
                     convRfile.ProjectId = rfile.ProjectId;
