@@ -355,6 +355,9 @@ partial class Class_fuc
                     if (isSizeOver)
                     {
                         MessageBox.Show(DalroVik.Properties.Resources.LimitUploadSize250MB + "\n" + sizeOverFileName, DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        retryUploadFileLst.AddRange(nonefileLst);
+                        retryUploadFileLst.AddRange(dwgnonefileLst);
+                        errMsgLst.Add(Class_MSG.msgLst.err_file_add + ":" + folderPath);
                         // A single oversize file ends the folder loop, so nothing in this folder
                         // is sent and later folders are not visited.
                         break;
@@ -378,6 +381,8 @@ partial class Class_fuc
                         // back to noneFile_lst before returning. Folders not yet visited are still
                         // there.
                         noneFile_lst.AddRange(nonefileLst);
+                        noneFile_lst.AddRange(dwgnonefileLst);
+                        noneFile_lst.AddRange(retryUploadFileLst);
                         return retVal;
                     }
                     List<TerioProject> projectList = new List<TerioProject>();
@@ -386,6 +391,8 @@ partial class Class_fuc
                         MessageBox.Show(DalroVik.Properties.Resources.msg_serverErr, DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         retVal = UploadResult.Fail;
                         noneFile_lst.AddRange(nonefileLst);
+                        noneFile_lst.AddRange(dwgnonefileLst);
+                        noneFile_lst.AddRange(retryUploadFileLst);
                         return retVal;
                     }
 
@@ -420,6 +427,8 @@ partial class Class_fuc
                         MessageBox.Show(DalroVik.Properties.Resources.err_ProjectSizeOver, DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         retVal = UploadResult.SizeOver;
                         noneFile_lst.AddRange(nonefileLst);
+                        noneFile_lst.AddRange(dwgnonefileLst);
+                        noneFile_lst.AddRange(retryUploadFileLst);
                         return retVal;
                     }
 
@@ -434,6 +443,8 @@ partial class Class_fuc
                             MessageBox.Show(DalroVik.Properties.Resources.LimitUploadSize, DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             retVal = UploadResult.SizeOver;
                             noneFile_lst.AddRange(nonefileLst);
+                            noneFile_lst.AddRange(dwgnonefileLst);
+                            noneFile_lst.AddRange(retryUploadFileLst);
                             return retVal;
                         }
 
@@ -445,6 +456,8 @@ partial class Class_fuc
                             MessageBox.Show(DalroVik.Properties.Resources.err_AvailableCapacitySizeOver, DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             retVal = UploadResult.SizeOver;
                             noneFile_lst.AddRange(nonefileLst);
+                            noneFile_lst.AddRange(dwgnonefileLst);
+                            noneFile_lst.AddRange(retryUploadFileLst);
                             return retVal;
                         }
                     }
