@@ -840,7 +840,7 @@ partial class Class_fuc
                                             List<CloudClass.waitfile> cpWFile_lst = new List<CloudClass.waitfile>();
 
                                             // コピー先にディレクトリがあったら、ディレクトリ配下にコピー
-                                            Set_CopyFolder(ProjectID, fromFolderID_lst, destFolderID,
+                                            Set_CopyFolder(ProjectID, new List<string> { fromFolID }, destFolderID,
                                                                 ref cpWFile_lst, ref handle_lst,
                                                                 Orverwrite_flg,
                                                                 ref fol_MSG, ref trashMSG);
@@ -861,7 +861,7 @@ partial class Class_fuc
                                             }
 
                                             // コピー先にディレクトリがあったら、コピー元は削除
-                                            Set_DeleteFolder(ProjectID, fromFolderID_lst, ref fol_MSG, true);
+                                            Set_DeleteFolder(ProjectID, new List<string> { fromFolID }, ref fol_MSG, true);
                                             
                                             up_flg = GetAPI_SearchFolder(ProjectID, targFol_ID,
                                                                          WebAPI.TerioFolder.WithRawData.ON,
@@ -895,7 +895,7 @@ partial class Class_fuc
                                                 if (GetAPI_Folder(ProjectID, rem_fol_list, grp_list, ref grp_MSG).NoError())
                                                 {
                                                     // 移動/移動先の配下にあるフォルダ情報を更新
-                                                    List<WebAPI.TerioFolder> conFol_list = rem_fol_list.FindAll(x => x.Name.StartsWith(newDestFol.Name));
+                                                    List<WebAPI.TerioFolder> conFol_list = rem_fol_list.FindAll(x => x.Name == newDestFol.Name || x.Name.StartsWith(newDestFol.Name + "/"));
 
                                                     // 移動元の配下にあったフォルダ情報を削除
                                                     localProject.TFolder_lst.RemoveAll(x => x.Name == from_parentPath.Replace("\\", "/"));
