@@ -579,10 +579,9 @@ internal partial class Class_fuc
                                 {
                                     foreach (TerioUserFile loTUFile in findlocal_FolTUFile.TUFile_lst)
                                     {
-                                        // This reads find_FolTUFile without a null check. A folder
-                                        // that exists locally but has no file list on the server
-                                        // will throw here.
-                                        TerioUserFile findTUfile = find_FolTUFile.TUFile_lst.Find(
+                                        // A folder that exists locally but has no file list on the
+                                        // server is treated as having no files there.
+                                        TerioUserFile findTUfile = find_FolTUFile == null ? null : find_FolTUFile.TUFile_lst.Find(
                                             delegate(TerioUserFile x) { return (x.FileId == loTUFile.FileId); }
                                         );
                                         //netにあればAnnotTimestampが異なる場合
@@ -1025,6 +1024,10 @@ internal partial class Class_fuc
             // leaf's folder ID as its Name and has no Tag.
             retTNode = new TreeNode() { Text = folPath[i - 1], Name = TFol.Id, Nodes = { retTNode } };
         }
+        if (retTNode.Text.Equals(ReplaceStringForSharedFolder))
+        {
+            retTNode.Text = DalroVik.Properties.Resources.commonFolder;
+        }
         P_TreeNode = sub_treeAdd(P_TreeNode, retTNode);
     }
 
@@ -1033,8 +1036,8 @@ internal partial class Class_fuc
         int serch_key = -1;
         for (int i = 0; i < p_tn.Nodes.Count; i++)
         {
-            // Nodes are matched by display text only. A parent that was renamed, such as the
-            // shared folder, will not match its children's path part.
+            // Nodes are matched by display text only. The shared folder's path part is renamed
+            // the same way before the merge, so its children still match.
             if (p_tn.Nodes[i].Text == add_tn.Text)
             {
                 serch_key = i;
