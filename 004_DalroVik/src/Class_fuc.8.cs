@@ -608,11 +608,12 @@ using System.Text.RegularExpressions;
                     }
 
                     try {
-                        // Copy failures are swallowed. The caller cannot tell whether the file was
-                        // queued, and the ref name may already have been changed.
+                        // Copy failures are passed on to the caller, and the ref name may already
+                        // have been changed.
                         File.Copy( localFileName, targetFName, true);
                     }
                     catch {
+                        throw;
                     }
                 }
             }
@@ -827,9 +828,10 @@ using System.Text.RegularExpressions;
                     }
                 }
                 else {
-                    // On failure an empty list is returned, which looks the same as an empty
-                    // folder.
+                    // On failure an exception with the server error text is thrown, so it is not
+                    // taken for an empty folder.
                     string errorStr = webApiRet.ErrorStr;
+                    throw new InvalidOperationException( errorStr );
                 }
             }
             return ( Rtn );
