@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
@@ -326,7 +327,7 @@ internal partial class Class_fuc
             foreach (XmlNode page in d.DocumentElement.SelectNodes("mark/page"))
             {
                 // block の小要素をスキャン
-                foreach (XmlNode block in page.SelectNodes("block"))
+                foreach (XmlNode block in page.SelectNodes("block").Cast<XmlNode>().ToList())
                 {
                     // Blocks flagged as deleted are skipped and always kept in the output,
                     // whatever their author, layer or attachment.
@@ -884,24 +885,24 @@ internal partial class Class_fuc
         // exclusion.
         lock (new object())
         {
-            // retTSFolder starts empty and is never filled here, so the destFol lookup below finds
-            // nothing and the local cache update only runs if that list is populated.
-            List<TerioServiceFolder> retTSFolder = new List<TerioServiceFolder>();
+            // retTSFolder receives the folders returned by the rename call, and the destFol lookup
+            // below searches that list.
+            List<TerioFolder> retTSFolder = new List<TerioFolder>();
 
-            WebApiRetern ret1 = _WebApi.RenameDeliveryFolder(folderId, oldName, newName, null);
+            WebApiRetern ret1 = _WebApi.RenameDeliveryFolder(folderId, oldName, newName, retTSFolder);
 
-            if (ret1.IsError())
+            if (ret1.NoError())
             {
                 string strSaveDest = newName;
 
                 #region 指定フォルダ名の、ローカルキャッシュ自フォルダ・自フォルダ以下を削除
 
                 // Backslashes become slashes so LastIndexOf("/") finds the parent; a name with no
-                // separator makes LastIndexOf return -1 and Substring throws.
+                // separator uses the name itself.
                 newName = newName.Replace("\\", "/");
-                string from_parentPath = newName.Substring(0, newName.LastIndexOf("/"));
+                string from_parentPath = newName.LastIndexOf("/") >= 0 ? newName.Substring(0, newName.LastIndexOf("/")) : newName;
 
-                TerioServiceFolder destFol = retTSFolder.Find(x => x.Name == strSaveDest);
+                TerioFolder destFol = retTSFolder.Find(x => x.Name == strSaveDest);
                 if (destFol != null)
                 {
                     // Webから最新の情報を取得する
@@ -912,10 +913,9 @@ internal partial class Class_fuc
                     WebApiRetern retFolder = GetAPI_Folder(projectId, retTUFolder, retTUGroup, ref errStr);
                     if (retFolder.NoError())
                     {
-                        // Folders are matched by name prefix, so a parent "A" also picks up
-                        // siblings such as "AB"; the removals below add a trailing "/" to avoid
-                        // that for descendants.
-                        List<TerioFolder> saveRetTUFolder = retTUFolder.FindAll(x => x.Name.StartsWith(from_parentPath));
+                        // The parent and its descendants are taken, matched like the removals
+                        // below, so a sibling such as "AB" of a parent "A" is not added twice.
+                        List<TerioFolder> saveRetTUFolder = retTUFolder.FindAll(x => x.Name == from_parentPath || x.Name.StartsWith(from_parentPath + "/"));
 
                         // フォルダを更新前情報を削除
                         localProject.TFolder_lst.RemoveAll(x => x.Name == from_parentPath.Replace("\\", "/"));
