@@ -93,6 +93,9 @@ partial class Class_fuc
     public static string Uuid;
     public static WebApi _WebApi;
 
+    /// <summary>プロジェクト・ドキュメント取得の排他用</summary>
+    private static readonly object selectDataLock = new object();
+
     /// <summary>チャンクファイル転送時のUploadサイズ</summary>
     public static int GetChunkUploadSize()
     {
@@ -337,6 +340,8 @@ partial class Class_fuc
     {
         //ログ出力はシングルスレッドで実行
         Log.LogManager.Instance.semaphoreWriteLog.Wait();
+        try
+        {
 
         //2 通信ログ 3 デバッグログ
         if (IniSettings.UseLog >= logMode)
@@ -360,8 +365,12 @@ partial class Class_fuc
                 writer.Close();
             }
         }
+        }
+        finally
+        {
         //ログ出力はシングルスレッドで実行
         Log.LogManager.Instance.semaphoreWriteLog.Release();
+        }
     }
 
     public static bool WebApi_Load()
@@ -420,6 +429,8 @@ partial class Class_fuc
 
         //環境設定読込成功ログ出力
         Log.LogManager.Instance.semaphoreWriteLog.Wait();
+        try
+        {
         // This summary is written only at the debug level, so it needs a valid LogPath, which is
         // set whenever UseLog is non-zero.
         if (IniSettings.UseLog >= 3)
@@ -437,7 +448,11 @@ partial class Class_fuc
                 writer.Close();
             }
         }
+        }
+        finally
+        {
         Log.LogManager.Instance.semaphoreWriteLog.Release();
+        }
 
         // Created only after the URL and TSID are known. SignOut rebuilds it with the same
         // arguments.
@@ -657,7 +672,7 @@ partial class Class_fuc
         }
 
         bool gotLock = false;
-        object str = new object();
+        object str = selectDataLock;
         System.Threading.Monitor.Enter(str, ref gotLock);
 
         try
@@ -797,7 +812,7 @@ partial class Class_fuc
         }
 
         bool gotLock = false;
-        object str = new object();
+        object str = selectDataLock;
         System.Threading.Monitor.Enter(str, ref gotLock);
 
         try
@@ -958,10 +973,9 @@ partial class Class_fuc
                 //第２～第ｎ共有フォルダ　存在する間繰り返し        //第２フォルダ以降を検索
                 List<TerioFolder> items = refTFolder_lst.FindAll(delegate(TerioFolder p)
                                                                  {
-                                                                     // This takes every Common folder whose name sorts at
-                                                                     // or after the group name plus "/", using a
-                                                                     // culture-aware comparison.
-                                                                     return System.String.Compare(p.Name, G_NM + "/") >= 0
+                                                                     // This takes every Common folder whose name starts
+                                                                     // with the group name plus "/".
+                                                                     return p.Name.StartsWith(G_NM + "/", StringComparison.Ordinal)
                                                                      && p.Type == TerioFolder.FolderType.Common;
                                                                  });
 
@@ -1011,7 +1025,7 @@ partial class Class_fuc
                 {
                     ndx = tFodLeft.FindIndex(delegate(TerioFolder p)
                     {
-                        return System.String.Compare(p.Name, G_NM + "/") >= 0
+                        return p.Name.StartsWith(G_NM + "/", StringComparison.Ordinal)
                          && p.Type == TerioFolder.FolderType.Common;
                     }); //第２つまり第ｎまで見ている
 
@@ -1048,7 +1062,7 @@ partial class Class_fuc
     public static WebApiRetern GetAPI_FileInfo(string ProjectID, string FolderID, List<TerioUserFile> TUFile_lst, ref string E_MSG)
     {
         bool gotLock = false;
-        object str = new object();
+        object str = selectDataLock;
         System.Threading.Monitor.Enter(str, ref gotLock);
 
         try
