@@ -1036,7 +1036,7 @@ namespace DalroVik
             // without its extension.
             List<SyncFile> tmpList = ApplicationData.Instance.CloneSyncFileList().FindAll(x => x.FolderId == file.FolderId);
             string f_id = Path.GetFileNameWithoutExtension(file.FileName);
-            tackOutFile.Add(tmpList.Find(x => x.FileId == f_id));
+            tackOutFile.AddRange(tmpList.Where(x => x.FileId == f_id).Take(1));
             if (tackOutFile.Count > 0)
             {
                 // The cost query is retried up to three times, but only while the API reports an
