@@ -505,6 +505,7 @@ namespace DalroVik
                     MessageBox.Show(this, msg, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     if (AddMode)
                     {
+                        AddMode = false;
                         treeViewSection.SelectedNode.Remove();
                     }
                     return;
@@ -521,6 +522,7 @@ namespace DalroVik
                 {
                     e.CancelEdit = true;
                     MessageBox.Show(this, Properties.Resources.msg_groupEmpty, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    AddMode = false;
                     treeViewSection.SelectedNode.Remove();
                     return;
                 }
@@ -605,6 +607,7 @@ namespace DalroVik
                 // count as a duplicate.
                 checklist.Remove(td.Section);
 
+                string oldName = td.Section.Name;
                 td.Section.Name = GetSectionFullPath(treeViewSection.SelectedNode, e.Label);
 
                 var list = checklist.Find(delegate (TerioSection x) { return x.Name == td.Section.Name; });
@@ -612,6 +615,7 @@ namespace DalroVik
                 {
                     //同名がヒットしたら・・・
                     e.CancelEdit = true;
+                    td.Section.Name = oldName;
                     MessageBox.Show(this, Properties.Resources.msg_nameOrverlap, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK);
                     return;
                 }
@@ -637,6 +641,7 @@ namespace DalroVik
                 if (WebApi.IsApiResultError(ret))
                 {
                     e.CancelEdit = true;
+                    td.Section.Name = oldName;
                     return;
                 }
                 // Inside this handler the node's Text still holds the old label, so the new label
@@ -1032,6 +1037,8 @@ namespace DalroVik
                     var getList = new List<TerioUser>();
                     if (WebApi.IsApiResultError(_webApi.GetUserByLoginId(userDetail.User.Id, getList)))
                     {
+                        SetListViewItem((TerioUser)item.Tag, item);
+                        userEditProgress.Close();
                         return;
                     }
                     // The server copy replaces the local one. ProjectName is built locally in
@@ -1057,6 +1064,8 @@ namespace DalroVik
                         List<TerioProject> projectList = new List<TerioProject>();
                         if (WebApi.IsApiResultError(_webApi.GetProject(projectList)))
                         {
+                            SetListViewItem((TerioUser)item.Tag, item);
+                            userEditProgress.Close();
                             return;
                         }
                         List<TerioGroup> groupList = new List<TerioGroup>();
@@ -1858,6 +1867,8 @@ namespace DalroVik
                 if (WebApi.IsApiResultError(ret))
                 {
                     user.SectionID = oldsection;
+                    listViewUser.EndUpdate();
+                    _redrawUserListView = true;
                     return;
                 }
 
