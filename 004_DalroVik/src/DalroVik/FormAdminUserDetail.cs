@@ -904,7 +904,7 @@ namespace DalroVik
                 case TerioUser.DocMailTypeKind.FileNum:
                     radioButtonDocRegistMailTypePersonal.Checked = true;
                     this.groupBoxDocRegistMailPersonal.Enabled = true;
-                    radioButtonDocRegistMailTypePersonal.Checked = true;
+                    radioButtonDocRegistMailPersonalFileNum.Checked = true;
                     break;
                 case TerioUser.DocMailTypeKind.FileName:
                     radioButtonDocRegistMailTypePersonal.Checked = true;
