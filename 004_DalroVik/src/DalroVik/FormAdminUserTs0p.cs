@@ -495,6 +495,8 @@ namespace DalroVik
 						webRet = _webApi.GetProject(projectList);
 						if (WebApi.IsApiResultError(webRet))
 						{
+							SetListViewItem(dlg.User, item);
+							progress.Close();
 							return;
 						}
 						var groupList = new List<TerioGroup>();
