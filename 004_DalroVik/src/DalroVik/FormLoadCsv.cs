@@ -1496,7 +1496,7 @@ namespace DalroVik
                     else
                     {
                         // 以下のデータを復元する
-                        foreach(var rUser in _userList.FindAll(x => regUser.Exists(y => y.ContractorId == x.ContractorId)).ToList())
+                        foreach(var rUser in regUser.Select(y => _userList.Find(x => x.ContractorId == y.ContractorId)).Where(x => x != null).ToList())
                         {
                             TerioUser retU = new TerioUser();
                             rUser.CopyTo(retU);
@@ -1649,9 +1649,9 @@ namespace DalroVik
                 return;
             }
 
-            // The row index is used as the index into _csvUserList. This relies on ShowGrid having
-            // added one row per entry, in list order.
-            TerioUser user = _csvUserList[e.RowIndex];
+            // The row's Tag holds its TerioUser, set by ShowGrid, so removed rows do not shift
+            // which user is edited.
+            TerioUser user = GridUser.Rows[e.RowIndex].Tag as TerioUser;
 
             string value = "";
             if (GridUser[e.ColumnIndex, e.RowIndex].Value != null)
