@@ -398,7 +398,7 @@ namespace DalroVik
                     return false;
                 }
                 // The project is added to _prjList before the common group and folder exist; if
-                // either fails the server project is deleted but this entry stays in the list.
+                // either fails the server project is deleted and this entry is removed again.
                 _prjList.Add(list[0]);
 
                 List<TerioGroup> l = new List<TerioGroup>();
@@ -408,6 +408,7 @@ namespace DalroVik
                 if (TCWebAPI.WebApi.IsApiResultError(ret_data))
                 {
                     _webApi.DeleteProject(list[0].Id);
+                    _prjList.Remove(list[0]);
                     return false;
                 }
 
@@ -416,6 +417,7 @@ namespace DalroVik
                 if (TCWebAPI.WebApi.IsApiResultError(ret_data))
                 {
                     _webApi.DeleteProject(list[0].Id);
+                    _prjList.Remove(list[0]);
                     return false;
                 }
 
@@ -562,7 +564,7 @@ namespace DalroVik
             TreePrjData pd = pn.Tag as TreePrjData;
 
             // パートナーユーザー取得
-            if (_allUserList.Find(y => (y.AvailableProjectId.Count > 0 && y.ProjectID.IndexOf(pd.Project.Id) > -1 )) != null)
+            if (_allUserList.Find(y => (y.AvailableProjectId.Count > 0 && y.AvailableProjectId.IndexOf(pd.Project.Id) > -1 )) != null)
             {
                 MessageBox.Show(this, DalroVik.Properties.Resources.msg_PartnerUserAlreadyExists,
                                   DalroVik.Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
