@@ -381,10 +381,15 @@ namespace DalroVik
                         addUserList.RemoveAll(y => y.Id == user.Id);
                     }
                 }
+                catch (System.Exception ex)
+                {
+                    MessageBox.Show(this, Properties.Resources.msg_ProjectDeleteFailed + "(" + ex.Message + ")", Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
                 finally
                 {
-                    // Only the cursor is reset in finally. An exception skips dlg.Close and the
-                    // _usedProjectChanged update below.
+                    // The progress dialog and the cursor are reset in finally. An exception is
+                    // reported above and the _usedProjectChanged update below still runs.
+                    dlg.Close();
                     this.Cursor = Cursors.Default;
                 }
                 if (this.UsedProjectId == prj.Project.Id)
