@@ -776,7 +776,7 @@ namespace DalroVik
         /// <param name="col"></param>
         private void ShowList(TreeNode node, bool order, int col)
         {
-            TreeData td = (TreeData)node.Tag;
+            TreeData td = node == null ? null : (TreeData)node.Tag;
             if (td == null)
             { return; }
 
@@ -1026,7 +1026,7 @@ namespace DalroVik
             dlg.AllUserList = this._allUserList;
             dlg.ProjectList = this._prjList;
             dlg.AddProject = new FormAdminUserTs0p.AddProjectDelegate(this.AddProjectUser);
-            dlg.TreeViewProjectTopNode = treeViewProject.TopNode;
+            dlg.TreeViewProjectTopNode = treeViewProject.Nodes[0];
             dlg.ListViewPrjUserList = listViewPrjUser.Items;
 
             this.Cursor = Cursors.WaitCursor;
@@ -1041,7 +1041,7 @@ namespace DalroVik
             if(dlg.Changed == true)
             {
                 // プロジェクトを一通り回ってユーザーリストを初期化する
-                for (TreeNode pnode = treeViewProject.TopNode.FirstNode; pnode != null; pnode = pnode.NextNode)
+                for (TreeNode pnode = treeViewProject.Nodes[0].FirstNode; pnode != null; pnode = pnode.NextNode)
                 {
                     TreePrjData pdata = (TreePrjData)pnode.Tag;
                     if (p != pdata)
@@ -1061,8 +1061,8 @@ namespace DalroVik
 
             // The section list is redrawn only while the partner section is selected, because only
             // its contents can change through this dialog.
-            TreeData td = (TreeData)treeViewSection.SelectedNode.Tag;
-            if (td.Section.Ts0pSection == true)
+            TreeData td = treeViewSection.SelectedNode == null ? null : (TreeData)treeViewSection.SelectedNode.Tag;
+            if (td != null && td.Section.Ts0pSection == true)
             {
                 ShowList(treeViewSection.SelectedNode, _listViewOrder, _listViewSortCol);
             }
