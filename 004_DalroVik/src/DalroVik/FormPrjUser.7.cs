@@ -562,11 +562,15 @@ namespace DalroVik
                                 break;
                             }
                         }
+                        if (ret.IsError())
+                        {
+                            break;
+                        }
                     }
                 }
                 // Checked after the user loop. ret holds the result of the last DeleteFolderMember
-                // call, or the SearchFolderRoot result when no removal ran. The break only leaves
-                // the inner folder loop.
+                // call, or the SearchFolderRoot result when no removal ran. The breaks leave both
+                // loops on the first failure.
                 if (ret.IsError())
                 {
                     return false;
@@ -586,7 +590,7 @@ namespace DalroVik
             // Local state is cleared only after every server step has succeeded. Each delivery
             // folder node under the project is removed together with its FolderList entry and its
             // matching GroupList entry.
-            foreach (TreeNode prjNode in this.treeViewProject.TopNode.Nodes)
+            foreach (TreeNode prjNode in this.treeViewProject.Nodes[0].Nodes)
             {
                 TreePrjData prjData = prjNode.Tag as TreePrjData;
                 if (prjData != null && prjData.Project.Id == projectId)
