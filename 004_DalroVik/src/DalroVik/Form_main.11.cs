@@ -129,11 +129,9 @@ namespace DalroVik
                                         Application.DoEvents();
                                     }
                                     // The name used is recomputed rather than taken from the
-                                    // dialog. It is built from the full file name, so the
-                                    // extension is included in the replacement and then added a
-                                    // second time. The name shown in the dialog came from the name
-                                    // without the extension.
-                                    replaceName = StringCheck.Instance.ReplaceFileName(fileName);
+                                    // dialog. Like the name shown in the dialog, it is built from
+                                    // the name without the extension, which is then appended.
+                                    replaceName = StringCheck.Instance.ReplaceFileName(Path.GetFileNameWithoutExtension(fileName));
                                     //SLの命名切り替わったら拡張子はくっつける
                                     replaceName += Path.GetExtension(fileName);
                                     replaceName = ReplaceSameFileNameDelivery(replaceName, folderServerName);
@@ -394,7 +392,7 @@ namespace DalroVik
                                                         continue;
                                                     }
                                                 }
-                                                replaceFileNm = StringCheck.Instance.ReplaceFileName(fileNm);
+                                                replaceFileNm = StringCheck.Instance.ReplaceFileName(Path.GetFileNameWithoutExtension(fileNm));
                                                 //SLの命名切り替わったら拡張子はくっつける
                                                 replaceFileNm += Path.GetExtension(fileNm);
                                                 replaceFileNm = ReplaceSameFileNameDelivery(replaceFileNm, directoryName);
@@ -843,10 +841,10 @@ namespace DalroVik
                         foreach (TCWebAPI.TerioServiceFolder orgSFol in curTreeFolder)
                         {
                             //フォルダツリー、''ファイルの処理(ごみ箱以下に該当するフォルダがあるかどうか)
-                            var justName = Path.GetFileName(orgSFol.Name);
-                            // Keeps appending, so each searched folder extends the path built by
-                            // the one before it instead of starting again from the destination.
-                            addTreeFolder = addTreeFolder + "/" + justName;
+                            var justName = Path.GetFileName(curFolder.Name);
+                            // Each searched folder's path starts again from the destination: the
+                            // dragged folder's name, then the folder's path below it.
+                            addTreeFolder = selectFolder.Name + "/" + justName + orgSFol.Name.Substring(curFolder.Name.Length);
                             addTreeFolder = addTreeFolder.Replace("\\", "/");
                             if (IsTrashBoxFolder(addTreeFolder))
                                 return;
