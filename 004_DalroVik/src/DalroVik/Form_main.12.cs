@@ -553,8 +553,10 @@ namespace DalroVik
                         FinishDownload();
                         EndViewerSavePdf();
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        FinishDownload();
+                        MessageBox.Show(this, ex.Message + "\n" + Properties.Resources.msg_TryAgain, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     finally
                     {
@@ -629,8 +631,10 @@ namespace DalroVik
                     FinishDownload();
                     EndViewerSavePdf();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    FinishDownload();
+                    MessageBox.Show(this, ex.Message + "\n" + Properties.Resources.msg_TryAgain, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 finally
                 {
