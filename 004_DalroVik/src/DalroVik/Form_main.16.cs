@@ -335,10 +335,11 @@ namespace DalroVik
             {
                 try
                 {
-                    FileStream fs = new FileStream(tcTakeouStatusFile, System.IO.FileMode.Open);
                     var serializer = new System.Xml.Serialization.XmlSerializer(typeof(TcTakeoutResumeData));
-                    tcTakeoutResume = (TcTakeoutResumeData)serializer.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(tcTakeouStatusFile, System.IO.FileMode.Open))
+                    {
+                        tcTakeoutResume = (TcTakeoutResumeData)serializer.Deserialize(fs);
+                    }
                     // A mismatch in user or project ID still lets the resume data load. errorType
                     // only changes the dialog shown later, which then offers no option to
                     // continue.
@@ -377,7 +378,7 @@ namespace DalroVik
                                 // baseFolderPath is taken from the parent of the last folder
                                 // found. winBaseFolder keeps the parent of the first folder found
                                 // and is used only for display.
-                                baseFolderPath = Path.GetDirectoryName(((TerioFolder)folderNode.Tag).Name);
+                                baseFolderPath = Path.GetDirectoryName(((TerioFolder)folderNode.Tag).Name).Replace(@"\", "/").TrimEnd('/');
                                 if (string.IsNullOrEmpty(winBaseFolder))
                                 {
                                     winBaseFolder = baseFolderPath;
