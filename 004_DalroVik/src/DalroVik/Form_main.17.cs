@@ -189,6 +189,11 @@ namespace DalroVik
             List<DalroVik.fol_kanri.PhotoFileTakeOut> photoList = new List<DalroVik.fol_kanri.PhotoFileTakeOut>();
             List<TCWebAPI.PhotoFile> photoFileList = new List<TCWebAPI.PhotoFile>();
             TCWebAPI.WebApiRetern rtn = Class_fuc._WebApi.GetPhotoList("", projectId, fileId, photoFileList);
+            if (rtn.RetCode != 0)
+            {
+                // エラー
+                return rtn.RetCode;
+            }
 
             foreach (var photo in photoFileList)
             {
@@ -460,9 +465,10 @@ namespace DalroVik
                     }
                     else
                     {
-                        // On failure the file written by ApiTcTakeout is removed, so a
+                        // On failure the file written by ApiTcTakeout and the PDF are removed, so a
                         // half-finished document is not left in the output folder.
                         File.Delete(takeOutDoc.filePath);
+                        File.Delete(takeOutDoc.filePath + ".pdf");
                         TcTakeoutRegistResult result = new TcTakeoutRegistResult();
 
                         result.path = takeOutDoc.filePath;
@@ -484,7 +490,11 @@ namespace DalroVik
                 }
                 catch (Exception ex)
                 {
-
+                    TcTakeoutRegistResult result = new TcTakeoutRegistResult();
+                    result.path = takeOutDoc.filePath;
+                    result.result = Resources.msg_tcTakeout_takeoutErrorStatusThmbErr;
+                    tcTakeOutRegistResultNGList.Add(result);
+                    pd.ProgressValue++;
                 }
                 finally
                 {
