@@ -51,10 +51,11 @@ namespace DalroVik
                 // 再開情報読み込み
                 try
                 {
-                    FileStream fsRead = new FileStream(tcRegistStatusFile, FileMode.Open);
-                    XmlSerializer serializerRead = new XmlSerializer(typeof(TcRegistResumeData));
-                    tcRegistResume = (TcRegistResumeData)serializerRead.Deserialize(fsRead);
-                    fsRead.Close();
+                    using (FileStream fsRead = new FileStream(tcRegistStatusFile, FileMode.Open))
+                    {
+                        XmlSerializer serializerRead = new XmlSerializer(typeof(TcRegistResumeData));
+                        tcRegistResume = (TcRegistResumeData)serializerRead.Deserialize(fsRead);
+                    }
 
                     // ユーザの確認
                     if (tcRegistResume.UserId.Equals(Class_fuc._WebApi.ThisUser.Id))
@@ -589,8 +590,13 @@ namespace DalroVik
                 }
                 catch (Exception)
                 {
-                    // An exception records no result and no progress, and it leaves the file out
-                    // of the completion list, so a resumed run tries it again.
+                    // An exception is recorded as an error result and advances the progress. The
+                    // file is left out of the completion list.
+                    TcTakeoutRegistResult excResult = new TcTakeoutRegistResult();
+                    excResult.path = item.filePath;
+                    excResult.result = Properties.Resources.error_AddUpload;
+                    tcTakeOutRegistResultNGList.Add(excResult);
+                    pd.ProgressValue++;
                     return;
                 }
                 finally
