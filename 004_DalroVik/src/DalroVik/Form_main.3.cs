@@ -105,7 +105,7 @@ namespace DalroVik
                     if (!string.IsNullOrEmpty(treeNode.Name)) treeView_cloud.Nodes.Add(treeNode);
 
                     //サーバーツリーにリネームして見つからないノードを追加
-                    if (noneFolder_lst.Count > 0)
+                    if (noneFolder_lst.Count > 0 && treeView_cloud.Nodes.Count > 0)
                     {
                         // The missing folders are merged into a clone of the root and its children
                         // moved back, so Get_subTreeNode_Cloud_none can take the tree by ref
@@ -129,7 +129,7 @@ namespace DalroVik
                     }
 
                     //納品ファイル系のフォルダを追加
-                    if (noneFolderListDelivery.Count > 0)
+                    if (noneFolderListDelivery.Count > 0 && treeView_cloud.Nodes.Count > 0)
                     {
                         // Same clone, merge and copy-back pattern as above, applied to the
                         // delivery folder list; it runs after the first merge so it works on the
@@ -472,8 +472,8 @@ namespace DalroVik
                     }
                 }
 
-                // Large icons follow the same order but only four are added, so a folder with
-                // imgMode 4 has no matching slot in the large list.
+                // Large icons follow the same order; the delivery slot is built from the delivery
+                // icon resource so imgMode 4 has a matching slot in the large list.
                 using (Bitmap clone = new Bitmap(DalroVik.Properties.Resources.Folder256))
                 {
                     try
@@ -545,6 +545,29 @@ namespace DalroVik
                     try
                     {
                         imageList_cloudFile_large.Images.Add(clone);
+                    }
+                    catch
+                    {
+                        CreateFaileListImageFail = true;
+                        using (Bitmap nullIMG = new Bitmap(256, 256))
+                            try
+                            {
+                                imageList_cloudFile_large.Images.Add(nullIMG);
+                            }
+                            catch
+                            {
+                                // ignored
+                            }
+
+                    }
+                }
+
+                using (Icon icon = new Icon(DalroVik.Properties.Resources.DeliveryFolder16, 256, 256))
+                using (Bitmap bmp = icon.ToBitmap())
+                {
+                    try
+                    {
+                        imageList_cloudFile_large.Images.Add(bmp);
                     }
                     catch
                     {
