@@ -410,7 +410,24 @@ namespace DalroVik
 		private void FinishDownload(IAsyncResult ar)
 		{
 			// コントロールはUIスレッドから操作する
-			var result = ((DownloadFileDelegate)((System.Runtime.Remoting.Messaging.AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+			int result;
+			try
+			{
+				result = ((DownloadFileDelegate)((System.Runtime.Remoting.Messaging.AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+			}
+			catch (Exception)
+			{
+				// The progress dialog is closed by the download only when it ends normally.
+				Utility.ProgressDialog.Instance.Close();
+				this.Invoke(new MethodInvoker(delegate
+				{
+					FinishDownload();
+					button_serverDownload.Enabled = true;
+					MessageBox.Show(this, Properties.Resources.MsgSystemError, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}));
+				EndViewerSavePdf();
+				return;
+			}
             // 0 means success. Any other code, cancellation included, goes to DownloadError.
             if (result != 0)
             {
@@ -578,10 +595,14 @@ namespace DalroVik
 
 					List<TerioFile> _downstat = new List<TerioFile>();
                     string downPath = "";
-                    errorCode = Class_fuc.ApiDownloadFile(tempPath_, projectId, fileIdsyncLst, ref _downstat, ref downPath, true);
-					// -2011 is handled the same way as success here, and the downloaded files are
-					// still processed.
-					if (errorCode == 0 || errorCode == -2011)
+                    int apiResult = Class_fuc.ApiDownloadFile(tempPath_, projectId, fileIdsyncLst, ref _downstat, ref downPath, true);
+					// errorCode keeps the first failure. -2011 is handled the same way as success
+					// here, and the downloaded files are still processed.
+					if (errorCode == 0)
+					{
+						errorCode = apiResult;
+					}
+					if (apiResult == 0 || apiResult == -2011)
 					{
 						// Every file in the shared temp folder is scanned. .jpg and .xml files are
 						// not copied, but they are deleted in the step below.
@@ -773,8 +794,11 @@ namespace DalroVik
 									List<SyncFile> sfdownlst = new List<SyncFile>();
 									sfdownlst.Add(sf);
 									// ダウンロードは単体でおこなう
-									errorCode = Class_fuc.ApiDownloadFile(temp, projectId, sfdownlst ,ref _downstat ,ref downPath,true);
-									if (errorCode == 0  || errorCode == -2011  ) {
+									int apiResult = Class_fuc.ApiDownloadFile(temp, projectId, sfdownlst ,ref _downstat ,ref downPath,true);
+									if (errorCode == 0) {
+										errorCode = apiResult;
+									}
+									if (apiResult == 0  || apiResult == -2011  ) {
 										//返される実体から、ダウンロードしたファイル名のみを抽出
 										string[] fileName = System.IO.Directory.GetFiles(temp);
 										foreach (string filename in fileName) {
@@ -800,8 +824,7 @@ namespace DalroVik
 														try
 														{
 															// 保存名
-															string destFileName = System.IO.Path.Combine(savePath,
-																System.IO.Path.GetFileName(fullbmpFileName));
+															string destFileName;
 
 															if(ApplicationData.Instance.EditDownload){
 																int res;
@@ -823,6 +846,8 @@ namespace DalroVik
 															}else{
 																System.IO.File.Copy(filename, fullbmpFileName, true);
 															}
+															destFileName = System.IO.Path.Combine(savePath,
+																System.IO.Path.GetFileName(fullbmpFileName));
 															//上書き保存確認メッセージ
 															//必ずフォルダ選択時指定したパスにダウンロードする
 															// コピー
