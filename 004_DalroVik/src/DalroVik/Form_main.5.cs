@@ -121,7 +121,24 @@ namespace DalroVik
         {
             AsyncResult asres = ar as AsyncResult;
             DownloadFileDelegate dlg = asres.AsyncDelegate as DownloadFileDelegate;
-            int ret = dlg.EndInvoke(ar);
+            int ret;
+            try
+            {
+                ret = dlg.EndInvoke(ar);
+            }
+            catch (Exception)
+            {
+                // The progress dialog is closed by the download only when it ends normally.
+                ProgressDialog.Instance.Close();
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    FinishDownload();
+                    button_serverDownload.Enabled = true;
+                    MessageBox.Show(this, Properties.Resources.MsgSystemError, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }));
+                this.EndViewerSavePdf();
+                return;
+            }
 
             if (ret != (int)ErrorCode.ResultOK)
             {
@@ -162,8 +179,8 @@ namespace DalroVik
 
                 //対象のファイルが一つでもサーバーにあればダウンロードする。
                 this.DownloadFileBackgroundRawData(selectPath, selectFolderId, tempPath, selectFileList, ref ret);
-                // Both calls write to the same ret, so a file error can be overwritten by the
-                // folder pass. ret reflects the last API call that ran.
+                // Both calls write to the same ret, and ret keeps the first result other than
+                // ResultOK.
                 this.DownloadFolderBackgroundRawData(selectPath, selectNode, tempPath, selectFolderList, ref ret);
 
                 if (ret == (int)ErrorCode.ResultOK)
@@ -249,11 +266,15 @@ namespace DalroVik
                     string lockUserStatus = "";
 
                     // 実データのダウンロード
-                    errorCode = Class_fuc.ApiDownloadFileRawData(tempPath_, selectProjectId
+                    int apiResult = Class_fuc.ApiDownloadFileRawData(tempPath_, selectProjectId
                         , downloadSyncFileList, ref downlodAlravioCloudFileList, ref lockUserStatus);
+                    if (errorCode == (int)ErrorCode.ResultOK)
+                    {
+                        errorCode = apiResult;
+                    }
 
                     // 保存したテンポラリのファイルのファイル名を修正する
-                    if (errorCode == (int)ErrorCode.ResultOK || errorCode == (int)ErrorCode.ResultOK_2011)
+                    if (apiResult == (int)ErrorCode.ResultOK || apiResult == (int)ErrorCode.ResultOK_2011)
                     {
                         // The server saves each file under its file ID. Each file is renamed to
                         // its original name, stamped with AnnotTimestamp, copied to the
@@ -279,8 +300,8 @@ namespace DalroVik
                                         string ChangeFile = Path.Combine(Path.GetDirectoryName(downloadFile), Path.GetFileName(tuf.OrgFileName));
                                         System.IO.File.Move(downloadFile, ChangeFile);
                                         // DateTime.Parse uses the current culture. A timestamp it
-                                        // cannot read throws, the exception is swallowed below,
-                                        // and that file is skipped.
+                                        // cannot read throws, and the exception is passed on to
+                                        // the caller.
                                         System.IO.File.SetLastWriteTime(ChangeFile, DateTime.Parse(tuf.AnnotTimestamp));
 
                                         string ChangedFile = Path.Combine(selectPath_, Path.GetFileName(tuf.OrgFileName));
@@ -302,6 +323,7 @@ namespace DalroVik
                                 catch
                                 {
                                     //Exceptionメッセージは吐かない。
+                                    throw;
                                 }
                             }
                         }
@@ -447,8 +469,12 @@ namespace DalroVik
                             // One file per call, so each one lands in its folder's temp directory
                             // before the rename pass. That pass rescans the whole directory, so
                             // files downloaded earlier are checked again.
-                            errorCode = Class_fuc.ApiDownloadFileRawData(_row_FullPath, selectProjectId, meisai, ref downlodAlravioCloudFileList, ref lockUserStatus);
-                            if (errorCode == (int)ErrorCode.ResultOK || errorCode == (int)ErrorCode.ResultOK_2011)
+                            int apiResult = Class_fuc.ApiDownloadFileRawData(_row_FullPath, selectProjectId, meisai, ref downlodAlravioCloudFileList, ref lockUserStatus);
+                            if (errorCode == (int)ErrorCode.ResultOK)
+                            {
+                                errorCode = apiResult;
+                            }
+                            if (apiResult == (int)ErrorCode.ResultOK || apiResult == (int)ErrorCode.ResultOK_2011)
                             {
                                 string[] files = Directory.GetFiles(_row_FullPath);
                                 for (int ii = 0; ii < files.Length; ii++)
@@ -488,6 +514,7 @@ namespace DalroVik
                                         catch
                                         {
                                             //Exceptionメッセージは吐かない
+                                            throw;
                                         }
                                     }
                                 }
@@ -626,6 +653,9 @@ namespace DalroVik
                         if (WebApi.IsApiResultError(getUserByLoginId))
                         {
                             apiError = true;
+                            errorMsg = Properties.Resources.MsgSystemError;
+                            signIn = false;
+                            signOut = true;
                         }
                         else if (alravioUserList.Count() == 0)
                         {
@@ -708,9 +738,8 @@ namespace DalroVik
                     }
                 }
 
-                // Sign-in is logged only when the session survives. An API error leaves signIn
-                // true without a sign-out, so it still reaches this point only when apiError is
-                // false.
+                // Sign-in is logged only when the session survives. An API error also signs the
+                // user out, and apiError is checked here as well.
                 if (signOut == false && apiError == false)
                 {
                     //標準想定ログ出力（ログイン ->L00）
@@ -732,10 +761,12 @@ namespace DalroVik
 
             catch (Exception ex)
             {
-                // Exceptions are written only to the console. signIn and signOut keep whatever
-                // values they had when the exception was thrown, and the code below acts on those
-                // values.
+                // Exceptions are written to the console, and the sign-in is then treated as
+                // failed with a system error and signed out.
                 System.Console.WriteLine("SignIn: " + ex.Message);
+                errorMsg = Properties.Resources.MsgSystemError;
+                signIn = false;
+                signOut = true;
 
                 if (ex.InnerException != null)
                 {
