@@ -203,9 +203,8 @@ namespace DalroVik
         }
 
         /// <summary>
-        /// Returns folderName, or folderName + "(1)" when the path clashes with a tree node or with
-        /// noneFolder_lst. Only one check is made, so the "(1)" name itself is not tested against
-        /// the existing names.
+        /// Returns folderName, or folderName + "(n)" when the path clashes with a tree node or with
+        /// noneFolder_lst. n starts at 1 and is raised until the name no longer clashes.
         /// </summary>
         private string ReplaceSameFolderName(string folderName, string enterTreePath)
         {
@@ -230,6 +229,10 @@ namespace DalroVik
 
             if (flg)
             {
+                while (Check_sameFolder(enterTreePath.Replace("\\", "/") + "/" + folderName + "(" + i.ToString() + ")"))
+                {
+                    i++;
+                }
                 addFolder = addFolder + "(" + i.ToString() + ")";
                 i++;
             }
@@ -238,8 +241,8 @@ namespace DalroVik
         }
 
         /// <summary>
-        /// Delivery variant of ReplaceSameFolderName that checks noneFolderListDelivery; it also
-        /// adds at most one "(1)".
+        /// Delivery variant of ReplaceSameFolderName that checks noneFolderListDelivery, with the
+        /// same "(n)" numbering.
         /// </summary>
         private string ReplaceSameFolderNameDelivery(string folderName, string enterTreePath)
         {
@@ -262,6 +265,10 @@ namespace DalroVik
 
             if (flg)
             {
+                while (Check_sameFolderDelivery(enterTreePath.Replace("\\", "/") + "/" + folderName + "(" + i.ToString() + ")"))
+                {
+                    i++;
+                }
                 addFolder = addFolder + "(" + i.ToString() + ")";
                 i++;
             }
