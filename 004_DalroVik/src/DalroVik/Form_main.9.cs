@@ -190,7 +190,13 @@ namespace DalroVik
                                             System.IO.File.Move(downloadFile, reFilePath);
                                             //　ファイルのタイムスタンプを更新する。
                                             System.IO.File.SetLastWriteTime(reFilePath, DateTime.Parse(selModel.AnnotTimestamp));
-                                            rtLst.Add(reFilePath);
+                                            // フォルダ配下のファイルはフォルダとして渡すため、テンポラリ直下のみ追加する。
+                                            if (string.Equals(System.IO.Path.GetFullPath(fpstr).TrimEnd('\\', '/')
+                                                            , System.IO.Path.GetFullPath(tempPath_).TrimEnd('\\', '/')
+                                                            , StringComparison.OrdinalIgnoreCase))
+                                            {
+                                                rtLst.Add(reFilePath);
+                                            }
                                         }
                                     }
                                 }
