@@ -315,7 +315,7 @@ namespace DalroVik
             this.DDEffects = DragDropEffects.None;
 
             // ヒットテスト
-            WebAPI.TerioFolder terioFolderX = this.treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
+            WebAPI.TerioFolder terioFolderX = this.treeView_cloud.SelectedNode != null ? this.treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder : null;
             System.Drawing.Point p = this.treeView_cloud.PointToClient(new System.Drawing.Point(e.X, e.Y));
             TreeNode n = this.treeView_cloud.GetNodeAt(p);
 
