@@ -149,10 +149,8 @@ namespace DalroVik.fol_kanri
                     // 大文字小文字を区別しない比較を行ってから
                     // CompareOptions.IgnoreWidth比較で幅非依存文字の検索を行う
                     int exact = string.Compare(str1, str2, true);
-                    // IndexOf returning 0 means the new name sits at the start of an existing one
-                    // with width ignored. For example, an existing "ABCD" also makes "AB" count as
-                    // a duplicate.
-                    int ignoreWidth = CultureInfo.CurrentCulture.CompareInfo.IndexOf(
+                    // Compare returning 0 means the two names are equal with width ignored.
+                    int ignoreWidth = CultureInfo.CurrentCulture.CompareInfo.Compare(
                         str1, str2, CompareOptions.IgnoreWidth
                         );
 
