@@ -74,7 +74,7 @@ namespace DalroVik.fol_main.code
 
             // A null key asks for all key names in the section, separated by '\0' and limited to
             // this 2048-byte buffer.
-            var byteCount = NativeMethods.GetPrivateProfileStringByByteArray(section, null, "default", returnBytes, (uint)returnBytes.Length, filePath);
+            var byteCount = NativeMethods.GetPrivateProfileStringByByteArray(section, null, string.Empty, returnBytes, (uint)returnBytes.Length, filePath);
 
             string keys = "";
 
