@@ -100,11 +100,11 @@ namespace DalroVik.fol_preview
                 {
                     if (i == 0)
                     {
-                        item.Add((string)row.Cells[i].Value);
+                        item.Add(Convert.ToString(row.Cells[i].Value));
                     }
                     else
                     {
-                        contents.Add((string)row.Cells[i].Value);
+                        contents.Add(Convert.ToString(row.Cells[i].Value));
                     }
                 }
             }
