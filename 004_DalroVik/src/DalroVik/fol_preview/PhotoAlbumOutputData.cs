@@ -375,7 +375,7 @@ namespace DalroVik.fol_preview
                         PhotoImage photoImage = myListViewItem.Tag as PhotoImage;
                         if (photoImage != null)
                         {
-                            currentFileList.Add(photoImage.FileName);
+                            currentFileList.Add(photoImage.FileName.ToLower());
                         }
                     }
                     // Sorted copies compare the two lists as multisets. Order doesn't matter, but
@@ -410,7 +410,7 @@ namespace DalroVik.fol_preview
                             for (int listIndex = 0; listIndex < myListView.Items.Count; listIndex++)
                             {
                                 PhotoImage photoImage = myListView.Items[listIndex].Tag as PhotoImage;
-                                if (file == photoImage.FileName)
+                                if (photoImage != null && file == photoImage.FileName.ToLower())
                                 {
                                     sortList.Add(listIndex);
                                     break;
