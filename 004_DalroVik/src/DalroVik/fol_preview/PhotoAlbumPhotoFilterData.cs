@@ -225,6 +225,7 @@ namespace DalroVik.fol_preview
             this.PhotoDateFilterEnable = false;
             this.PhotoDateStartEnable = false;
             this.PhotoDateEndEnable = false;
+            this.PhotoTypeFilterEnable = false;
             this.photoColorList.Clear();
             this.commentFilterList.Clear();
         }
