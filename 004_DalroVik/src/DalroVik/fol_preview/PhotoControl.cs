@@ -209,7 +209,7 @@ namespace DalroVik.fol_preview
             //フォルダ内のファイルを取得するとき個別にIOExceptionがでる場合があるので強引にリトライしてみる。
             List<string> FilePaths = null;
             // Up to three attempts, each followed by a 3 ms pause on IOException. If all three
-            // fail, FilePaths stays null and the foreach below throws.
+            // fail, FilePaths stays null and no paste file is made.
             for(int retry = 0; retry < 3; retry++)
             {
                 try
@@ -235,6 +235,11 @@ namespace DalroVik.fol_preview
                     continue;
                 }
                 break;
+            }
+
+            if (FilePaths == null)
+            {
+                return;
             }
 
             foreach (var str in FilePaths)
