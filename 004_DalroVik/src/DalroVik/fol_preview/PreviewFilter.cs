@@ -482,6 +482,7 @@ namespace DalroVik.fol_preview
             List<string> selectedEditerUserList =
                             new List<string>(PdfViewData.Instance.selectedEditerUserList);
 
+            this.listViewUser.Items.Clear();
             foreach (var editer in PdfViewData.Instance.editerList)
             {
                 ListViewItem item = new ListViewItem(new String[] { editer.Name, editer.EditTime, editer.SectionName }, listViewUser.Items.Count);
