@@ -640,7 +640,7 @@ namespace DalroVik.fol_preview
         /// Returns the order in which SetlistViewPhoto re-adds its items, as indices into
         /// listViewPhoto.Items as they stand at this moment. With clearFlg set or no saved file,
         /// the order is unchanged; three items give [0, 1, 2]. A saved file is used only when its
-        /// names match the listed file names exactly as a sorted multiset. For items A, B, C and
+        /// names match the listed file names, case aside, as a sorted multiset. For items A, B, C and
         /// saved lines C, A, B the result is [2, 0, 1].
         /// </summary>
         private List<int> CompareAndSortBalloonSortList(bool clearFlg)
@@ -685,7 +685,7 @@ namespace DalroVik.fol_preview
                         {
                             var bi = (BalloonInfo)dr["BalloonInfo"];
                             if (bi != null)
-                                viewImagesNowList.Add(bi.photoImage.FileName);
+                                viewImagesNowList.Add(bi.photoImage.FileName.ToLower());
                         }
                     }
                     var viewImageSortList = new List<string>();
@@ -714,7 +714,7 @@ namespace DalroVik.fol_preview
                             {
                                 var bi = (BalloonInfo)((lv.Items[i].Tag as DataRow)["BalloonInfo"]);
 
-                                if (fileName == bi.photoImage.FileName)
+                                if (fileName == bi.photoImage.FileName.ToLower())
                                 {
                                     sortPos.Add(i);
                                     break;
@@ -2355,10 +2355,7 @@ namespace DalroVik.fol_preview
                 // Every item whose FileName was among the checked ones is checked again.
                 var bi = (BalloonInfo)((item as System.Windows.Forms.ListViewItem).Tag as DataRow)["BalloonInfo"];
                 var fn = bi.photoImage.FileName;
-                if (0 <= chkLst.FindIndex(x => x == fn))
-                {
-                    (item as System.Windows.Forms.ListViewItem).Checked = true;
-                }
+                (item as System.Windows.Forms.ListViewItem).Checked = (0 <= chkLst.FindIndex(x => x == fn));
             }
             //並び順変更イベントがはしるが、入力不可だけどクリアと直接実行されているので発生するとよくないのでIndex修正で解消
             comboBoxSortOrder.SelectedIndex = -1;
