@@ -151,7 +151,10 @@ namespace DalroVik.fol_preview
             if (PdfViewData.Instance.balloonListView != null)
             {
                 this.photoTable.Clear();
-                this.photoImageList.Images.Clear();
+                if (this.photoImageList != PdfViewData.Instance.BalloonImageList)
+                {
+                    this.photoImageList.Images.Clear();
+                }
                 this.photoImageList = PdfViewData.Instance.BalloonImageList;
                 int imageIdx = 0;
                 foreach (ListViewItem item in PdfViewData.Instance.balloonListView.Items)
