@@ -37,6 +37,7 @@ namespace PDFtoBitmap
         public static long QueCount = 0;
         public static long ThisCount = 0;
         private static bool _InterruptFlag = false;
+        private static readonly object _convertLock = new object();
 
         /// <summary>
         /// Returns the current value and then increments it, so the first call returns 0.
@@ -81,7 +82,7 @@ namespace PDFtoBitmap
                 }
                 catch
                 {
-                    forceDirectories = ForceDirectories(path);
+                    forceDirectories = false;
                     return forceDirectories;
                 }
             }
@@ -145,12 +146,12 @@ namespace PDFtoBitmap
             string XpdfPath,
             bool MultiPage)
         {
-            IsBusy = true;
             List<string> Result = new List<string>();
-            object lockThis = new Object();
+            object lockThis = _convertLock;
             try
             {
                 System.Threading.Monitor.Enter(lockThis);
+                IsBusy = true;
                 bool flag = System.IO.File.Exists(InFile);
                 if (flag)
                 {
@@ -211,10 +212,10 @@ namespace PDFtoBitmap
                     }
                     else
                     {
-                        // This is the page size in pixels at 96 DPI. It is used only to test
-                        // against MaxSize.
-                        double dWidth = (double)pi.Width /  72 * 96;
-                        double dHeight = (double)pi.Height / 72 * 96;
+                        // This is the page size in pixels at the requested DPI. It is used only to
+                        // test against MaxSize.
+                        double dWidth = (double)pi.Width /  72 * DPI;
+                        double dHeight = (double)pi.Height / 72 * DPI;
                         if ((dWidth > MaxSize) ||
                             (dHeight > MaxSize))
                         {
