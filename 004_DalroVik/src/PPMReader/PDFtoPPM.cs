@@ -119,6 +119,7 @@ namespace PPMReader
 						throw new PDFtoBMPException(global::DalroVik.Properties.Resources.msg_PdfInfoTimeout);
 					}
 				}
+				task.WaitForExit();
 				ReadStdOut();
 				return true;
 			}
@@ -467,8 +468,8 @@ namespace PPMReader
 							File.Delete(OutputName + ColorExt());
 						}
 						var RenamedOK = false;
-						// The retry has no delay or limit. If the move keeps failing, for example
-						// because the source was never produced, this loop never ends.
+						// The retry has no delay or limit. It stops once the move succeeds or the
+						// source file is missing.
 						while (!RenamedOK)
 						{
 							try
@@ -483,6 +484,10 @@ namespace PPMReader
 							}
 							catch
 							{
+								if (!File.Exists(removePath))
+								{
+									break;
+								}
 							}
 						}
 					}
@@ -721,9 +726,8 @@ namespace PPMReader
 
 				catch
 				{
-					// When CreateDirectory fails, this calls itself with the same path. A
-					// persistent failure therefore recurses until the stack overflows.
-					ret = ForceDirectories(p);
+					// When CreateDirectory fails, false is returned.
+					ret = false;
 				}
 			}
 			else
