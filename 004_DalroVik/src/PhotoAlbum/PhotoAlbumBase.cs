@@ -815,6 +815,7 @@ namespace PhotoAlbum
             // Returns null when the JPEG path is empty or the file does not exist. The caller owns
             // the returned bitmap.
             Bitmap bmp = null;
+            PropertyItem[] propertyItems = null;
             if (!string.IsNullOrEmpty(photoImage.JpegFullPath)
                 && System.IO.File.Exists(photoImage.JpegFullPath))
             {
@@ -830,6 +831,9 @@ namespace PhotoAlbum
                                 // for the life of an image from FromStream. It is also in a
                                 // non-indexed format that Graphics.FromImage can draw on.
                                 bmp = new Bitmap(orgBmp);
+                                // The copy has no property items, so the resolution tags are
+                                // taken from the original.
+                                propertyItems = orgBmp.PropertyItems;
                             }
                             catch (Exception)
                             {
@@ -847,9 +851,10 @@ namespace PhotoAlbum
                         int resolutionVertical = 0;
                         // PropertyTagXRes = 282, 水平解像度
                         // PropertyTagYRes = 283, 垂直解像度
-                        foreach (PropertyItem item in bmp.PropertyItems)
+                        foreach (PropertyItem item in propertyItems)
                         {
-                            // Only tags of type 3 (SHORT) are read, from their first two bytes.
+                            // Tags of type 3 (SHORT) are read from their first two bytes, tags of
+                            // type 5 (RATIONAL) as numerator / denominator.
                             if (item.Id == 282 && item.Type == 3)
                             {
                                 resolutionHorizontal = BitConverter.ToUInt16(item.Value, 0);
@@ -857,6 +862,16 @@ namespace PhotoAlbum
                             else if (item.Id == 283 && item.Type == 3)
                             {
                                 resolutionVertical = BitConverter.ToUInt16(item.Value, 0);
+                            }
+                            else if (item.Id == 282 && item.Type == 5)
+                            {
+                                uint den = BitConverter.ToUInt32(item.Value, 4);
+                                resolutionHorizontal = den == 0 ? 0 : (int)(BitConverter.ToUInt32(item.Value, 0) / den);
+                            }
+                            else if (item.Id == 283 && item.Type == 5)
+                            {
+                                uint den = BitConverter.ToUInt32(item.Value, 4);
+                                resolutionVertical = den == 0 ? 0 : (int)(BitConverter.ToUInt32(item.Value, 0) / den);
                             }
                         }
                         // 描画コンテキストを取得します
