@@ -950,9 +950,9 @@ namespace PhotoAlbum
                         if (PhotoAlbumKeyword.IsAuthor(keywordInfo.Text))
                         {
                             int cellColumnIndex = keywordInfo.ColumnIndex;
-                            // The author cell uses the template row without a page offset, so only
-                            // the first page's block receives it, however many pages there are.
-                            int cellRowIndex = keywordInfo.RowIndex;
+                            // The author cell uses the template row shifted by the page offset, so
+                            // every page's block receives it.
+                            int cellRowIndex = this.reportAnalysisResult.RowIndexMax * page + keywordInfo.RowIndex;
                             this.targetWrapTextList.Add(new MarkerWrap(cellColumnIndex, cellRowIndex));
                             sl.SetCellValue(cellRowIndex, cellColumnIndex, creator);
                             sl.SetCellValue(cellRowIndex, cellColumnIndex, sl.GetCellValueAsString(cellRowIndex, cellColumnIndex));
