@@ -271,8 +271,8 @@ namespace PhotoAlbum
                         if (PhotoAlbumKeyword.IsAuthor(kw.Text))
                         {
                             int x = kw.ColumnIndex;
-                            // The author cell uses the template row with no page offset.
-                            int y = kw.RowIndex;
+                            // The author cell uses the template row offset by page.
+                            int y = (formatData.RowIndexMax * page) + kw.RowIndex;
                             targetWrapTextList.Add(new MarkerWrap(x, y));
                             this.sl.SetCellValue(y, x, creator);
                             this.sl.SetCellValue(y, x, this.sl.GetCellValueAsString(y, x));
