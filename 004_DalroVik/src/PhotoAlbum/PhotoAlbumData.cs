@@ -329,9 +329,12 @@ namespace PhotoAlbum
                     imageNames = PDFtoBitmap.PDFtoBMP.PDFtoBMPFile(tmpPdfName, 1, TempReportFolder, 96.0, bmp_width, PPMReader.PpmColorMode.pcmColor, TempWorkFolder, Class_info.xpdfDir, false);
                     if (imageNames.Count > 0)
                     {
-                        FileStream fileStream = new FileStream(imageNames[0], FileMode.Open, FileAccess.Read);
-                        System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap)System.Drawing.Bitmap.FromStream(fileStream);
-                        fileStream.Close();
+                        System.Drawing.Bitmap bitmap;
+                        using (FileStream fileStream = new FileStream(imageNames[0], FileMode.Open, FileAccess.Read))
+                        using (System.Drawing.Image image = System.Drawing.Bitmap.FromStream(fileStream))
+                        {
+                            bitmap = new System.Drawing.Bitmap(image);
+                        }
                         bmpMap[sheetName] = bitmap;
                         // All rendered image files are removed once the first one has been loaded.
                         foreach (var imageName in imageNames)
@@ -561,9 +564,12 @@ namespace PhotoAlbum
                 // Keys are 0-based page indexes in render order.
                 for (int page = 0; page < imageNames.Count; page++)
                 {
-                    FileStream fileStream = new FileStream(imageNames[page], FileMode.Open, FileAccess.Read);
-                    System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap)System.Drawing.Bitmap.FromStream(fileStream);
-                    fileStream.Close();
+                    System.Drawing.Bitmap bitmap;
+                    using (FileStream fileStream = new FileStream(imageNames[page], FileMode.Open, FileAccess.Read))
+                    using (System.Drawing.Image image = System.Drawing.Bitmap.FromStream(fileStream))
+                    {
+                        bitmap = new System.Drawing.Bitmap(image);
+                    }
                     bmpMap[page] = bitmap;
                     if (File.Exists(imageNames[page]))
                     {
