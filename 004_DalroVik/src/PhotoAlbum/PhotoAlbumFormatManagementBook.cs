@@ -516,7 +516,7 @@ namespace PhotoAlbum
                         // throws here and is reported as error 100.
                         errorLoadFile = customReportFile[0];
                         Image image;
-                        using (FileStream fs = new FileStream(customReportFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) image = Image.FromStream(fs);
+                        using (FileStream fs = new FileStream(customReportFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) using (Image src = Image.FromStream(fs)) image = new Bitmap(src);
                         dRow["ThumbnailCustom"] = image;
                     }
                     if (!string.IsNullOrEmpty(dRow["CoverSheet"].ToString()))
@@ -525,7 +525,7 @@ namespace PhotoAlbum
                         string[] customCoverFile = Directory.GetFiles(customCover);
                         errorLoadFile = customCoverFile[0];
                         Image image;
-                        using (FileStream fs = new FileStream(customCoverFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) image = Image.FromStream(fs);
+                        using (FileStream fs = new FileStream(customCoverFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) using (Image src = Image.FromStream(fs)) image = new Bitmap(src);
                         dRow["ThumbnailCustomCover"] = image;
                     }
                 }
@@ -737,6 +737,10 @@ namespace PhotoAlbum
 
             try
             {
+                if (photoAlbumFormatTable.Rows.Find(formName) != null)
+                {
+                    return false;
+                }
                 File.Copy(file, newFile, true);
 
                 // フォーマットを登録
@@ -752,8 +756,8 @@ namespace PhotoAlbum
                 dRow["ReportAnalysisResult"] = reportAnalysis;
                 dRow["CoverAnalysisResult"] = coverAnalysis;
                 // Inserted at position 0 so the new layout is listed first. A formName already in
-                // the table throws ConstraintException here, after the workbook has been copied,
-                // and the method returns false.
+                // the table is rejected before the workbook is copied, and the method returns
+                // false.
                 photoAlbumFormatTable.Rows.InsertAt(dRow, 0);
 
                 // 格納フォルダ確認
