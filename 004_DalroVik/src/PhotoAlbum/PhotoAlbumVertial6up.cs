@@ -274,9 +274,9 @@ namespace PhotoAlbum
                             {
                                 try
                                 {
-                                    // The bytes are JPEG from SaveJpeg, while the part type given
-                                    // here is Bmp.
-                                    SLPicture photo = new SLPicture(ms.GetBuffer(), DocumentFormat.OpenXml.Packaging.ImagePartType.Bmp);
+                                    // The bytes are JPEG from SaveJpeg, and the part type given
+                                    // here is Jpeg.
+                                    SLPicture photo = new SLPicture(ms.GetBuffer(), DocumentFormat.OpenXml.Packaging.ImagePartType.Jpeg);
                                     photo.ResizeInEMU(pictureOffsetWidth, pictureOffsetHeight);
                                     // cellRow - 1 turns the block's first row into the base that
                                     // the fractional setRow is added to.
