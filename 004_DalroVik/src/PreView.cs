@@ -244,9 +244,8 @@ public class PreView : Panel
 		try
 		{
 			list = new List<string>();
-			// Repeats until the converter returns at least one raster file. Only the first file is
-			// shown.
-			while (list.Count == 0)
+			// Calls the converter once. Only the first file it returns is shown.
+			if (list.Count == 0)
 			{
 				if (System.IO.Path.GetExtension(FileName).ToLower() == ".pdf")
 				{
@@ -269,11 +268,15 @@ public class PreView : Panel
 			catch
 			{
 			}
-			// The bitmap is built from a stream opened with ReadWrite sharing. The stream is
-			// closed after the Bitmap is constructed.
+			// The file is read through a stream opened with ReadWrite sharing and copied into
+			// memory, which the Bitmap keeps. The file stream is closed after the Bitmap is
+			// constructed.
 			using (FileStream bitmapStream = new FileStream(list[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
-				this.BGImage = new Bitmap(bitmapStream);
+				MemoryStream memoryStream = new MemoryStream();
+				bitmapStream.CopyTo(memoryStream);
+				memoryStream.Position = 0;
+				this.BGImage = new Bitmap(memoryStream);
 			}
 		}
 		this.BGWorking = false;
@@ -294,7 +297,10 @@ public class PreView : Panel
 			}
 			using (FileStream bitmapStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
-				this.BGImage = new Bitmap(bitmapStream);
+				MemoryStream memoryStream = new MemoryStream();
+				bitmapStream.CopyTo(memoryStream);
+				memoryStream.Position = 0;
+				this.BGImage = new Bitmap(memoryStream);
 			}
 			this.BGWorking = false;
 			old_f = true;
@@ -429,7 +435,10 @@ public class PreView : Panel
 		using (FileStream bitmapStream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 		{
 			this.BGImage.Dispose();
-			this.BGImage = new Bitmap(bitmapStream);
+			MemoryStream memoryStream = new MemoryStream();
+			bitmapStream.CopyTo(memoryStream);
+			memoryStream.Position = 0;
+			this.BGImage = new Bitmap(memoryStream);
 			// PageNo is 1-based here, so frame PageNo - 1 is selected. The horizontal DPI is
 			// recorded for converting pixels to points. A TIFF without resolution data reads as
 			// 0 dpi under libgdiplus (GDI+ assumes 96), which would make the page size infinite.
@@ -569,10 +578,12 @@ public class PreView : Panel
 			{
 			}
 			var _image = new Bitmap(JpegName);
+			jpegDpiX = 0;
+			jpegDpiY = 0;
 			foreach (var pitem in _image.PropertyItems)
 			{
 				// These are the TIFF/EXIF XResolution (282) and YResolution (283) tags. They are
-				// read only when stored as SHORT (type 3).
+				// read when stored as SHORT (type 3) or RATIONAL (type 5).
 				if (pitem.Id == 282 && pitem.Type == 3)
 				{
 					jpegDpiX = (int)System.BitConverter.ToUInt16(pitem.Value, 0);
@@ -580,6 +591,22 @@ public class PreView : Panel
 				else if (pitem.Id == 283 && pitem.Type == 3)
 				{
 					jpegDpiY = (int)System.BitConverter.ToUInt16(pitem.Value, 0);
+				}
+				else if ((pitem.Id == 282 || pitem.Id == 283) && pitem.Type == 5)
+				{
+					uint denominator = System.BitConverter.ToUInt32(pitem.Value, 4);
+					if (denominator != 0)
+					{
+						int dpi = (int)Math.Round((double)System.BitConverter.ToUInt32(pitem.Value, 0) / denominator);
+						if (pitem.Id == 282)
+						{
+							jpegDpiX = dpi;
+						}
+						else
+						{
+							jpegDpiY = dpi;
+						}
+					}
 				}
 
 			}
@@ -674,8 +701,8 @@ public class PreView : Panel
 		}
 		else
 		{
-			xmlPage.PageHeight = rasterHeight / jpegDpiY * 72;
-			xmlPage.PageWidth = rasterWidth / jpegDpiX * 72;
+			xmlPage.PageHeight = (float)rasterHeight / jpegDpiY * 72;
+			xmlPage.PageWidth = (float)rasterWidth / jpegDpiX * 72;
 			xmlPage.PixcelPerPoint = rasterWidth / xmlPage.PageWidth;
 		}
 		xmlPage.ZoomRate = zoom;
@@ -708,8 +735,8 @@ public class PreView : Panel
 		}
 		else
 		{
-			xmlPage.PageHeight = rasterHeight / jpegDpiY * 72;
-			xmlPage.PageWidth = rasterWidth / jpegDpiX * 72;
+			xmlPage.PageHeight = (float)rasterHeight / jpegDpiY * 72;
+			xmlPage.PageWidth = (float)rasterWidth / jpegDpiX * 72;
 			xmlPage.PixcelPerPoint = rasterWidth / xmlPage.PageWidth;
 		}
 		xmlPage.ZoomRate = zoom;
@@ -1244,7 +1271,7 @@ public class PreView : Panel
 					{
 						// Here this.Width includes the scrollbars, unlike ClientSize used
 						// elsewhere.
-						this.ZoomSize = (double)this.Width / width;
+						newZoom = (double)this.Width / width;
 						this.rx = 0;
 					}
 					break;
