@@ -305,7 +305,11 @@ namespace Report
                         {
                             // 変換したBitmapファイルから取得
                             FileStream stream = new FileStream(imageFiles[0], FileMode.Open, FileAccess.Read);
-                            Bitmap bmp = (Bitmap)Image.FromStream(stream);
+                            Bitmap bmp;
+                            using (Image src = Image.FromStream(stream))
+                            {
+                                bmp = new Bitmap(src);
+                            }
                             stream.Close();
                             // Indexer assignment, so a sheet name listed twice keeps the bitmap
                             // from its last pass. The bitmaps belong to the caller.
@@ -506,7 +510,11 @@ namespace Report
                     {
                         // 変換したBitmapファイルから取得
                         FileStream stream = new FileStream(imageFiles[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp = (Bitmap)Image.FromStream(stream);
+                        Bitmap bmp;
+                        using (Image src = Image.FromStream(stream))
+                        {
+                            bmp = new Bitmap(src);
+                        }
                         stream.Close();
                         // Keys are 0-based positions in the returned file list, so key 0 is the
                         // first file the conversion returned.
@@ -614,7 +622,11 @@ namespace Report
                     {
                         // 変換したBitmapファイルから取得
                         FileStream stream = new FileStream(imageFiles[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp = (Bitmap)Image.FromStream(stream);
+                        Bitmap bmp;
+                        using (Image src = Image.FromStream(stream))
+                        {
+                            bmp = new Bitmap(src);
+                        }
                         stream.Close();
                         bmpMap[i] = bmp;
                         // 生成したBitmapファイルを削除する
