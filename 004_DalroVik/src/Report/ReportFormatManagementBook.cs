@@ -358,6 +358,10 @@ namespace Report
             string newFilePath = Path.Combine(ReportBookModel.Instance.ReportDir, formName + extension);
             try
             {
+                if (this.photoAlbumFormatTable.Rows.Find(formName) != null)
+                {
+                    return false;
+                }
                 File.Copy(file, newFilePath, true);
 
                 DataRow row = this.photoAlbumFormatTable.NewRow();
