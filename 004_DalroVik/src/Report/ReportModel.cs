@@ -248,7 +248,11 @@ namespace Report
 						if (bmpPaths.Count > 0)
 						{
 							FileStream bmpFileStream = new FileStream(bmpPaths[0], FileMode.Open, FileAccess.Read);
-							Bitmap bmp = (Bitmap)Bitmap.FromStream(bmpFileStream);
+							Bitmap bmp;
+							using (Image img = Image.FromStream(bmpFileStream))
+							{
+								bmp = new Bitmap(img);
+							}
 							bmpFileStream.Close();
 							bmpMap[sheetName] = bmp;
 
@@ -471,7 +475,11 @@ namespace Report
 					for (int i = 0; i < bmpPaths.Count; i++)
 					{
 						FileStream bmpFileStream = new FileStream(bmpPaths[i], FileMode.Open, FileAccess.Read);
-						Bitmap bmp = (Bitmap)Bitmap.FromStream(bmpFileStream);
+						Bitmap bmp;
+						using (Image img = Image.FromStream(bmpFileStream))
+						{
+							bmp = new Bitmap(img);
+						}
 						bmpFileStream.Close();
 						// Keys are zero-based positions in the order the converter returned the
 						// files.
