@@ -625,7 +625,7 @@ namespace TCWebAPI
                     // sent as endByte - 1 because the server range is inclusive. For example, with
                     // a chunk of 1,000,000 and a file of 2,500,000, the requests are 0-999999,
                     // 1000000-1999999 and 2000000-2499999.
-                    while (endByte < fileSize)
+                    while (beginByte < fileSize)
                     {
                         if (CancelDownload)
                         {
@@ -735,10 +735,15 @@ namespace TCWebAPI
                             count++;
                             readSize += rsize;
                         } while (rsize != 0);
-                        // The next range starts one full chunk further on, not at the number of
-                        // bytes actually read. A short response body therefore leaves a gap in the
-                        // file rather than causing a re-request.
-                        beginByte += chunkSize;
+                        st.Close();
+                        web_res.Close();
+                        // The next range starts after the bytes actually read, so a short
+                        // response body makes the next request start at the first missing byte.
+                        if (readSize == 0)
+                        {
+                            fileErr++;
+                        }
+                        beginByte += readSize;
                     }
 
                     // 切り出し終了の合図
@@ -810,9 +815,10 @@ namespace TCWebAPI
                 }
 
                 // 解凍
-                ZipFile zip = new ZipFile(zipPath, Encoding.GetEncoding("Shift_JIS"));
+                ZipFile zip = null;
                 try
                 {
+                    zip = new ZipFile(zipPath, Encoding.GetEncoding("Shift_JIS"));
                     if (!AreZipEntriesInsideFolder(zip, rootFolder_))
                     {
                         ret.ErrorCode = -2008; //解凍に失敗しました。
@@ -890,7 +896,7 @@ namespace TCWebAPI
                 FileStream fs = new FileStream(zipPath, FileMode.Create, FileAccess.Write);
                 try
                 {
-                    while (endByte < fileSize)
+                    while (beginByte < fileSize)
                     {
                         if (CancelDownload)
                         {
@@ -901,8 +907,8 @@ namespace TCWebAPI
                         if (endByte > fileSize) endByte = fileSize;
                         while (true)
                         {
-                            // Unlike GetFleByRange, web_res is not closed here when retries run
-                            // out.
+                            // As in GetFleByRange, a failed response is closed before the
+                            // retry, so none is left open when retries run out.
                             if (fileErr > errorCount)
                             {
                                 ret.ErrorCode = -2017;
@@ -919,6 +925,10 @@ namespace TCWebAPI
                             if (0 == ret.RetCode)
                             {
                                 break;
+                            }
+                            if (null != web_res)
+                            {
+                                web_res.Close();
                             }
                             Thread.Sleep(1000);
                             fileErr++;
@@ -945,7 +955,13 @@ namespace TCWebAPI
                             count++;
                             readSize += rsize;
                         } while (rsize != 0);
-                        beginByte += chunkSize;
+                        st.Close();
+                        web_res.Close();
+                        if (readSize == 0)
+                        {
+                            fileErr++;
+                        }
+                        beginByte += readSize;
                     }
                 }
                 catch
@@ -970,9 +986,10 @@ namespace TCWebAPI
                 }
 
                 // 解凍
-                ZipFile zip = new ZipFile(zipPath, Encoding.GetEncoding("Shift_JIS"));
+                ZipFile zip = null;
                 try
                 {
+                    zip = new ZipFile(zipPath, Encoding.GetEncoding("Shift_JIS"));
                     if (!AreZipEntriesInsideFolder(zip, rootFolder_))
                     {
                         ret.ErrorCode = -2008; //解凍に失敗しました。
