@@ -363,6 +363,7 @@ namespace TCWebAPI
                 }
                 catch ( Exception ex )
                 {
+                    return -1;
                 }
                 finally
                 {

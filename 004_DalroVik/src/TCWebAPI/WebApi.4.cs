@@ -485,7 +485,12 @@ namespace TCWebAPI
                             dwgInfoList[iCounter].ServerSideName = files[iCounter].ServerSideName;
                         }
 
-                        MakeDwgZip(dwgInfoList, ZipControl);
+                        if (MakeDwgZip(dwgInfoList, ZipControl) != 0)
+                        {
+                            ret.ErrorCode = -2999;
+                            ret.CustomErrorMessage = Resources.msg_UploadCompressionError;
+                            return ret;
+                        }
 
                         NameValueCollection param = new NameValueCollection();
                         param.Add("p", "pc");
