@@ -169,7 +169,7 @@ namespace TCWebAPI
             // 他のプロジェクトに所属してるなど
             foreach (string s in groupIds)
             {
-                if (string.IsNullOrEmpty(s))
+                if (level < 2 || string.IsNullOrEmpty(s))
                 {
                     continue;
                 }
