@@ -138,11 +138,11 @@ namespace TCWebAPI
                 // ゴミがある可能性を考慮
                 foreach (var photo_file in data)
                 {
-                    int outInt;
-                    // The first value that parses as an int is taken. Rows that fail set ErrorCode
-                    // 999 but do not stop the scan. A value above int range also fails. If no row
+                    long outInt;
+                    // The first value that parses as a long is taken. Rows that fail set ErrorCode
+                    // 999 but do not stop the scan. A value above long range also fails. If no row
                     // parses, photoSize keeps its incoming value.
-                    if (!int.TryParse((string)photo_file.photoSize, out outInt))
+                    if (!long.TryParse((string)photo_file.photoSize, out outInt))
                     {
                         result.ErrorCode = 999;
                         continue;
