@@ -736,6 +736,11 @@ namespace TCWebAPI
                                         ret.ErrorCode = -2019;
                                         return ret;
                                     }
+                                    if (webRes != null)
+                                    {
+                                        webRes.Close();
+                                        webRes = null;
+                                    }
                                     webRes = (HttpWebResponse)httpWebRequest.GetResponse();
                                     ret.StatusCode = webRes.StatusCode;
                                     string srt1 = webRes.Headers["X-Teriocloud-Result"];
