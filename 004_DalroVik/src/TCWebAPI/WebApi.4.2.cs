@@ -171,7 +171,7 @@ namespace TCWebAPI
             try
             {
                 fw = new FileStream(dstFilePath, FileMode.Create, FileAccess.Write);
-                while (iChunkedTo < iFileSize)
+                while (iChunkedFrom < iFileSize)
                 {
                     // Chunk bounds are half-open [from, to), and rangeTo is sent as to-1 because
                     // the server range is inclusive. For example, with size 2500 and chunk 1000
@@ -274,10 +274,16 @@ namespace TCWebAPI
                         cnt++;
                         i_len += iRead;
                     }
+                    st.Close();
+                    resp.Close();
 
-                    // The position advances by the chunk size, not by the bytes actually read. A
-                    // short chunk therefore leaves later data at the wrong offset.
-                    iChunkedFrom = iChunkedFrom + iChunkDownloadSize;
+                    // The position advances by the bytes actually read, so a short chunk makes the
+                    // next request start at the first missing byte.
+                    if (i_len == 0)
+                    {
+                        i++;
+                    }
+                    iChunkedFrom = iChunkedFrom + i_len;
                 }
                 // The download result is replaced by the finish result, so a failed finish marks
                 // the whole download as failed.
