@@ -88,9 +88,9 @@ namespace TCWebAPI
                             // caught below and reported as a split error.
                             using (BinaryWriter outFile = new BinaryWriter(File.Open(dfp_path, FileMode.CreateNew, FileAccess.Write)))
                             {
+                                innerFilePathList.Add(dfp_path);
                                 outFile.Write(buffer, 0, buffer.Length);
                                 fileCount++;
-                                innerFilePathList.Add(dfp_path);
                                 devideFilePathList.Add(dfp_path);
                             }
                         }
@@ -244,6 +244,10 @@ namespace TCWebAPI
                                         {
                                             upret.WriteLog("");
                                         }
+                                        if (response != null)
+                                        {
+                                            response.Close();
+                                        }
                                         response = (HttpWebResponse)req.GetResponse();
                                         upret.StatusCode = response.StatusCode;
 
@@ -290,6 +294,11 @@ namespace TCWebAPI
                                                     // further 407 response opens the dialog once more,
                                                     // and cancelling the dialog is the only way out of
                                                     // that chain.
+                                                    fs.Close();
+                                                    foreach (var f in innerFilePathList)
+                                                    {
+                                                        File.Delete(f);
+                                                    }
                                                     return FileUploadChunk_TcRegist(upFile, ref tcRegistId);
                                                 }
                                                 else
