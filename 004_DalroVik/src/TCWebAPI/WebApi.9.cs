@@ -587,10 +587,10 @@ namespace TCWebAPI
 			}
 			// The trailing slash keeps a folder named "ab" from matching "abc/" in a path.
 			string delLastFolder = curFolder.Name + "/";	// pathで判断するので末尾にスラッシュを入れる
-			// Matching uses Contains on the folder name plus "/", so any folder whose path
-			// includes a folder of the same name elsewhere in the project is also picked up and
-			// deleted.
-			var r2 = retList_f.Where(x => x.Path.Contains(delLastFolder));
+			// Matching uses the start of the path below this folder, so a folder of the same
+			// name elsewhere in the project is not picked up.
+			string delPrefix = curFolder.Path.EndsWith(curFolder.Name) ? curFolder.Path + "/" : curFolder.Path + delLastFolder;
+			var r2 = retList_f.Where(x => x.Path.StartsWith(delPrefix));
 			foreach (var ff in r2)
 			{
 				delFolderIds.Add(ff.Id);
