@@ -160,7 +160,7 @@ namespace TCWebAPI
             {
                 return 0;
             }
-            var zip = new ZipFile(fileName, Encoding.GetEncoding("Shift_JIS"));
+            ZipFile zip = null;
 
             string folderName;
             if (root != null)
@@ -173,6 +173,7 @@ namespace TCWebAPI
             }
             try
             {
+                zip = new ZipFile(fileName, Encoding.GetEncoding("Shift_JIS"));
                 ret.EntryNames.Clear();
                 foreach (string entry in zip.EntryFileNames)
                 {
@@ -339,9 +340,8 @@ namespace TCWebAPI
                 }
 
                 // The first entry must be signIn.xml; any other layout is reported as -2009. An
-                // archive with no entries makes this index throw, which the finally block does not
-                // catch.
-                if (zip_.EntryNames[0] != "signIn.xml")
+                // archive with no entries is reported the same way.
+                if (zip_.EntryNames.Count == 0 || zip_.EntryNames[0] != "signIn.xml")
                 {
                     ret.ErrorCode = -2009;
                     return ret;
