@@ -840,10 +840,13 @@ namespace Utility
                             {
                                 try
                                 {
-                                    // Saves inside the finally block, so any changes made before a
-                                    // failure are still written to disk. A Save or Close failure
-                                    // is reported as NoSave.
-                                    wBook.Save();
+                                    // Saves inside the finally block only when no step failed, so a
+                                    // failed deletion leaves the file on disk as it was. A Save or
+                                    // Close failure is reported as NoSave.
+                                    if (ErrorCode == NoError)
+                                    {
+                                        wBook.Save();
+                                    }
                                     wBook.Close(false, Type.Missing, Type.Missing);
                                 }
                                 catch (Exception ex)
@@ -1679,11 +1682,10 @@ namespace Utility
                                                         sheetPos = 1;
                                                         sheet.Copy(sheets2[sheetPos] as Excel.Worksheet, Type.Missing);
                                                     }
-                                                    // The copy is taken as the last sheet of the
-                                                    // destination. That is only where it lands when last
-                                                    // is true. With last false it lands first, and the
-                                                    // sizes go to a different sheet.
-                                                    Excel.Worksheet sheetNew = sheets2[sheets2.Count] as Excel.Worksheet;
+                                                    // The copy is taken from where it landed: the last
+                                                    // sheet of the destination when last is true, and the
+                                                    // first sheet when last is false.
+                                                    Excel.Worksheet sheetNew = sheets2[last ? sheets2.Count : sheetPos] as Excel.Worksheet;
                                                     try
                                                     {
                                                         // Row heights are read through column 1 and column
