@@ -501,7 +501,7 @@ namespace DalroVik {
         }
 
         private void AddProjectUserGropuAll() {
-            TreeData treeData = treeViewSection.SelectedNode.Tag as TreeData;
+            TreeData treeData = treeViewSection.SelectedNode == null ? null : treeViewSection.SelectedNode.Tag as TreeData;
             if (treeData == null) {
                 return;
             }
