@@ -854,7 +854,7 @@ namespace DalroVik
         {
             // Assumes the selected section node carries a TreeData tag; only a partner section is
             // redrawn here.
-            if ((treeViewSection.SelectedNode.Tag as TreeData).Section.Ts0pSection)
+            if (treeViewSection.SelectedNode != null && (treeViewSection.SelectedNode.Tag as TreeData).Section.Ts0pSection)
             {
                 // Ts0P
                 ShowList(treeViewSection.SelectedNode, true, -1);
