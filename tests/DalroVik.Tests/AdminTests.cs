@@ -191,6 +191,37 @@ namespace DalroVik.Tests
             Assert.Contains(user.SectionID, groups.Where(g => g.Name.EndsWith(group)).Select(g => g.Id));
         }
 
+        [Fact]
+        public void UserManagement_AfterARefusedNewGroupTheNextLabelEditRenames()
+        {
+            Cloud.SignIn(cloud);
+            string group = Unique("G"), renamed = Unique("R");
+            using (var d = new Dialogs())
+            using (var admin = new FormAdminUser { WebApi = Class_fuc._WebApi })
+            {
+                admin.LoadServerData();
+                admin.Show();
+                var tree = Ui.Field<TreeView>(admin, "treeViewSection");
+                TreeNode node = null;
+                // a new group, then a second one whose name is left empty
+                foreach (string label in new[] { group, "" })
+                {
+                    tree.SelectedNode = tree.Nodes[0];
+                    Ui.Click(admin, "所属の追加ToolStripMenuItem_Click");
+                    node = node ?? tree.SelectedNode;
+                    Ui.Call(admin, "treeViewSection_AfterLabelEdit", tree, new NodeLabelEditEventArgs(tree.SelectedNode, label));
+                }
+                tree.SelectedNode = node;
+                Ui.Call(admin, "treeViewSection_AfterLabelEdit", tree, new NodeLabelEditEventArgs(node, renamed));
+                admin.Hide();
+                Assert.Equal(new[] { Resources.msg_groupEmpty }, d.Texts);
+            }
+            var groups = new List<TerioSection>();
+            Class_fuc._WebApi.GetSection(groups);
+            Assert.Contains(groups, g => g.Name == renamed);
+            Assert.DoesNotContain(groups, g => g.Name == group);
+        }
+
         // ---- A5 environment settings ----
 
         [Fact]
