@@ -504,6 +504,25 @@ namespace DalroVik.Tests
         }
 
         [Fact]
+        public void ProjectManagement_WithNoGroupNodeSelectedTheMembersNodeAndAddStillWork()
+        {
+            Cloud.SignIn(cloud);
+            using (var d = new Dialogs())
+            using (var frm = ProjectManagement())
+            {
+                frm.Show();
+                Ui.Pump();
+                // a right click on the group tree's empty space selects no node
+                Ui.Field<TreeView>(frm, "treeViewSection").SelectedNode = null;
+                var tree = Ui.Field<TreeView>(frm, "treeViewProject");
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == Cloud.ProjectA).Nodes[0];
+                Ui.Click(frm, "buttonAdd_Click");
+                frm.Hide();
+                Assert.Empty(d.Texts);
+            }
+        }
+
+        [Fact]
         public void DwgWarningLog_ListsThisUsersLogsOfTheProjectNewestFirstAndClearDeletesOnlyThem()
         {
             Cloud.SignIn(cloud);
