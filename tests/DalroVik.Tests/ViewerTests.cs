@@ -173,6 +173,33 @@ namespace DalroVik.Tests
             });
         });
 
+        // V4: the photographer filter on chosen users with none chosen drops that condition: every photo
+        // and balloon stays checked.
+        [Fact]
+        public void V4_Filters_NoPhotographerChosenKeepsAll() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            Action<PhotoAlbumPhotoFilter> noUser = f =>
+            {
+                ((CheckBox)ViewerSession.Field(f, "checkBoxPhotographer")).Checked = true;
+                ((RadioButton)ViewerSession.Field(f, "radioButtonUserSelect")).Checked = true;
+                foreach (ListViewItem i in ((ListView)ViewerSession.Field(f, "listViewPhotographer")).Items) i.Checked = false;
+                ((Button)ViewerSession.Field(f, "buttonOK")).PerformClick();
+            };
+            try
+            {
+                s.WithDialog(() => s.Click("buttonPhotoFilter_Click"), noUser);
+                s.WithDialog<BalloonFilter>(() => s.Click("buttonBalloonFilter_Click"), noUser);
+                Assert.All(s.Get<ListView>("listViewJpegThumb").Items.Cast<ListViewItem>(), i => Assert.True(i.Checked));
+                Assert.True(s.Get<ListView>("listViewBalloon").Items[0].Checked);
+            }
+            finally
+            {
+                s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData").PhotographerFilterEnable = false;
+                s.Get<PhotoAlbumPhotoFilterData>("balloonFilterData").PhotographerFilterEnable = false;
+            }
+        });
+
         // V5: the balloon list shows the page's balloon; opening it shows its comments.
         [Fact]
         public void V5_Balloons_ListAndComments() => s.Ui(() =>
