@@ -250,6 +250,24 @@ namespace DalroVik.Tests
             Assert.InRange(tif.Points[0].X, 48, 52);
         });
 
+        // V6: a balloon put in a colour of the user's own (その他) is made, in that colour.
+        [Fact]
+        public void V6_Annotate_BalloonInUserColour() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            var before = PdfViewData.Instance.EDIT_Color;
+            PdfViewData.Instance.EDIT_Color = PdfViewData.EditColor.Other;
+            PdfViewData.Instance.EDIT_ColorUser = Color.FromArgb(0x12, 0x34, 0x56);
+            try
+            {
+                s.WithDialog<CommentEditView>(() => s.Draw("contextMenuMemoStringBalloon_Click", s.Canvas(600, 450)), f => f.DialogResult = DialogResult.OK);
+            }
+            finally { PdfViewData.Instance.EDIT_Color = before; }
+            var made = ViewerSession.Read(s.View.PdfFileList[0].XmlName).PdfPages[1].BlockList.Last();
+            Assert.True(made.HasBalloon);
+            Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56).ToArgb(), made.Vectors.OfType<FillLine>().Single().LineColor.ToArgb());
+        });
+
         // V7: an unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
         // the XML to the server, which then holds the new line, and reopens the drawing with nothing left unsent.
         [Fact]
