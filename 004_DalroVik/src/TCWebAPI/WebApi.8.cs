@@ -706,7 +706,7 @@ namespace TCWebAPI
 
                 // Only the first entry is read and must be named userInfo.xml. Any other name is
                 // reported as the AccountLogin error.
-                if (zipInfo.EntryNames[0] != "userInfo.xml") {
+                if (zipInfo.EntryNames.Count == 0 || zipInfo.EntryNames[0] != "userInfo.xml") {
                     result.ErrorCode = (int)Cons.Error.AccountLogin;
                     return result;
                 }
@@ -823,7 +823,7 @@ namespace TCWebAPI
 
                 // Only the first entry is read and must be named userInfo.xml. Any other name is
                 // reported as the AccountLogin error.
-                if (zipInfo.EntryNames[0] != "userInfo.xml")
+                if (zipInfo.EntryNames.Count == 0 || zipInfo.EntryNames[0] != "userInfo.xml")
                 {
                     result.ErrorCode = (int)Cons.Error.AccountLogin;
                     return result;
@@ -943,7 +943,7 @@ namespace TCWebAPI
 
                 // Only the first entry is read and must be named userInfo.xml. Any other name is
                 // reported as the AccountLogin error.
-                if (zipInfo.EntryNames[0] != "userInfo.xml")
+                if (zipInfo.EntryNames.Count == 0 || zipInfo.EntryNames[0] != "userInfo.xml")
                 {
                     result.ErrorCode = (int)Cons.Error.AccountLogin;
                     return result;
