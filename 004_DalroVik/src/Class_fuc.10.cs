@@ -220,9 +220,9 @@ partial class Class_fuc
                 {
                     TCWebAPI.TerioServiceFile convRfile = new TCWebAPI.TerioServiceFile();
                     // A copy is built rather than setting the size on rfile, so the caller's list
-                    // keeps its own AttachPhyPhotoFileSize; int.Parse throws if the returned size
+                    // keeps its own AttachPhyPhotoFileSize; long.Parse throws if the returned size
                     // is not an integer.
-                    convRfile.AttachPhyPhotoFileSize = int.Parse(photoSize_);
+                    convRfile.AttachPhyPhotoFileSize = long.Parse(photoSize_);
                     convRfile.DestFolderId = rfile.DestFolderId;
                     convRfile.DestGroupID = rfile.DestGroupID;
                     convRfile.DestOrgName = rfile.DestOrgName;
@@ -269,7 +269,7 @@ partial class Class_fuc
                     var photoRet = _WebApi.GetPhotoSize(rfile.ID.ToString(), ref photoSize_);
                     if (photoRet.NoError())
                     {
-                        rfile.AttachPhyPhotoFileSize = int.Parse(photoSize_);
+                        rfile.AttachPhyPhotoFileSize = long.Parse(photoSize_);
                     }
                     else
                     {

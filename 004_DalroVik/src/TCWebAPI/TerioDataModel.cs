@@ -35,7 +35,7 @@ namespace TCWebAPI
     public class TerioServiceFile : TerioAdminFile
     {
         public int LockFlg;
-        public int AttachPhyPhotoFileSize;
+        public long AttachPhyPhotoFileSize;
         public string DestFolderId = "";
         public string DestOrgName = "";
         public string DestGroupID = "";
