@@ -397,6 +397,15 @@ namespace DalroVik.Tests
         }
 
         [Fact]
+        public void SignIn_RefusesAnEmptyReplyAndOneThatIsNoZip()
+        {
+            string url = Serve(Reply(200), Reply(200, new byte[] { 1, 2, 3 }));
+            var api = new WebApi(url, "tsid", tmp);
+            Assert.Equal(-2009, api.SignIn("u", "p", false).ErrorCode);
+            Assert.Equal(-2008, api.SignIn("u", "p", false).ErrorCode);
+        }
+
+        [Fact]
         public void AccesPage_Retries503AndMapsAnHttpErrorToMinus2003()
         {
             string url = Serve(Reply(503), Reply(200, new byte[] { 1 }), Reply(500));
