@@ -406,6 +406,23 @@ namespace DalroVik.Tests
         }
 
         [Fact]
+        public void TcTakeout_FetchesTheRestOfAShortRange()
+        {
+            byte[] data = Pdf(6);
+            Func<byte[], Action<HttpListenerResponse>> part = b => r =>
+            {
+                r.Headers["X-Teriocloud-TcTakeoutId"] = "tcTakeoutId=t1;";
+                r.Headers["X-Teriocloud-FileSize"] = "fileSize=6;";
+                r.Headers["X-Teriocloud-Range"] = "range=0-5;";
+                Reply(200, b)(r);
+            };
+            string url = Serve(part(null), part(data.Take(4).ToArray()), part(data.Skip(4).ToArray()), Reply(200));
+            string outFile = Path.Combine(tmp, "short.pdf");
+            Assert.Equal(0, new WebApi(url, "tsid", tmp).GetTcTakeoutFile("p", "f", "1", outFile).ErrorCode);
+            Assert.Equal(data, File.ReadAllBytes(outFile));
+        }
+
+        [Fact]
         public void AccesPage_Retries503AndMapsAnHttpErrorToMinus2003()
         {
             string url = Serve(Reply(503), Reply(200, new byte[] { 1 }), Reply(500));
