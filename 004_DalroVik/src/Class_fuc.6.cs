@@ -726,9 +726,10 @@ internal partial class Class_fuc
                     // folder was found and this refresh succeeded.
                     if (GetAPI_Folder(ProjectID, all_Folder_lst, all_Group_lst, ref E_MSG2).NoError())
                     {
-                        // This is a plain prefix match with no trailing "/", so it also picks up
-                        // other folders whose names begin with the parent path.
-                        List<WebAPI.TerioFolder> upDateFolder_lst = all_Folder_lst.FindAll(delegate (WebAPI.TerioFolder x) { return x.Name.StartsWith(from_parentPath); });
+                        // The parent and its descendants are taken, matched like the removals
+                        // below, so other folders whose names begin with the parent path are not
+                        // added twice.
+                        List<WebAPI.TerioFolder> upDateFolder_lst = all_Folder_lst.FindAll(delegate (WebAPI.TerioFolder x) { return x.Name == from_parentPath || x.Name.StartsWith(from_parentPath + "/"); });
 
                         // Both the parent subtree and the new path's subtree are cleared before
                         // the fresh entries are added, so renamed folders are not listed twice
