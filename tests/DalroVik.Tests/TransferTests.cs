@@ -563,6 +563,21 @@ namespace DalroVik.Tests
             Assert.Contains(Get<List<CloudClass.nonefile>>("noneFile_lst"), n => n.treeFilePath.EndsWith("late.pdf"));
         }
 
+        // A file of 256 MiB or more stops the registration with a message; its folder's files stay waiting.
+        [Fact]
+        public void Register_FileOf256MiB_FolderStaysPending()
+        {
+            string big = Local(Path.Combine("m7big", "big.pdf")), small = Local(Path.Combine("m7big", "small.pdf"));
+            using (var f = File.OpenWrite(big)) f.SetLength(256L * 1024 * 1024);
+
+            Drop(Select(Common), Path.Combine(work, "m7big"));
+            Get<Button>("button_serverUpload").PerformClick();
+
+            Assert.Contains(shown, t => t.Contains(Resources("LimitUploadSize250MB")));
+            Assert.Equal(new[] { big, small }, Get<List<CloudClass.nonefile>>("noneFile_lst").Select(n => n.ExistsFilePath).OrderBy(x => x));
+            Assert.DoesNotContain(Common + "/m7big/small.pdf", ServerDocs().Keys);
+        }
+
         // On a prepaid domain a download past the points left is refused before the folder is asked for;
         // one within them is downloaded.
         [Fact]
