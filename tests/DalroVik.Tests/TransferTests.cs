@@ -578,6 +578,23 @@ namespace DalroVik.Tests
             Assert.DoesNotContain(Common + "/m7big/small.pdf", ServerDocs().Keys);
         }
 
+        // Moving two folders of which the first is already in the destination: both end up there.
+        [Fact]
+        public void MoveFolders_FirstAlreadyInDestination_BothMoved()
+        {
+            foreach (string f in new[] { "a/x.pdf", "b/y.pdf", "to/a/z.pdf" }) Local(Path.Combine("m10f", f));
+            Register(Path.Combine(work, "m10f"));
+            var from = new List<string> { Select(Common + "\\m10f\\a").Name, Select(Common + "\\m10f\\b").Name };
+            var wait = new List<CloudClass.waitfile>();
+            var handles = new List<int>();
+            string err = "", trash = "";
+
+            Assert.True(Class_fuc.Set_MoveFolder(Class_fuc.GetProjectID(), from, Select(Common + "\\m10f\\to").Name, ref wait, ref handles, true, ref err, ref trash), err);
+
+            Assert.Subset(new HashSet<string>(ServerDocs().Keys), new HashSet<string> { Common + "/m10f/to/a/x.pdf", Common + "/m10f/to/a/z.pdf", Common + "/m10f/to/b/y.pdf" });
+            Assert.DoesNotContain(Common + "/m10f/b", Folders());
+        }
+
         // On a prepaid domain a download past the points left is refused before the folder is asked for;
         // one within them is downloaded.
         [Fact]
