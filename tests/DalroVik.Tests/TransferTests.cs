@@ -595,6 +595,26 @@ namespace DalroVik.Tests
             Assert.DoesNotContain(Common + "/m10f/b", Folders());
         }
 
+        // A log file that can't be written fails that write only: the log lock is free for the next one.
+        [Fact]
+        public void WriteLog_UnwritableFile_LeavesTheLogLockFree()
+        {
+            int use = CloudClass.IniSettings.UseLog;
+            string path = CloudClass.IniSettings.LogPath;
+            CloudClass.IniSettings.UseLog = Class_fuc.log_lvl.Debug;
+            CloudClass.IniSettings.LogPath = Path.Combine(work, "gone", "log.txt");
+            try
+            {
+                Assert.ThrowsAny<IOException>(() => Class_fuc.WriteLog(Class_fuc.log_lvl.Error, "x"));
+                Assert.Equal(1, Log.LogManager.Instance.semaphoreWriteLog.CurrentCount);
+            }
+            finally
+            {
+                CloudClass.IniSettings.UseLog = use;
+                CloudClass.IniSettings.LogPath = path;
+            }
+        }
+
         // On a prepaid domain a download past the points left is refused before the folder is asked for;
         // one within them is downloaded.
         [Fact]
