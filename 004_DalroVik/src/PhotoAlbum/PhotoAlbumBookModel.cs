@@ -329,7 +329,11 @@ namespace PhotoAlbum
                         if (bmpList.Count > 0)
                         {
                             FileStream fs = new FileStream(bmpList[0], FileMode.Open, FileAccess.Read);
-                            Bitmap bmp = (Bitmap)Image.FromStream(fs);
+                            Bitmap bmp;
+                            using (Image src = Image.FromStream(fs))
+                            {
+                                bmp = new Bitmap(src);
+                            }
                             fs.Close();
                             // Bitmaps are keyed by sheet name, so a sheet named twice in
                             // sheetNames keeps only the later bitmap.
@@ -551,7 +555,11 @@ namespace PhotoAlbum
                     for (int i = 0; i < bmpList.Count; i++)
                     {
                         FileStream fs = new FileStream(bmpList[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp = (Bitmap)Image.FromStream(fs);
+                        Bitmap bmp;
+                        using (Image src = Image.FromStream(fs))
+                        {
+                            bmp = new Bitmap(src);
+                        }
                         fs.Close();
                         // Keys are 0-based page indexes in the order the converter returns the
                         // files.
@@ -645,7 +653,11 @@ namespace PhotoAlbum
                     for (int i = 0; i < bmpList.Count; i++)
                     {
                         FileStream fs = new FileStream(bmpList[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp = (Bitmap)Image.FromStream(fs);
+                        Bitmap bmp;
+                        using (Image src = Image.FromStream(fs))
+                        {
+                            bmp = new Bitmap(src);
+                        }
                         fs.Close();
                         bmpMap[i] = bmp;
                         if (System.IO.File.Exists(bmpList[i]))
