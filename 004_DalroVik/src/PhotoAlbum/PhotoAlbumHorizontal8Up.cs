@@ -387,7 +387,7 @@ namespace PhotoAlbum
                             {
                                 try
                                 {
-                                    SLPicture slp = new SLPicture(st.GetBuffer(), DocumentFormat.OpenXml.Packaging.ImagePartType.Bmp);
+                                    SLPicture slp = new SLPicture(st.GetBuffer(), DocumentFormat.OpenXml.Packaging.ImagePartType.Jpeg);
                                     slp.ResizeInEMU(width, heigh);
                                     // SetPosition takes fractional row and column indexes. rate
                                     // and colrate add the centring or border offset to the block's
