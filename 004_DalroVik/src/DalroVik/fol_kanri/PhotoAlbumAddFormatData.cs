@@ -139,7 +139,7 @@ namespace DalroVik.fol_kanri
             layoutTypeFind = layoutType;
             return layoutTypeList.Find(str =>
                 string.Compare(str, layoutTypeFind, true) == 0 ||
-                CultureInfo.CurrentCulture.CompareInfo.IndexOf(str.ToLower(), layoutTypeFind.ToLower(), CompareOptions.IgnoreWidth) == 0) != null;
+                CultureInfo.CurrentCulture.CompareInfo.Compare(str.ToLower(), layoutTypeFind.ToLower(), CompareOptions.IgnoreWidth) == 0) != null;
         }
 
         /// <summary>
