@@ -96,10 +96,9 @@ namespace DalroVik.fol_kanri
 			{
 				string anotherString = str.ToLower();
 				string strB = layoutTypeFind.ToLower();
-				// A match is either an equal name ignoring case, or an existing name that starts
-				// with the new one when full-width and half-width forms are treated alike, so a
-				// new name that is a prefix of an existing one also counts as a duplicate.
-				if (string.Compare(anotherString, strB, ignoreCase: true) == 0 || CultureInfo.CurrentCulture.CompareInfo.IndexOf(anotherString, strB, CompareOptions.IgnoreWidth) == 0)
+				// A match is either an equal name ignoring case, or an equal name when
+				// full-width and half-width forms are treated alike.
+				if (string.Compare(anotherString, strB, ignoreCase: true) == 0 || CultureInfo.CurrentCulture.CompareInfo.Compare(anotherString, strB, CompareOptions.IgnoreWidth) == 0)
 				{
 					return true;
 				}
