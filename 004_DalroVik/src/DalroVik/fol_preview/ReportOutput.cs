@@ -605,7 +605,7 @@ namespace DalroVik.fol_preview
 							{
 								BalloonInfo info = (BalloonInfo)dr["BalloonInfo"];
 								if (info != null)
-									wordList.Add(info.photoImage.FileName);
+									wordList.Add(info.photoImage.FileName.ToLower());
 							}
 						}
 
@@ -619,8 +619,8 @@ namespace DalroVik.fol_preview
 						saveWordList.Sort();
 						wordList.Sort();
 						// The saved order is applied only when both lists, sorted, are identical:
-						// same count and same names, duplicates included. Matching is an exact,
-						// case-sensitive comparison with photoImage.FileName.
+						// same count and same names, duplicates included. Matching compares with
+						// photoImage.FileName lower-cased, as the saved lines are.
 						if (!saveWordList.SequenceEqual(wordList))
 						{
 							for (int i = 0; i < listView.Items.Count; i++)
@@ -640,7 +640,7 @@ namespace DalroVik.fol_preview
 									// Every item's Tag must be a DataRow with a BalloonInfo here.
 									// Otherwise the catch below resets the order.
 									BalloonInfo info = (BalloonInfo)((listView.Items[sheetIndex].Tag as DataRow)["BalloonInfo"]);
-									if (saveSheetName == info.photoImage.FileName)
+									if (saveSheetName == info.photoImage.FileName.ToLower())
 									{
 										// Both branches add the matching list position. For
 										// example, saved [b, a] against list [a, b] yields [1, 0].
