@@ -1283,10 +1283,7 @@ namespace DalroVik.fol_preview
 			{
 				BalloonInfo binfo = (BalloonInfo)(item.Tag as DataRow)["BalloonInfo"];
 				string fileName = binfo.photoImage.FileName;
-				if (0 <= checkfileName.FindIndex(x => x == fileName))
-				{
-					item.Checked = true;
-				}
+				item.Checked = (0 <= checkfileName.FindIndex(x => x == fileName));
 			}
 			// This raises SelectedIndexChanged with empty text, which sorts nothing.
 			comboBoxSortOrder.SelectedIndex = -1;
