@@ -109,6 +109,15 @@ namespace DalroVik.Tests
             Assert.Equal(new[] { "Vertical3Left" }, SheetNames(single));
         }
 
+        // DeleteSheet refused on the only sheet leaves that sheet's cells as they were.
+        [Fact]
+        public void DeleteSheet_RefusedKeepsTheSheetsCells()
+        {
+            var single = Copy("Vertical3Left.xlsx");
+            Assert.False(ExcelUtility.DeleteSheet(single, "Vertical3Left"));
+            Assert.Equal(Describe(Shipped("Vertical3Left.xlsx"), "Vertical3Left"), Describe(single, "Vertical3Left"));
+        }
+
         private static string Jpeg(string path, byte units, byte density)
         {
             using (var bmp = new Bitmap(2560, 1280))
