@@ -91,6 +91,16 @@ namespace DalroVik.Tests
             Assert.Equal(5, Pictures(output, "Vertical3Left").Count);
         }
 
+        // A book album of two pages has the creator in each page's #Author# cell (AT6 on the first).
+        [Fact]
+        public void BookAlbum_WritesTheAuthorOnEveryPage()
+        {
+            var analysis = (SheetAnalysisResultBook)PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("Horizontal8Up")["ReportAnalysisResult"];
+            var cells = Cells(BookAlbum(photos.Concat(photos).ToList(), true, "Horizontal8Up"), "Horizontal8Up");
+            Assert.Equal("alice", cells["AT6"]);
+            Assert.Equal("alice", cells["AT" + (6 + analysis.RowIndexMax)]);
+        }
+
         // R2: the old-format album dialog: a sheet of the user's template workbook analysed on its own
         // (PhotoAlbumData), renamed Report, all other sheets dropped.
         [Fact]
