@@ -274,6 +274,16 @@ namespace DalroVik.Tests
             Assert.Null(ReportFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("MyReport"));
         }
 
+        // The format dialogs' name check: a registered name is taken whatever its case; a name that only
+        // begins one is free.
+        [Fact]
+        public void FormatName_IsTakenOnlyWhenEqual()
+        {
+            Assert.True(new PhotoAlbumAddFormatBookModel().IsOverlapLayoutType("vertical3left"));
+            Assert.False(new PhotoAlbumAddFormatBookModel().IsOverlapLayoutType("Vertical3"));
+            Assert.False(new ReportAddFormatModelBook().IsOverlapLayoutType("Drawing"));
+        }
+
         // A6 (old format): the sheet dialogs' models copy the chosen sheet into the user's template
         // workbook under the form's name and delete it from there.
         [Fact]
