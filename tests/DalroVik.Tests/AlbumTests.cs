@@ -410,6 +410,14 @@ namespace DalroVik.Tests
             }
         }
 
+        // Photo names with capitals keep their saved order too.
+        [Fact]
+        public void SortOrderFile_OrdersPhotosNamedWithCapitals()
+        {
+            photos.ForEach(p => p.FileName = p.FileName.Replace("photo", "Photo"));
+            SortOrderFile_OrdersThePhotosOrFallsBack("Photo5.jpg|Photo4.jpg|Photo3.jpg|Photo2.jpg|Photo1.jpg", "Photo5.jpg Photo4.jpg Photo3.jpg Photo2.jpg Photo1.jpg", false);
+        }
+
         // Moving the selected photo with the album dialog's > button changes the order the album takes
         // its checked photos in.
         [Fact]
