@@ -367,6 +367,30 @@ namespace DalroVik.Tests
             Assert.Equal("bigPlan.pdf", results.Items.Cast<ListViewItem>().Single().Text);
         }
 
+        // M7: a file dropped into a data-storage folder with a space in its name (not allowed) is queued
+        // under the replaced name the dialog showed, its extension once.
+        [Fact]
+        public void DropIntoDataStorageFolder_QueuesTheNameTheDialogShowed()
+        {
+            Assert.True(SignIn());
+            ChooseProject(Project);
+            string other = Class_fuc._WebApi.ProjectList.Find(p => p.Name == Other).Id;
+            Assert.True(Class_fuc._WebApi.ModifyProject(other, Other, "", -1, -1, WebAPI.TerioProject.IsEnableDeliveryFolderType.Use, 100).NoError());
+            Assert.True(Class_fuc._WebApi.CreateDeliveryFolder(other, "p3in").NoError());
+            ChooseProject(Other);
+            string local = Path.Combine(tmp, "floor plan.pdf");
+            File.WriteAllBytes(local, Pdf("BT /F1 24 Tf 100 700 Td (plan) Tj ET"));
+            string shown = null;
+            dialogs.On<ReplaceFileNameDialog>(f =>
+            {
+                shown = f.Controls.OfType<TextBox>().Single().Text;
+                Ui.Press(f.Controls.OfType<Button>().First(b => b.Text == R.yesJ));
+            });
+            Call("NewFile", Tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "p3in").FullPath, new[] { local });
+            Assert.EndsWith("plan.pdf", shown);
+            Assert.Equal(shown, Get<List<nonefile>>("noneFileListRawData").Single().ServerSideName);
+        }
+
         // M14: the list menu copies the selected file's tree path and its URL scheme to the clipboard.
         [Fact]
         public void CopyPathAndUrlScheme_PutThemOnTheClipboard()
