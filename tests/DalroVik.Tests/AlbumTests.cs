@@ -91,6 +91,16 @@ namespace DalroVik.Tests
             Assert.Equal(5, Pictures(output, "Vertical3Left").Count);
         }
 
+        // A book album of two pages has the creator in each page's #Author# cell (AT6 on the first).
+        [Fact]
+        public void BookAlbum_WritesTheAuthorOnEveryPage()
+        {
+            var analysis = (SheetAnalysisResultBook)PhotoAlbumFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("Horizontal8Up")["ReportAnalysisResult"];
+            var cells = Cells(BookAlbum(photos.Concat(photos).ToList(), true, "Horizontal8Up"), "Horizontal8Up");
+            Assert.Equal("alice", cells["AT6"]);
+            Assert.Equal("alice", cells["AT" + (6 + analysis.RowIndexMax)]);
+        }
+
         // R2: the old-format album dialog: a sheet of the user's template workbook analysed on its own
         // (PhotoAlbumData), renamed Report, all other sheets dropped.
         [Fact]
@@ -264,6 +274,16 @@ namespace DalroVik.Tests
             Assert.Null(ReportFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("MyReport"));
         }
 
+        // The format dialogs' name check: a registered name is taken whatever its case; a name that only
+        // begins one is free.
+        [Fact]
+        public void FormatName_IsTakenOnlyWhenEqual()
+        {
+            Assert.True(new PhotoAlbumAddFormatBookModel().IsOverlapLayoutType("vertical3left"));
+            Assert.False(new PhotoAlbumAddFormatBookModel().IsOverlapLayoutType("Vertical3"));
+            Assert.False(new ReportAddFormatModelBook().IsOverlapLayoutType("Drawing"));
+        }
+
         // A6 (old format): the sheet dialogs' models copy the chosen sheet into the user's template
         // workbook under the form's name and delete it from there.
         [Fact]
@@ -388,6 +408,14 @@ namespace DalroVik.Tests
                 Assert.Equal(order, string.Join(" ", model.photoTable.Rows.Cast<DataRow>().Select(r => ((PhotoImage)r["PhotoImage"]).FileName)));
                 Assert.Equal(reportsReadError, model.GetmsgFailSortRead() != "");
             }
+        }
+
+        // Photo names with capitals keep their saved order too.
+        [Fact]
+        public void SortOrderFile_OrdersPhotosNamedWithCapitals()
+        {
+            photos.ForEach(p => p.FileName = p.FileName.Replace("photo", "Photo"));
+            SortOrderFile_OrdersThePhotosOrFallsBack("Photo5.jpg|Photo4.jpg|Photo3.jpg|Photo2.jpg|Photo1.jpg", "Photo5.jpg Photo4.jpg Photo3.jpg Photo2.jpg Photo1.jpg", false);
         }
 
         // Moving the selected photo with the album dialog's > button changes the order the album takes

@@ -563,6 +563,58 @@ namespace DalroVik.Tests
             Assert.Contains(Get<List<CloudClass.nonefile>>("noneFile_lst"), n => n.treeFilePath.EndsWith("late.pdf"));
         }
 
+        // A file of 256 MiB or more stops the registration with a message; its folder's files stay waiting.
+        [Fact]
+        public void Register_FileOf256MiB_FolderStaysPending()
+        {
+            string big = Local(Path.Combine("m7big", "big.pdf")), small = Local(Path.Combine("m7big", "small.pdf"));
+            using (var f = File.OpenWrite(big)) f.SetLength(256L * 1024 * 1024);
+
+            Drop(Select(Common), Path.Combine(work, "m7big"));
+            Get<Button>("button_serverUpload").PerformClick();
+
+            Assert.Contains(shown, t => t.Contains(Resources("LimitUploadSize250MB")));
+            Assert.Equal(new[] { big, small }, Get<List<CloudClass.nonefile>>("noneFile_lst").Select(n => n.ExistsFilePath).OrderBy(x => x));
+            Assert.DoesNotContain(Common + "/m7big/small.pdf", ServerDocs().Keys);
+        }
+
+        // Moving two folders of which the first is already in the destination: both end up there.
+        [Fact]
+        public void MoveFolders_FirstAlreadyInDestination_BothMoved()
+        {
+            foreach (string f in new[] { "a/x.pdf", "b/y.pdf", "to/a/z.pdf" }) Local(Path.Combine("m10f", f));
+            Register(Path.Combine(work, "m10f"));
+            var from = new List<string> { Select(Common + "\\m10f\\a").Name, Select(Common + "\\m10f\\b").Name };
+            var wait = new List<CloudClass.waitfile>();
+            var handles = new List<int>();
+            string err = "", trash = "";
+
+            Assert.True(Class_fuc.Set_MoveFolder(Class_fuc.GetProjectID(), from, Select(Common + "\\m10f\\to").Name, ref wait, ref handles, true, ref err, ref trash), err);
+
+            Assert.Subset(new HashSet<string>(ServerDocs().Keys), new HashSet<string> { Common + "/m10f/to/a/x.pdf", Common + "/m10f/to/a/z.pdf", Common + "/m10f/to/b/y.pdf" });
+            Assert.DoesNotContain(Common + "/m10f/b", Folders());
+        }
+
+        // A log file that can't be written fails that write only: the log lock is free for the next one.
+        [Fact]
+        public void WriteLog_UnwritableFile_LeavesTheLogLockFree()
+        {
+            int use = CloudClass.IniSettings.UseLog;
+            string path = CloudClass.IniSettings.LogPath;
+            CloudClass.IniSettings.UseLog = Class_fuc.log_lvl.Debug;
+            CloudClass.IniSettings.LogPath = Path.Combine(work, "gone", "log.txt");
+            try
+            {
+                Assert.ThrowsAny<IOException>(() => Class_fuc.WriteLog(Class_fuc.log_lvl.Error, "x"));
+                Assert.Equal(1, Log.LogManager.Instance.semaphoreWriteLog.CurrentCount);
+            }
+            finally
+            {
+                CloudClass.IniSettings.UseLog = use;
+                CloudClass.IniSettings.LogPath = path;
+            }
+        }
+
         // On a prepaid domain a download past the points left is refused before the folder is asked for;
         // one within them is downloaded.
         [Fact]

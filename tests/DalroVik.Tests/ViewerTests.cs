@@ -173,6 +173,33 @@ namespace DalroVik.Tests
             });
         });
 
+        // V4: the photographer filter on chosen users with none chosen drops that condition: every photo
+        // and balloon stays checked.
+        [Fact]
+        public void V4_Filters_NoPhotographerChosenKeepsAll() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            Action<PhotoAlbumPhotoFilter> noUser = f =>
+            {
+                ((CheckBox)ViewerSession.Field(f, "checkBoxPhotographer")).Checked = true;
+                ((RadioButton)ViewerSession.Field(f, "radioButtonUserSelect")).Checked = true;
+                foreach (ListViewItem i in ((ListView)ViewerSession.Field(f, "listViewPhotographer")).Items) i.Checked = false;
+                ((Button)ViewerSession.Field(f, "buttonOK")).PerformClick();
+            };
+            try
+            {
+                s.WithDialog(() => s.Click("buttonPhotoFilter_Click"), noUser);
+                s.WithDialog<BalloonFilter>(() => s.Click("buttonBalloonFilter_Click"), noUser);
+                Assert.All(s.Get<ListView>("listViewJpegThumb").Items.Cast<ListViewItem>(), i => Assert.True(i.Checked));
+                Assert.True(s.Get<ListView>("listViewBalloon").Items[0].Checked);
+            }
+            finally
+            {
+                s.Get<PhotoAlbumPhotoFilterData>("photoAlbumPhotoFilterData").PhotographerFilterEnable = false;
+                s.Get<PhotoAlbumPhotoFilterData>("balloonFilterData").PhotographerFilterEnable = false;
+            }
+        });
+
         // V5: the balloon list shows the page's balloon; opening it shows its comments.
         [Fact]
         public void V5_Balloons_ListAndComments() => s.Ui(() =>
@@ -221,6 +248,24 @@ namespace DalroVik.Tests
             s.Draw("contextMenuMemoLineLine_Click", s.Canvas(50, 50), s.Canvas(150, 100));
             Line tif = ViewerSession.Read(s.View.PdfFileList[0].XmlName).PdfPages[1].BlockList.Last().Vectors.OfType<Line>().Single();
             Assert.InRange(tif.Points[0].X, 48, 52);
+        });
+
+        // V6: a balloon put in a colour of the user's own (その他) is made, in that colour.
+        [Fact]
+        public void V6_Annotate_BalloonInUserColour() => s.Ui(() =>
+        {
+            s.Open(s.PdfId);
+            var before = PdfViewData.Instance.EDIT_Color;
+            PdfViewData.Instance.EDIT_Color = PdfViewData.EditColor.Other;
+            PdfViewData.Instance.EDIT_ColorUser = Color.FromArgb(0x12, 0x34, 0x56);
+            try
+            {
+                s.WithDialog<CommentEditView>(() => s.Draw("contextMenuMemoStringBalloon_Click", s.Canvas(600, 450)), f => f.DialogResult = DialogResult.OK);
+            }
+            finally { PdfViewData.Instance.EDIT_Color = before; }
+            var made = ViewerSession.Read(s.View.PdfFileList[0].XmlName).PdfPages[1].BlockList.Last();
+            Assert.True(made.HasBalloon);
+            Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56).ToArgb(), made.Vectors.OfType<FillLine>().Single().LineColor.ToArgb());
         });
 
         // V7: an unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
