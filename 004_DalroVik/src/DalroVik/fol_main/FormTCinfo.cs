@@ -44,7 +44,7 @@ namespace DalroVik.fol_main
             this.Text = Properties.Resources.alravioCloudSignal;
         }
 
-        public void ShowNxctCheck(bool show)
+        public void ShowNextCheck(bool show)
         {
             checkBoxNextCheck.Visible = show;
         }
