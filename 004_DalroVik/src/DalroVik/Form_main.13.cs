@@ -431,7 +431,7 @@ namespace DalroVik
 			}
 		}
 
-		private string xxxxde(string val)
+		private string xxxRemoveNewlinesAndSpaces(string val)
 		{
 			return val.Replace("\n", "").Replace(" ", "");
 		}
