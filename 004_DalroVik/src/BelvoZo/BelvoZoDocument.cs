@@ -3379,12 +3379,12 @@ namespace BelvoZo
 		private bool AddBlockToXmlAndSave(XmlDocument addDocument)
 		{
             List<AddXml> addXmlList = new List<AddXml>();
-            XmlDocument revocms = new System.Xml.XmlDocument();
-			revocms.Load(_fileName);
+            XmlDocument mainXml = new System.Xml.XmlDocument();
+			mainXml.Load(_fileName);
 
-			// The added document is imported so its nodes belong to revocms and can be appended to
+			// The added document is imported so its nodes belong to mainXml and can be appended to
 			// it.
-			foreach (XmlNode xnlist in revocms.ImportNode(addDocument.DocumentElement, true).ChildNodes)
+			foreach (XmlNode xnlist in mainXml.ImportNode(addDocument.DocumentElement, true).ChildNodes)
 			{
 				if (xnlist.Name == "mark")
 				{
@@ -3412,13 +3412,13 @@ namespace BelvoZo
 
 			try
 			{
-				XmlElement root = revocms.DocumentElement;
+				XmlElement root = mainXml.DocumentElement;
 				XmlNode mark = root.SelectSingleNode("mark");
 				// Pages and blocks are created under mark, so the element is added when the file
 				// has none.
 				if (mark == null)
 				{
-					XmlElement newElem_mark = revocms.CreateElement("mark");
+					XmlElement newElem_mark = mainXml.CreateElement("mark");
 					root.AppendChild(newElem_mark);
 				}
 				// 追加対象ページの洗い出し
@@ -3451,7 +3451,7 @@ namespace BelvoZo
 						// moved into it.
 						if (!ChangeExistence)
 						{
-							XmlElement newElem_mark_page = revocms.CreateElement("page");
+							XmlElement newElem_mark_page = mainXml.CreateElement("page");
 							newElem_mark_page.SetAttribute("no", pageStr);
 							node.AppendChild(newElem_mark_page);
 						}
@@ -3461,7 +3461,7 @@ namespace BelvoZo
 				{
 					foreach (string pageStr in pages)
 					{
-						XmlElement newElem_mark_page = revocms.CreateElement("page");
+						XmlElement newElem_mark_page = mainXml.CreateElement("page");
 						newElem_mark_page.SetAttribute("no", pageStr);
 						node.AppendChild(newElem_mark_page);
 					}
@@ -3499,7 +3499,7 @@ namespace BelvoZo
 					}
 				}
 				// xmlファイルの上書き
-				revocms.Save(_fileName);
+				mainXml.Save(_fileName);
 			}
 			catch (Exception ex)
 			{
