@@ -817,8 +817,8 @@ namespace DalroVik
 													break;
 												}
 												var prjuser = data.UserList.Find(tvu => tvu.Id == user.Id);
-												prjuser.ProjectID.RemoveAll(sptup => deletedProjectList.Contains(sptup));
-												prjuser.GroupId.RemoveAll(sptug => deletedGroupList.Contains(sptug));
+												prjuser.ProjectID.RemoveAll(projectId => deletedProjectList.Contains(projectId));
+												prjuser.GroupId.RemoveAll(groupId => deletedGroupList.Contains(groupId));
 												prjuser.ProjectName = deletedUser.ProjectName;
 												break;
 											}
@@ -955,8 +955,8 @@ namespace DalroVik
 												break;
 											}
 											var prjuser = data.UserList.Find(tvu => tvu.Id == user.Id);
-											prjuser.ProjectID.RemoveAll(sptup => deletedProjectList.Contains(sptup));
-											prjuser.GroupId.RemoveAll(sptug => deletedGroupList.Contains(sptug));
+											prjuser.ProjectID.RemoveAll(projectId => deletedProjectList.Contains(projectId));
+											prjuser.GroupId.RemoveAll(groupId => deletedGroupList.Contains(groupId));
 											prjuser.ProjectName = deletedUser.ProjectName;
 											break;
 										}
