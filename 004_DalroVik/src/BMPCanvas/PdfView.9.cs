@@ -635,12 +635,12 @@ namespace BMPCanvas
                 pinInfo = inputBox.GetText();
                 if (2 == pinInfo.Length)
                 {
-                    int dummy;
-                    if (int.TryParse(pinInfo[1], out dummy))
+                    int pinNo;
+                    if (int.TryParse(pinInfo[1], out pinNo))
                     {
                         // Only positive whole numbers are accepted; zero, negative values or
                         // non-numbers show the value error.
-                        if (0 >= dummy)
+                        if (0 >= pinNo)
                         {
                             msg = Properties.Resources.msg_Popup_PinNo_Error_Value;
                         }
@@ -765,10 +765,10 @@ namespace BMPCanvas
                 // count reports that no value was entered.
                 if (2 == pinInfo.Length)
                 {
-                    int dummy;
-                    if (int.TryParse(pinInfo[1], out dummy))
+                    int pinNo;
+                    if (int.TryParse(pinInfo[1], out pinNo))
                     {
-                        if (0 >= dummy)
+                        if (0 >= pinNo)
                         {
                             msg = Properties.Resources.msg_Popup_PinNo_Error_Value;
                         }
