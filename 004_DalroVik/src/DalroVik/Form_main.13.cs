@@ -28,8 +28,8 @@ namespace DalroVik
 			List<Class_cls.Val_LViewFile> list = Get_ListFiles_selectFile(false);
 			if (list.Count > 0)
 			{
-				string text = Class_fuc.Get_rootFolderID_name(list[0].FolderPath);
-				WebAPI.TerioFolder alravioFolder = Class_fuc.GetFolder_lst().First((WebAPI.TerioFolder x) => x.Id == text);
+				string rootFolderId = Class_fuc.Get_rootFolderID_name(list[0].FolderPath);
+				WebAPI.TerioFolder alravioFolder = Class_fuc.GetFolder_lst().First((WebAPI.TerioFolder x) => x.Id == rootFolderId);
 				if (alravioFolder != null)
 				{
 					if (alravioFolder.Type == WebAPI.TerioFolder.FolderType.Delivery)
@@ -103,33 +103,33 @@ namespace DalroVik
 				{
 					if (e.Label != null)
 					{
-						string text = e.Label;
+						string newName = e.Label;
 						string dispFileNM = val_LViewFile.DispFileNM;
 						if (val_LViewFile.LstClass != "1")
 						{
 							// Both the last and the second-to-last extension must match the
 							// current name. For example, "a.dwg.pdf" renamed to "b.dwg.pdf"
 							// passes, but "b.pdf" fails because ".dwg" differs from "".
-							string text2 = Path.GetExtension(text).ToLower();
-							string text3 = Path.GetExtension(Path.GetFileNameWithoutExtension(text)).ToLower();
-							string text4 = Path.GetExtension(dispFileNM).ToLower();
-							string text5 = Path.GetExtension(Path.GetFileNameWithoutExtension(dispFileNM)).ToLower();
-							string text6 = text;
-							bool flag = true;
-							if (string.IsNullOrEmpty(text))
+							string newExt = Path.GetExtension(newName).ToLower();
+							string newInnerExt = Path.GetExtension(Path.GetFileNameWithoutExtension(newName)).ToLower();
+							string oldExt = Path.GetExtension(dispFileNM).ToLower();
+							string oldInnerExt = Path.GetExtension(Path.GetFileNameWithoutExtension(dispFileNM)).ToLower();
+							string text6 = newName;
+							bool nameOk = true;
+							if (string.IsNullOrEmpty(newName))
 							{
-								flag = false;
+								nameOk = false;
 							}
-							else if (!StringCheck.Instance.CheckFileName(Path.GetFileNameWithoutExtension(text), ref error_msg))
+							else if (!StringCheck.Instance.CheckFileName(Path.GetFileNameWithoutExtension(newName), ref error_msg))
 							{
-								flag = false;
-								List<string> list = new List<string>();
-								list.Add(text);
-								show_msg_errornm(list);
+								nameOk = false;
+								List<string> badNames = new List<string>();
+								badNames.Add(newName);
+								show_msg_errornm(badNames);
 							}
-							else if (text2 != text4 || text3 != text5)
+							else if (newExt != oldExt || newInnerExt != oldInnerExt)
 							{
-								flag = false;
+								nameOk = false;
 								MessageBox.Show(this, Class_MSG.msgLst.err_fileExt_err, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 							}
 							else
@@ -138,14 +138,14 @@ namespace DalroVik
 								// rename silently, with no message.
 								foreach (Class_cls.Val_LViewFile item in Get_ListFiles_all(false))
 								{
-									if (item.DispFileNM == text)
+									if (item.DispFileNM == newName)
 									{
-										flag = false;
+										nameOk = false;
 										break;
 									}
 								}
 							}
-							if (flag)
+							if (nameOk)
 							{
 								// The label is always cancelled. On success the list is rebuilt
 								// from the server by View_List, so the item text is never set
@@ -158,16 +158,16 @@ namespace DalroVik
 								// Auto-update is paused while the rename request runs and resumed
 								// afterwards whether it succeeded or failed.
 								pauseAutoUpdate_flg = true;
-								bool flag2;
+								bool renamed;
 								if (val_LViewFile.IsRawData)
 								{
-									flag2 = Class_fuc.Set_RenameRawData(nodeText, val_LViewFile.FileId, dispFileNM, text6, ref waitFile_lst, ref error_msg2);
+									renamed = Class_fuc.Set_RenameRawData(nodeText, val_LViewFile.FileId, dispFileNM, text6, ref waitFile_lst, ref error_msg2);
 								}
 								else
 								{
-									flag2 = Class_fuc.Set_RenameFile(projectID, nodeText, fileName, text6, ref handle_lst, ref waitFile_lst, ref error_msg2);
+									renamed = Class_fuc.Set_RenameFile(projectID, nodeText, fileName, text6, ref handle_lst, ref waitFile_lst, ref error_msg2);
 								}
-								if (flag2)
+								if (renamed)
 								{
 									View_List();
 								}
@@ -198,8 +198,8 @@ namespace DalroVik
 			Cursor = Cursors.WaitCursor;
 			if (treeView_cloud.SelectedNode != null && treeView_cloud.SelectedNode != treeView_cloud.Nodes[0])
 			{
-				bool flag = false;
-				bool flag2 = false;
+				bool removeNode = false;
+				bool pendingUpload = false;
 				string DelTreePath = treeView_cloud.SelectedNode.FullPath;
 				// Turns the node's full path into a root-relative, forward-slash path. For
 				// example, "Root\A\B" becomes "A/B". Lists are matched case-insensitively on this
@@ -207,21 +207,21 @@ namespace DalroVik
 				DelTreePath = DelTreePath.Remove(0, treeView_cloud.Nodes[0].Text.Length);
 				DelTreePath = DelTreePath.TrimStart('\\', '/');
 				DelTreePath = DelTreePath.Replace("\\", "/");
-				string text = treeView_cloud.SelectedNode.Name;
+				string folderId = treeView_cloud.SelectedNode.Name;
 				// A node with an empty Name is local-only, not yet on the server. Only the pending
 				// local lists are cleared, and the node is removed only if the folder itself was
 				// listed.
-				if (string.IsNullOrEmpty(text))
+				if (string.IsNullOrEmpty(folderId))
 				{
 					if (noneFolder_lst.RemoveAll((string x) => x.Replace("\\", "/").ToLower() == DelTreePath.ToLower()) > 0)
 					{
-						flag = true;
+						removeNode = true;
 					}
 					noneFolder_lst.RemoveAll((string x) => x.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 					noneFile_lst.RemoveAll((CloudClass.nonefile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 					if (noneFolderListDelivery.RemoveAll((string x) => x.Replace("\\", "/").ToLower() == DelTreePath.ToLower()) > 0)
 					{
-						flag = true;
+						removeNode = true;
 					}
 					noneFolderListDelivery.RemoveAll((string x) => x.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 					noneFileListRawData.RemoveAll((CloudClass.nonefile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
@@ -230,54 +230,54 @@ namespace DalroVik
 				{
 					// The server folder can't be deleted while any file beneath it has status "0"
 					// or "1".
-					List<CloudClass.waitfile> list = waitFile_lst.FindAll((CloudClass.waitfile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
-					if (list.Count > 0)
+					List<CloudClass.waitfile> pendingFiles = waitFile_lst.FindAll((CloudClass.waitfile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
+					if (pendingFiles.Count > 0)
 					{
-						foreach (CloudClass.waitfile item in list)
+						foreach (CloudClass.waitfile item in pendingFiles)
 						{
 							if (item.staus == "0" || item.staus == "1")
 							{
-								flag2 = true;
+								pendingUpload = true;
 							}
 						}
 					}
-					if (!flag2)
+					if (!pendingUpload)
 					{
 						string projectID = Class_fuc.GetProjectID();
 						List<string> folderIdList = new List<string>
 						{
-							text
+							folderId
 						};
 						string error_msg = "";
 						if (MessageBox.Show(this, Properties.Resources.msg_delete_folder, Text, MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
-							bool flag3 = true;
+							bool deleted = true;
 							if ((treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder)?.Type == WebAPI.TerioFolder.FolderType.Delivery)
 							{
-								flag3 = Class_fuc.DeleteDeliveryFolder(projectID, folderIdList, WebAPI.TerioRawData.ManageMode.OFF, ref error_msg);
+								deleted = Class_fuc.DeleteDeliveryFolder(projectID, folderIdList, WebAPI.TerioRawData.ManageMode.OFF, ref error_msg);
 							}
 							else
 							{
-								flag3 = Class_fuc.Set_DeleteFolder(projectID, folderIdList, ref error_msg, false);
+								deleted = Class_fuc.Set_DeleteFolder(projectID, folderIdList, ref error_msg, false);
 							}
 							// The document list is rebuilt after the delete call whether it
 							// succeeded or failed.
 							ApplicationData.Instance.CreateDocumentList(ApplicationData.Instance.SelectProjectID);
-							string text2 = error_msg;
-							if (!flag3)
+							string message = error_msg;
+							if (!deleted)
 							{
-								text2 = Properties.Resources.msg_FaliedDelete + error_msg;
-								MessageBox.Show(this, text2, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								message = Properties.Resources.msg_FaliedDelete + error_msg;
+								MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 							else
 							{
-								flag = true;
+								removeNode = true;
 								waitFile_lst.RemoveAll((CloudClass.waitfile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 								noneFolder_lst.RemoveAll((string x) => x.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 								noneFile_lst.RemoveAll((CloudClass.nonefile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 								noneFolderListDelivery.RemoveAll((string x) => x.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
 								noneFileListRawData.RemoveAll((CloudClass.nonefile x) => x.treeFilePath.Replace("\\", "/").ToLower().StartsWith(DelTreePath.ToLower() + "/"));
-								MessageBox.Show(this, text2, Text, MessageBoxButtons.OK, MessageBoxIcon.None);
+								MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.None);
 							}
 						}
 					}
@@ -288,7 +288,7 @@ namespace DalroVik
 				}
 				// The selected node is removed and selection moves to its parent. This is only
 				// reached for a non-root selection, so the parent is never null.
-				if (flag)
+				if (removeNode)
 				{
 					TreeNode parent = treeView_cloud.SelectedNode.Parent;
 					treeView_cloud.SelectedNode.Remove();
@@ -314,16 +314,16 @@ namespace DalroVik
 				e.CancelEdit = true;
 				return;
 			}
-			bool flag = false;
+			bool isTopFolder = false;
 			foreach (TreeNode node in treeView_cloud.Nodes[0].Nodes)
 			{
 				if (e.Node == node)
 				{
-					flag = true;
+					isTopFolder = true;
 					break;
 				}
 			}
-			if (flag)
+			if (isTopFolder)
 			{
 				e.CancelEdit = true;
 			}
@@ -340,9 +340,9 @@ namespace DalroVik
 			else if (!StringCheck.Instance.CheckSubFolderName(label, ref error_msg))
 			{
 				e.CancelEdit = true;
-				List<string> list = new List<string>();
-				list.Add(label);
-				show_msg_errornm(list);
+				List<string> badNames = new List<string>();
+				badNames.Add(label);
+				show_msg_errornm(badNames);
 			}
 			else
 			{
@@ -362,36 +362,36 @@ namespace DalroVik
 				TreeNode selectedNode = treeView_cloud.SelectedNode;
 				// Builds the root-relative path, then the new path is the same parent directory
 				// plus the new label. For example, "A/B/old" becomes "A/B/new".
-				string text = treeView_cloud.SelectedNode.FullPath.Remove(0, treeView_cloud.Nodes[0].Text.Length).TrimStart('/', '\\').Replace("\\", "/");
+				string oldFolderPath = treeView_cloud.SelectedNode.FullPath.Remove(0, treeView_cloud.Nodes[0].Text.Length).TrimStart('/', '\\').Replace("\\", "/");
 				string fullPath = e.Node.Parent.FullPath;
 				string soceFolID = e.Node.Name;
-				string fileName = Path.GetFileName(text);
-				string text2 = Path.GetDirectoryName(text);
-				text2 = text2.Replace("\\", "/");
-				string newFolderPath = text2 + "/" + label;
-				string text3 = Class_fuc.GetProjectID();
+				string fileName = Path.GetFileName(oldFolderPath);
+				string parentPath = Path.GetDirectoryName(oldFolderPath);
+				parentPath = parentPath.Replace("\\", "/");
+				string newFolderPath = parentPath + "/" + label;
+				string projectID = Class_fuc.GetProjectID();
 				// The rename is refused when the check for a folder at the new path in the trash
 				// reports an error.
-				if (!Class_fuc.IsExistsFolderInTrashBox(text3, newFolderPath).NoError())
+				if (!Class_fuc.IsExistsFolderInTrashBox(projectID, newFolderPath).NoError())
 				{
 					e.CancelEdit = true;
 					return;
 				}
 				new List<string>();
-				string text4 = Class_fuc.Get_rootFolderID_id(soceFolID);
-				if (string.IsNullOrEmpty(text4))
+				string rootFolderId = Class_fuc.Get_rootFolderID_id(soceFolID);
+				if (string.IsNullOrEmpty(rootFolderId))
 				{
 					e.CancelEdit = true;
 					MessageBox.Show(this, Properties.Resources.MsgSystemError, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 				else
 				{
-					List<TCWebAPI.TerioServiceFolder> list2 = new List<TCWebAPI.TerioServiceFolder>();
-					if (Class_fuc.GetAPI_SearchFolder(text3, text4, WebAPI.TerioFolder.WithRawData.ON, ref list2, ref error_msg))
+					List<TCWebAPI.TerioServiceFolder> serverFolders = new List<TCWebAPI.TerioServiceFolder>();
+					if (Class_fuc.GetAPI_SearchFolder(projectID, rootFolderId, WebAPI.TerioFolder.WithRawData.ON, ref serverFolders, ref error_msg))
 					{
 						// The rename is also refused when a server folder under the same root
 						// already has the new full path.
-						if (list2.Find((TCWebAPI.TerioServiceFolder x) => x.Name == newFolderPath) != null)
+						if (serverFolders.Find((TCWebAPI.TerioServiceFolder x) => x.Name == newFolderPath) != null)
 						{
 							e.CancelEdit = true;
 							return;
@@ -406,7 +406,7 @@ namespace DalroVik
 					string error_msg2 = "";
 					pauseAutoUpdate_flg = true;
 					WebAPI.TerioFolder folder = Class_fuc.GetFolder_lst().Find((WebAPI.TerioFolder x) => x.Id == soceFolID);
-					if (Class_fuc.Set_RenameFolder(text3, folder, newFolderPath, ref error_msg2))
+					if (Class_fuc.Set_RenameFolder(projectID, folder, newFolderPath, ref error_msg2))
 					{
 						// The cached folder and the node text are updated by hand, and the tree is
 						// re-sorted. e.CancelEdit is then set so the control does not apply the
@@ -545,13 +545,13 @@ namespace DalroVik
 			{
 				// Builds one message: the banned-name header followed by one line per name, each
 				// prefixed with a middle dot.
-				string text = Class_MSG.msgLst.err_fileBan_err;
+				string message = Class_MSG.msgLst.err_fileBan_err;
 				foreach (string item in error_nm_lst)
 				{
-					string text2 = text;
-					text = text2 + "\n" + Properties.Resources.middleDot + item;
+					string text2 = message;
+					message = text2 + "\n" + Properties.Resources.middleDot + item;
 				}
-				MessageBox.Show(this, text, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 
@@ -600,13 +600,13 @@ namespace DalroVik
 				return;
 			}
 			string dwgToPdfSettingFileName = Class_fuc.GetDwgToPdfSettingFileName();
-			string text = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "IniSetting.exe");
+			string iniSettingExe = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "IniSetting.exe");
 			Process process = null;
 			// The executable path is repeated as the first argument, and the setting file path is
 			// quoted. The title is passed unquoted.
-			string arguments = text + " -F \"" + dwgToPdfSettingFileName + "\" -T " + Properties.Resources.Title_DWGtoPDFsetting;
+			string arguments = iniSettingExe + " -F \"" + dwgToPdfSettingFileName + "\" -T " + Properties.Resources.Title_DWGtoPDFsetting;
 			DateTime now = DateTime.Now;
-			ProcessStartInfo startInfo = new ProcessStartInfo(text, arguments)
+			ProcessStartInfo startInfo = new ProcessStartInfo(iniSettingExe, arguments)
 			{
 				RedirectStandardOutput = false,
 				UseShellExecute = true,
@@ -632,11 +632,11 @@ namespace DalroVik
 				return;
 			}
 			string jwToPdfSettingFileName = Class_fuc.GetJwToPdfSettingFileName();
-			string text = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "IniSetting.exe");
+			string iniSettingExe = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "IniSetting.exe");
 			Process process = null;
-			string arguments = text + " -F \"" + jwToPdfSettingFileName + "\" -T " + Properties.Resources.Title_JWtoPDFsetting;
+			string arguments = iniSettingExe + " -F \"" + jwToPdfSettingFileName + "\" -T " + Properties.Resources.Title_JWtoPDFsetting;
 			DateTime now = DateTime.Now;
-			ProcessStartInfo startInfo = new ProcessStartInfo(text, arguments)
+			ProcessStartInfo startInfo = new ProcessStartInfo(iniSettingExe, arguments)
 			{
 				RedirectStandardOutput = false,
 				UseShellExecute = true,
@@ -694,13 +694,13 @@ namespace DalroVik
 				string fileID = val_LViewFile.FileId;
 				string gID = Class_fuc.Get_GroupID_id(treeView_cloud.SelectedNode.Name);
 				string xMLHold_FLG = Class_info.fileSynchronism(_AcountID);
-				string text = "";
-				if (Class_fuc.Set_ConvertLog(projectID, fileID, gID, xMLHold_FLG, ref text) && File.Exists(text))
+				string logPath = "";
+				if (Class_fuc.Set_ConvertLog(projectID, fileID, gID, xMLHold_FLG, ref logPath) && File.Exists(logPath))
 				{
 					Form_viewLog form_viewLog = new Form_viewLog
 					{
 						dspF_NM = val_LViewFile.DispFileNM,
-						logF_NM = text
+						logF_NM = logPath
 					};
 					form_viewLog.ShowDialog(this);
 					form_viewLog.Dispose();
