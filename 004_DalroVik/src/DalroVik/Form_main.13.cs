@@ -114,7 +114,6 @@ namespace DalroVik
 							string newInnerExt = Path.GetExtension(Path.GetFileNameWithoutExtension(newName)).ToLower();
 							string oldExt = Path.GetExtension(dispFileNM).ToLower();
 							string oldInnerExt = Path.GetExtension(Path.GetFileNameWithoutExtension(dispFileNM)).ToLower();
-							string text6 = newName;
 							bool nameOk = true;
 							if (string.IsNullOrEmpty(newName))
 							{
@@ -161,11 +160,11 @@ namespace DalroVik
 								bool renamed;
 								if (val_LViewFile.IsRawData)
 								{
-									renamed = Class_fuc.Set_RenameRawData(nodeText, val_LViewFile.FileId, dispFileNM, text6, ref waitFile_lst, ref error_msg2);
+									renamed = Class_fuc.Set_RenameRawData(nodeText, val_LViewFile.FileId, dispFileNM, newName, ref waitFile_lst, ref error_msg2);
 								}
 								else
 								{
-									renamed = Class_fuc.Set_RenameFile(projectID, nodeText, fileName, text6, ref handle_lst, ref waitFile_lst, ref error_msg2);
+									renamed = Class_fuc.Set_RenameFile(projectID, nodeText, fileName, newName, ref handle_lst, ref waitFile_lst, ref error_msg2);
 								}
 								if (renamed)
 								{
@@ -377,7 +376,6 @@ namespace DalroVik
 					e.CancelEdit = true;
 					return;
 				}
-				new List<string>();
 				string rootFolderId = Class_fuc.Get_rootFolderID_id(soceFolID);
 				if (string.IsNullOrEmpty(rootFolderId))
 				{
@@ -498,7 +496,7 @@ namespace DalroVik
 				string error_msg = "";
 				bool flag = true;
 				EnvSetting envSetting = new EnvSetting(Get_ProjectID(ref flag, ref error_msg));
-				EnvSettingModel envSettingModel2 = envSetting.envSettingModel = new EnvSettingModel();
+				envSetting.envSettingModel = new EnvSettingModel();
 				// Abort from the settings dialog closes the main form. The dialog is only disposed
 				// on the other path.
 				if (envSetting.ShowDialog(this) == DialogResult.Abort)
@@ -548,8 +546,7 @@ namespace DalroVik
 				string message = Class_MSG.msgLst.err_fileBan_err;
 				foreach (string item in error_nm_lst)
 				{
-					string text2 = message;
-					message = text2 + "\n" + Properties.Resources.middleDot + item;
+					message += "\n" + Properties.Resources.middleDot + item;
 				}
 				MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
@@ -605,7 +602,6 @@ namespace DalroVik
 			// The executable path is repeated as the first argument, and the setting file path is
 			// quoted. The title is passed unquoted.
 			string arguments = iniSettingExe + " -F \"" + dwgToPdfSettingFileName + "\" -T " + Properties.Resources.Title_DWGtoPDFsetting;
-			DateTime now = DateTime.Now;
 			ProcessStartInfo startInfo = new ProcessStartInfo(iniSettingExe, arguments)
 			{
 				RedirectStandardOutput = false,
@@ -635,7 +631,6 @@ namespace DalroVik
 			string iniSettingExe = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "IniSetting.exe");
 			Process process = null;
 			string arguments = iniSettingExe + " -F \"" + jwToPdfSettingFileName + "\" -T " + Properties.Resources.Title_JWtoPDFsetting;
-			DateTime now = DateTime.Now;
 			ProcessStartInfo startInfo = new ProcessStartInfo(iniSettingExe, arguments)
 			{
 				RedirectStandardOutput = false,
@@ -764,7 +759,6 @@ namespace DalroVik
 					Image image = Image.FromStream(stream);
 					System.Drawing.Imaging.FrameDimension dimension = new System.Drawing.Imaging.FrameDimension(image.FrameDimensionsList[0]);
 					int frameCount = image.GetFrameCount(dimension);
-					List<Bitmap> list = new List<Bitmap>();
 					System.Drawing.Imaging.EncoderParameters encoderParameters = null;
 					System.Drawing.Imaging.ImageCodecInfo encoderInfo = GetEncoderInfo("image/tiff");
 					// A frame count of zero takes the single-image path. Only XML page 1 is drawn
