@@ -205,75 +205,75 @@ namespace DalroVik
             if (this.CurrentRow.Tag != null)
             {
                 Class_cls.Val_LViewFile tag = (Class_cls.Val_LViewFile)this.CurrentRow.Tag;
-                string str2 = this.textBoxFileName.Text;
+                string newName = this.textBoxFileName.Text;
                 string oldFileName = this.oldFileName;
                 if (tag.LstClass != "1")
                 {
-                    string str4 = "";
-                    string str5 = "";
-                    bool flag = true;
+                    string newExt = "";
+                    string oldExt = "";
+                    bool nameOk = true;
                     try
                     {
-                        str4 = Path.GetExtension(str2).ToLower();
-                        str5 = Path.GetExtension(oldFileName).ToLower();
+                        newExt = Path.GetExtension(newName).ToLower();
+                        oldExt = Path.GetExtension(oldFileName).ToLower();
                     }
                     catch
                     {
-                        flag = false;
+                        nameOk = false;
                     }
 
                     // '/', ':' and '\' are rejected. A failure from GetExtension on an invalid
                     // path is rejected the same way.
-                    if (str2.IndexOf("/") != -1)
+                    if (newName.IndexOf("/") != -1)
                     {
-                        flag = false;
+                        nameOk = false;
                     }
-                    if (str2.IndexOf(":") != -1)
+                    if (newName.IndexOf(":") != -1)
                     {
-                        flag = false;
+                        nameOk = false;
                     }
-                    if (str2.IndexOf(@"\") != -1)
+                    if (newName.IndexOf(@"\") != -1)
                     {
-                        flag = false;
+                        nameOk = false;
                     }
 
-                    if (!flag)
+                    if (!nameOk)
                     {
                         List<string> lstStr = new List<string>();
-                        lstStr.Add(str2);
+                        lstStr.Add(newName);
                         this.show_msg_errornm(lstStr);
                     }
 
-                    if (flag)
+                    if (nameOk)
                     {
                         // str6 keeps the typed name unchanged and is sent to the rename API.
-                        string str6 = str2;
-                        if (string.IsNullOrEmpty(str2))
+                        string str6 = newName;
+                        if (string.IsNullOrEmpty(newName))
                         {    //空文字だった場合の制御
-                            flag = false;
+                            nameOk = false;
                         }
-                        else if (!CloudClass.StringCheck.Instance.CheckFileName(Path.GetFileNameWithoutExtension(str2), ref message))
+                        else if (!CloudClass.StringCheck.Instance.CheckFileName(Path.GetFileNameWithoutExtension(newName), ref message))
                         {
 
-                            flag = false;
+                            nameOk = false;
                             List<string> lstStr = new List<string>();
-                            lstStr.Add(str2);
+                            lstStr.Add(newName);
                             this.show_msg_errornm(lstStr);
                         }
-                        else if (str4 != str5)
+                        else if (newExt != oldExt)
                         {   //拡張子付きファイル名へのリネームの場合に、（大文字と小文字の違いを考慮しない）拡張子の一致を確認するロジック
-                            flag = false;
+                            nameOk = false;
                             MessageBox.Show(this, Class_MSG.msgLst.err_fileExt_err, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                         else //その他の場合の検証
                         {
-                            // A duplicate display name clears flag, yet the trash-box check below
+                            // A duplicate display name clears nameOk, yet the trash-box check below
                             // still runs. Both checks must pass before the rename is attempted.
                             foreach (Class_cls.Val_LViewFile file2 in Get_ListFiles_all(false))
                             {
-                                if (file2.DispFileNM == str2)
+                                if (file2.DispFileNM == newName)
                                 {
-                                    flag = false;
+                                    nameOk = false;
                                     break;
                                 }
                             }
@@ -281,8 +281,8 @@ namespace DalroVik
                             // v2 is the same object as tag, so the row's tag already carries the
                             // new name before the server is called.
                             Class_cls.Val_LViewFile v2 = tag;
-                            v2.OrgFileNM = str2;
-                            v2.DispFileNM = str2;
+                            v2.OrgFileNM = newName;
+                            v2.DispFileNM = newName;
                             v2.FilePath = v2.FolderPath + "/" + v2.DispFileNM;
 
                             List<Class_cls.Val_LViewFile> lst = new List<Class_cls.Val_LViewFile>();
@@ -292,10 +292,10 @@ namespace DalroVik
                             if (!apiret.NoError())
                             {
                                 MessageBox.Show(this, apiret.CustomErrorMessage, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                                flag = false;
+                                nameOk = false;
                             }
                         }
-                        if (flag)
+                        if (nameOk)
                         {
                             string folderId = treeView_cloud.SelectedNode.Name;
                             string projectId = Class_fuc.GetProjectID();
