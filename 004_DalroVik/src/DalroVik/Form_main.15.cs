@@ -246,8 +246,6 @@ namespace DalroVik
 
                     if (nameOk)
                     {
-                        // str6 keeps the typed name unchanged and is sent to the rename API.
-                        string str6 = newName;
                         if (string.IsNullOrEmpty(newName))
                         {    //空文字だった場合の制御
                             nameOk = false;
@@ -312,11 +310,11 @@ namespace DalroVik
                             bool ret;
                             if (tag.IsRawData)
                             {
-                                ret = Class_fuc.Set_RenameRawData(folderId, tag.FileId, oldFileName, str6, ref waitFile_lst, ref errorMessage);
+                                ret = Class_fuc.Set_RenameRawData(folderId, tag.FileId, oldFileName, newName, ref waitFile_lst, ref errorMessage);
                             }
                             else
                             {
-                                ret = Class_fuc.Set_RenameFile(projectId, folderId, orgFileName, str6, ref handle_lst, ref waitFile_lst, ref errorMessage);
+                                ret = Class_fuc.Set_RenameFile(projectId, folderId, orgFileName, newName, ref handle_lst, ref waitFile_lst, ref errorMessage);
                             }
 
                             if (ret)
