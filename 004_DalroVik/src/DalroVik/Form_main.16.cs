@@ -726,10 +726,10 @@ namespace DalroVik
                     tcTakeoutResume = new TcTakeoutResumeData();
                 }
                 // The settings are stored as lowercase "true" or "false".
-                tcTakeoutResume.LayeringEnable = Settings.Default.exportBooksLayeringEnable.ToString().ToLower();
-                tcTakeoutResume.MainSheetEnable = Settings.Default.LayerEnable_MainSheet.ToString().ToLower();
-                tcTakeoutResume.SharedSheetEnable = Settings.Default.LayerEnable_SharedSheet.ToString().ToLower();
-                tcTakeoutResume.PersonalSheetEnable = Settings.Default.LayerEnable_PersonalSheet.ToString().ToLower();
+                tcTakeoutResume.LayeringEnable = Settings.Default.exportBooksLayeringEnable.ToLower();
+                tcTakeoutResume.MainSheetEnable = Settings.Default.LayerEnable_MainSheet.ToLower();
+                tcTakeoutResume.SharedSheetEnable = Settings.Default.LayerEnable_SharedSheet.ToLower();
+                tcTakeoutResume.PersonalSheetEnable = Settings.Default.LayerEnable_PersonalSheet.ToLower();
 
                 #endregion 折りたたみ対応
 

@@ -122,10 +122,10 @@ namespace DalroVik.fol_kanri
                 resume.ProjectID = dataTakeOutModel.PrjData.Project.Id;
                 resume.Destination = textBoxDestination.Text;
                 resume.FolderIdList = folderIds;
-                resume.LayeringEnable = Properties.Settings.Default.exportBooksLayeringEnable.ToString().ToLower();
-                resume.MainSheetEnable = Properties.Settings.Default.LayerEnable_MainSheet.ToString().ToLower();
-                resume.SharedSheetEnable = Properties.Settings.Default.LayerEnable_SharedSheet.ToString().ToLower();
-                resume.PersonalSheetEnable = Properties.Settings.Default.LayerEnable_PersonalSheet.ToString().ToLower();
+                resume.LayeringEnable = Properties.Settings.Default.exportBooksLayeringEnable.ToLower();
+                resume.MainSheetEnable = Properties.Settings.Default.LayerEnable_MainSheet.ToLower();
+                resume.SharedSheetEnable = Properties.Settings.Default.LayerEnable_SharedSheet.ToLower();
+                resume.PersonalSheetEnable = Properties.Settings.Default.LayerEnable_PersonalSheet.ToLower();
                 dataTakeOutModel.TakeOutResumeData = resume;
             }
             else if (!Directory.Exists(resume.Destination))
