@@ -803,12 +803,12 @@ namespace DalroVik
 			// Convert.ToBoolean accepts either a bool or a string such as "True" or "False", so
 			// the setting can be stored in either form; a string other than those throws
 			// FormatException.
-			string text = Convert.ToBoolean(Settings.Default.LayerEnable_MainSheet) ? "1" : "0";
-			string text2 = Convert.ToBoolean(Settings.Default.LayerEnable_SharedSheet) ? "1" : "0";
-			string text3 = Convert.ToBoolean(Settings.Default.LayerEnable_PersonalSheet) ? "1" : "0";
-			// The argument order here (text3, text2, text) is what puts the personal flag first;
-			// swapping these changes the meaning of every exported filter string.
-			return string.Format("{0}{1}{2}", text3, text2, text);
+			string mainSheet = Convert.ToBoolean(Settings.Default.LayerEnable_MainSheet) ? "1" : "0";
+			string sharedSheet = Convert.ToBoolean(Settings.Default.LayerEnable_SharedSheet) ? "1" : "0";
+			string personalSheet = Convert.ToBoolean(Settings.Default.LayerEnable_PersonalSheet) ? "1" : "0";
+			// The argument order here (personalSheet, sharedSheet, mainSheet) is what puts the personal
+			// flag first; swapping these changes the meaning of every exported filter string.
+			return string.Format("{0}{1}{2}", personalSheet, sharedSheet, mainSheet);
 		}
 
 		private void SetStatus()
