@@ -330,10 +330,10 @@ namespace DalroVik.fol_preview
         // " gives ["wall","crack"]. Empty input gives [""], which the empty check below skips.
         // Only the first 16 words are kept and the rest are dropped.
         string[] strArray = System.Text.RegularExpressions.Regex.Replace(this.PhotoCommentFilterText.Text, "[\\s]+", " ").Trim().Split(' ');
-        int num1 = 16;
-        if (strArray.Length < num1)
-          num1 = strArray.Length;
-        for (int index = 0; index < num1; ++index)
+        int wordCount = 16;
+        if (strArray.Length < wordCount)
+          wordCount = strArray.Length;
+        for (int index = 0; index < wordCount; ++index)
         {
           if ("" != strArray[index])
             this.photoAlbumPhotoFilterData.commentFilterList.Add(strArray[index]);
@@ -422,7 +422,7 @@ namespace DalroVik.fol_preview
         graphics.FillRectangle((System.Drawing.Brush) solidBrush, rect);
         DataGridViewRow dataGridViewRow = new DataGridViewRow();
         System.Drawing.Color color1;
-        bool flag1 = false;
+        bool translucent = false;
         // An alpha of exactly 128 is treated as the half-transparent form of a colour. The colour
         // is rebuilt from RGB alone so its name can be looked up without the alpha, and the label
         // gets the transparent suffix. Any other non-opaque alpha is looked up as it is, and also
@@ -430,12 +430,12 @@ namespace DalroVik.fol_preview
         if (color.A == (byte) 128)
         {
           color1 = ColorTranslator.FromHtml("0x" + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2"));
-          flag1 = true;
+          translucent = true;
         }
         else if (color.A != byte.MaxValue)
         {
           color1 = color;
-          flag1 = true;
+          translucent = true;
         }
         else
           color1 = color;
@@ -443,7 +443,7 @@ namespace DalroVik.fol_preview
         try
         {
           str = this.colorLangEtoJ[color1.Name];
-          if (flag1)
+          if (translucent)
             str += Properties.Resources.msg_Filter_Color_Transparent;
         }
         catch (Exception ex)
@@ -453,7 +453,7 @@ namespace DalroVik.fol_preview
           if (ex is KeyNotFoundException)
           {
             str = Properties.Resources.msg_Filter_Color_Other;
-            if (flag1)
+            if (translucent)
               str += Properties.Resources.msg_Filter_Color_Transparent;
           }
         }
