@@ -153,7 +153,7 @@ class Class_MSG
         public static string err_NoAuthority = Resources.err_NoAuthority;
         //アップロード処理エラー_e
 
-        //Start code76 add fttpsynchfstate
+        //Start add fttpsynchfstate
         public static string syncFState_FileUpdateOK = Resources.syncFState_FileUpdateOK;
         public static string syncFState_FileAdd = Resources.syncFState_FileAdd;
         public static string syncFState_FileUpdate = Resources.syncFState_FileUpdate;
@@ -162,7 +162,7 @@ class Class_MSG
         public static string syncFState_FolderUpdate = Resources.syncFState_FolderUpdate;
         public static string syncFState_FolderDelete = Resources.syncFState_FolderDelete;
         public static string syncFState_none = Resources.syncFState_none;
-        //End code76 add fttpsynchfstate
+        //End add fttpsynchfstate
 
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace DalroVik
                                 }
                             }
                         }
-                        #region "#738524:ダウンロード対象の空フォルダーが正常にダウンロードされない不具合を解消した。"
+                        #region "ダウンロード対象の空フォルダーが正常にダウンロードされない不具合を解消した。"
                         // Every top-level folder under the temp path is returned, even one that
                         // received no files, so empty folders still reach the drop target. Folders
                         // left in the temp path from an earlier run are included as well.
