@@ -350,7 +350,7 @@ namespace DalroVik
             prog.Title = "";
             prog.Message = Properties.Resources.msg_FilePreparation;
             prog.ProgressMin = 0;
-            prog.ProgressValue = (int)0;
+            prog.ProgressValue = 0;
             prog.ProgressMax = 100;
             prog.CancelVisible = false;
             prog.ProgressDisp = Utility.PercentageProgressBar.DispType.PercentOnly;
@@ -360,7 +360,7 @@ namespace DalroVik
             // The document list is rebuilt before the file list is read, so the lookups below see
             // current data.
             ApplicationData.Instance.CreateDocumentList(ApplicationData.Instance.SelectProjectID);
-            prog.ProgressValue = (int)50;
+            prog.ProgressValue = 50;
 
             bool selected_flg = true;
             string _E_MSG = "";
