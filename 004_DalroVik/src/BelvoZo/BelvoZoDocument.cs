@@ -2842,7 +2842,7 @@ namespace BelvoZo
 			if (!String.IsNullOrEmpty(src))
 				if ('#' == src[0])
 				{
-					return Color.FromArgb( (int)Convert.ToInt32(src.Substring(1, 8), 16));
+					return Color.FromArgb( Convert.ToInt32(src.Substring(1, 8), 16));
 				}
 			//10進数ならそのままコード化
 			int code;
@@ -2889,7 +2889,7 @@ namespace BelvoZo
 			if (!String.IsNullOrEmpty(src))
 				if ('#' == src[0])
 				{
-					return Color.FromArgb((int)Convert.ToInt32(src.Substring(1, 8), 16));
+					return Color.FromArgb(Convert.ToInt32(src.Substring(1, 8), 16));
 				}
 			switch (this.CheckIntAttr(node, key, 16, def, ref warningCount))
 			{
