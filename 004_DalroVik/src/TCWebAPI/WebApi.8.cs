@@ -347,15 +347,15 @@ namespace TCWebAPI
                     // Missing elements become empty strings, so the string fields are never null
                     // after parsing.
                     retUser.ContractorId = item.conractorCd == null ? "" : (String)item.conractorCd;
-                    retUser.ErrorDetail = (String)(item.errorDetail == null ? "" : (String)item.errorDetail);
+                    retUser.ErrorDetail = (item.errorDetail == null ? "" : (String)item.errorDetail);
                     retUser.Id = item.id == null ? "" : (String)item.id;
                     retUser.Password = item.pass == null ? "" : (String)item.pass;
-                    retUser.CorporationId = (String)(item.cid == null ? "" : (String)item.cid);
-                    retUser.CorporationName = (String)(item.cname == null ? "" : (String)item.cname);
-                    retUser.Mail = (String)(item.mail ==  null? "" : (String)item.mail);
+                    retUser.CorporationId = (item.cid == null ? "" : (String)item.cid);
+                    retUser.CorporationName = (item.cname == null ? "" : (String)item.cname);
+                    retUser.Mail = (item.mail ==  null? "" : (String)item.mail);
                     retUser.Name = item.name == null? "" : (String)item.name;
                     retUser.Kana = item.kana == null? "" : (String)item.kana;
-                    retUser.Post = (String)( item.post == null  ? "" : (String)item.post);
+                    retUser.Post = ( item.post == null  ? "" : (String)item.post);
                     // Authority, project, group and the project-ID lists go through setters that
                     // take the raw string, with "" when the element is absent.
                     string s = item.auth == null  ? "" : (String)item.auth;
