@@ -75,8 +75,7 @@ namespace DalroVik.fol_main
                     // A negative project limit with no restriction falls back to the domain quota.
                     maxstrage = _webApi.Domain.QuotaSizeM;
                 }
-                // The int cast drops fractional MB.
-                int useStrage = (int)alravioProjectList[0].UsedStorageM;
+                int useStrage = alravioProjectList[0].UsedStorageM;
                 // Raising the maximum to the usage keeps the bar from overflowing. The text then
                 // shows usage as the limit, e.g. used 1200 MB against 1000 MB prints "1.17 GB /
                 // 1.17 GB" in red.
@@ -87,7 +86,7 @@ namespace DalroVik.fol_main
 
                 //データ保管フォルダが使用され、データ保管フォルダと図書の合計容量が
                 //利用可能上限を超えている場合は図書容量の表示を赤色に変更する
-                int deliveryStrage = (int)alravioProjectList[0].DeliveryFolderUsedSize;
+                int deliveryStrage = alravioProjectList[0].DeliveryFolderUsedSize;
                 // maxstrage may already have been raised to useStrage, so this turns red whenever
                 // the delivery folder holds anything beyond that.
                 if (alravioProjectList[0].IsDeliveryFolderUse()
@@ -193,8 +192,8 @@ namespace DalroVik.fol_main
                 decimal rate;
                 rate = 0;
 
-                int useStrage = (int)alravioProjectList[0].UsedStorageM;
-                int deliveryStrage = (int)alravioProjectList[0].DeliveryFolderUsedSize;
+                int useStrage = alravioProjectList[0].UsedStorageM;
+                int deliveryStrage = alravioProjectList[0].DeliveryFolderUsedSize;
                 
                 //データ保管フォルダが使用される場合
                 if (alravioProjectList[0].IsDeliveryFolderUse())
@@ -235,9 +234,9 @@ namespace DalroVik.fol_main
                 storageValue.Text = TooltipString;
 
                 //容量表示の位置をユーザー数表示に合わせる
-                System.Drawing.Point pointStoargeValue = (System.Drawing.Point)storageValue.Location;
+                System.Drawing.Point pointStoargeValue = storageValue.Location;
                 // With the bar hidden, the text's X position is aligned with the user count text.
-                pointStoargeValue.X = (int)userValue.Location.X;
+                pointStoargeValue.X = userValue.Location.X;
                 storageValue.Location = pointStoargeValue;
             }
 
