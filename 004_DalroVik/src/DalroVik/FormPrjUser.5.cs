@@ -723,7 +723,7 @@ namespace DalroVik
 
                 List<WebAPI.TerioGroup> groupResult = new List<TerioGroup>();
                 if (WebApi.IsApiResultError(_webApi.CreateGroup(prjId, folderName, groupResult)) ||
-                    groupResult.Count() == 0 || ((WebAPI.TerioGroup)groupResult[0]).ErrorCode != 0)
+                    groupResult.Count() == 0 || groupResult[0].ErrorCode != 0)
                 {
                     MessageBox.Show(this, Properties.Resources.msg_serverErr_addFolder, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
