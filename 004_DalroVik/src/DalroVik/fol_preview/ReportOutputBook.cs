@@ -1061,7 +1061,7 @@ namespace DalroVik.fol_preview
         /// </summary>
         protected virtual void CretaPreviewImage()
         {
-            PhotoAlbumBase photoAlbumObj = (PhotoAlbumBase)this.model.GetPhotoAlbumObj();
+            PhotoAlbumBase photoAlbumObj = this.model.GetPhotoAlbumObj();
             if (photoAlbumObj != null)
             {
                 if (!PhotoAlbumSetting(ref photoAlbumObj)) { return; }
@@ -1315,7 +1315,7 @@ namespace DalroVik.fol_preview
         /// <param name="fileName">ファイル名</param>
         protected virtual void FileSave(string fileName)
         {
-            PhotoAlbumBase photoAlbumObj = (PhotoAlbumBase)this.model.GetPhotoAlbumObj();
+            PhotoAlbumBase photoAlbumObj = this.model.GetPhotoAlbumObj();
             if (photoAlbumObj != null)
             {
                 if (!PhotoAlbumSetting(ref photoAlbumObj))
