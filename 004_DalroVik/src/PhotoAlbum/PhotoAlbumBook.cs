@@ -702,7 +702,7 @@ namespace PhotoAlbum
                             try
                             {
                                 Bitmap image = new Bitmap(drawingCaptureList[keywordInfo.Index - 1]);
-                                this.WriteImage(0, (Bitmap)image, keywordInfo, this.coverAnalysisResult.RowIndexMax, this.ChangeSheetName, this.coverAnalysisResult.ColumnWidth, this.coverAnalysisResult.RowHeight);
+                                this.WriteImage(0, image, keywordInfo, this.coverAnalysisResult.RowIndexMax, this.ChangeSheetName, this.coverAnalysisResult.ColumnWidth, this.coverAnalysisResult.RowHeight);
                             }
                             catch (Exception)
                             {
@@ -938,7 +938,7 @@ namespace PhotoAlbum
                                 try
                                 {
                                     Bitmap image = new Bitmap(drawingCaptureList[keywordInfo.Index - 1]);
-                                    this.WriteImage(page, (Bitmap)image, keywordInfo, this.reportAnalysisResult.RowIndexMax, this.ChangeSheetName, this.reportAnalysisResult.ColumnWidth, this.reportAnalysisResult.RowHeight);
+                                    this.WriteImage(page, image, keywordInfo, this.reportAnalysisResult.RowIndexMax, this.ChangeSheetName, this.reportAnalysisResult.ColumnWidth, this.reportAnalysisResult.RowHeight);
                                 }
                                 catch (Exception)
                                 {
