@@ -263,9 +263,9 @@ namespace PhotoAlbum
                                 offsetRow = (int)ConvPixelToEMU((offsetHeight + heightSize) % row);
                             }
 
-                            marker.Col = (int)cellColumn;
+                            marker.Col = cellColumn;
                             marker.ColOff = (int)offsetColumn;
-                            marker.Row = (int)markerRow;
+                            marker.Row = markerRow;
                             marker.RowOff = (int)offsetRow;
                             markerList.Add(marker);
 
