@@ -318,9 +318,9 @@ namespace DalroVik
 
                 foreach (var data in pListall)
                 {
-                    // Each project's delivery folder size is truncated to an int before it is
-                    // added. The sum is later added to the physical size and treated as MB.
-                    deliverySize += (int)data.DeliveryFolderUsedSize;
+                    // Each project's delivery folder size is added to the total.
+                    // The sum is later added to the physical size and treated as MB.
+                    deliverySize += data.DeliveryFolderUsedSize;
                 }
             }
 
