@@ -255,7 +255,7 @@ namespace DalroVik
                 }
 
                 // プロジェクトの配送フォルダを不使用へ更新する
-                webApiRetern = Class_fuc._WebApi.ModifyProject(pro.Id, pro.Name, pro.Kana, (int)pro.MaxStorageM, pro.MaxUserNumber, WebAPI.TerioProject.IsEnableDeliveryFolderType.NotUse, 0, null);
+                webApiRetern = Class_fuc._WebApi.ModifyProject(pro.Id, pro.Name, pro.Kana, pro.MaxStorageM, pro.MaxUserNumber, WebAPI.TerioProject.IsEnableDeliveryFolderType.NotUse, 0, null);
                 // Every listed project is set to NotUse, even one with no delivery folders left to
                 // delete.
                 if (webApiRetern.IsError())
