@@ -459,7 +459,7 @@ namespace DalroVik.fol_preview
                         PdfViewData.Instance.SelectedLayerAuthor = (string)this.comboBoxLayerMaker.SelectedValue;
                         foreach (RadioButtonInfo info in this.layerRadioButtonList)
                         {
-                            RadioButton b = info.rb as RadioButton;
+                            RadioButton b = info.rb;
                             if (b.Checked)
                             {
                                 PdfViewData.Instance.SelectedLayer = b.Text;
@@ -695,7 +695,7 @@ namespace DalroVik.fol_preview
                     {
                         foreach (RadioButtonInfo info in this.layerRadioButtonList)
                         { 
-                            RadioButton b = info.rb as RadioButton;
+                            RadioButton b = info.rb;
                             if (b != null && b.Checked)
                             {
                                 PdfViewData.Instance.SelectedLayer = b.Text;
@@ -717,7 +717,7 @@ namespace DalroVik.fol_preview
                         PdfViewData.Instance.SelectedLayerAuthor = (string)this.comboBoxLayerMaker.SelectedValue;
                         foreach (RadioButtonInfo info in this.layerRadioButtonList)
                         {
-                            RadioButton b = info.rb as RadioButton;
+                            RadioButton b = info.rb;
                             if (b.Checked)
                             {
                                 PdfViewData.Instance.SelectedLayer = b.Text;
