@@ -44,7 +44,7 @@ namespace BMPCanvas
                 // FileShare.ReadWrite lets the file be opened while another process still has it
                 // open for writing.
                 using (System.IO.FileStream fs = new FileStream(FileName.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                using (Bitmap mbitmap = new Bitmap((Stream)fs))
+                using (Bitmap mbitmap = new Bitmap(fs))
                 {
                     // Only the first frame dimension is used; for a multi-page TIFF that is the
                     // page dimension, so GetFrameCount returns the number of pages.
@@ -927,7 +927,7 @@ namespace BMPCanvas
             else
             {
                 using (FileStream fs = new FileStream(fol_preview.PdfViewData.Instance.PdfFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                using (Image mimage = Image.FromStream((Stream)fs))
+                using (Image mimage = Image.FromStream(fs))
                 {
                     Bitmap mbitmap = (Bitmap)mimage; // the image itself: a copy keeps only the first frame
                     FrameDimension m_dimension = new FrameDimension(mbitmap.FrameDimensionsList[0]);
@@ -1010,7 +1010,7 @@ namespace BMPCanvas
                             else
                             {
                                 using (FileStream fs = new FileStream(fol_preview.PdfViewData.Instance.PdfFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                                using (Image mimage = Image.FromStream((Stream)fs))
+                                using (Image mimage = Image.FromStream(fs))
                                 {
                                     Bitmap mbitmap = (Bitmap)mimage; // the image itself: a copy keeps only the first frame
                                     FrameDimension m_dimension = new FrameDimension(mbitmap.FrameDimensionsList[0]);
