@@ -246,7 +246,7 @@ namespace DalroVik.fol_preview {
 				InitReportName();
 
 				ProgressDialog pd = ProgressDialog.Instance;
-				pd.Show((Form)this);
+				pd.Show(this);
 				pd.Title = Properties.Resources.ApplicationTitle;
 				pd.Message = Properties.Resources.DuringGetUserInfo;
 
