@@ -54,8 +54,8 @@ namespace DalroVik.fol_preview
                 {
                     System.Data.DataRow dataRow
                         = photoAlbumImageTable.NewRow();
-                    dataRow[PhotoAlbumImageTablePageNo] = (Object)pageNo;
-                    dataRow[PhotoAlbumImageTableImage] = (Object)bitmap.Value;
+                    dataRow[PhotoAlbumImageTablePageNo] = pageNo;
+                    dataRow[PhotoAlbumImageTableImage] = bitmap.Value;
                     photoAlbumImageTable.Rows.Add(dataRow);
                     if (pageNo < pageMin)
                     {
