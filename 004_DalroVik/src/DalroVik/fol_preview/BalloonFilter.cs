@@ -30,7 +30,7 @@ namespace DalroVik.fol_preview
             WindowState = FormWindowState.Normal;
             // If the saved bounds miss the working area, only the position goes back. The saved
             // size is kept.
-            if (!Screen.GetWorkingArea((Control)this).IntersectsWith(Bounds))
+            if (!Screen.GetWorkingArea(this).IntersectsWith(Bounds))
             {
                 Location = location;
             }
