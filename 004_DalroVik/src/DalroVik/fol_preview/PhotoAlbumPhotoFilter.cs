@@ -122,7 +122,7 @@ namespace DalroVik.fol_preview
       this.photographerSorter = new ListViewItemComparer();
       // One mode per column: name and group.
       this.photographerSorter.ColumnModes = new ListViewItemComparer.ComparerMode[2];
-      this.listViewPhotographer.ListViewItemSorter = (IComparer) this.photographerSorter;
+      this.listViewPhotographer.ListViewItemSorter = this.photographerSorter;
       ImageList imageList = new ImageList();
       // Images 20 pixels high make the detail rows at least that tall. The 1-pixel width leaves
       // almost no icon gap.
@@ -152,7 +152,7 @@ namespace DalroVik.fol_preview
       // earlier location but keeps the saved size.
       this.Bounds = Settings.Default.PhotoFilterBounds;
       this.WindowState = FormWindowState.Normal;
-      if (!Screen.GetWorkingArea((Control) this).IntersectsWith(this.Bounds))
+      if (!Screen.GetWorkingArea(this).IntersectsWith(this.Bounds))
         this.Location = location;
       // The photo type group is hidden by default and appears only when the owner is Form_main.
       if (this == null || !(this.Owner.GetType() == typeof (Form_main)))
@@ -223,7 +223,7 @@ namespace DalroVik.fol_preview
       {
         ListViewItem listViewItem = new ListViewItem(new string[2]{ editer.Name, editer.SectionName }, this.listViewPhotographer.Items.Count);
         // SetPhotographerFilter and buttonOK_Click read AccountId and Name back from this tag.
-        listViewItem.Tag = (object) editer;
+        listViewItem.Tag = editer;
         this.listViewPhotographer.Items.Add(listViewItem);
       }
     }
@@ -278,7 +278,7 @@ namespace DalroVik.fol_preview
       // day.
       if (this.checkBoxPhotoDate.Checked && this.checkBoxPhotoDateStart.Checked && (this.checkBoxPhotoDateEnd.Checked && this.dateTimePickerPhotoDateStart.Value > this.dateTimePickerPhotoDateEnd.Value))
       {
-        MessageBox.Show((IWin32Window) this, Properties.Resources.err_DateRange, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK);
+        MessageBox.Show(this, Properties.Resources.err_DateRange, Properties.Resources.ApplicationTitle, MessageBoxButtons.OK);
         this.CloseCancel = true;
       }
       else
@@ -313,7 +313,7 @@ namespace DalroVik.fol_preview
             this.photoAlbumPhotoFilterData.PhotoDateEnd = this.dateTimePickerPhotoDateEnd.Value;
         }
         this.photoAlbumPhotoFilterData.photoColorList.Clear();
-        foreach (DataGridViewRow row in (IEnumerable) this.PhotoColorFilterGrid.Rows)
+        foreach (DataGridViewRow row in this.PhotoColorFilterGrid.Rows)
         {
           // Rows are always created with false in the check cell, so this cast never sees null.
           // Cell 3 holds the label.
@@ -413,13 +413,13 @@ namespace DalroVik.fol_preview
         }
       }
       // Adds one row per distinct colour, in the order the colours were first seen.
-      foreach (System.Drawing.Color color in Enumerable.Distinct<System.Drawing.Color>((IEnumerable<System.Drawing.Color>) source1))
+      foreach (System.Drawing.Color color in Enumerable.Distinct<System.Drawing.Color>(source1))
       {
         Bitmap image = new Bitmap(this.PhotoColorFilterGrid.Columns[1].Width, this.PhotoColorFilterGrid.RowTemplate.Height);
-        Graphics graphics = Graphics.FromImage((System.Drawing.Image) image);
+        Graphics graphics = Graphics.FromImage(image);
         Rectangle rect = new Rectangle(0, 0, this.PhotoColorFilterGrid.Columns[1].Width, this.PhotoColorFilterGrid.RowTemplate.Height);
         SolidBrush solidBrush = new SolidBrush(color);
-        graphics.FillRectangle((System.Drawing.Brush) solidBrush, rect);
+        graphics.FillRectangle(solidBrush, rect);
         DataGridViewRow dataGridViewRow = new DataGridViewRow();
         System.Drawing.Color color1;
         bool translucent = false;
@@ -427,7 +427,7 @@ namespace DalroVik.fol_preview
         // is rebuilt from RGB alone so its name can be looked up without the alpha, and the label
         // gets the transparent suffix. Any other non-opaque alpha is looked up as it is, and also
         // gets the suffix.
-        if (color.A == (byte) 128)
+        if (color.A == 128)
         {
           color1 = ColorTranslator.FromHtml("0x" + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2"));
           translucent = true;
@@ -459,19 +459,19 @@ namespace DalroVik.fol_preview
         }
         // The hidden Color column stores the full ARGB value as "#AARRGGBB". For example, red at
         // alpha 128 becomes "#80FF0000". buttonOK_Click copies this string into ColorInfo.color.
-        dataGridViewRow.CreateCells((DataGridView) this.PhotoColorFilterGrid, (object) false, (object) image, (object) ("#" + color.A.ToString("X2") + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2")), (object) str);
+        dataGridViewRow.CreateCells(this.PhotoColorFilterGrid, false, image, ("#" + color.A.ToString("X2") + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2")), str);
         this.PhotoColorFilterGrid.Rows.Add(dataGridViewRow);
       }
       if (!flag)
         return;
       Bitmap image1 = new Bitmap(this.PhotoColorFilterGrid.Columns[1].Width, this.PhotoColorFilterGrid.RowTemplate.Height);
-      Graphics graphics1 = Graphics.FromImage((System.Drawing.Image) image1);
+      Graphics graphics1 = Graphics.FromImage(image1);
       Rectangle rect1 = new Rectangle(0, 0, this.PhotoColorFilterGrid.Columns[1].Width, this.PhotoColorFilterGrid.RowTemplate.Height);
       SolidBrush solidBrush1 = new SolidBrush(System.Drawing.Color.White);
-      graphics1.FillRectangle((System.Drawing.Brush) solidBrush1, rect1);
+      graphics1.FillRectangle(solidBrush1, rect1);
       DataGridViewRow dataGridViewRow1 = new DataGridViewRow();
       // The no-colour row is drawn white and stores "-1" in place of a colour code.
-      dataGridViewRow1.CreateCells((DataGridView) this.PhotoColorFilterGrid, (object) false, (object) image1, (object) "-1", (object) Properties.Resources.msg_Filter_Color_NoColor);
+      dataGridViewRow1.CreateCells(this.PhotoColorFilterGrid, false, image1, "-1", Properties.Resources.msg_Filter_Color_NoColor);
       this.PhotoColorFilterGrid.Rows.Add(dataGridViewRow1);
     }
 
@@ -503,9 +503,9 @@ namespace DalroVik.fol_preview
       DataGridViewCheckBoxCell cell = (DataGridViewCheckBoxCell) ((DataGridView) sender).Rows[e.RowIndex].Cells[0];
       // A double-click on any cell of a row toggles that row's check box.
       if ((bool) cell.Value)
-        cell.Value = (object) false;
+        cell.Value = false;
       else
-        cell.Value = (object) true;
+        cell.Value = true;
     }
 
     protected override void Dispose(bool disposing)
@@ -570,9 +570,9 @@ namespace DalroVik.fol_preview
       this.buttonOK.UseVisualStyleBackColor = true;
       this.buttonOK.Click += new EventHandler(this.buttonOK_Click);
       this.groupPhotographer.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-      this.groupPhotographer.Controls.Add((Control) this.radioButtonUserSelect);
-      this.groupPhotographer.Controls.Add((Control) this.radioButtonOneself);
-      this.groupPhotographer.Controls.Add((Control) this.checkBoxPhotographer);
+      this.groupPhotographer.Controls.Add(this.radioButtonUserSelect);
+      this.groupPhotographer.Controls.Add(this.radioButtonOneself);
+      this.groupPhotographer.Controls.Add(this.checkBoxPhotographer);
       this.groupPhotographer.Location = new System.Drawing.Point(12, 12);
       this.groupPhotographer.Name = "groupPhotographer";
       this.groupPhotographer.Size = new Size(297, 49);
@@ -620,11 +620,11 @@ namespace DalroVik.fol_preview
       this.ColumnHeaderGroup.Text = "ユーザー管理グループ";
       this.ColumnHeaderGroup.Width = 120;
       this.groupBoxPhotoDate.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-      this.groupBoxPhotoDate.Controls.Add((Control) this.checkBoxPhotoDateEnd);
-      this.groupBoxPhotoDate.Controls.Add((Control) this.checkBoxPhotoDateStart);
-      this.groupBoxPhotoDate.Controls.Add((Control) this.checkBoxPhotoDate);
-      this.groupBoxPhotoDate.Controls.Add((Control) this.dateTimePickerPhotoDateEnd);
-      this.groupBoxPhotoDate.Controls.Add((Control) this.dateTimePickerPhotoDateStart);
+      this.groupBoxPhotoDate.Controls.Add(this.checkBoxPhotoDateEnd);
+      this.groupBoxPhotoDate.Controls.Add(this.checkBoxPhotoDateStart);
+      this.groupBoxPhotoDate.Controls.Add(this.checkBoxPhotoDate);
+      this.groupBoxPhotoDate.Controls.Add(this.dateTimePickerPhotoDateEnd);
+      this.groupBoxPhotoDate.Controls.Add(this.dateTimePickerPhotoDateStart);
       this.groupBoxPhotoDate.Location = new System.Drawing.Point(14, 281);
       this.groupBoxPhotoDate.Name = "groupBoxPhotoDate";
       this.groupBoxPhotoDate.Size = new Size(297, 77);
@@ -673,7 +673,7 @@ namespace DalroVik.fol_preview
       this.PhotoColorFilterGrid.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
       this.PhotoColorFilterGrid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
       this.PhotoColorFilterGrid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-      this.PhotoColorFilterGrid.Columns.AddRange((DataGridViewColumn) this.CheckBox, (DataGridViewColumn) this.ColorPalet, (DataGridViewColumn) this.Color, (DataGridViewColumn) this.ColorName);
+      this.PhotoColorFilterGrid.Columns.AddRange(this.CheckBox, this.ColorPalet, this.Color, this.ColorName);
       this.PhotoColorFilterGrid.Location = new System.Drawing.Point(0, 0);
       this.PhotoColorFilterGrid.MultiSelect = false;
       this.PhotoColorFilterGrid.Name = "PhotoColorFilterGrid";
@@ -709,13 +709,13 @@ namespace DalroVik.fol_preview
       this.ColorName.ReadOnly = true;
       this.ColorName.SortMode = DataGridViewColumnSortMode.NotSortable;
       this.PhotoColorFilterPanel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-      this.PhotoColorFilterPanel.Controls.Add((Control) this.PhotoColorFilterGrid);
+      this.PhotoColorFilterPanel.Controls.Add(this.PhotoColorFilterGrid);
       this.PhotoColorFilterPanel.Location = new System.Drawing.Point(13, 364);
       this.PhotoColorFilterPanel.Name = "PhotoColorFilterPanel";
       this.PhotoColorFilterPanel.Size = new Size(296, 136);
       this.PhotoColorFilterPanel.TabIndex = 5;
       this.PhotoCommentFilterGroup.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-      this.PhotoCommentFilterGroup.Controls.Add((Control) this.PhotoCommentFilterText);
+      this.PhotoCommentFilterGroup.Controls.Add(this.PhotoCommentFilterText);
       this.PhotoCommentFilterGroup.Location = new System.Drawing.Point(12, 506);
       this.PhotoCommentFilterGroup.Name = "PhotoCommentFilterGroup";
       this.PhotoCommentFilterGroup.Size = new Size(296, 49);
@@ -728,9 +728,9 @@ namespace DalroVik.fol_preview
       this.PhotoCommentFilterText.Size = new Size(283, 19);
       this.PhotoCommentFilterText.TabIndex = 0;
       this.photoTypeGroupBox.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-      this.photoTypeGroupBox.Controls.Add((Control) this.radioButtonOtherImage);
-      this.photoTypeGroupBox.Controls.Add((Control) this.radioButtonSphereImage);
-      this.photoTypeGroupBox.Controls.Add((Control) this.checkBoxPhotoType);
+      this.photoTypeGroupBox.Controls.Add(this.radioButtonOtherImage);
+      this.photoTypeGroupBox.Controls.Add(this.radioButtonSphereImage);
+      this.photoTypeGroupBox.Controls.Add(this.checkBoxPhotoType);
       this.photoTypeGroupBox.Location = new System.Drawing.Point(14, 561);
       this.photoTypeGroupBox.Name = "photoTypeGroupBox";
       this.photoTypeGroupBox.Size = new Size(296, 62);
@@ -764,20 +764,20 @@ namespace DalroVik.fol_preview
       this.checkBoxPhotoType.Text = "写真種別";
       this.checkBoxPhotoType.UseVisualStyleBackColor = true;
       this.checkBoxPhotoType.CheckedChanged += new EventHandler(this.checkBoxPhotoType_CheckedChanged);
-      this.AcceptButton = (IButtonControl) this.buttonOK;
+      this.AcceptButton = this.buttonOK;
       this.AutoScaleDimensions = new SizeF(6f, 12f);
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.CancelButton = (IButtonControl) this.buttonCancel;
+      this.CancelButton = this.buttonCancel;
       this.ClientSize = new Size(324, 692);
       this.ControlBox = false;
-      this.Controls.Add((Control) this.photoTypeGroupBox);
-      this.Controls.Add((Control) this.PhotoCommentFilterGroup);
-      this.Controls.Add((Control) this.PhotoColorFilterPanel);
-      this.Controls.Add((Control) this.groupBoxPhotoDate);
-      this.Controls.Add((Control) this.listViewPhotographer);
-      this.Controls.Add((Control) this.groupPhotographer);
-      this.Controls.Add((Control) this.buttonOK);
-      this.Controls.Add((Control) this.buttonCancel);
+      this.Controls.Add(this.photoTypeGroupBox);
+      this.Controls.Add(this.PhotoCommentFilterGroup);
+      this.Controls.Add(this.PhotoColorFilterPanel);
+      this.Controls.Add(this.groupBoxPhotoDate);
+      this.Controls.Add(this.listViewPhotographer);
+      this.Controls.Add(this.groupPhotographer);
+      this.Controls.Add(this.buttonOK);
+      this.Controls.Add(this.buttonCancel);
       this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
       this.MinimumSize = new Size(340, 610);
       this.Name = "PhotoAlbumPhotoFilter";
