@@ -64,7 +64,7 @@ namespace DalroVik
                             // as long as the native hook holds a pointer to it. The hook procedure
                             // is expected to handle where the drop happens, since the temporary
                             // paths below do not exist yet.
-                            hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), (uint)0);
+                            hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), 0);
 
                             // 変数
                             Drop_File_lst = new List<string>();
@@ -124,7 +124,7 @@ namespace DalroVik
                         {
                             // フォック起動
                             hookProc = MouseProcFileDrop;
-                            hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), (uint)0);
+                            hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), 0);
 
                             // 変数
                             Drop_File_lst = new List<string>();
@@ -513,7 +513,7 @@ namespace DalroVik
                             {
                                 // フォック起動
                                 hookProc = MouseProcFolderDropDelivery;
-                                hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), (uint)0);
+                                hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), 0);
 
                                 // 変数
                                 Drop_File_lst = new List<string>();
@@ -550,7 +550,7 @@ namespace DalroVik
                             {
                                 // フォック起動
                                 hookProc = MouseProcFolderDrop;
-                                hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), (uint)0);
+                                hook = NativeMethods.SetWindowsHookEx(NativeMethods.WH_MOUSE_LL, hookProc, NativeMethods.GetModuleHandle(null), 0);
 
                                 // 変数
                                 Drop_File_lst = new List<string>();
