@@ -570,7 +570,7 @@ namespace DalroVik
 
 		private void Form_main_Shown(object sender, EventArgs e)
 		{
-			Utility.NativeMethods.SendMessage(Handle, 11, 1, 0);
+			Utility.NativeMethods.SendMessage(Handle, Utility.NativeMethods.WM_SETREDRAW, 1, 0);
 			RedrawControl(this);
 		}
 
