@@ -624,8 +624,7 @@ namespace PhotoAlbum
             issued = WindowUtility.GetProcessesByWindowTitle(DalroVik.Properties.Resources.msg_Issued);
             foreach (var p in issued)
             {
-                // Show command 0 hides the window.
-                NativeMethods.ShowWindow(p.MainWindowHandle, 0);
+                NativeMethods.ShowWindow(p.MainWindowHandle, NativeMethods.SW_HIDE);
             }
 
             // Polling stops as soon as at least one matching window has been found and hidden.

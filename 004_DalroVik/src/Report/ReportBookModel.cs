@@ -690,8 +690,8 @@ namespace Report
 
             foreach (System.Diagnostics.Process proc in processes)
             {
-                // nCmdShow 0 is SW_HIDE, so the window is hidden, not closed.
-                Utility.NativeMethods.ShowWindow(proc.MainWindowHandle, 0);
+                // The window is hidden, not closed.
+                Utility.NativeMethods.ShowWindow(proc.MainWindowHandle, Utility.NativeMethods.SW_HIDE);
             }
 
             // Windows that appear after this tick are not hidden, since the timer stops here.

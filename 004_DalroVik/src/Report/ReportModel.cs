@@ -529,8 +529,7 @@ namespace Report
 			{
 				foreach (Process prc in myProcess)
 				{
-					// Zero is the hide command for ShowWindow.
-					NativeMethods.ShowWindow(prc.MainWindowHandle, 0);
+					NativeMethods.ShowWindow(prc.MainWindowHandle, NativeMethods.SW_HIDE);
 				}
 			}
 			if (myProcess.Length != 0)
