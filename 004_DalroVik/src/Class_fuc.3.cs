@@ -838,7 +838,7 @@ partial class Class_fuc
         }
         catch
         {
-            errorCode = 999;
+            errorCode = DalroVik.fol_main.code.JpegTpPdfError.OTHER_ERROR;
         }
         return errorCode;
     }
