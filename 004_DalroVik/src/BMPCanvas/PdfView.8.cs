@@ -539,7 +539,7 @@ namespace BMPCanvas
             nowFileNo = nowMaxNo;
 
             //付箋、ふきだしのファイル番号次回に作る番号
-            if (no_max + 1 > 999)
+            if (no_max + 1 > PdfViewData.PINNO_MAX)
             {
                 // nextMaxNo wraps to "1" after 999. nextFileNo is not wrapped: with a maximum of
                 // 999, nextMaxNo is "1" while nextFileNo is "1000".

@@ -160,7 +160,7 @@ namespace BMPCanvas
                     // It wraps back to 1 after 999, so labels run from 1 to 999 and can repeat
                     // after the wrap.
                     DalroVik.fol_preview.PdfViewData.Instance.EDIT_PinNo2++;
-                    if (999 < DalroVik.fol_preview.PdfViewData.Instance.EDIT_PinNo2)
+                    if (DalroVik.fol_preview.PdfViewData.PINNO_MAX < DalroVik.fol_preview.PdfViewData.Instance.EDIT_PinNo2)
                     {
                         DalroVik.fol_preview.PdfViewData.Instance.EDIT_PinNo2 = 1;
                     }
