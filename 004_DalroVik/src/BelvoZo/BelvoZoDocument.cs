@@ -410,7 +410,7 @@ namespace BelvoZo
                                             }
                                             // A slot beyond the existing comments counts as a
                                             // change only if new text is supplied for it.
-                                            for (int index = existingDetail.Count(); index < 8; index++)
+                                            for (int index = existingDetail.Count(); index < MAX_COMMENT; index++)
                                             {
                                                 if ("" != xmlDetail.detail[index + 1])
                                                 {
@@ -425,17 +425,17 @@ namespace BelvoZo
                                                 return;
                                             }
                                             //コメントタイトル左枠
-                                            if (existingtitle.Count < 8)
+                                            if (existingtitle.Count < MAX_COMMENT)
                                             {
-                                                for (int num = existingtitle.Count; num < 8; num++)
+                                                for (int num = existingtitle.Count; num < MAX_COMMENT; num++)
                                                 {
                                                     existingtitle.Add(num.ToString());
                                                 }
                                             }
                                             //コメント右枠
-                                            if (existingDetail.Count < 8)
+                                            if (existingDetail.Count < MAX_COMMENT)
                                             {
-                                                for (int num = existingDetail.Count; num < 8; num++)
+                                                for (int num = existingDetail.Count; num < MAX_COMMENT; num++)
                                                 {
                                                     existingDetail.Add(num.ToString());
                                                 }
