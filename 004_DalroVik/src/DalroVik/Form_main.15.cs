@@ -276,8 +276,8 @@ namespace DalroVik
                                 }
                             }
 
-                            // v2 is the same object as tag, so the row's tag already carries the
-                            // new name before the server is called.
+                            // v2 is a copy of tag (a struct) that carries the new name for the
+                            // trash box check; the row's tag keeps the old name.
                             Class_cls.Val_LViewFile v2 = tag;
                             v2.OrgFileNM = newName;
                             v2.DispFileNM = newName;
@@ -297,8 +297,8 @@ namespace DalroVik
                         {
                             string folderId = treeView_cloud.SelectedNode.Name;
                             string projectId = Class_fuc.GetProjectID();
-                            // The old name for the non-raw API comes from FilePath. That path was
-                            // just rewritten above, so it already holds the new name.
+                            // The old name for the non-raw API comes from the row's FilePath,
+                            // which still holds the old name.
                             string orgFileName = Path.GetFileNameWithoutExtension(tag.FilePath);
                             string errorMessage = "";
                             // Auto-update is paused during the rename so a refresh cannot rebuild
