@@ -18,5 +18,5 @@ while [ ! -s "$DATA/url" ]; do kill -0 $SERVER_PID; sleep 0.2; done
 echo "stand-in cloud server at $(cat "$DATA/url"), data in $DATA"
 # Acrobat Reader stand-in: registered under App Paths, where the print code looks for it. The client runs
 # from its own folder, where it starts PdfInfo.exe by name.
-mono 004_DalroVik/bin/Debug/AcroRd32.exe --register
-cd 004_DalroVik/bin/Debug && MONO_IOMAP=all mono DalroVik.exe
+mono DalroVik/bin/Debug/AcroRd32.exe --register
+cd DalroVik/bin/Debug && MONO_IOMAP=all mono DalroVik.exe

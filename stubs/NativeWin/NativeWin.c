@@ -1,6 +1,6 @@
 /*
  * NativeWin: a plain stand-in for the parts of Windows' user32, kernel32 and shlwapi that
- * Utility.NativeMethods (004_DalroVik) calls. It is not Windows: on Linux there are no Win32
+ * Utility.NativeMethods (DalroVik) calls. It is not Windows: on Linux there are no Win32
  * windows, hooks or message queues, so those functions do the least that lets the client run
  * (no hook ever fires, no foreign window exists, the "don't show again" box answers its
  * default). The INI file functions do the real work on plain text files.
