@@ -22,7 +22,7 @@ using static DalroVik.Tests.Ui;
 namespace DalroVik.Tests
 {
     /// <summary>
-    /// The viewer (V1-V10) as the main window joins it: Form_main's own PdfView, signed in to the stand-in
+    /// The viewer as the main window joins it: Form_main's own PdfView, signed in to the stand-in
     /// server, showing plan.pdf (2 pages, annotation XML with pins, balloon, text, square, line, arrow and
     /// photos) and detail.tif uploaded by the client, each opened by a double-click in the main window's list.
     /// Then the rules the jobs rest on. All viewer work runs on one UI thread (ViewerSession.Ui).
@@ -40,7 +40,7 @@ namespace DalroVik.Tests
 
         private PreView Pv => s.View.PreViewPanel;
 
-        // V1: a double-click in the list opens the drawing on page 1 of 2 with its annotations; zoom, fit,
+        // A double-click in the list opens the drawing on page 1 of 2 with its annotations; zoom, fit,
         // page, rotate and thumbnails; a TIFF's pages come from its frames.
         [Fact]
         public void V1_OpenDrawing_PageZoomFitRotateThumbnails() => s.Ui(() =>
@@ -67,7 +67,7 @@ namespace DalroVik.Tests
             Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
         });
 
-        // V2: a click in the list in split mode previews page 1 of the PDF without the viewer's toolbar.
+        // A click in the list in split mode previews page 1 of the PDF without the viewer's toolbar.
         [Fact]
         public void V2_SplitPreview_ShowsPageOne() => s.Ui(() =>
         {
@@ -79,7 +79,7 @@ namespace DalroVik.Tests
             Assert.False(s.Get<Panel>("ToolBarPanel").Visible);
         });
 
-        // V1: a drawing the program registered, with no annotation sent for it yet, opens, takes a line, is
+        // A drawing the program registered, with no annotation sent for it yet, opens, takes a line, is
         // synced and closes (閉じる) with its discarded-edit guard answered from the XML the server gave it.
         [Fact]
         public void V1_NewDrawing_AnnotateSyncClose() => s.Ui(() =>
@@ -94,7 +94,7 @@ namespace DalroVik.Tests
             Assert.Equal(ViewerMode.Off, ViewerSession.Field(s.Main, "_viewerViewMode"));
         });
 
-        // V2: back from the full viewer (page 2 of plan.pdf shown) to split mode, a click on another drawing
+        // Back from the full viewer (page 2 of plan.pdf shown) to split mode, a click on another drawing
         // previews its page 1 without plan's annotations.
         [Fact]
         public void V2_SplitPreviewAfterFullViewer_NoOtherAnnotations() => s.Ui(() =>
@@ -113,7 +113,7 @@ namespace DalroVik.Tests
             Assert.Null(s.Shown);                                                // no annotation page drawn over it
         });
 
-        // V3: the page's photos are downloaded and listed, one opens with its drawing, and the checked
+        // The page's photos are downloaded and listed, one opens with its drawing, and the checked
         // one is exported with the drawing burned in.
         [Fact]
         public void V3_Photos_ListOpenAndExport() => s.Ui(() =>
@@ -142,7 +142,7 @@ namespace DalroVik.Tests
             }
         });
 
-        // V4: the photo and balloon filter dialogs (by comment) check the photos and balloons whose comments
+        // The photo and balloon filter dialogs (by comment) check the photos and balloons whose comments
         // match; the display filter dialog's "photos" choice leaves only the photo pins on the drawing.
         [Fact]
         public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
@@ -173,7 +173,7 @@ namespace DalroVik.Tests
             });
         });
 
-        // V4: the photographer filter on chosen users with none chosen drops that condition: every photo
+        // The photographer filter on chosen users with none chosen drops that condition: every photo
         // and balloon stays checked.
         [Fact]
         public void V4_Filters_NoPhotographerChosenKeepsAll() => s.Ui(() =>
@@ -200,7 +200,7 @@ namespace DalroVik.Tests
             }
         });
 
-        // V5: the balloon list shows the page's balloon; opening it shows its comments.
+        // The balloon list shows the page's balloon; opening it shows its comments.
         [Fact]
         public void V5_Balloons_ListAndComments() => s.Ui(() =>
         {
@@ -217,7 +217,7 @@ namespace DalroVik.Tests
             });
         });
 
-        // V6: a square, an arrow and a pin are drawn with the edit tools, the arrow is turned blue, the
+        // A square, an arrow and a pin are drawn with the edit tools, the arrow is turned blue, the
         // square deleted; the saved XML holds the result. A line drawn on detail.tif (a TIFF without a
         // resolution tag) is saved where it was drawn.
         [Fact]
@@ -250,7 +250,7 @@ namespace DalroVik.Tests
             Assert.InRange(tif.Points[0].X, 48, 52);
         });
 
-        // V6: a balloon put in a colour of the user's own (その他) is made, in that colour.
+        // A balloon put in a colour of the user's own (その他) is made, in that colour.
         [Fact]
         public void V6_Annotate_BalloonInUserColour() => s.Ui(() =>
         {
@@ -268,7 +268,7 @@ namespace DalroVik.Tests
             Assert.Equal(Color.FromArgb(0x12, 0x34, 0x56).ToArgb(), made.Vectors.OfType<FillLine>().Single().LineColor.ToArgb());
         });
 
-        // V7: an unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
+        // An unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
         // the XML to the server, which then holds the new line, and reopens the drawing with nothing left unsent.
         [Fact]
         public void V7_Sync_SendsEditsAndGuardSeesThem() => s.Ui(() =>
@@ -286,7 +286,7 @@ namespace DalroVik.Tests
             Assert.False(s.View.CheckAdditionDiscarded());
         });
 
-        // V8: the save button writes where the save dialog points a PDF of both pages with the annotations
+        // The save button writes where the save dialog points a PDF of both pages with the annotations
         // burned in (the red square).
         [Fact]
         public void V8_SavePdf_BurnsAnnotationsIn() => s.Ui(() =>
@@ -302,7 +302,7 @@ namespace DalroVik.Tests
             }
         });
 
-        // V9: the print button saves the drawing and hands it to the reader found in the registry, whose
+        // The print button saves the drawing and hands it to the reader found in the registry, whose
         // job is seen in the queue and waited out; the reader is closed after the job.
         [Fact]
         public void V9_Print_JobGoesThroughTheQueue() => s.Ui(() =>
@@ -320,7 +320,7 @@ namespace DalroVik.Tests
                 cmd => cmd.Contains("AcroRd32") && cmd.Contains("print.pdf"));
         });
 
-        // V10: the notes link opens the notes.
+        // The notes link opens the notes.
         [Fact]
         public void V10_Notes_Open() => s.Ui(() =>
         {
