@@ -20,7 +20,7 @@ using Xdr = DocumentFormat.OpenXml.Drawing.Spreadsheet;
 namespace DalroVik.Tests
 {
     /// <summary>
-    /// Photo album and report output (R1-R6) and format registration (A6), through the album and report
+    /// Photo album and report output and format registration, through the album and report
     /// classes joined as the viewer, the output dialogs and the format dialogs join them, on a drawing's
     /// annotation XML with four photo pins (five photos) and two balloons.
     /// </summary>
@@ -72,7 +72,7 @@ namespace DalroVik.Tests
 
         // ---- jobs ----
 
-        // R1: the book album dialog's save: the format table's form, PhotoAlbumBookModel's album object,
+        // The book album dialog's save: the format table's form, PhotoAlbumBookModel's album object,
         // the checked photos and the user list, then one sheet with the template block once per page.
         [Fact]
         public void R1_BookAlbum_SavesPhotosAndTextsWhereTheTemplateSays()
@@ -101,7 +101,7 @@ namespace DalroVik.Tests
             Assert.Equal("alice", cells["AT" + (6 + analysis.RowIndexMax)]);
         }
 
-        // R2: the old-format album dialog: a sheet of the user's template workbook analysed on its own
+        // The old-format album dialog: a sheet of the user's template workbook analysed on its own
         // (PhotoAlbumData), renamed Report, all other sheets dropped.
         [Fact]
         public void R2_OldAlbum_WritesTheReportSheetOnly()
@@ -121,7 +121,7 @@ namespace DalroVik.Tests
             Assert.Equal(5, Pictures(output, "Report").Count);
         }
 
-        // R3: the book report dialog: balloons with their comment lines and the drawing capture on the
+        // The book report dialog: balloons with their comment lines and the drawing capture on the
         // DrawingLeft form of ReportFormatManagementBook. The capture is taken from the viewer's drawing
         // (red left half, blue right half) while a window covers the viewer, as the dialog does.
         [Fact]
@@ -167,7 +167,7 @@ namespace DalroVik.Tests
             }
         }
 
-        // R4: the old-format report dialog: ReportModel's template sheet (the user's CustomReport.xlsx).
+        // The old-format report dialog: ReportModel's template sheet (the user's CustomReport.xlsx).
         [Fact]
         public void R4_OldReport_WritesBalloonsOnTheReportSheet()
         {
@@ -187,7 +187,7 @@ namespace DalroVik.Tests
             Assert.Single(Pictures(output, "Report"));
         }
 
-        // R5: the viewer's quick standard album (buttonSaveReport, form 1): the fixed layout of data.xlsx,
+        // The viewer's quick standard album (buttonSaveReport, form 1): the fixed layout of data.xlsx,
         // labels and values written by position.
         [Fact]
         public void R5_QuickAlbum_FillsTheFixedLayout()
@@ -207,7 +207,7 @@ namespace DalroVik.Tests
             Assert.Equal(4, Pictures(output, "Report").Count);
         }
 
-        // R6: the viewer's quick standard report (buttonReportOriginal): OriginalReport.xlsx's DrawingLeft,
+        // The viewer's quick standard report (buttonReportOriginal): OriginalReport.xlsx's DrawingLeft,
         // place and five comment columns per balloon row, the drawing capture beside them.
         [Fact]
         public void R6_QuickReport_FillsTheFixedLayout()
@@ -229,7 +229,7 @@ namespace DalroVik.Tests
             Assert.Single(Pictures(output, "Report"));
         }
 
-        // A6 (book): the album and report format dialogs' models register a workbook's sheet as a form
+        // Book formats: the album and report format dialogs' models register a workbook's sheet as a form
         // (copied into the user's folder and listed) and delete it again.
         [Fact]
         public void A6_BookFormats_AddAndDelete()
@@ -284,7 +284,7 @@ namespace DalroVik.Tests
             Assert.False(new ReportAddFormatModelBook().IsOverlapLayoutType("Drawing"));
         }
 
-        // A6 (old format): the sheet dialogs' models copy the chosen sheet into the user's template
+        // Old formats: the sheet dialogs' models copy the chosen sheet into the user's template
         // workbook under the form's name and delete it from there.
         [Fact]
         public void A6_OldFormats_AddAndDeleteSheets()
