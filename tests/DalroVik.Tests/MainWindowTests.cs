@@ -144,7 +144,7 @@ namespace DalroVik.Tests
 
         // ---- jobs ----
 
-        // M1, M4: sign-in opens the main panel on the project saved in the settings, with its folder
+        // Sign-in opens the main panel on the project saved in the settings, with its folder
         // tree, the administrator's buttons and the auto-sync started.
         [Fact]
         public void SignIn_OpensTheSavedProjectWithItsFolderTree()
@@ -167,7 +167,7 @@ namespace DalroVik.Tests
             Assert.Equal(User, Get<string>("_AcountID"));
         }
 
-        // M1: the client's own checks refuse an ended trial, a passed expiration date and a user
+        // The client's own checks refuse an ended trial, a passed expiration date and a user
         // without authority; a wrong password is refused by the server. The sign-in panel stays.
         [Theory]
         [InlineData("p3trial@p3.example", CloudFixture.Password, "TrialFinisy")]
@@ -185,7 +185,7 @@ namespace DalroVik.Tests
             Assert.Equal(expected, dialogs.Texts.Single());
         }
 
-        // M1: with the server option on, the code mailed to the user is asked for; a wrong code is
+        // With the server option on, the code mailed to the user is asked for; a wrong code is
         // refused and the same dialog asks again, the mailed one signs in, a cancel signs out.
         [Theory]
         [InlineData(false)]
@@ -217,7 +217,7 @@ namespace DalroVik.Tests
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
-        // M1: a password too weak for the server option must be changed first; the user is signed out
+        // A password too weak for the server option must be changed first; the user is signed out
         // and signs in with the new one.
         [Fact]
         public void SignIn_WeakPasswordIsChangedBeforeUse()
@@ -235,7 +235,7 @@ namespace DalroVik.Tests
             Assert.True(SignIn("p3weak@p3.example", "Strong1!"));
         }
 
-        // M1: a prepaid domain with few points left is warned, and the sign-in goes on. (The newer-client
+        // A prepaid domain with few points left is warned, and the sign-in goes on. (The newer-client
         // offer compares with Application.ProductVersion, which in a test is the runner's "2.9.3+..." and
         // not a dotted version: it is tried from the program's start instead.)
         [Fact]
@@ -246,7 +246,7 @@ namespace DalroVik.Tests
             Assert.Equal(new[] { R.RemainingPointWarning + " 50" }, dialogs.Texts);
         }
 
-        // M2: File > sign out asks first (naming unregistered files when there are some); No keeps
+        // File > sign out asks first (naming unregistered files when there are some); No keeps
         // the session, Yes returns to the sign-in panel with the window emptied.
         [Theory]
         [InlineData(false)]
@@ -269,7 +269,7 @@ namespace DalroVik.Tests
             Assert.True(string.IsNullOrEmpty(Class_fuc._WebApi.LoginId));
         }
 
-        // M3: closing asks to sign out (No keeps the window), then saves the window's place, the kept
+        // Closing asks to sign out (No keeps the window), then saves the window's place, the kept
         // login ID and the project; the next window starts from them.
         [Fact]
         public void Close_SavesTheWindowAndTheLoginIdForTheNextStart()
@@ -299,7 +299,7 @@ namespace DalroVik.Tests
             Assert.Equal(bounds, main.Bounds);
         }
 
-        // M4: choosing another project loads its tree and keeps the choice for the next start.
+        // Choosing another project loads its tree and keeps the choice for the next start.
         [Fact]
         public void ChooseProject_LoadsItsTreeAndRemembersIt()
         {
@@ -311,7 +311,7 @@ namespace DalroVik.Tests
             Assert.Equal(combo.SelectedValue, ApplicationData.Instance.SelectProjectID);
         }
 
-        // M5: a folder lists its files; the thumbnail view shows each file's own thumbnail, also one
+        // A folder lists its files; the thumbnail view shows each file's own thumbnail, also one
         // fetched alone; the contents view draws its tiles; a column click sorts and a second one reverses.
         [Fact]
         public void Browse_ListsFilesWithTheirOwnThumbnailsAndSorts()
@@ -347,7 +347,7 @@ namespace DalroVik.Tests
             }
         }
 
-        // M6: the search box finds the project's files whose names hold every word, in the search tab.
+        // The search box finds the project's files whose names hold every word, in the search tab.
         [Fact]
         public void Search_ListsTheFilesMatchingEveryWord()
         {
@@ -367,7 +367,7 @@ namespace DalroVik.Tests
             Assert.Equal("bigPlan.pdf", results.Items.Cast<ListViewItem>().Single().Text);
         }
 
-        // M7: a file dropped into a data-storage folder with a space in its name (not allowed) is queued
+        // A file dropped into a data-storage folder with a space in its name (not allowed) is queued
         // under the replaced name the dialog showed, its extension once.
         [Fact]
         public void DropIntoDataStorageFolder_QueuesTheNameTheDialogShowed()
@@ -391,7 +391,7 @@ namespace DalroVik.Tests
             Assert.Equal(shown, Get<List<nonefile>>("noneFileListRawData").Single().ServerSideName);
         }
 
-        // M14: the list menu copies the selected file's tree path and its URL scheme to the clipboard.
+        // The list menu copies the selected file's tree path and its URL scheme to the clipboard.
         [Fact]
         public void CopyPathAndUrlScheme_PutThemOnTheClipboard()
         {
@@ -405,7 +405,7 @@ namespace DalroVik.Tests
             Assert.Equal(new[] { R.msg_copy2clipboard, R.msg_copy2clipboard }, dialogs.Texts);
         }
 
-        // M13: a DWG drawing's list menu shows its conversion log, fetched from the server.
+        // A DWG drawing's list menu shows its conversion log, fetched from the server.
         [Fact]
         public void ConversionLog_ShowsTheDrawingsLog()
         {
@@ -421,7 +421,7 @@ namespace DalroVik.Tests
             Assert.StartsWith("floor.dwg: ", log);
         }
 
-        // M20: the settings menu shows the user's registration, changes the password (the new one
+        // The settings menu shows the user's registration, changes the password (the new one
         // signs in) and keeps the proxy credentials, the password encrypted.
         [Fact]
         public void Settings_UserInfoPasswordAndProxy()
@@ -458,7 +458,7 @@ namespace DalroVik.Tests
             Assert.True(SignIn("p3pass@p3.example", "Other2#pw"));
         }
 
-        // M26: the help menu shows the contract (accounts used; the end date only for a trial) and the version.
+        // The help menu shows the contract (accounts used; the end date only for a trial) and the version.
         [Fact]
         public void Help_ContractInformationAndVersion()
         {
