@@ -140,7 +140,7 @@ namespace DalroVik.Tests
             return (page.Width.Point, page.Height.Point, image.Elements.GetInteger("/Width"));
         }
 
-        // JPEG to PDF on upload (M7): with reduction the longer side becomes 2048 px and the page keeps the photo's
+        // JPEG to PDF on upload: with reduction the longer side becomes 2048 px and the page keeps the photo's
         // shape; its size keeps the photo's physical size where the platform writes the JPEG's resolution (Windows:
         // 2560 px at 72 dpi = 2560 pt), libgdiplus writes none, so 2048 px read at 72 dpi. Without reduction the
         // photo goes in as it is (2560 pt). A photo without resolution data converts too.
@@ -158,7 +158,7 @@ namespace DalroVik.Tests
             Assert.Equal((2048, 2.0), (noDpi.imageWidth, Math.Round(noDpi.w / noDpi.h, 2)));
         }
 
-        // Office to PDF on upload (M7): the workbook goes through the Excel stand-in (LibreOffice) to a PDF in the
+        // Office to PDF on upload: the workbook goes through the Excel stand-in (LibreOffice) to a PDF in the
         // client's temp folder, which becomes the file to upload; the sheet's A4 page setup and its text are kept.
         [Fact]
         public void ConvertExcelToPdf_WritesPdfOfTheWorkbookAsUploadFile()
