@@ -7,7 +7,7 @@ namespace DalroVik.Tests
 {
     public class ToolsTests
     {
-        // T1: 001 deletes the downloaded data.xlsx and waits for Enter.
+        // 001 deletes the downloaded data.xlsx and waits for Enter.
         [Fact]
         public void DeletePhotoAlbumTemplate_DeletesDataXlsxAndWaitsForEnter()
         {
@@ -43,7 +43,7 @@ namespace DalroVik.Tests
             return output;
         }
 
-        // T2: each custom layout sheet of data.xlsx becomes PhotoAlbumTemplate/<sheet>.xlsx (the new book's Sheet1,
+        // Each custom layout sheet of data.xlsx becomes PhotoAlbumTemplate/<sheet>.xlsx (the new book's Sheet1,
         // the layout as "Report", then the covers), the standard layouts and covers get no book, data.xlsx goes.
         [Fact]
         public void ConvertPhotoAlbumTemplate_SplitsCustomSheetsIntoBooks()
@@ -68,7 +68,7 @@ namespace DalroVik.Tests
             }
         }
 
-        // T3: the four standard sheets of the user's PhotoAlbumTemplate.xlsx are replaced by the shipped ones
+        // The four standard sheets of the user's PhotoAlbumTemplate.xlsx are replaced by the shipped ones
         // (appended in order after the user's own sheets, which stay); a missing workbook is made from data.xlsx.
         [Theory]
         [InlineData("PhotoAlbumTemplate.xlsx")]
