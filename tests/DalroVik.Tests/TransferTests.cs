@@ -10,7 +10,7 @@ using static DalroVik.Tests.Ui;
 namespace DalroVik.Tests
 {
     /// <summary>
-    /// M7–M12, M15–M17 through Form_main as the program joins them, signed in as alice on Site-A: register,
+    /// The transfer jobs through Form_main as the program joins them, signed in as alice on Site-A: register,
     /// synchronise, download, move/copy, folder and file edits, trash box, copy to another project, take-out and
     /// batch registration.
     /// Each test works in folders of its own under the shared folder. Drag and drop can't be driven here:
@@ -204,7 +204,7 @@ namespace DalroVik.Tests
 
         // ---- one test a job ----
 
-        // M7: a folder tree and a JPEG dropped on the shared folder are registered; the JPEG as a PDF of its own.
+        // A folder tree and a JPEG dropped on the shared folder are registered; the JPEG as a PDF of its own.
         [Fact]
         public void Register_DroppedFolderTreeAndJpeg_ReachTheServerAsPdf()
         {
@@ -228,7 +228,7 @@ namespace DalroVik.Tests
             Assert.Empty(Get<List<CloudClass.nonefile>>("noneFile_lst"));
         }
 
-        // M8: a folder another user made appears in the tree after synchronising.
+        // A folder another user made appears in the tree after synchronising.
         [Fact]
         public void Synchronise_ShowsWhatAnotherUserAdded()
         {
@@ -244,7 +244,7 @@ namespace DalroVik.Tests
             Assert.NotNull(Select(Common + "\\m8bob"));
         }
 
-        // M9: the download button saves the chosen files and folders into the folder picked (the desktop);
+        // The download button saves the chosen files and folders into the folder picked (the desktop);
         // a TIFF comes back as the PDF the download makes of it (with its annotations).
         [Fact]
         public void Download_FileAndFolder_ComeBackIntoThePickedFolder()
@@ -264,7 +264,7 @@ namespace DalroVik.Tests
             Assert.True(File.Exists(Path.Combine(desktop, "inner", "deep.pdf")));
         }
 
-        // M19: the stop button ends a running download as discontinued, and nothing is saved. (The status
+        // The stop button ends a running download as discontinued, and nothing is saved. (The status
         // line is then overwritten by EndViewerSavePdf's take-out message, as after every download.)
         [Fact]
         public void Download_Stopped_SavesNothing()
@@ -285,7 +285,7 @@ namespace DalroVik.Tests
             Assert.False(File.Exists(Path.Combine(desktop, "stop.pdf")));
         }
 
-        // M9 drag out: a drop outside the program downloads the selection into the folder the drop data
+        // Drag out: a drop outside the program downloads the selection into the folder the drop data
         // names. The stand-in Windows has no other program's window, so the drop is the download the
         // drag hook's mouse-up starts (DragDropDownload past its window check).
         [Fact]
@@ -303,7 +303,7 @@ namespace DalroVik.Tests
             Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(dropFolder, "out.pdf")));
         }
 
-        // M10: a file dragged onto another folder moves there by the menu's move; a Ctrl-drop copies.
+        // A file dragged onto another folder moves there by the menu's move; a Ctrl-drop copies.
         [Fact]
         public void MoveAndCopy_InsideTheCloud()
         {
@@ -337,7 +337,7 @@ namespace DalroVik.Tests
             Call("SetDragCopyToMove_FolFile", new DragEventArgs(null, ctrl ? 8 : 0, 0, 0, DragDropEffects.All, DragDropEffects.Move), null, null);
         }
 
-        // M11: a new folder is made, renamed by label edit and deleted; a file is renamed in the list.
+        // A new folder is made, renamed by label edit and deleted; a file is renamed in the list.
         [Fact]
         public void NewFolder_Rename_Delete()
         {
@@ -369,7 +369,7 @@ namespace DalroVik.Tests
             Assert.Contains(Common + "/m11/new.pdf", ServerDocs().Keys);
         }
 
-        // M12: deleted files go to the trash box, from where one is recovered, one deleted for good and the rest cleaned up.
+        // Deleted files go to the trash box, from where one is recovered, one deleted for good and the rest cleaned up.
         [Fact]
         public void TrashBox_RecoverDeletePermanentlyCleanUp()
         {
@@ -402,7 +402,7 @@ namespace DalroVik.Tests
 
         private static string Resources(string name) => Properties.Resources.ResourceManager.GetString(name);
 
-        // M16: a folder tree chosen in the list is taken out through the list's menu into the picked folder, each
+        // A folder tree chosen in the list is taken out through the list's menu into the picked folder, each
         // document as its file and its PDF, with the result list; after a download in the same session, which
         // leaves its progress callback set.
         [Fact]
@@ -445,7 +445,7 @@ namespace DalroVik.Tests
             Pump(ms: 100);
         }
 
-        // M15: a folder chosen in the list is copied through the list's menu into another project's shared folder.
+        // A folder chosen in the list is copied through the list's menu into another project's shared folder.
         [Fact]
         public void CopyOtherProject_FolderIntoTheChosenProject()
         {
@@ -479,7 +479,7 @@ namespace DalroVik.Tests
             return true;
         }
 
-        // M17: the .Terio files of a local folder tree are registered under the folder shown, through the list's menu.
+        // The .Terio files of a local folder tree are registered under the folder shown, through the list's menu.
         [Fact]
         public void BatchRegistration_TerioTreeUnderSelectedFolder()
         {
