@@ -12,7 +12,7 @@ using Xunit;
 namespace DalroVik.Tests
 {
     /// <summary>
-    /// The administration and settings screens (P4 jobs), driven as the main window opens them, against
+    /// The administration and settings screens, driven as the main window opens them, against
     /// the stand-in server; then the rules they rest on.
     /// </summary>
     [Collection("cloud")]
@@ -75,7 +75,7 @@ namespace DalroVik.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[Ui.Field<int>(f, "COL_ERROR")].Value)).ToList();
         }
 
-        // ---- A3 CSV import of users ----
+        // ---- CSV import of users ----
 
         [Fact]
         public void A3_CsvImport_RegistersTheFilesUsers()
@@ -126,7 +126,7 @@ namespace DalroVik.Tests
             Assert.EndsWith("\"" + Resources.msg_IdUseAtMark + "\",", saved[2]);
         }
 
-        // ---- A1 project management ----
+        // ---- project management ----
 
         [Fact]
         public void A1_ProjectManagement_AddsAProjectAndDeletesIt()
@@ -161,7 +161,7 @@ namespace DalroVik.Tests
             return all;
         }
 
-        // ---- A2 user management ----
+        // ---- user management ----
 
         [Fact]
         public void A2_UserManagement_AddsAGroupAndAUserInIt()
@@ -222,7 +222,7 @@ namespace DalroVik.Tests
             Assert.DoesNotContain(groups, g => g.Name == group);
         }
 
-        // ---- A5 environment settings ----
+        // ---- environment settings ----
 
         [Fact]
         public void A5_EnvironmentSettings_OkSavesTheTabsValues()
@@ -262,7 +262,7 @@ namespace DalroVik.Tests
             Assert.Equal(new[] { "tabPageDeliveryFolder" }, tabs);
         }
 
-        // ---- M24 usage statistics ----
+        // ---- usage statistics ----
 
         [Fact]
         public void M24_Statistics_SearchListsTheSignInsAndSavesCsvAndGraph()
@@ -292,7 +292,7 @@ namespace DalroVik.Tests
             Assert.True(new FileInfo(bmp).Length > 0);
         }
 
-        // ---- M22 last sign-in list ----
+        // ---- last sign-in list ----
 
         [Fact]
         public void M22_UserLastLogin_ListsAProjectsMembersAndSavesTheCsv()
@@ -319,7 +319,7 @@ namespace DalroVik.Tests
             Assert.Contains(lines, l => l.StartsWith("\"" + Cloud.Admin + "\""));
         }
 
-        // ---- M18 notices ----
+        // ---- notices ----
 
         [Fact]
         public void M18_Notices_TheDialogShowsTheDomainsNoticeAndDontShowAgainIsKept()
@@ -344,7 +344,7 @@ namespace DalroVik.Tests
             Assert.False(Settings.Default.Env_Env_ShowTcInfoDialog);
         }
 
-        // ---- M21 project info / limits ----
+        // ---- project info / limits ----
 
         [Fact]
         public void M21_ProjectLimit_ShowsTheProjectsMembersAgainstTheDomainLimit()
@@ -357,7 +357,7 @@ namespace DalroVik.Tests
             }
         }
 
-        // ---- M23 DWG/JW to PDF settings, CAD compatibility ----
+        // ---- DWG/JW to PDF settings, CAD compatibility ----
 
         [Fact]
         public void M23_CadCompatibilityIsWrittenToTheDwgSettingsAndTheResetRestoresTheDefault()
@@ -380,7 +380,7 @@ namespace DalroVik.Tests
             Assert.Equal(File.ReadAllText(Class_fuc.GetDefaultDwgToPdfSettingFileName()), File.ReadAllText(file));
         }
 
-        // ---- M25 mail delivery setting ----
+        // ---- mail delivery setting ----
 
         [Fact]
         public void M25_MailDelivery_OkKeepsTheChoicesAndTheProjectFormsMailButtonFollows()
@@ -411,7 +411,7 @@ namespace DalroVik.Tests
             }
         }
 
-        // ---- A4 partner users ----
+        // ---- partner users ----
 
         [Fact]
         public void A4_PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProjectAndEditsIt()
