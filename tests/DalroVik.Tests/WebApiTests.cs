@@ -18,10 +18,10 @@ namespace DalroVik.Tests
     [Collection("cloud")]
     public class WebApiTests
     {
-        const string User = "p1user", Project = "P1-Site", Common = "共有フォルダー";
+        const string User = "apiuser", Project = "Api-Site", Common = "共有フォルダー";
         static bool seeded;
         readonly CloudFixture cloud;
-        readonly string tmp = Path.Combine(Path.GetTempPath(), "p1t_" + Guid.NewGuid().ToString("N"));
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "webapi_" + Guid.NewGuid().ToString("N"));
 
         public WebApiTests(CloudFixture cloud)
         {
@@ -29,7 +29,7 @@ namespace DalroVik.Tests
             Directory.CreateDirectory(tmp);
             if (!seeded)
             {
-                cloud.Seed("--domain", "p1dom", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--user", User + ":secret:TS0,TS1", "--user", "p1ts6:secret:TS6", "--project", Project);
+                cloud.Seed("--domain", "apidom", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--user", User + ":secret:TS0,TS1", "--user", "apits6:secret:TS6", "--project", Project);
                 seeded = true;
             }
         }
@@ -103,7 +103,7 @@ namespace DalroVik.Tests
             Assert.True(Class_fuc.WebApi_Load());
             Assert.False(Class_fuc.SignIn(User, "wrong", ref err, ref over));
             Assert.Equal(Class_MSG.SigninMSG(901), err);
-            Assert.False(Class_fuc.SignIn("p1ts6", CloudFixture.Password, ref err, ref over));
+            Assert.False(Class_fuc.SignIn("apits6", CloudFixture.Password, ref err, ref over));
             Assert.Equal(Class_MSG.msgLst.err_NoAuthority, err);
             Assert.True(Class_fuc.SignIn(User, CloudFixture.Password, ref err, ref over), err);
             Assert.Contains(Project, Class_fuc._WebApi.ProjectList.Select(p => p.Name));
@@ -245,10 +245,10 @@ namespace DalroVik.Tests
             Assert.True(Class_fuc.SyncXMLFile(prj, id, new UploadFile { FileName = xml, ServerSideName = "draw.xml" }, ref err, ref synced), err);
             Assert.NotEqual("", Files(prj, path).Single().Annot);
 
-            string photo = Path.Combine(tmp, "src", "p1.jpg");
+            string photo = Path.Combine(tmp, "src", "photo.jpg");
             Directory.CreateDirectory(Path.GetDirectoryName(photo));
             File.WriteAllBytes(photo, Pdf(300));
-            cloud.Seed("--domain", "p1dom", "--photo", id + ":" + photo);
+            cloud.Seed("--domain", "apidom", "--photo", id + ":" + photo);
             var photos = new List<PhotoFile>();
             var names = new List<string>();
             Assert.True(Class_fuc._WebApi.GetPhotoList(tmp, prj, id, photos).NoError());
@@ -306,7 +306,7 @@ namespace DalroVik.Tests
             var projects = new List<TerioProject>();
             Assert.True(api.CreateProject(Unique("P"), "", 100, 10, TerioProject.IsEnableDeliveryFolderType.NotUse, 0, projects).NoError());
             string newId = projects.Single().Id;
-            Assert.True(api.ModifyProject(newId, "P1-Renamed", "", 200, 10, TerioProject.IsEnableDeliveryFolderType.NotUse, 0).NoError());
+            Assert.True(api.ModifyProject(newId, "Api-Renamed", "", 200, 10, TerioProject.IsEnableDeliveryFolderType.NotUse, 0).NoError());
             var all = new List<TerioProject>();
             api.GetProjectListAll(all);
             Assert.Equal(200, all.Single(p => p.Id == newId).MaxStorageM);
