@@ -21,10 +21,10 @@ namespace DalroVik.Tests
     [Collection("cloud")]
     public class MainWindowTests : IDisposable
     {
-        const string User = "p3user", Project = "P3-A", Other = "P3-B";
+        const string User = "mainuser", Project = "Main-A", Other = "Main-B";
         static bool seeded;
         readonly CloudFixture cloud;
-        readonly string tmp = Path.Combine(Path.GetTempPath(), "p3t_" + Guid.NewGuid().ToString("N"));
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "mainwin_" + Guid.NewGuid().ToString("N"));
         readonly Dialogs dialogs = new Dialogs();
         Form_main main;
 
@@ -38,13 +38,13 @@ namespace DalroVik.Tests
             if (seeded) return;
             seeded = true;
             string[] contract = { "--contract", "standard,cadhpgl", "--start", "2020/01/01", "--end", "2099/12/31" };
-            cloud.Seed(new[] { "--domain", "p3dom" }.Concat(contract).Concat(new[] { "--user", User + ":secret:TS0,TS1",
-                "--user", "p3pass@p3.example:secret:TS1", "--user", "p3old@p3.example:secret:TS1:2020/01/01", "--user", "p3none@p3.example:secret:TS6",
+            cloud.Seed(new[] { "--domain", "maindom" }.Concat(contract).Concat(new[] { "--user", User + ":secret:TS0,TS1",
+                "--user", "mainpass@main.example:secret:TS1", "--user", "mainold@main.example:secret:TS1:2020/01/01", "--user", "mainnone@main.example:secret:TS6",
                 "--option", "UrlScheme", "--project", Project, "--project", Other }).ToArray());
-            cloud.Seed("--domain", "p3trial", "--user", "p3trial@p3.example:secret:TS1", "--project", "P3-T");
-            cloud.Seed(new[] { "--domain", "p3mfa", "--option", "MultiFactorAuthentication", "--user", "p3mfa@p3.example:secret:TS1", "--project", "P3-M" }.Concat(contract).ToArray());
-            cloud.Seed(new[] { "--domain", "p3weak", "--option", "StrengthenPasswords", "--user", "p3weak@p3.example:abc:TS1", "--project", "P3-W" }.Concat(contract).ToArray());
-            cloud.Seed("--domain", "p3pre", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "50", "--user", "p3pre@p3.example:secret:TS1", "--project", "P3-P");
+            cloud.Seed("--domain", "maintrial", "--user", "maintrial@main.example:secret:TS1", "--project", "Main-T");
+            cloud.Seed(new[] { "--domain", "mainmfa", "--option", "MultiFactorAuthentication", "--user", "mainmfa@main.example:secret:TS1", "--project", "Main-M" }.Concat(contract).ToArray());
+            cloud.Seed(new[] { "--domain", "mainweak", "--option", "StrengthenPasswords", "--user", "mainweak@main.example:abc:TS1", "--project", "Main-W" }.Concat(contract).ToArray());
+            cloud.Seed("--domain", "mainpre", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "50", "--user", "mainpre@main.example:secret:TS1", "--project", "Main-P");
             // documents of the personal folder, uploaded through the program's own upload
             string err = "";
             bool over = false;
@@ -94,7 +94,7 @@ namespace DalroVik.Tests
         {
             if (main == null) Open();
             // the sign-in compares the text after '@' of the last ID with this one's: real IDs always hold
-            // an '@' (the user screens refuse others), the test's p3user does not
+            // an '@' (the user screens refuse others), the test's mainuser does not
             fol_main.Form_mainData.Instance.LsatSignUser = null;
             Get<TextBox>("textBox_loginid").Text = user;
             Get<TextBox>("textBox_password").Text = password;
@@ -170,9 +170,9 @@ namespace DalroVik.Tests
         // The client's own checks refuse an ended trial, a passed expiration date and a user
         // without authority; a wrong password is refused by the server. The sign-in panel stays.
         [Theory]
-        [InlineData("p3trial@p3.example", CloudFixture.Password, "TrialFinisy")]
-        [InlineData("p3old@p3.example", CloudFixture.Password, "msg_PassedExpiration")]
-        [InlineData("p3none@p3.example", CloudFixture.Password, "err_NoAuthority")]
+        [InlineData("maintrial@main.example", CloudFixture.Password, "TrialFinisy")]
+        [InlineData("mainold@main.example", CloudFixture.Password, "msg_PassedExpiration")]
+        [InlineData("mainnone@main.example", CloudFixture.Password, "err_NoAuthority")]
         [InlineData(User, "wrong", "")]
         public void SignIn_RefusedStaysOnTheSignInPanel(string user, string password, string message)
         {
@@ -202,7 +202,7 @@ namespace DalroVik.Tests
                 Code("000000")(f);
                 Code(() => File.ReadAllLines(mail).Last().Split(' ').Last())(f);
             });
-            Assert.Equal(enterCode, SignIn("p3mfa@p3.example"));
+            Assert.Equal(enterCode, SignIn("mainmfa@main.example"));
             Assert.True(asked);
             Assert.Equal(enterCode ? new[] { R.msg_Authentication_ng } : new string[0], dialogs.Texts);
         }
@@ -230,9 +230,9 @@ namespace DalroVik.Tests
                 boxes[1].Text = boxes[2].Text = "Strong1!";
                 Ui.Press((Button)f.AcceptButton);
             });
-            Assert.False(SignIn("p3weak@p3.example", "abc"));
+            Assert.False(SignIn("mainweak@main.example", "abc"));
             Assert.Equal(new[] { R.msg_ok_passchange }, dialogs.Texts);
-            Assert.True(SignIn("p3weak@p3.example", "Strong1!"));
+            Assert.True(SignIn("mainweak@main.example", "Strong1!"));
         }
 
         // A prepaid domain with few points left is warned, and the sign-in goes on. (The newer-client
@@ -242,7 +242,7 @@ namespace DalroVik.Tests
         public void SignIn_WarnsOfFewPoints()
         {
             Open();
-            Assert.True(SignIn("p3pre@p3.example"));
+            Assert.True(SignIn("mainpre@main.example"));
             Assert.Equal(new[] { R.RemainingPointWarning + " 50" }, dialogs.Texts);
         }
 
@@ -376,7 +376,7 @@ namespace DalroVik.Tests
             ChooseProject(Project);
             string other = Class_fuc._WebApi.ProjectList.Find(p => p.Name == Other).Id;
             Assert.True(Class_fuc._WebApi.ModifyProject(other, Other, "", -1, -1, WebAPI.TerioProject.IsEnableDeliveryFolderType.Use, 100).NoError());
-            Assert.True(Class_fuc._WebApi.CreateDeliveryFolder(other, "p3in").NoError());
+            Assert.True(Class_fuc._WebApi.CreateDeliveryFolder(other, "inbox").NoError());
             ChooseProject(Other);
             string local = Path.Combine(tmp, "floor plan.pdf");
             File.WriteAllBytes(local, Pdf("BT /F1 24 Tf 100 700 Td (plan) Tj ET"));
@@ -386,7 +386,7 @@ namespace DalroVik.Tests
                 shown = f.Controls.OfType<TextBox>().Single().Text;
                 Ui.Press(f.Controls.OfType<Button>().First(b => b.Text == R.yesJ));
             });
-            Call("NewFile", Tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "p3in").FullPath, new[] { local });
+            Call("NewFile", Tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "inbox").FullPath, new[] { local });
             Assert.EndsWith("plan.pdf", shown);
             Assert.Equal(shown, Get<List<nonefile>>("noneFileListRawData").Single().ServerSideName);
         }
@@ -401,7 +401,7 @@ namespace DalroVik.Tests
             Click("toolStripMenuItem_copyPass");
             Assert.Equal(Project + "/" + User + "/planA.pdf", Clipboard.GetText());
             Click("toolStripMenuItem_copyScheme");
-            Assert.Equal("teriocloudmobile://service-host.example/?project=P3-A&folder=p3user&document=planA.pdf&type=open", Clipboard.GetText());
+            Assert.Equal("teriocloudmobile://service-host.example/?project=Main-A&folder=mainuser&document=planA.pdf&type=open", Clipboard.GetText());
             Assert.Equal(new[] { R.msg_copy2clipboard, R.msg_copy2clipboard }, dialogs.Texts);
         }
 
@@ -426,11 +426,11 @@ namespace DalroVik.Tests
         [Fact]
         public void Settings_UserInfoPasswordAndProxy()
         {
-            Assert.True(SignIn("p3pass@p3.example"));
+            Assert.True(SignIn("mainpass@main.example"));
             string shownId = null;
             dialogs.On<UserInfo>(f => { shownId = Field<TextBox>(f, "textBoxId").Text; f.DialogResult = DialogResult.Cancel; });
             Click("ToolStripMenuItem_setting_infoview");
-            Assert.Equal("p3pass@p3.example", shownId);
+            Assert.Equal("mainpass@main.example", shownId);
 
             dialogs.On<ChangePass>(f =>
             {
@@ -455,7 +455,7 @@ namespace DalroVik.Tests
             Assert.Equal("proxypw", Class_fuc._WebApi.ProxyCredentialPassword);
 
             Call("SignOut", false);
-            Assert.True(SignIn("p3pass@p3.example", "Other2#pw"));
+            Assert.True(SignIn("mainpass@main.example", "Other2#pw"));
         }
 
         // The help menu shows the contract (accounts used; the end date only for a trial) and the version.
