@@ -167,7 +167,7 @@ namespace DalroVik.Tests
 
     internal static class Cloud
     {
-        public const string Admin = "p4admin", Member = "p4bob", PartnerAdmin = "p4carol", ProjectA = "P4-A", ProjectB = "P4-B", Notice = "P4 maintenance notice";
+        public const string Admin = "domainadmin", Member = "member", PartnerAdmin = "partneradmin", ProjectA = "Admin-A", ProjectB = "Admin-B", Notice = "Maintenance notice";
         static bool seeded;
 
         /// <summary>The program's own sign-in and project choice, as an administrator of a domain of its own.</summary>
@@ -175,10 +175,10 @@ namespace DalroVik.Tests
         {
             if (!seeded)
             {
-                cloud.Seed("--domain", "p4dom:P4 Domain", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--accounts", "50", "--partners", "5",
+                cloud.Seed("--domain", "admindom:Admin Domain", "--contract", "standard", "--start", "2020/01/01", "--end", "2099/12/31", "--accounts", "50", "--partners", "5",
                     "--user", Admin + ":secret:TS0,TS1", "--user", Member + ":secret:TS1", "--project", ProjectA, "--project", ProjectB, "--notice", "1:" + Notice);
                 // a partner administrator of project A alone
-                cloud.Seed("--domain", "p4dom", "--user", PartnerAdmin + ":secret:TS0P", "--project", ProjectA);
+                cloud.Seed("--domain", "admindom", "--user", PartnerAdmin + ":secret:TS0P", "--project", ProjectA);
                 seeded = true;
             }
             CloudFixture.SignIn(user, project);

@@ -19,7 +19,7 @@ namespace DalroVik.Tests
     public class AdminTests : IDisposable
     {
         readonly CloudFixture cloud;
-        readonly string tmp = Path.Combine(Path.GetTempPath(), "p4t_" + Guid.NewGuid().ToString("N"));
+        readonly string tmp = Path.Combine(Path.GetTempPath(), "admin_" + Guid.NewGuid().ToString("N"));
 
         public AdminTests(CloudFixture cloud)
         {
@@ -81,7 +81,7 @@ namespace DalroVik.Tests
         public void A3_CsvImport_RegistersTheFilesUsers()
         {
             Cloud.SignIn(cloud);
-            string id = Unique("imp") + "@p4", group = Unique("Imp");
+            string id = Unique("imp") + "@admin", group = Unique("Imp");
             List<string> shown = null;
             using (var d = new Dialogs())
             {
@@ -103,10 +103,10 @@ namespace DalroVik.Tests
             bool okEnabled = true;
             using (var d = new Dialogs())
             {
-                ImportCsv(Csv(new[] { Unique("g") + "@p4", "pass1234x", "Good", "", "g@example.com", "", "TS1" },
+                ImportCsv(Csv(new[] { Unique("g") + "@admin", "pass1234x", "Good", "", "g@example.com", "", "TS1" },
                               new[] { "noatmark", "pass1234x", "NoAt", "", "n@example.com", "", "TS1" },
                               new[] { Cloud.Admin, "pass1234x", "Taken", "", "t@example.com", "", "TS1" },
-                              new[] { Unique("a") + "@p4", "pass1234x", "BadAuth", "", "a@example.com", "", "TS9" }), "button8_Click",
+                              new[] { Unique("a") + "@admin", "pass1234x", "BadAuth", "", "a@example.com", "", "TS9" }), "button8_Click",
                     f =>
                     {
                         statuses = Statuses(f);
@@ -167,7 +167,7 @@ namespace DalroVik.Tests
         public void A2_UserManagement_AddsAGroupAndAUserInIt()
         {
             Cloud.SignIn(cloud);
-            string group = Unique("G"), id = Unique("new") + "@p4";
+            string group = Unique("G"), id = Unique("new") + "@admin";
             using (var d = new Dialogs())
             using (var admin = new FormAdminUser { WebApi = Class_fuc._WebApi })
             {
@@ -417,7 +417,7 @@ namespace DalroVik.Tests
         public void A4_PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProjectAndEditsIt()
         {
             Cloud.SignIn(cloud, Cloud.PartnerAdmin);
-            string id = Unique("ptn") + "@p4";
+            string id = Unique("ptn") + "@admin";
             bool addShown = false;
             List<string> listed = null;
             using (var d = new Dialogs())
@@ -600,7 +600,7 @@ namespace DalroVik.Tests
                     bool open = false;
                     d.On<FormAdminUserDetail>(x =>
                     {
-                        x.textBoxID.Text = Unique("pw") + "@p4";
+                        x.textBoxID.Text = Unique("pw") + "@admin";
                         x.textBoxPass.Text = x.textBoxCheckPass.Text = pass;
                         Ui.Press(Ui.Field<Button>(x, "buttonOk"));
                         Ui.Pump();
