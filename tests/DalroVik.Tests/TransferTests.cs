@@ -208,20 +208,20 @@ namespace DalroVik.Tests
         [Fact]
         public void Register_DroppedFolderTreeAndJpeg_ReachTheServerAsPdf()
         {
-            Local("m7\\sub\\plan.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("register\\sub\\plan.pdf".Replace('\\', Path.DirectorySeparatorChar));
             string jpg = Path.Combine(work, "site.jpg");
             using (var bmp = new System.Drawing.Bitmap(40, 30)) bmp.Save(jpg, System.Drawing.Imaging.ImageFormat.Jpeg);
 
             TreeNode common = Select(Common);
-            Drop(common, Path.Combine(work, "m7"), jpg);
-            Select(Common + "\\m7\\sub");
+            Drop(common, Path.Combine(work, "register"), jpg);
+            Select(Common + "\\register\\sub");
             Assert.Equal(new[] { "plan.pdf" }, List.Items.Cast<ListViewItem>().Select(i => i.Text));   // waiting in a sub-folder
             Get<Button>("button_serverUpload").PerformClick();
             Pump(() => ServerDocs().ContainsKey(Common + "/site.jpg.pdf"));
 
             Dictionary<string, string> docs = ServerDocs();
-            Assert.Contains(Common + "/m7/sub", Folders());
-            Assert.Equal(File.ReadAllBytes(Pdf()), Stored(docs[Common + "/m7/sub/plan.pdf"]));
+            Assert.Contains(Common + "/register/sub", Folders());
+            Assert.Equal(File.ReadAllBytes(Pdf()), Stored(docs[Common + "/register/sub/plan.pdf"]));
             string converted = System.Text.Encoding.ASCII.GetString(Stored(docs[Common + "/site.jpg.pdf"]));
             Assert.StartsWith("%PDF", converted);
             Assert.Contains("/DCTDecode", converted);
@@ -234,14 +234,14 @@ namespace DalroVik.Tests
         {
             var bob = new TCWebAPI.WebApi(Class_fuc.DocumentUrl, Class_fuc.Uuid, work);
             Assert.True(bob.SignIn("bob", CloudFixture.Password, false).NoError());
-            Assert.True(bob.CreateFolder(Class_fuc.GetProjectID(), Common + "/m8bob", "", "", 0, "").NoError());
+            Assert.True(bob.CreateFolder(Class_fuc.GetProjectID(), Common + "/fromBob", "", "", 0, "").NoError());
             Select(Common);
-            Assert.DoesNotContain("m8bob", Tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.DoesNotContain("fromBob", Tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
             Get<Button>("button_serverSynchronism").PerformClick();
             Pump(() => ApplicationData.Instance.GetDocumentListCompletion);
 
-            Assert.NotNull(Select(Common + "\\m8bob"));
+            Assert.NotNull(Select(Common + "\\fromBob"));
         }
 
         // The download button saves the chosen files and folders into the folder picked (the desktop);
@@ -249,11 +249,11 @@ namespace DalroVik.Tests
         [Fact]
         public void Download_FileAndFolder_ComeBackIntoThePickedFolder()
         {
-            Local("m9\\doc.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m9\\inner\\deep.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            using (var tif = new System.Drawing.Bitmap(40, 30)) tif.Save(Path.Combine(work, "m9", "scan.tif"), System.Drawing.Imaging.ImageFormat.Tiff);
-            Register(Path.Combine(work, "m9"));
-            Select(Common + "\\m9");
+            Local("download\\doc.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("download\\inner\\deep.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            using (var tif = new System.Drawing.Bitmap(40, 30)) tif.Save(Path.Combine(work, "download", "scan.tif"), System.Drawing.Imaging.ImageFormat.Tiff);
+            Register(Path.Combine(work, "download"));
+            Select(Common + "\\download");
             Pick("doc.pdf", "scan.tif", "inner");
 
             Click("button_serverDownload_Click");
@@ -269,9 +269,9 @@ namespace DalroVik.Tests
         [Fact]
         public void Download_Stopped_SavesNothing()
         {
-            Local("m19\\stop.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m19"));
-            Select(Common + "\\m19");
+            Local("stopped\\stop.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "stopped"));
+            Select(Common + "\\stopped");
             Pick("stop.pdf");
             var states = new List<string>();
             Get<ToolStripStatusLabel>("toolStripStatusLabel_state").TextChanged += (o, e) => states.Add(((ToolStripItem)o).Text);
@@ -291,9 +291,9 @@ namespace DalroVik.Tests
         [Fact]
         public void DragOut_DownloadsTheSelectionWhereTheDropDataPoints()
         {
-            Local("m9d\\out.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m9d"));
-            Select(Common + "\\m9d");
+            Local("dragOut\\out.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "dragOut"));
+            Select(Common + "\\dragOut");
             Pick("out.pdf");
             var files = ((System.Collections.IEnumerable)Call("Get_ListFiles_selectFile", true)).Cast<Class_cls.Val_LViewFile>().Select(v => v.FilePath).ToList();
             string dropFolder = Path.Combine(Class_info.TreioCloud_tmp(), "alice");
@@ -307,24 +307,24 @@ namespace DalroVik.Tests
         [Fact]
         public void MoveAndCopy_InsideTheCloud()
         {
-            Local("m10\\a.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m10\\b.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Directory.CreateDirectory(Path.Combine(work, "m10", "to"));
-            Local("m10\\to\\keep.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m10"));
-            string to = Select(Common + "\\m10\\to").Name;
+            Local("moveCopy\\a.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("moveCopy\\b.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(Path.Combine(work, "moveCopy", "to"));
+            Local("moveCopy\\to\\keep.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "moveCopy"));
+            string to = Select(Common + "\\moveCopy\\to").Name;
 
-            Select(Common + "\\m10");
+            Select(Common + "\\moveCopy");
             DragListTo(to, "a.pdf", ctrl: false);
             Call("toolStripMenuItem_fileMove_Click", form, EventArgs.Empty);
             Pick("b.pdf");
             DragListTo(to, "b.pdf", ctrl: true);
 
             Dictionary<string, string> docs = ServerDocs();
-            Assert.Contains(Common + "/m10/to/a.pdf", docs.Keys);
-            Assert.DoesNotContain(Common + "/m10/a.pdf", docs.Keys);
-            Assert.Contains(Common + "/m10/to/b.pdf", docs.Keys);
-            Assert.Contains(Common + "/m10/b.pdf", docs.Keys);
+            Assert.Contains(Common + "/moveCopy/to/a.pdf", docs.Keys);
+            Assert.DoesNotContain(Common + "/moveCopy/a.pdf", docs.Keys);
+            Assert.Contains(Common + "/moveCopy/to/b.pdf", docs.Keys);
+            Assert.Contains(Common + "/moveCopy/b.pdf", docs.Keys);
         }
 
         /// <summary>A list drag of the named rows dropped on a folder, as the drag handlers leave it.</summary>
@@ -341,9 +341,9 @@ namespace DalroVik.Tests
         [Fact]
         public void NewFolder_Rename_Delete()
         {
-            Local("m11\\old.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m11"));
-            Select(Common + "\\m11");
+            Local("edit\\old.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "edit"));
+            Select(Common + "\\edit");
 
             Click("toolStripMenuItem_tree_folderAdd_Click");
             TreeNode made = Tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith(Class_MSG.msgLst.addFolder));
@@ -352,41 +352,41 @@ namespace DalroVik.Tests
             Click("ToolStripMenuItem_tree_rename_Click");
             All(Tree).OfType<TextBox>().First().Text = "renamed";
             made.EndEdit(false);
-            Assert.Contains(Common + "/m11/renamed", Folders());
+            Assert.Contains(Common + "/edit/renamed", Folders());
 
-            Select(Common + "\\m11\\renamed");
+            Select(Common + "\\edit\\renamed");
             Click("toolStripMenuItem_tree_folderDel_Click");
-            Assert.DoesNotContain(Common + "/m11/renamed", Folders());
+            Assert.DoesNotContain(Common + "/edit/renamed", Folders());
 
-            Select(Common + "\\m11");
+            Select(Common + "\\edit");
             Pick("old.pdf");
             Click("toolStripMenuItem_list_fileReNM_Click");
             TextBox name = Get<TextBox>("textBoxFileName");
             Pump(() => name.Visible, 3000);
             name.Text = "new.pdf";
             Call("textBoxFileName_Leave", name, EventArgs.Empty);
-            Pump(() => ServerDocs().ContainsKey(Common + "/m11/new.pdf"), 3000);
-            Assert.Contains(Common + "/m11/new.pdf", ServerDocs().Keys);
+            Pump(() => ServerDocs().ContainsKey(Common + "/edit/new.pdf"), 3000);
+            Assert.Contains(Common + "/edit/new.pdf", ServerDocs().Keys);
         }
 
         // Deleted files go to the trash box, from where one is recovered, one deleted for good and the rest cleaned up.
         [Fact]
         public void TrashBox_RecoverDeletePermanentlyCleanUp()
         {
-            foreach (string n in new[] { "t1.pdf", "t2.pdf", "t3.pdf" }) Local(Path.Combine("m12", n));
-            Register(Path.Combine(work, "m12"));
-            Select(Common + "\\m12");
+            foreach (string n in new[] { "t1.pdf", "t2.pdf", "t3.pdf" }) Local(Path.Combine("trash", n));
+            Register(Path.Combine(work, "trash"));
+            Select(Common + "\\trash");
             Pick("t1.pdf", "t2.pdf", "t3.pdf");
             Click("toolStripMenuItem_list_fileDel_Click");
             Assert.Subset(new HashSet<string>(Trash()), new HashSet<string> { "t1.pdf", "t2.pdf", "t3.pdf" });
             var trashed = new List<Class_cls.Val_LViewFile>();
             Class_fuc.GetAPI_TrashList(Class_fuc.GetProjectID(), ref trashed);
-            Assert.Equal(907, Class_fuc.IsExistsFileInTrashBox(Class_fuc.GetProjectID(), trashed.FindAll(v => v.FilePath == Common + "/m12/t3.pdf")).RetCode);
+            Assert.Equal(907, Class_fuc.IsExistsFileInTrashBox(Class_fuc.GetProjectID(), trashed.FindAll(v => v.FilePath == Common + "/trash/t3.pdf")).RetCode);
 
             Select(Resources("garbageCan"));
             Pick("t1.pdf");
             Click("toolStripMenuItem_list_fileRecover_Click");
-            Assert.Contains(Common + "/m12/t1.pdf", ServerDocs().Keys);
+            Assert.Contains(Common + "/trash/t1.pdf", ServerDocs().Keys);
 
             Select(Resources("garbageCan"));
             Pick("t2.pdf");
@@ -408,20 +408,20 @@ namespace DalroVik.Tests
         [Fact]
         public void TakeOut_FolderTreeIntoPickedFolder()
         {
-            Local("m16\\top.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m16\\sub\\low.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m16"));
-            Select(Common + "\\m16");
+            Local("takeout\\top.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("takeout\\sub\\low.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "takeout"));
+            Select(Common + "\\takeout");
             Pick("top.pdf");
             Click("button_serverDownload_Click");
             Pump(() => !Get<bool>("startDownload"));
             Select(Common);
-            Pick("m16");
+            Pick("takeout");
 
             ListMenu("toolStripMenuItem_tcTakeout");
 
-            Assert.True(File.Exists(Path.Combine(desktop, "m16", "top.pdf.Terio.pdf")));
-            Assert.True(File.Exists(Path.Combine(desktop, "m16", "sub", "low.pdf.Terio.pdf")));
+            Assert.True(File.Exists(Path.Combine(desktop, "takeout", "top.pdf.Terio.pdf")));
+            Assert.True(File.Exists(Path.Combine(desktop, "takeout", "sub", "low.pdf.Terio.pdf")));
             Assert.True(File.Exists(Path.Combine(desktop, Resources("file_tcTakeout_takenout_result"))));
             Assert.False(File.Exists((string)typeof(Form_main).GetField("tcTakeouStatusFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)));
         }
@@ -449,10 +449,10 @@ namespace DalroVik.Tests
         [Fact]
         public void CopyOtherProject_FolderIntoTheChosenProject()
         {
-            Local("m15\\copied.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m15"));
+            Local("copyOther\\copied.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "copyOther"));
             Select(Common);
-            Pick("m15");
+            Pick("copyOther");
             // its progress dialogs are left to themselves; the project's folders load when it is chosen
             onDialog = f => f.GetType().Name.StartsWith("ProgressBarForm") || f is fol_main.CopyOtherPrj && CopyTo(f, "Site-B");
 
@@ -462,7 +462,7 @@ namespace DalroVik.Tests
             var folders = new List<WebAPI.TerioFolder>();
             string siteB = Class_fuc._WebApi.ProjectList.Find(p => p.Name == "Site-B").Id;
             Class_fuc.GetAPI_Folder(siteB, folders, new List<WebAPI.TerioGroup>(), ref err);
-            WebAPI.TerioFolder copied = folders.Single(x => x.Name == Common + "/m15");
+            WebAPI.TerioFolder copied = folders.Single(x => x.Name == Common + "/copyOther");
             var docs = new List<TCWebAPI.TerioUserFile>();
             Class_fuc.GetAPI_FileInfo(siteB, null, docs, ref err);
             Assert.Equal("copied.pdf", docs.Single(x => x.FolderId == copied.Id).OrgFileName);
@@ -483,18 +483,18 @@ namespace DalroVik.Tests
         [Fact]
         public void BatchRegistration_TerioTreeUnderSelectedFolder()
         {
-            Local("m17\\one.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m17\\sub\\two.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m17\\skip.txt".Replace('\\', Path.DirectorySeparatorChar), "not a take-out");
+            Local("batch\\one.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
+            Local("batch\\sub\\two.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
+            Local("batch\\skip.txt".Replace('\\', Path.DirectorySeparatorChar), "not a take-out");
             Select(Common);
             Pick();
-            onDialog = f => f is fol_main.TcRegistListView && ChooseInRegistList(f, work, "m17");
+            onDialog = f => f is fol_main.TcRegistListView && ChooseInRegistList(f, work, "batch");
 
             ListMenu("toolStripMenuItem_tcRegist");
 
             Dictionary<string, string> docs = ServerDocs();
-            Assert.Contains(Common + "/m17/one.pdf", docs.Keys);
-            Assert.Contains(Common + "/m17/sub/two.pdf", docs.Keys);
+            Assert.Contains(Common + "/batch/one.pdf", docs.Keys);
+            Assert.Contains(Common + "/batch/sub/two.pdf", docs.Keys);
             Assert.DoesNotContain(docs.Keys, k => k.EndsWith("skip.txt"));
         }
 
@@ -514,8 +514,8 @@ namespace DalroVik.Tests
         [Fact]
         public void Register_SameNameAgain_RenameKeepsBothOverwriteReplaces()
         {
-            Local("m7r\\same.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m7r"));
+            Local("sameName\\same.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "sameName"));
             string again = Local("again\\same.pdf".Replace('\\', Path.DirectorySeparatorChar), null);
             File.AppendAllText(again, "%changed\n");
             string choice = null;
@@ -524,14 +524,14 @@ namespace DalroVik.Tests
             foreach (string c in new[] { Resources("rename"), Resources("overwrite") })
             {
                 choice = c;
-                Drop(Select(Common + "\\m7r"), again);
+                Drop(Select(Common + "\\sameName"), again);
                 Get<Button>("button_serverUpload").PerformClick();
                 Pump(() => Get<List<CloudClass.nonefile>>("noneFile_lst").Count == 0);
             }
 
             Dictionary<string, string> docs = ServerDocs();
-            Assert.Equal(File.ReadAllBytes(again), Stored(docs[Common + "/m7r/same[1].pdf"]));
-            Assert.Equal(File.ReadAllBytes(again), Stored(docs[Common + "/m7r/same.pdf"]));
+            Assert.Equal(File.ReadAllBytes(again), Stored(docs[Common + "/sameName/same[1].pdf"]));
+            Assert.Equal(File.ReadAllBytes(again), Stored(docs[Common + "/sameName/same.pdf"]));
         }
 
         private static bool Press(Form f, string text)
@@ -544,22 +544,22 @@ namespace DalroVik.Tests
         [Fact]
         public void Register_IntoGroupLockedByAnother_IsRefusedAndStaysPending()
         {
-            Local("m7l\\first.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m7l"));
-            string group = Class_fuc.Get_GroupID_id(Select(Common + "\\m7l").Name);
+            Local("locked\\first.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "locked"));
+            string group = Class_fuc.Get_GroupID_id(Select(Common + "\\locked").Name);
             var bob = new TCWebAPI.WebApi(Class_fuc.DocumentUrl, Class_fuc.Uuid, work);
             Assert.True(bob.SignIn("bob", CloudFixture.Password, false).NoError());
             Assert.True(bob.LockGroup(new List<string> { group }).NoError());
             try
             {
-                Drop(Select(Common + "\\m7l"), Local("late.pdf"));
+                Drop(Select(Common + "\\locked"), Local("late.pdf"));
                 Get<Button>("button_serverUpload").PerformClick();
             }
             finally
             {
                 bob.UnlockGroup(new List<string> { group });
             }
-            Assert.DoesNotContain(Common + "/m7l/late.pdf", ServerDocs().Keys);
+            Assert.DoesNotContain(Common + "/locked/late.pdf", ServerDocs().Keys);
             Assert.Contains(Get<List<CloudClass.nonefile>>("noneFile_lst"), n => n.treeFilePath.EndsWith("late.pdf"));
         }
 
@@ -567,32 +567,32 @@ namespace DalroVik.Tests
         [Fact]
         public void Register_FileOf256MiB_FolderStaysPending()
         {
-            string big = Local(Path.Combine("m7big", "big.pdf")), small = Local(Path.Combine("m7big", "small.pdf"));
+            string big = Local(Path.Combine("big", "big.pdf")), small = Local(Path.Combine("big", "small.pdf"));
             using (var f = File.OpenWrite(big)) f.SetLength(256L * 1024 * 1024);
 
-            Drop(Select(Common), Path.Combine(work, "m7big"));
+            Drop(Select(Common), Path.Combine(work, "big"));
             Get<Button>("button_serverUpload").PerformClick();
 
             Assert.Contains(shown, t => t.Contains(Resources("LimitUploadSize250MB")));
             Assert.Equal(new[] { big, small }, Get<List<CloudClass.nonefile>>("noneFile_lst").Select(n => n.ExistsFilePath).OrderBy(x => x));
-            Assert.DoesNotContain(Common + "/m7big/small.pdf", ServerDocs().Keys);
+            Assert.DoesNotContain(Common + "/big/small.pdf", ServerDocs().Keys);
         }
 
         // Moving two folders of which the first is already in the destination: both end up there.
         [Fact]
         public void MoveFolders_FirstAlreadyInDestination_BothMoved()
         {
-            foreach (string f in new[] { "a/x.pdf", "b/y.pdf", "to/a/z.pdf" }) Local(Path.Combine("m10f", f));
-            Register(Path.Combine(work, "m10f"));
-            var from = new List<string> { Select(Common + "\\m10f\\a").Name, Select(Common + "\\m10f\\b").Name };
+            foreach (string f in new[] { "a/x.pdf", "b/y.pdf", "to/a/z.pdf" }) Local(Path.Combine("moveFolders", f));
+            Register(Path.Combine(work, "moveFolders"));
+            var from = new List<string> { Select(Common + "\\moveFolders\\a").Name, Select(Common + "\\moveFolders\\b").Name };
             var wait = new List<CloudClass.waitfile>();
             var handles = new List<int>();
             string err = "", trash = "";
 
-            Assert.True(Class_fuc.Set_MoveFolder(Class_fuc.GetProjectID(), from, Select(Common + "\\m10f\\to").Name, ref wait, ref handles, true, ref err, ref trash), err);
+            Assert.True(Class_fuc.Set_MoveFolder(Class_fuc.GetProjectID(), from, Select(Common + "\\moveFolders\\to").Name, ref wait, ref handles, true, ref err, ref trash), err);
 
-            Assert.Subset(new HashSet<string>(ServerDocs().Keys), new HashSet<string> { Common + "/m10f/to/a/x.pdf", Common + "/m10f/to/a/z.pdf", Common + "/m10f/to/b/y.pdf" });
-            Assert.DoesNotContain(Common + "/m10f/b", Folders());
+            Assert.Subset(new HashSet<string>(ServerDocs().Keys), new HashSet<string> { Common + "/moveFolders/to/a/x.pdf", Common + "/moveFolders/to/a/z.pdf", Common + "/moveFolders/to/b/y.pdf" });
+            Assert.DoesNotContain(Common + "/moveFolders/b", Folders());
         }
 
         // A log file that can't be written fails that write only: the log lock is free for the next one.
@@ -623,10 +623,10 @@ namespace DalroVik.Tests
             cloud.Seed("--domain", "dom2:Prepaid", "--contract", "prepaid", "--start", "2020/01/01", "--end", "2099/12/31", "--points", "1",
                 "--user", "carol:" + CloudFixture.Password + ":TS0,TS1", "--project", "Site-P");
             SignIn("carol");
-            Local("m9p\\paid.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m9p\\more.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m9p"));
-            Select(Common + "\\m9p");
+            Local("prepaid\\paid.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("prepaid\\more.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "prepaid"));
+            Select(Common + "\\prepaid");
             Pick("paid.pdf", "more.pdf");
 
             Click("button_serverDownload_Click");
@@ -655,11 +655,11 @@ namespace DalroVik.Tests
         [Fact]
         public void TakeOut_Resume_TakesOutOnlyWhatTheStoppedRunLeft()
         {
-            Local("m16r\\done.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m16r\\rest.pdf".Replace('\\', Path.DirectorySeparatorChar));
-            Register(Path.Combine(work, "m16r"));
-            string folder = Select(Common + "\\m16r").Name;
-            string output = Path.Combine(desktop, "m16r_out");
+            Local("takeoutResume\\done.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Local("takeoutResume\\rest.pdf".Replace('\\', Path.DirectorySeparatorChar));
+            Register(Path.Combine(work, "takeoutResume"));
+            string folder = Select(Common + "\\takeoutResume").Name;
+            string output = Path.Combine(desktop, "resumeOut");
             Directory.CreateDirectory(output);
             WriteXml(StatusFile("tcTakeouStatusFile"), new fol_main.TcTakeoutResumeData
             {
@@ -668,15 +668,15 @@ namespace DalroVik.Tests
             WriteXml(StatusFile("tcTakeoutReadEndFile"), new fol_main.TcTakeoutReadEndInfo
             {
                 Files = new List<fol_main.TcTakeoutReadEndInfo.FileModel> { new fol_main.TcTakeoutReadEndInfo.FileModel {
-                    ProjectId = Enc(Class_fuc.GetProjectID()), FolderId = Enc(folder), FileId = Enc(ServerDocs()[Common + "/m16r/done.pdf"]),
-                    PhotoCount = Enc("0"), FullPath = Enc(Path.Combine(output, "m16r", "done.pdf")) } },
+                    ProjectId = Enc(Class_fuc.GetProjectID()), FolderId = Enc(folder), FileId = Enc(ServerDocs()[Common + "/takeoutResume/done.pdf"]),
+                    PhotoCount = Enc("0"), FullPath = Enc(Path.Combine(output, "takeoutResume", "done.pdf")) } },
             });
             onDialog = f => f is fol_main.TcTakeoutRegistMessageBox && Press(f, Resources("button_continue"));
 
             Click("toolStripMenuItem_tcTakeout_Click");
 
-            Assert.True(File.Exists(Path.Combine(output, "m16r", "rest.pdf.Terio.pdf")), string.Join(";", shown));
-            Assert.False(File.Exists(Path.Combine(output, "m16r", "done.pdf.Terio.pdf")));
+            Assert.True(File.Exists(Path.Combine(output, "takeoutResume", "rest.pdf.Terio.pdf")), string.Join(";", shown));
+            Assert.False(File.Exists(Path.Combine(output, "takeoutResume", "done.pdf.Terio.pdf")));
             Assert.False(File.Exists(StatusFile("tcTakeouStatusFile")));
         }
 
@@ -708,13 +708,13 @@ namespace DalroVik.Tests
         [Fact]
         public void BatchRegistration_Resume_RegistersOnlyTheRest()
         {
-            string done = Local("m17r\\done.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
-            Local("m17r\\rest.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
+            string done = Local("batchResume\\done.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
+            Local("batchResume\\rest.pdf.Terio".Replace('\\', Path.DirectorySeparatorChar));
             string folder = Select(Common).Name;
             WriteXml(StatusFile("tcRegistStatusFile"), new fol_main.TcRegistResumeData
             {
                 UserId = Class_fuc._WebApi.LoginId, ProjectId = Class_fuc.GetProjectID(), FolderId = folder,
-                WinParent = work, WinFolder = Path.Combine(work, "m17r"), WinFile = "",
+                WinParent = work, WinFolder = Path.Combine(work, "batchResume"), WinFile = "",
             });
             WriteXml(StatusFile("tcRegistRegistEndFile"), new fol_main.TcRegistRegistEndInfo
             {
@@ -726,8 +726,8 @@ namespace DalroVik.Tests
             Click("toolStripMenuItem_tcRegist_Click");
 
             Dictionary<string, string> docs = ServerDocs();
-            Assert.Contains(Common + "/m17r/rest.pdf", docs.Keys);
-            Assert.DoesNotContain(Common + "/m17r/done.pdf", docs.Keys);
+            Assert.Contains(Common + "/batchResume/rest.pdf", docs.Keys);
+            Assert.DoesNotContain(Common + "/batchResume/done.pdf", docs.Keys);
             Assert.False(File.Exists(StatusFile("tcRegistStatusFile")));
         }
 
