@@ -43,7 +43,7 @@ namespace DalroVik.Tests
         // A double-click in the list opens the drawing on page 1 of 2 with its annotations; zoom, fit,
         // page, rotate and thumbnails; a TIFF's pages come from its frames.
         [Fact]
-        public void V1_OpenDrawing_PageZoomFitRotateThumbnails() => s.Ui(() =>
+        public void OpenDrawing_PageZoomFitRotateThumbnails() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             Pump(() => s.Get<PageThumbnailPanel>("thumbnailPanel").Count() == 2);
@@ -69,7 +69,7 @@ namespace DalroVik.Tests
 
         // A click in the list in split mode previews page 1 of the PDF without the viewer's toolbar.
         [Fact]
-        public void V2_SplitPreview_ShowsPageOne() => s.Ui(() =>
+        public void SplitPreview_ShowsPageOne() => s.Ui(() =>
         {
             s.Call(s.Main, "view_viewer", ViewerMode.Split);
             s.Select(s.PdfId);
@@ -82,7 +82,7 @@ namespace DalroVik.Tests
         // A drawing the program registered, with no annotation sent for it yet, opens, takes a line, is
         // synced and closes (閉じる) with its discarded-edit guard answered from the XML the server gave it.
         [Fact]
-        public void V1_NewDrawing_AnnotateSyncClose() => s.Ui(() =>
+        public void NewDrawing_AnnotateSyncClose() => s.Ui(() =>
         {
             s.Open(s.NewId, false);
             s.Draw("contextMenuMemoLineLine_Click", s.Canvas(100, 500), s.Canvas(200, 550));
@@ -97,7 +97,7 @@ namespace DalroVik.Tests
         // Back from the full viewer (page 2 of plan.pdf shown) to split mode, a click on another drawing
         // previews its page 1 without plan's annotations.
         [Fact]
-        public void V2_SplitPreviewAfterFullViewer_NoOtherAnnotations() => s.Ui(() =>
+        public void SplitPreviewAfterFullViewer_NoOtherAnnotations() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             s.Click("PageDownButton_Click");
@@ -116,7 +116,7 @@ namespace DalroVik.Tests
         // The page's photos are downloaded and listed, one opens with its drawing, and the checked
         // one is exported with the drawing burned in.
         [Fact]
-        public void V3_Photos_ListOpenAndExport() => s.Ui(() =>
+        public void Photos_ListOpenAndExport() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             var list = s.Get<ListView>("listViewJpegThumb");
@@ -145,7 +145,7 @@ namespace DalroVik.Tests
         // The photo and balloon filter dialogs (by comment) check the photos and balloons whose comments
         // match; the display filter dialog's "photos" choice leaves only the photo pins on the drawing.
         [Fact]
-        public void V4_Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
+        public void Filters_PhotoCommentAndDisplayPhotosOnly() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             Action<PhotoAlbumPhotoFilter> comment(string text) => f =>
@@ -176,7 +176,7 @@ namespace DalroVik.Tests
         // The photographer filter on chosen users with none chosen drops that condition: every photo
         // and balloon stays checked.
         [Fact]
-        public void V4_Filters_NoPhotographerChosenKeepsAll() => s.Ui(() =>
+        public void Filters_NoPhotographerChosenKeepsAll() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             Action<PhotoAlbumPhotoFilter> noUser = f =>
@@ -202,7 +202,7 @@ namespace DalroVik.Tests
 
         // The balloon list shows the page's balloon; opening it shows its comments.
         [Fact]
-        public void V5_Balloons_ListAndComments() => s.Ui(() =>
+        public void Balloons_ListAndComments() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             var list = s.Get<ListView>("listViewBalloon");
@@ -221,7 +221,7 @@ namespace DalroVik.Tests
         // square deleted; the saved XML holds the result. A line drawn on detail.tif (a TIFF without a
         // resolution tag) is saved where it was drawn.
         [Fact]
-        public void V6_Annotate_DrawRecolourDelete() => s.Ui(() =>
+        public void Annotate_DrawRecolourDelete() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             int before = s.Shown.BlockList.Count;
@@ -252,7 +252,7 @@ namespace DalroVik.Tests
 
         // A balloon put in a colour of the user's own (その他) is made, in that colour.
         [Fact]
-        public void V6_Annotate_BalloonInUserColour() => s.Ui(() =>
+        public void Annotate_BalloonInUserColour() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             var before = PdfViewData.Instance.EDIT_Color;
@@ -271,7 +271,7 @@ namespace DalroVik.Tests
         // An unsynchronised edit trips the discarded-edit guard; the sync button (answered OK) sends
         // the XML to the server, which then holds the new line, and reopens the drawing with nothing left unsent.
         [Fact]
-        public void V7_Sync_SendsEditsAndGuardSeesThem() => s.Ui(() =>
+        public void Sync_SendsEditsAndGuardSeesThem() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             Assert.False(s.View.CheckAdditionDiscarded());
@@ -289,7 +289,7 @@ namespace DalroVik.Tests
         // The save button writes where the save dialog points a PDF of both pages with the annotations
         // burned in (the red square).
         [Fact]
-        public void V8_SavePdf_BurnsAnnotationsIn() => s.Ui(() =>
+        public void SavePdf_BurnsAnnotationsIn() => s.Ui(() =>
         {
             s.Open(s.PdfId);
             string output = Path.Combine(s.NewDir(), "out.pdf");
@@ -305,7 +305,7 @@ namespace DalroVik.Tests
         // The print button saves the drawing and hands it to the reader found in the registry, whose
         // job is seen in the queue and waited out; the reader is closed after the job.
         [Fact]
-        public void V9_Print_JobGoesThroughTheQueue() => s.Ui(() =>
+        public void Print_JobGoesThroughTheQueue() => s.Ui(() =>
         {
             using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\App Paths\AcroRd32.exe"))
                 key.SetValue("", Path.Combine(ViewerSession.Bin, "AcroRd32.exe"));    // as start.sh registers the reader
@@ -322,7 +322,7 @@ namespace DalroVik.Tests
 
         // The notes link opens the notes.
         [Fact]
-        public void V10_Notes_Open() => s.Ui(() =>
+        public void Notes_Open() => s.Ui(() =>
         {
             s.WithDialog<Notes>(() => s.Call(s.View, "linkLabelNotes_LinkClicked", null, null),
                 f => Assert.Contains(f.Controls.Cast<Control>(), c => c.Text.Length > 20));
