@@ -75,7 +75,7 @@ namespace DalroVik.Tests
         // The book album dialog's save: the format table's form, PhotoAlbumBookModel's album object,
         // the checked photos and the user list, then one sheet with the template block once per page.
         [Fact]
-        public void R1_BookAlbum_SavesPhotosAndTextsWhereTheTemplateSays()
+        public void BookAlbum_SavesPhotosAndTextsWhereTheTemplateSays()
         {
             string output = BookAlbum(photos, newPage: true);
 
@@ -104,7 +104,7 @@ namespace DalroVik.Tests
         // The old-format album dialog: a sheet of the user's template workbook analysed on its own
         // (PhotoAlbumData), renamed Report, all other sheets dropped.
         [Fact]
-        public void R2_OldAlbum_WritesTheReportSheetOnly()
+        public void OldAlbum_WritesTheReportSheetOnly()
         {
             PhotoAlbumData.Instance.Template = LegacyTemplate("PhotoAlbumTemplate.xlsx", "Vertical3Left.xlsx");
             PhotoAlbumBase album = PhotoAlbumData.Instance.GetPhotoAlbumObj("Vertical3Left", Dpi);
@@ -125,7 +125,7 @@ namespace DalroVik.Tests
         // DrawingLeft form of ReportFormatManagementBook. The capture is taken from the viewer's drawing
         // (red left half, blue right half) while a window covers the viewer, as the dialog does.
         [Fact]
-        public void R3_BookReport_WritesBalloonsAndTheDrawing()
+        public void BookReport_WritesBalloonsAndTheDrawing()
         {
             DataRow row = ReportFormatManagementBook.Instance.photoAlbumFormatTable.Rows.Find("DrawingLeft");
             PhotoAlbumBase report = ReportBookModel.Instance.GetPhotoAlbumObj((string)row["FileName"], Dpi);
@@ -169,7 +169,7 @@ namespace DalroVik.Tests
 
         // The old-format report dialog: ReportModel's template sheet (the user's CustomReport.xlsx).
         [Fact]
-        public void R4_OldReport_WritesBalloonsOnTheReportSheet()
+        public void OldReport_WritesBalloonsOnTheReportSheet()
         {
             ReportModel.Instance.Template = LegacyTemplate("CustomReport.xlsx", "DrawingLeft.xlsx");
             PhotoAlbumBase report = ReportModel.Instance.GetPhotoAlbumObj("DrawingLeft", Dpi);
@@ -190,7 +190,7 @@ namespace DalroVik.Tests
         // The viewer's quick standard album (buttonSaveReport, form 1): the fixed layout of data.xlsx,
         // labels and values written by position.
         [Fact]
-        public void R5_QuickAlbum_FillsTheFixedLayout()
+        public void QuickAlbum_FillsTheFixedLayout()
         {
             var album = new PhotoAlbumVertial3Left(Path.Combine(Class_info.TerioCloudFolder(), "data.xlsx"), Dpi);
             photos.Take(4).ToList().ForEach(album.AddPhotoImage);
@@ -210,7 +210,7 @@ namespace DalroVik.Tests
         // The viewer's quick standard report (buttonReportOriginal): OriginalReport.xlsx's DrawingLeft,
         // place and five comment columns per balloon row, the drawing capture beside them.
         [Fact]
-        public void R6_QuickReport_FillsTheFixedLayout()
+        public void QuickReport_FillsTheFixedLayout()
         {
             var report = new ReportDrawingLeft(Path.Combine(Class_info.TerioCloudFolder(), "OriginalReport.xlsx"), Dpi);
             balloons.ForEach(report.AddPhotoImage);
@@ -232,7 +232,7 @@ namespace DalroVik.Tests
         // Book formats: the album and report format dialogs' models register a workbook's sheet as a form
         // (copied into the user's folder and listed) and delete it again.
         [Fact]
-        public void A6_BookFormats_AddAndDelete()
+        public void BookFormats_AddAndDelete()
         {
             string albumFile = Path.Combine(work, "MyForm.xlsx");
             File.Copy(Path.Combine(Bin, "Vertical6Up.xlsx"), albumFile);
@@ -287,7 +287,7 @@ namespace DalroVik.Tests
         // Old formats: the sheet dialogs' models copy the chosen sheet into the user's template
         // workbook under the form's name and delete it from there.
         [Fact]
-        public void A6_OldFormats_AddAndDeleteSheets()
+        public void OldFormats_AddAndDeleteSheets()
         {
             string form = Path.Combine(work, "MyForm.xlsx");
             File.Copy(Path.Combine(Bin, "Vertical6Up.xlsx"), form);
