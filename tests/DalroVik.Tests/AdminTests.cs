@@ -78,7 +78,7 @@ namespace DalroVik.Tests
         // ---- CSV import of users ----
 
         [Fact]
-        public void A3_CsvImport_RegistersTheFilesUsers()
+        public void CsvImport_RegistersTheFilesUsers()
         {
             Cloud.SignIn(cloud);
             string id = Unique("imp") + "@admin", group = Unique("Imp");
@@ -129,7 +129,7 @@ namespace DalroVik.Tests
         // ---- project management ----
 
         [Fact]
-        public void A1_ProjectManagement_AddsAProjectAndDeletesIt()
+        public void ProjectManagement_AddsAProjectAndDeletesIt()
         {
             Cloud.SignIn(cloud);
             string name = Unique("Prj");
@@ -164,7 +164,7 @@ namespace DalroVik.Tests
         // ---- user management ----
 
         [Fact]
-        public void A2_UserManagement_AddsAGroupAndAUserInIt()
+        public void UserManagement_AddsAGroupAndAUserInIt()
         {
             Cloud.SignIn(cloud);
             string group = Unique("G"), id = Unique("new") + "@admin";
@@ -225,7 +225,7 @@ namespace DalroVik.Tests
         // ---- environment settings ----
 
         [Fact]
-        public void A5_EnvironmentSettings_OkSavesTheTabsValues()
+        public void EnvironmentSettings_OkSavesTheTabsValues()
         {
             Cloud.SignIn(cloud);
             Settings.Default.PdfRegistrationMode = 0;
@@ -265,7 +265,7 @@ namespace DalroVik.Tests
         // ---- usage statistics ----
 
         [Fact]
-        public void M24_Statistics_SearchListsTheSignInsAndSavesCsvAndGraph()
+        public void Statistics_SearchListsTheSignInsAndSavesCsvAndGraph()
         {
             Cloud.SignIn(cloud);
             string csv = Path.Combine(tmp, "stat.csv"), bmp = Path.Combine(tmp, "graph.bmp");
@@ -295,7 +295,7 @@ namespace DalroVik.Tests
         // ---- last sign-in list ----
 
         [Fact]
-        public void M22_UserLastLogin_ListsAProjectsMembersAndSavesTheCsv()
+        public void UserLastLogin_ListsAProjectsMembersAndSavesTheCsv()
         {
             Cloud.SignIn(cloud);
             string csv = Path.Combine(tmp, "last.csv");
@@ -322,7 +322,7 @@ namespace DalroVik.Tests
         // ---- notices ----
 
         [Fact]
-        public void M18_Notices_TheDialogShowsTheDomainsNoticeAndDontShowAgainIsKept()
+        public void Notices_TheDialogShowsTheDomainsNoticeAndDontShowAgainIsKept()
         {
             Cloud.SignIn(cloud);
             Settings.Default.Env_Env_ShowTcInfoDialog = true;
@@ -347,7 +347,7 @@ namespace DalroVik.Tests
         // ---- project info / limits ----
 
         [Fact]
-        public void M21_ProjectLimit_ShowsTheProjectsMembersAgainstTheDomainLimit()
+        public void ProjectLimit_ShowsTheProjectsMembersAgainstTheDomainLimit()
         {
             Cloud.SignIn(cloud);
             using (var f = new fol_main.ProjectLimit(Cloud.ProjectId(Cloud.ProjectB)) { WebApi = Class_fuc._WebApi })
@@ -360,7 +360,7 @@ namespace DalroVik.Tests
         // ---- DWG/JW to PDF settings, CAD compatibility ----
 
         [Fact]
-        public void M23_CadCompatibilityIsWrittenToTheDwgSettingsAndTheResetRestoresTheDefault()
+        public void CadCompatibilityIsWrittenToTheDwgSettingsAndTheResetRestoresTheDefault()
         {
             string file = Class_fuc.GetDwgToPdfSettingFileName();
             using (var d = new Dialogs())
@@ -383,7 +383,7 @@ namespace DalroVik.Tests
         // ---- mail delivery setting ----
 
         [Fact]
-        public void M25_MailDelivery_OkKeepsTheChoicesAndTheProjectFormsMailButtonFollows()
+        public void MailDelivery_OkKeepsTheChoicesAndTheProjectFormsMailButtonFollows()
         {
             Settings.Default.MailDeliveryProjectParticipation = true;
             Settings.Default.PasswordReset = false;
@@ -414,7 +414,7 @@ namespace DalroVik.Tests
         // ---- partner users ----
 
         [Fact]
-        public void A4_PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProjectAndEditsIt()
+        public void PartnerUsers_APartnerAdministratorAddsAPartnerListedInTheProjectAndEditsIt()
         {
             Cloud.SignIn(cloud, Cloud.PartnerAdmin);
             string id = Unique("ptn") + "@admin";
