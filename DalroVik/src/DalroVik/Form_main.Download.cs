@@ -417,15 +417,7 @@ namespace DalroVik
 			}
 			catch (Exception)
 			{
-				// The progress dialog is closed by the download only when it ends normally.
-				Utility.ProgressDialog.Instance.Close();
-				this.Invoke(new MethodInvoker(delegate
-				{
-					FinishDownload();
-					button_serverDownload.Enabled = true;
-					MessageBox.Show(this, Properties.Resources.MsgSystemError, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				}));
-				EndViewerSavePdf();
+				DownloadFailed();
 				return;
 			}
             // 0 means success. Any other code, cancellation included, goes to DownloadError.
@@ -469,6 +461,22 @@ namespace DalroVik
 		}
 
         // 終了
+		/// <summary>
+		/// A download that ended in an exception: the progress dialog, which the download closes only
+		/// when it ends normally, is closed, the window restored and a system error shown.
+		/// </summary>
+		private void DownloadFailed()
+		{
+			Utility.ProgressDialog.Instance.Close();
+			this.Invoke(new MethodInvoker(delegate
+			{
+				FinishDownload();
+				button_serverDownload.Enabled = true;
+				MessageBox.Show(this, Properties.Resources.MsgSystemError, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}));
+			EndViewerSavePdf();
+		}
+
 		private void FinishDownload()
 		{
 			// Shared cleanup for both outcomes. It also clears CancelDownload so the next download

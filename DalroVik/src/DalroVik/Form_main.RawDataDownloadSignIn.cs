@@ -128,15 +128,7 @@ namespace DalroVik
             }
             catch (Exception)
             {
-                // The progress dialog is closed by the download only when it ends normally.
-                ProgressDialog.Instance.Close();
-                this.Invoke(new MethodInvoker(delegate
-                {
-                    FinishDownload();
-                    button_serverDownload.Enabled = true;
-                    MessageBox.Show(this, Properties.Resources.MsgSystemError, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }));
-                this.EndViewerSavePdf();
+                DownloadFailed();
                 return;
             }
 
