@@ -273,10 +273,7 @@ public class PreView : Panel
 			// constructed.
 			using (FileStream bitmapStream = new FileStream(list[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
-				MemoryStream memoryStream = new MemoryStream();
-				bitmapStream.CopyTo(memoryStream);
-				memoryStream.Position = 0;
-				this.BGImage = new Bitmap(memoryStream);
+				this.BGImage = ImageUtility.LoadInMemory(bitmapStream);
 			}
 		}
 		this.BGWorking = false;
@@ -297,10 +294,7 @@ public class PreView : Panel
 			}
 			using (FileStream bitmapStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
-				MemoryStream memoryStream = new MemoryStream();
-				bitmapStream.CopyTo(memoryStream);
-				memoryStream.Position = 0;
-				this.BGImage = new Bitmap(memoryStream);
+				this.BGImage = ImageUtility.LoadInMemory(bitmapStream);
 			}
 			this.BGWorking = false;
 			old_f = true;
@@ -435,10 +429,7 @@ public class PreView : Panel
 		using (FileStream bitmapStream = new FileStream(this._fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 		{
 			this.BGImage.Dispose();
-			MemoryStream memoryStream = new MemoryStream();
-			bitmapStream.CopyTo(memoryStream);
-			memoryStream.Position = 0;
-			this.BGImage = new Bitmap(memoryStream);
+			this.BGImage = ImageUtility.LoadInMemory(bitmapStream);
 			// PageNo is 1-based here, so frame PageNo - 1 is selected. The horizontal DPI is
 			// recorded for converting pixels to points. A TIFF without resolution data reads as
 			// 0 dpi under libgdiplus (GDI+ assumes 96), which would make the page size infinite.

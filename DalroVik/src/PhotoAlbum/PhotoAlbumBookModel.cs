@@ -329,11 +329,7 @@ namespace PhotoAlbum
                         if (bmpList.Count > 0)
                         {
                             FileStream fs = new FileStream(bmpList[0], FileMode.Open, FileAccess.Read);
-                            Bitmap bmp;
-                            using (Image src = Image.FromStream(fs))
-                            {
-                                bmp = new Bitmap(src);
-                            }
+                            Bitmap bmp = ImageUtility.CopyFromStream(fs);
                             fs.Close();
                             // Bitmaps are keyed by sheet name, so a sheet named twice in
                             // sheetNames keeps only the later bitmap.
@@ -555,11 +551,7 @@ namespace PhotoAlbum
                     for (int i = 0; i < bmpList.Count; i++)
                     {
                         FileStream fs = new FileStream(bmpList[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp;
-                        using (Image src = Image.FromStream(fs))
-                        {
-                            bmp = new Bitmap(src);
-                        }
+                        Bitmap bmp = ImageUtility.CopyFromStream(fs);
                         fs.Close();
                         // Keys are 0-based page indexes in the order the converter returns the
                         // files.
@@ -653,11 +645,7 @@ namespace PhotoAlbum
                     for (int i = 0; i < bmpList.Count; i++)
                     {
                         FileStream fs = new FileStream(bmpList[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp;
-                        using (Image src = Image.FromStream(fs))
-                        {
-                            bmp = new Bitmap(src);
-                        }
+                        Bitmap bmp = ImageUtility.CopyFromStream(fs);
                         fs.Close();
                         bmpMap[i] = bmp;
                         if (System.IO.File.Exists(bmpList[i]))

@@ -516,7 +516,7 @@ namespace PhotoAlbum
                         // throws here and is reported as error 100.
                         errorLoadFile = customReportFile[0];
                         Image image;
-                        using (FileStream fs = new FileStream(customReportFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) using (Image src = Image.FromStream(fs)) image = new Bitmap(src);
+                        using (FileStream fs = new FileStream(customReportFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) image = Utility.ImageUtility.CopyFromStream(fs);
                         dRow["ThumbnailCustom"] = image;
                     }
                     if (!string.IsNullOrEmpty(dRow["CoverSheet"].ToString()))
@@ -525,7 +525,7 @@ namespace PhotoAlbum
                         string[] customCoverFile = Directory.GetFiles(customCover);
                         errorLoadFile = customCoverFile[0];
                         Image image;
-                        using (FileStream fs = new FileStream(customCoverFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) using (Image src = Image.FromStream(fs)) image = new Bitmap(src);
+                        using (FileStream fs = new FileStream(customCoverFile[0], System.IO.FileMode.Open, System.IO.FileAccess.Read)) image = Utility.ImageUtility.CopyFromStream(fs);
                         dRow["ThumbnailCustomCover"] = image;
                     }
                 }

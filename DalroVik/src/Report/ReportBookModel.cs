@@ -305,11 +305,7 @@ namespace Report
                         {
                             // 変換したBitmapファイルから取得
                             FileStream stream = new FileStream(imageFiles[0], FileMode.Open, FileAccess.Read);
-                            Bitmap bmp;
-                            using (Image src = Image.FromStream(stream))
-                            {
-                                bmp = new Bitmap(src);
-                            }
+                            Bitmap bmp = Utility.ImageUtility.CopyFromStream(stream);
                             stream.Close();
                             // Indexer assignment, so a sheet name listed twice keeps the bitmap
                             // from its last pass. The bitmaps belong to the caller.
@@ -510,11 +506,7 @@ namespace Report
                     {
                         // 変換したBitmapファイルから取得
                         FileStream stream = new FileStream(imageFiles[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp;
-                        using (Image src = Image.FromStream(stream))
-                        {
-                            bmp = new Bitmap(src);
-                        }
+                        Bitmap bmp = Utility.ImageUtility.CopyFromStream(stream);
                         stream.Close();
                         // Keys are 0-based positions in the returned file list, so key 0 is the
                         // first file the conversion returned.
@@ -622,11 +614,7 @@ namespace Report
                     {
                         // 変換したBitmapファイルから取得
                         FileStream stream = new FileStream(imageFiles[i], FileMode.Open, FileAccess.Read);
-                        Bitmap bmp;
-                        using (Image src = Image.FromStream(stream))
-                        {
-                            bmp = new Bitmap(src);
-                        }
+                        Bitmap bmp = Utility.ImageUtility.CopyFromStream(stream);
                         stream.Close();
                         bmpMap[i] = bmp;
                         // 生成したBitmapファイルを削除する

@@ -248,11 +248,7 @@ namespace Report
 						if (bmpPaths.Count > 0)
 						{
 							FileStream bmpFileStream = new FileStream(bmpPaths[0], FileMode.Open, FileAccess.Read);
-							Bitmap bmp;
-							using (Image img = Image.FromStream(bmpFileStream))
-							{
-								bmp = new Bitmap(img);
-							}
+							Bitmap bmp = ImageUtility.CopyFromStream(bmpFileStream);
 							bmpFileStream.Close();
 							bmpMap[sheetName] = bmp;
 
@@ -475,11 +471,7 @@ namespace Report
 					for (int i = 0; i < bmpPaths.Count; i++)
 					{
 						FileStream bmpFileStream = new FileStream(bmpPaths[i], FileMode.Open, FileAccess.Read);
-						Bitmap bmp;
-						using (Image img = Image.FromStream(bmpFileStream))
-						{
-							bmp = new Bitmap(img);
-						}
+						Bitmap bmp = ImageUtility.CopyFromStream(bmpFileStream);
 						bmpFileStream.Close();
 						// Keys are zero-based positions in the order the converter returned the
 						// files.

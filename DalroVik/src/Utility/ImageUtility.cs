@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
 
 namespace Utility
 {
@@ -100,6 +103,30 @@ namespace Utility
             g.Dispose();
 
             return bitmap;
+        }
+
+        /// <summary>
+        /// Reads an image from the stream into a new bitmap that does not need the stream, so the
+        /// stream may be closed while the bitmap is still drawn.
+        /// </summary>
+        public static Bitmap CopyFromStream(Stream stream)
+        {
+            using (Image src = Image.FromStream(stream))
+            {
+                return new Bitmap(src);
+            }
+        }
+
+        /// <summary>
+        /// Reads an image from the stream into a bitmap backed by a copy in memory, so the stream
+        /// may be closed; the image keeps its frames and pixel format.
+        /// </summary>
+        public static Bitmap LoadInMemory(Stream stream)
+        {
+            MemoryStream memoryStream = new MemoryStream();
+            stream.CopyTo(memoryStream);
+            memoryStream.Position = 0;
+            return new Bitmap(memoryStream);
         }
     }
 }
