@@ -583,21 +583,13 @@ public class PreView : Panel
 				{
 					jpegDpiY = (int)System.BitConverter.ToUInt16(pitem.Value, 0);
 				}
-				else if ((pitem.Id == 282 || pitem.Id == 283) && pitem.Type == 5)
+				else if (pitem.Id == 282 && pitem.Type == 5)
 				{
-					uint denominator = System.BitConverter.ToUInt32(pitem.Value, 4);
-					if (denominator != 0)
-					{
-						int dpi = (int)Math.Round((double)System.BitConverter.ToUInt32(pitem.Value, 0) / denominator);
-						if (pitem.Id == 282)
-						{
-							jpegDpiX = dpi;
-						}
-						else
-						{
-							jpegDpiY = dpi;
-						}
-					}
+					jpegDpiX = ImageUtility.RationalValue(pitem);
+				}
+				else if (pitem.Id == 283 && pitem.Type == 5)
+				{
+					jpegDpiY = ImageUtility.RationalValue(pitem);
 				}
 
 			}

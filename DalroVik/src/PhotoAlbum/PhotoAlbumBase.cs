@@ -865,13 +865,11 @@ namespace PhotoAlbum
                             }
                             else if (item.Id == 282 && item.Type == 5)
                             {
-                                uint den = BitConverter.ToUInt32(item.Value, 4);
-                                resolutionHorizontal = den == 0 ? 0 : (int)(BitConverter.ToUInt32(item.Value, 0) / den);
+                                resolutionHorizontal = Utility.ImageUtility.RationalValue(item);
                             }
                             else if (item.Id == 283 && item.Type == 5)
                             {
-                                uint den = BitConverter.ToUInt32(item.Value, 4);
-                                resolutionVertical = den == 0 ? 0 : (int)(BitConverter.ToUInt32(item.Value, 0) / den);
+                                resolutionVertical = Utility.ImageUtility.RationalValue(item);
                             }
                         }
                         // 描画コンテキストを取得します

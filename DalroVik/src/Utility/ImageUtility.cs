@@ -128,5 +128,15 @@ namespace Utility
             memoryStream.Position = 0;
             return new Bitmap(memoryStream);
         }
+
+        /// <summary>
+        /// The value of a RATIONAL (type 5) property item, such as the resolution tags, rounded to an
+        /// int; 0 when its denominator is 0.
+        /// </summary>
+        public static int RationalValue(PropertyItem item)
+        {
+            uint denominator = BitConverter.ToUInt32(item.Value, 4);
+            return denominator == 0 ? 0 : (int)Math.Round((double)BitConverter.ToUInt32(item.Value, 0) / denominator);
+        }
     }
 }

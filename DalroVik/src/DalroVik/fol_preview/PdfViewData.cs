@@ -790,13 +790,13 @@ namespace DalroVik.fol_preview
                     {
                         dpiHeight = BitConverter.ToUInt16(item.Value, 0);
                     }
-                    else if (item.Id == 0x011a && item.Type == 5 && BitConverter.ToUInt32(item.Value, 4) != 0)
+                    else if (item.Id == 0x011a && item.Type == 5)
                     {
-                        dpiWidth = (int)Math.Round((double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4));
+                        dpiWidth = ImageUtility.RationalValue(item);
                     }
-                    else if (item.Id == 0x011b && item.Type == 5 && BitConverter.ToUInt32(item.Value, 4) != 0)
+                    else if (item.Id == 0x011b && item.Type == 5)
                     {
-                        dpiHeight = (int)Math.Round((double)BitConverter.ToUInt32(item.Value, 0) / BitConverter.ToUInt32(item.Value, 4));
+                        dpiHeight = ImageUtility.RationalValue(item);
                     }
                 }
 
