@@ -15,6 +15,9 @@ internal partial class Class_fuc
 
     #region フォルダ操作
 
+    /// <summary>フォルダ複製・名称変更の排他用</summary>
+    private static readonly object folderCopyRenameLock = new object();
+
     /// <summary>
     /// 20140415
     /// フォルダ複製
@@ -30,7 +33,7 @@ internal partial class Class_fuc
         bool rtnbool = false;
         // Both source and destination info is fetched per call, so the whole copy works from a
         // server snapshot taken at the start. Any cache changes made below go into localProject.
-        lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
+        lock (folderCopyRenameLock) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
         {
             Boolean fromFol = true;
 
@@ -354,7 +357,7 @@ internal partial class Class_fuc
         bool rtnbool = false;
         // The flow matches Set_CopyFolder, but files come from raw-data lookups, same-named files
         // at the target are deleted, and new folders are created instead of copied on the server.
-        lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
+        lock (folderCopyRenameLock) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
         {
             Boolean fromFol = true;
 
@@ -673,7 +676,7 @@ internal partial class Class_fuc
     public static bool Set_RenameFolder(String ProjectID, WebAPI.TerioFolder folder, String NewPath, ref String errMsg)
     {
         Boolean rtnBool = false;
-        lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つの操作のみに限定
+        lock (folderCopyRenameLock) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つの操作のみに限定
         {
             List<TCWebAPI.TerioServiceFolder> allTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
             List<WebAPI.TerioFolder> folder_p = new List<WebAPI.TerioFolder>();   //20180322 Add
