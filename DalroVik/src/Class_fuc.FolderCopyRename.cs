@@ -54,6 +54,7 @@ internal partial class Class_fuc
             if (destFol != null)
             {
                 String destname = destFol.Name;
+                rtnbool = true;
 
                 fromFol = true;
 
@@ -333,6 +334,10 @@ internal partial class Class_fuc
                         allTSFile_lst.Clear();
                         fromFol = false;
                     }
+                }
+                if (!fromFol)
+                {
+                    rtnbool = false;
                 }
                 return rtnbool;
             }

@@ -185,6 +185,22 @@ namespace DalroVik.Tests
         }
 
         [Fact]
+        public void Folders_CopyReportsSuccess()
+        {
+            string prj = SignIn();
+            string x = Common + "/" + Unique("x"), y = Common + "/" + Unique("y");
+            NewFolder(prj, x);
+            NewFolder(prj, y);
+            Upload(prj, x, "one.pdf", Pdf(1000));
+            var wait = new List<waitfile>();
+            var handles = new List<int>();
+            string err = "", trash = "";
+            Assert.True(Class_fuc.Set_CopyFolder(prj, new List<string> { Folder(x).Id }, Folder(y).Id, ref wait, ref handles, true, ref err, ref trash), err);
+            Class_fuc.Set_Async(prj, ref handles, ref wait);
+            Assert.Equal("one.pdf", Files(prj, y + "/" + Path.GetFileName(x)).Single().OrgFileName);
+        }
+
+        [Fact]
         public void GroupLock_LockShowsTheLockerAndUnlockClears()
         {
             string prj = SignIn();
