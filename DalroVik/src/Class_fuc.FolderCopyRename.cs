@@ -564,7 +564,7 @@ internal partial class Class_fuc
                                                 String E_MSG22 = "";
 
                                                 //コピー先フォルダに同名のファイルがあれば削除
-                                                foreach (TCWebAPI.TerioServiceFolder new_tsFol in new_folInfo_lst)
+                                                foreach (TCWebAPI.TerioServiceFolder new_tsFol in new_folInfo_lst.FindAll(delegate (TCWebAPI.TerioServiceFolder x) { return x.Id == to_folID; }))
                                                 {
                                                     List<TCWebAPI.TerioServiceFile> dest_TSF_lst = new List<TCWebAPI.TerioServiceFile>();
                                                     if (!GetAPI_FindRawData(ProjectID, null, new_tsFol.Id, ref dest_TSF_lst, ref E_MSG22))

@@ -250,6 +250,18 @@ namespace DalroVik.Tests
         }
 
         [Fact]
+        public void DeliveryFolder_CopyKeepsTheSameNamedFileOfEachFolder()
+        {
+            string prj = SignIn(), err = "";
+            string top = DeliveryFolder(prj, "a", "a/x", "b");
+            UploadRaw(prj, top + "/a", "raw.dat", Pdf(1000));
+            UploadRaw(prj, top + "/a/x", "raw.dat", Pdf(1000));
+            Assert.True(Class_fuc.Set_CopyFolderDelivery(prj, new List<string> { Folder(top + "/a").Id }, Folder(top + "/b").Id, true, ref err), err);
+            Assert.Single(Files(prj, top + "/b/a"));
+            Assert.Single(Files(prj, top + "/b/a/x"));
+        }
+
+        [Fact]
         public void SyncAnnotationAndPhotos_ComeBackWithTheDocument()
         {
             string prj = SignIn();
