@@ -870,7 +870,8 @@ internal partial class Class_fuc
 
     /// <summary>
     /// Returns true when the path is taken: either a case-insensitive match in the list, or the
-    /// trash check does not report NoError. So any error from the trash call also counts as taken.
+    /// trash check reports a folder of that path in the trash (906). Any other error from the
+    /// trash call leaves the path free, so a failing call doesn't keep the caller's loop going.
     /// </summary>
     private static Boolean SearchAllTSFolderAndTrash(string ProjectID, List<TCWebAPI.TerioServiceFolder> allTSFolder_lst, string new_AddName)
     {
@@ -880,7 +881,7 @@ internal partial class Class_fuc
         //指定されたフォルダ名がアクティブに存在するか
         if ((allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) //指定されたフォルダがアクティブフォルダに存在しないか確認 
              { return x.Name.Replace("\\", "/").ToLower() == fol_path.ToLower(); }) == null)
-            && IsExistsFolderInTrashBox(ProjectID, fol_path).NoError())//指定されたフォルダがゴミ箱に存在しないか確認 
+            && IsExistsFolderInTrashBox(ProjectID, fol_path).RetCode != 906)//指定されたフォルダがゴミ箱に存在しないか確認 
         {
             bLoop = false;//存在しない場合はfalseを記録
         }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using CloudClass;
 using TCWebAPI;
 using WebAPI;
@@ -198,6 +199,25 @@ namespace DalroVik.Tests
             Assert.True(Class_fuc.Set_CopyFolder(prj, new List<string> { Folder(x).Id }, Folder(y).Id, ref wait, ref handles, true, ref err, ref trash), err);
             Class_fuc.Set_Async(prj, ref handles, ref wait);
             Assert.Equal("one.pdf", Files(prj, y + "/" + Path.GetFileName(x)).Single().OrgFileName);
+        }
+
+        [Fact]
+        public void Folders_NameSearchEndsWhenTheTrashCheckFails()
+        {
+            string prj = SignIn(), name = Common + "/a", err = "";
+            var taken = new List<TerioServiceFolder> { new TerioServiceFolder { Name = name } };
+            WebApi api = Class_fuc._WebApi;
+            Class_fuc._WebApi = new WebApi("http://127.0.0.1:1/", "tsid", tmp);   // the server can't be reached
+            try
+            {
+                Task<bool> search = Task.Run(() => Class_fuc.Set_FolderOrverwrite(prj, taken, ref name, false, ref err));
+                Assert.True(search.Wait(30000) && search.Result);
+                Assert.Equal(Common + "/a[1]", name);
+            }
+            finally
+            {
+                Class_fuc._WebApi = api;
+            }
         }
 
         [Fact]
