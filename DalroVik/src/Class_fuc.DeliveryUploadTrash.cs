@@ -17,6 +17,9 @@ using RawDataUpload;
 /// </summary>
 partial class Class_fuc
 {
+    /// <summary>アップロード・削除の排他用（進捗の集計とローカルのフォルダ情報）</summary>
+    private static readonly object uploadDeleteLock = new object();
+
       /// <summary>
     /// Add upload file in set folder
     /// </summary>
@@ -29,7 +32,7 @@ partial class Class_fuc
         var flg_Info = CloudClass.UploadResult.Fail;
 
         bool _lock = false;
-        object thisLock = new Object();
+        object thisLock = uploadDeleteLock;
         System.Threading.Monitor.Enter(thisLock, ref _lock);
 
         try
@@ -352,7 +355,7 @@ partial class Class_fuc
         CloudClass.UploadResult flg_Info = CloudClass.UploadResult.Fail;
 
         bool _lock = false;
-        object thisLock = new Object();
+        object thisLock = uploadDeleteLock;
         System.Threading.Monitor.Enter(thisLock, ref _lock);
 
         try
@@ -951,7 +954,7 @@ partial class Class_fuc
         bool flg_Info = false;
 
         bool _lock = false;
-        object thisLock = new Object();
+        object thisLock = uploadDeleteLock;
         System.Threading.Monitor.Enter(thisLock, ref _lock);
 
         try
@@ -996,7 +999,7 @@ partial class Class_fuc
         bool flg_Info = false;
 
         bool _lock = false;
-        object thisLock = new Object();
+        object thisLock = uploadDeleteLock;
         System.Threading.Monitor.Enter(thisLock, ref _lock);
 
         try

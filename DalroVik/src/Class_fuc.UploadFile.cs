@@ -61,7 +61,7 @@ partial class Class_fuc
     {
         UploadResult retVal = UploadResult.Fail;
 
-        lock (new Object())
+        lock (uploadDeleteLock)
         {
             if (noneFile_lst.Count <= 0)
             {

@@ -221,6 +221,29 @@ namespace DalroVik.Tests
             Assert.Null(Files(prj, top));
         }
 
+        // An upload started from a second thread while one is sending waits for it to end.
+        [Fact]
+        public void DeliveryFolder_UploadFromASecondThreadWaitsForTheRunningOne()
+        {
+            string prj = SignIn(), top = DeliveryFolder(prj, "turns");
+            Thread other = null;
+            bool waited = false;
+            Class_fuc.NotifyUploadSize = (done, total) =>
+            {
+                if (other != null) return;
+                var none = new List<nonefile>();
+                var wait = new List<waitfile>();
+                string err = "";
+                other = new Thread(() => Class_fuc.Set_UploadFileDelivery(prj, ref none, ref wait, ref err));
+                other.Start();
+                waited = !other.Join(1000);
+            };
+            try { UploadRaw(prj, top + "/turns", "turn.dat", Pdf(1000)); }
+            finally { Class_fuc.NotifyUploadSize = null; }
+            Assert.True(other.Join(5000));
+            Assert.True(waited);
+        }
+
         [Fact]
         public void DeliveryFolder_MoveTakesTheFolderAwayWithoutMessage()
         {
