@@ -477,9 +477,14 @@ partial class Class_fuc
                         }
                         bool uploadOk = GetAPI_FileUpload(projectID_, uploadFiles, ref retryupFileName, group_ident_str, addret);
                         // Cancellation is checked after the call returns and ends the method at
-                        // once with Cancel.
+                        // once with Cancel. A cancel stops the upload before the files are
+                        // registered, so this folder's files and the retry list go back to
+                        // noneFile_lst.
                         if (_WebApi.CancelDownload)
                         {
+                            noneFile_lst.AddRange(nonefileLst);
+                            noneFile_lst.AddRange(dwgnonefileLst);
+                            noneFile_lst.AddRange(retryUploadFileLst);
                             return UploadResult.Cancel;
                         }
                         if (uploadOk == true)
@@ -526,6 +531,8 @@ partial class Class_fuc
                         UploadResult upret = GetAPI_FileUpload_dwg(projectID_, uploadDwgFiles, reffilenameLst, ref errorMessage, refref_cache_filename, group_ident_str, addret);
                         if (_WebApi.CancelDownload)
                         {
+                            noneFile_lst.AddRange(dwgnonefileLst);
+                            noneFile_lst.AddRange(retryUploadFileLst);
                             return UploadResult.Cancel;
                         }
                         if (upret == UploadResult.Success)
@@ -550,8 +557,8 @@ partial class Class_fuc
                         else
                         {
                             // Only a plain Fail lets the loop go on to the next folder. Any other
-                            // non-success result puts this folder's DWG files back and is returned
-                            // as it is.
+                            // non-success result puts this folder's DWG files and the retry list
+                            // back and is returned as it is.
                             if (upret == UploadResult.Fail)
                             {
                                 retryUploadFileLst.AddRange(dwgnonefileLst);
@@ -560,6 +567,7 @@ partial class Class_fuc
                             else
                             {
                                 noneFile_lst.AddRange(dwgnonefileLst);   //アップロードできなかったリスト
+                                noneFile_lst.AddRange(retryUploadFileLst);
                                 return upret;
                             }
 

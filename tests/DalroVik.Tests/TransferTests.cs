@@ -578,6 +578,22 @@ namespace DalroVik.Tests
             Assert.DoesNotContain(Common + "/big/small.pdf", ServerDocs().Keys);
         }
 
+        // A registration stopped while it sends keeps its folder's files waiting, with the one to retry (a JPEG that is none).
+        [Fact]
+        public void Register_Stopped_FolderStaysPending()
+        {
+            string pdf = Local(Path.Combine("stopped", "a.pdf")), jpg = Local(Path.Combine("stopped", "b.jpg"), "no picture");
+
+            Drop(Select(Common), Path.Combine(work, "stopped"));
+            // the stop comes in the registration's first message pump, after it has cleared the stop flag
+            form.BeginInvoke((MethodInvoker)(() => Class_fuc._WebApi.CancelDownload = true));
+            Get<Button>("button_serverUpload").PerformClick();
+
+            Assert.Contains(shown, t => t.Contains(Resources("ToPdfError")));
+            Assert.Equal(new[] { pdf, jpg }, Get<List<CloudClass.nonefile>>("noneFile_lst").Select(n => n.ExistsFilePath).OrderBy(x => x));
+            Assert.DoesNotContain(Common + "/stopped/a.pdf", ServerDocs().Keys);
+        }
+
         // Moving two folders of which the first is already in the destination: both end up there.
         [Fact]
         public void MoveFolders_FirstAlreadyInDestination_BothMoved()
