@@ -354,6 +354,23 @@ namespace DalroVik.Tests
             Assert.True(api.DeleteSection(sections.Single().Id, null).NoError());
         }
 
+        // The domain update's reply, its extension black list too, fills the result object the caller passes.
+        [Fact]
+        public void UpdateDomain_ReplyFillsTheGivenResult()
+        {
+            SignIn();
+            var api = Class_fuc._WebApi;
+            var change = new DomainInfo();
+            api.Domain.CopyTo(change);
+            string before = change.GetRawdataExtBlackListDomain();
+            change.SetRawdataExtBlackListDomain("tmp");
+            var reply = new DomainInfo();
+            Assert.True(api.UpdateDomain(change, reply).NoError());
+            change.SetRawdataExtBlackListDomain(before);
+            Assert.True(api.UpdateDomain(change).NoError());
+            Assert.Equal("tmp", reply.GetRawdataExtBlackListDomain());
+        }
+
         [Fact]
         public void Statistics_ListTheDomainsSignIns()
         {

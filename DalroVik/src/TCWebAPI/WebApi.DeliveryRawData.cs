@@ -254,9 +254,7 @@ namespace TCWebAPI
                     }
                     domain.IsEnableDeliveryFolder = (DomainInfo.IsEnableDeliveryFolderType)Enum.ToObject(typeof(DomainInfo.IsEnableDeliveryFolderType), wk);
                     var blackList = item.rawdataExtBlackListDomain == null ? "" : (String)item.rawdataExtBlackListDomain;
-                    // The black list is handed to Domain, not to the domain argument, so domain
-                    // receives no black list from this loop.
-                    Domain.SetRawdataExtBlackListDomain(blackList);
+                    domain.SetRawdataExtBlackListDomain(blackList);
 
                     if (domain.ErrorCode != 0)
                     {
