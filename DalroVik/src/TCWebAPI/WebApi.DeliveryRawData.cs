@@ -392,9 +392,7 @@ namespace TCWebAPI
                     }
                     data.Name = item.name_ == null ? "" : (String)item.name_;
                     data.ProjectId = item.prjId_ == null ? "" : (String)item.prjId_;
-                    // data.ErrorCode is never read from the row's errorCode attribute in this
-                    // loop, so a newly added entry keeps the value TerioFolder starts with, and
-                    // a matched entry keeps the value it already had.
+                    int.TryParse((String)item.errorCode_, out data.ErrorCode);
                     if (data.ErrorCode != 0)
                     {
                         result.WarningCount++;
