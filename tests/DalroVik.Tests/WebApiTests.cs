@@ -257,6 +257,29 @@ namespace DalroVik.Tests
             Assert.Null(Files(prj, top));
         }
 
+        // An upload started from a second thread while one is sending waits for it to end.
+        [Fact]
+        public void DeliveryFolder_UploadFromASecondThreadWaitsForTheRunningOne()
+        {
+            string prj = SignIn(), top = DeliveryFolder(prj, "turns");
+            Thread other = null;
+            bool waited = false;
+            Class_fuc.NotifyUploadSize = (done, total) =>
+            {
+                if (other != null) return;
+                var none = new List<nonefile>();
+                var wait = new List<waitfile>();
+                string err = "";
+                other = new Thread(() => Class_fuc.Set_UploadFileDelivery(prj, ref none, ref wait, ref err));
+                other.Start();
+                waited = !other.Join(1000);
+            };
+            try { UploadRaw(prj, top + "/turns", "turn.dat", Pdf(1000)); }
+            finally { Class_fuc.NotifyUploadSize = null; }
+            Assert.True(other.Join(5000));
+            Assert.True(waited);
+        }
+
         [Fact]
         public void DeliveryFolder_MoveTakesTheFolderAwayWithoutMessage()
         {
@@ -377,6 +400,23 @@ namespace DalroVik.Tests
             api.GetSection(allSections);
             Assert.Contains("Dept2", allSections.Select(s => s.Name));
             Assert.True(api.DeleteSection(sections.Single().Id, null).NoError());
+        }
+
+        // The domain update's reply, its extension black list too, fills the result object the caller passes.
+        [Fact]
+        public void UpdateDomain_ReplyFillsTheGivenResult()
+        {
+            SignIn();
+            var api = Class_fuc._WebApi;
+            var change = new DomainInfo();
+            api.Domain.CopyTo(change);
+            string before = change.GetRawdataExtBlackListDomain();
+            change.SetRawdataExtBlackListDomain("tmp");
+            var reply = new DomainInfo();
+            Assert.True(api.UpdateDomain(change, reply).NoError());
+            change.SetRawdataExtBlackListDomain(before);
+            Assert.True(api.UpdateDomain(change).NoError());
+            Assert.Equal("tmp", reply.GetRawdataExtBlackListDomain());
         }
 
         [Fact]

@@ -254,9 +254,7 @@ namespace TCWebAPI
                     }
                     domain.IsEnableDeliveryFolder = (DomainInfo.IsEnableDeliveryFolderType)Enum.ToObject(typeof(DomainInfo.IsEnableDeliveryFolderType), wk);
                     var blackList = item.rawdataExtBlackListDomain == null ? "" : (String)item.rawdataExtBlackListDomain;
-                    // The black list is handed to Domain, not to the domain argument, so domain
-                    // receives no black list from this loop.
-                    Domain.SetRawdataExtBlackListDomain(blackList);
+                    domain.SetRawdataExtBlackListDomain(blackList);
 
                     if (domain.ErrorCode != 0)
                     {
@@ -394,9 +392,7 @@ namespace TCWebAPI
                     }
                     data.Name = item.name_ == null ? "" : (String)item.name_;
                     data.ProjectId = item.prjId_ == null ? "" : (String)item.prjId_;
-                    // data.ErrorCode is never read from the row's errorCode attribute in this
-                    // loop, so a newly added entry keeps the value TerioFolder starts with, and
-                    // a matched entry keeps the value it already had.
+                    int.TryParse((String)item.errorCode_, out data.ErrorCode);
                     if (data.ErrorCode != 0)
                     {
                         result.WarningCount++;
