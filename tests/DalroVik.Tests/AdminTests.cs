@@ -292,6 +292,30 @@ namespace DalroVik.Tests
             Assert.True(new FileInfo(bmp).Length > 0);
         }
 
+        // A search that finds no sign-ins exports none, not those of the search before it.
+        [Fact]
+        public void Statistics_ASearchWithoutSignInsExportsNoneOfTheSearchBefore()
+        {
+            Cloud.SignIn(cloud);
+            var csvs = new List<string>();
+            using (var d = new Dialogs())
+            using (var search = new fol_main.StatisticsSearch())
+            {
+                d.On<fol_main.Statistics>(f => { csvs.Add(Path.Combine(tmp, csvs.Count + ".csv")); d.Files.Enqueue(csvs.Last()); Ui.Click(f, "Statistics_CSVButton_Click"); f.Close(); });
+                d.On<fol_main.StatisticsSearch>(f =>
+                {
+                    Ui.Click(f, "buttonSearch_Click");
+                    Ui.Field<DateTimePicker>(f, "dateTimePickerFrom").Value = new DateTime(2021, 1, 1);
+                    Ui.Click(f, "buttonSearch_Click");
+                    f.Close();
+                });
+                search.ShowDialog();
+                Assert.Empty(d.Texts);
+            }
+            Assert.True(File.ReadAllLines(csvs[0]).Length > 1);
+            Assert.Single(File.ReadAllLines(csvs[1]));
+        }
+
         // ---- last sign-in list ----
 
         [Fact]

@@ -323,16 +323,16 @@ namespace DalroVik.fol_main
         /// <returns></returns>
         private void LineUpUseTime()
         {
+            //CSV用のリストを作成する
+            statisticsData.UseTimeSortList.Clear();
+            statisticsData.UseTimeSortDayList.Clear();
+            statisticsData.UseTimeListViewList.Clear();
+
             //IIF基準の一覧作成
             if (statisticsData.UseTimeList.Count == 0)
             {
                 return;
             }
-
-            //CSV用のリストを作成する
-            statisticsData.UseTimeSortList.Clear();
-            statisticsData.UseTimeSortDayList.Clear();
-            statisticsData.UseTimeListViewList.Clear();
             // CreateCsvList must run first; CreateViewList reads the sorted UseTimeSortList it
             // leaves behind.
             CreateCsvList();
