@@ -29,7 +29,7 @@ namespace DalroVik
 			if (list.Count > 0)
 			{
 				string rootFolderId = Class_fuc.Get_rootFolderID_name(list[0].FolderPath);
-				WebAPI.TerioFolder alravioFolder = Class_fuc.GetFolder_lst().First((WebAPI.TerioFolder x) => x.Id == rootFolderId);
+				WebAPI.TerioFolder alravioFolder = Class_fuc.GetFolder_lst().FirstOrDefault((WebAPI.TerioFolder x) => x.Id == rootFolderId);
 				if (alravioFolder != null)
 				{
 					if (alravioFolder.Type == WebAPI.TerioFolder.FolderType.Delivery)
