@@ -522,7 +522,7 @@ namespace DalroVik
         private void listView_cloud_SelectedIndexChanged(object sender, EventArgs e)
         {
             //ゴミ箱の時にコンテキストメニューを切り替える
-            WebAPI.TerioFolder nodeTagFolder = treeView_cloud.SelectedNode.Tag as WebAPI.TerioFolder;
+            WebAPI.TerioFolder nodeTagFolder = treeView_cloud.SelectedNode?.Tag as WebAPI.TerioFolder;
             if (nodeTagFolder != null && nodeTagFolder.Type == WebAPI.TerioFolder.FolderType.Trash)
             {
                 toolStripMenuItem_list_serverDownload.Enabled = false;
