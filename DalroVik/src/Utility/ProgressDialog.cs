@@ -119,6 +119,7 @@ namespace Utility
                 startEvent = new ManualResetEvent(false);
 
                 ownerForm = owner;
+                closing = false;
 
                 thread = new Thread(new ThreadStart(Run));
                 // Background, so this thread cannot keep the process alive. STA, because a Windows
@@ -284,8 +285,9 @@ namespace Utility
         {
             try
             {
-                // Every close not started through Close is cancelled.
-                if (!closing)
+                // Every close not started through Close since the last Show is cancelled; a form an
+                // earlier Close asked for may still close.
+                if (!closing && sender != closeRequest)
                 {
                     e.Cancel = true;
                 }
