@@ -747,5 +747,25 @@ namespace DalroVik.Tests
             Assert.Contains(shown, t => t.Contains(Resources("msg_tcRegist_readError")));
             Assert.True(listOpened);
         }
+
+        // The progress dialogs, shown again after a Close, still refuse a close that Close did not ask for.
+        [Fact]
+        public void ProgressDialogs_ShownAgain_RefuseACloseNotAsked()
+        {
+            foreach (bool withCancel in new[] { false, true })
+            {
+                Action show = () => { if (withCancel) Utility.ProgressDialogWithCancel.Instance.Show(form); else Utility.ProgressDialog.Instance.Show(form); };
+                Action close = withCancel ? (Action)Utility.ProgressDialogWithCancel.Instance.Close : Utility.ProgressDialog.Instance.Close;
+                show();
+                close();
+                show();
+                Form f = Application.OpenForms.Cast<Form>().Last(x => x.GetType().Name.StartsWith("ProgressBarForm") && !x.IsDisposed);
+                f.Invoke((Action)f.Close);
+                Pump(ms: 300);
+                bool open = !f.IsDisposed && f.Visible;
+                close();
+                Assert.True(open, withCancel ? "ProgressDialogWithCancel" : "ProgressDialog");
+            }
+        }
     }
 }

@@ -195,6 +195,7 @@ namespace Utility {
                 ownerForm = owner;
 
                 this.Cancel = false;
+                this.closing = false;
 
                 thread = new Thread(new ThreadStart(Run));
                 thread.IsBackground = true;
