@@ -940,9 +940,7 @@ namespace DalroVik
             if (listfile_lst.Count > 0)
             {
                 var Root_folderID = Class_fuc.Get_rootFolderID_name(listfile_lst[0].FolderPath);
-                // First throws when no folder matches, so the null check after it can never be
-                // true.
-                var grp = Class_fuc.GetFolder_lst().First(x => x.Id == Root_folderID);
+                var grp = Class_fuc.GetFolder_lst().FirstOrDefault(x => x.Id == Root_folderID);
                 if (grp != null)
                 {
                     if (grp.Type == TerioFolder.FolderType.Delivery)
