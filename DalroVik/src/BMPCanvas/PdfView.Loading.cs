@@ -323,9 +323,9 @@ namespace BMPCanvas
                         backgroundWorker1.RunWorkerAsync();
 
                         int PageNum = 0;
-                        // The count is retried until it is nonzero. Any failure except
-                        // PDFtoBMPException is ignored and retried. A failed ReadInfo raises
-                        // PDFtoBMPException, which ends loading.
+                        // The count is read again after any failure except PDFtoBMPException.
+                        // A failed ReadInfo raises PDFtoBMPException, which ends loading. A
+                        // count that was read is used, even if it is zero (a damaged PDF).
                         while (PageNum == 0)
                         {
                             try
@@ -339,6 +339,7 @@ namespace BMPCanvas
                                     if (info.ReadInfo(FileName.FileName, 1))
                                     {
                                         PageNum = info.Pages;
+                                        break;
                                     }
                                     else
                                     {
@@ -703,9 +704,10 @@ namespace BMPCanvas
                 catch (PDFtoBitmap.PDFtoBMPException me)
                 {
                     // A conversion failure cancels the worker, and the exception is not passed on
-                    // to the completion handler.
+                    // to the completion handler. The progress window closes as after a render.
                     String userMessage = me.Message;
                     bgWorker.CancelAsync();
+                    Utility.ProgressDialogWithCancel.Instance.Close();
                 }
 
             }
