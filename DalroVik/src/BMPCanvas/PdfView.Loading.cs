@@ -559,8 +559,9 @@ namespace BMPCanvas
                     List<string> ImgFile = new List<string>();
                     if (File.Exists(inFileName))
                     {
-                        // The loop repeats until a bitmap path is obtained. Conversion errors are
-                        // ignored and retried, so this returns only once page 1 is rendered.
+                        // The loop repeats until a bitmap path is obtained. A conversion error
+                        // (a damaged PDF) ends the load with false, as a failed copy does; other
+                        // errors are ignored and retried.
                         while (ImgFile.Count == 0)
                         {
                             try
@@ -589,6 +590,10 @@ namespace BMPCanvas
                                 {
                                     ImgFile.Add(tmp);
                                 }
+                            }
+                            catch (PDFtoBitmap.PDFtoBMPException)
+                            {
+                                return false;
                             }
                             catch
                             {
