@@ -24,7 +24,8 @@ namespace DalroVik.Tests
     /// <summary>
     /// The viewer as the main window joins it: Form_main's own PdfView, signed in to the stand-in
     /// server, showing plan.pdf (2 pages, annotation XML with pins, balloon, text, square, line, arrow and
-    /// photos) and detail.tif uploaded by the client, each opened by a double-click in the main window's list.
+    /// photos), detail.tif and two damaged copies of plan.pdf (cut short; page 2 gone) uploaded by the client,
+    /// each opened by a double-click in the main window's list.
     /// Then the rules the jobs rest on. All viewer work runs on one UI thread (ViewerSession.Ui).
     /// </summary>
     [Collection("cloud")]
@@ -111,6 +112,32 @@ namespace DalroVik.Tests
             Pump(ms: 10);
             Assert.True(Pv.PdfRasterLoaded);
             Assert.Null(s.Shown);                                                // no annotation page drawn over it
+        });
+
+        // A damaged PDF (cut short: no pages) opens in the full viewer with no pages and its progress window
+        // closed, and previews in split mode without hanging; one whose page 2 is gone shows page 1 and
+        // ends its thumbnails with that page.
+        [Fact]
+        public void DamagedPdf_OpensWithoutHanging() => s.Ui(() =>
+        {
+            var strip = s.Get<PageThumbnailPanel>("thumbnailPanel");
+            var thumbs = s.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker2");
+            Func<bool> progressClosed = () => (ViewerSession.Field(ProgressDialogWithCancel.Instance, "form") as Form)?.IsDisposed != false;
+            s.Select(s.BrokenId);
+            s.Call(s.Main, "listView_cloud_DoubleClick", null, EventArgs.Empty);
+            Pump(() => progressClosed() && !s.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1").IsBusy);
+            Assert.Equal("/0", s.Get<Label>("MaxPageLabel").Text);
+
+            s.Select(s.GoneId);
+            s.Call(s.Main, "listView_cloud_DoubleClick", null, EventArgs.Empty);
+            Pump(() => strip.Count() == 1 && !thumbs.IsBusy);
+            Assert.Equal("/2", s.Get<Label>("MaxPageLabel").Text);
+
+            s.Call(s.Main, "view_viewer", ViewerMode.Split);
+            s.Select(s.BrokenId);
+            ViewerSession.Set(s.Main, "DragButton", MouseButtons.Left);
+            s.Call(s.Main, "listView_cloud_Click", null, EventArgs.Empty);
+            Assert.True(progressClosed());
         });
 
         // The page's photos are downloaded and listed, one opens with its drawing, and the checked
@@ -439,7 +466,7 @@ namespace DalroVik.Tests
         public CloudFixture Cloud;
         public Form_main Main;
         public PdfView View;
-        public string ProjectId, FolderId, GroupId, PdfId, TifId, NewId;
+        public string ProjectId, FolderId, GroupId, PdfId, TifId, NewId, BrokenId, GoneId;
         private readonly string work = Path.Combine(Path.GetTempPath(), "dvviewer_" + Guid.NewGuid().ToString("N"));
         private Control marshal;
         private Thread thread;
@@ -480,6 +507,11 @@ namespace DalroVik.Tests
             PdfId = Upload("plan.pdf");
             TifId = Upload("detail.tif");
             NewId = Upload("plan.pdf", "fresh.pdf");
+            byte[] plan = File.ReadAllBytes(Path.Combine(Data, "plan.pdf"));
+            File.WriteAllBytes(Path.Combine(work, "broken.pdf"), plan.Take(1500).ToArray());
+            File.WriteAllText(Path.Combine(work, "gone.pdf"), System.Text.Encoding.GetEncoding(28591).GetString(plan).Replace("9 0 R\n]", "99 0 R\n]"), System.Text.Encoding.GetEncoding(28591));
+            BrokenId = Upload(Path.Combine(work, "broken.pdf"), "broken.pdf");
+            GoneId = Upload(Path.Combine(work, "gone.pdf"), "gone.pdf");
             var photos = Path.Combine(Cloud.DataDir, "files", PdfId, "photos");
             Directory.CreateDirectory(photos);
             Photo(Path.Combine(photos, "A1_1_1.jpg"), Color.YellowGreen);

@@ -1000,15 +1000,20 @@ namespace BMPCanvas
                                 info.XpdfPath = XpdfPath;
 
                                 info.Width = 0;
-                                // Page info is read again until it gives a positive width. Each
-                                // page's size is added to PageSize in page order, so the list
-                                // index is the page number minus 1.
+                                // Page info is read for the page's size. A read that gives no
+                                // positive width (a damaged page) fails the page, as a failed render
+                                // does. Each page's size is added to PageSize in page order, as its
+                                // thumbnail is to the strip.
                                 while (info.Width <= 0)
                                 {
                                     info.ReadInfo(fol_preview.PdfViewData.Instance.PdfFileName, i);
                                     if (info.Width > 0)
                                     {
                                         PreViewPanel.PageSize.Add(new SizeF(Convert.ToSingle(info.Width), Convert.ToSingle(info.Height)));
+                                    }
+                                    else
+                                    {
+                                        throw new PDFtoBitmap.PDFtoBMPException(DalroVik.Properties.Resources.msg_PdfInfoCanotRead + fol_preview.PdfViewData.Instance.PdfFileName);
                                     }
                                 }
 
