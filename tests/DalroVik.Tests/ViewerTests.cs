@@ -140,6 +140,23 @@ namespace DalroVik.Tests
             Assert.True(progressClosed());
         });
 
+        // The page sizes are those of the file shown, one a page, also when its thumbnails come from the cache.
+        [Fact]
+        public void PageSizes_OfTheFileShown() => s.Ui(() =>
+        {
+            var strip = s.Get<PageThumbnailPanel>("thumbnailPanel");
+            var thumbs = s.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker2");
+            s.Open(s.PdfId);
+            Pump(() => strip.Count() == 2 && !thumbs.IsBusy);
+            s.Open(s.NewId);
+            Pump(() => strip.Count() == 2 && !thumbs.IsBusy);
+            Assert.Equal(2, Pv.PageSize.Count);
+            Assert.True(Pv.PageSize[0].Width > Pv.PageSize[0].Height && Pv.PageSize[1].Height > Pv.PageSize[1].Width);
+            s.Call(s.View, "FileChange");                                         // the same file again, its thumbnails cached
+            Pump(() => strip.Count() == 2 && !thumbs.IsBusy);
+            Assert.Equal(2, Pv.PageSize.Count);
+        });
+
         // The page's photos are downloaded and listed, one opens with its drawing, and the checked
         // one is exported with the drawing burned in.
         [Fact]

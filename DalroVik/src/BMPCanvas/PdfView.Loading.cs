@@ -789,7 +789,7 @@ namespace BMPCanvas
             {
                 // Thumbnails are built once per file, after the first page has rendered and only
                 // while the strip is still empty, so they do not compete with the first preview
-                // render.
+                // render. The page sizes of the last file are cleared with the strip.
                 if (ThumbnailMode == false && thumbnailPanel.Count() == 0)
                 {
                     thumbnailPanel.Cursor = Cursors.WaitCursor;
@@ -801,6 +801,7 @@ namespace BMPCanvas
                         Application.DoEvents();
                     }
                     thumbnailPanel.Clear();
+                    PreViewPanel.PageSize.Clear();
                     if (!backgroundWorker2.IsBusy)
                     {
                         Application.DoEvents();
@@ -1098,6 +1099,14 @@ namespace BMPCanvas
                 }
                 else
                 {
+                    // A cached page's size is read too, so the page keeps its place in PageSize.
+                    if (System.IO.Path.GetExtension(fol_preview.PdfViewData.Instance.PdfFileName).Trim().ToLower() == ".pdf")
+                    {
+                        PdfInfo info = new PdfInfo();
+                        info.XpdfPath = XpdfPath;
+                        info.ReadInfo(fol_preview.PdfViewData.Instance.PdfFileName, i);
+                        PreViewPanel.PageSize.Add(new SizeF(Convert.ToSingle(info.Width), Convert.ToSingle(info.Height)));
+                    }
                     ImgFile.Add((string)PageThumbCache[infilename]);
                 }
 
