@@ -15,6 +15,9 @@ internal partial class Class_fuc
 
     #region フォルダ操作
 
+    /// <summary>フォルダ複製・名称変更の排他用</summary>
+    private static readonly object folderCopyRenameLock = new object();
+
     /// <summary>
     /// 20140415
     /// フォルダ複製
@@ -30,7 +33,7 @@ internal partial class Class_fuc
         bool rtnbool = false;
         // Both source and destination info is fetched per call, so the whole copy works from a
         // server snapshot taken at the start. Any cache changes made below go into localProject.
-        lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
+        lock (folderCopyRenameLock) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
         {
             Boolean fromFol = true;
 
@@ -51,6 +54,7 @@ internal partial class Class_fuc
             if (destFol != null)
             {
                 String destname = destFol.Name;
+                rtnbool = true;
 
                 fromFol = true;
 
@@ -331,6 +335,10 @@ internal partial class Class_fuc
                         fromFol = false;
                     }
                 }
+                if (!fromFol)
+                {
+                    rtnbool = false;
+                }
                 return rtnbool;
             }
             strMSG = E_MSG;
@@ -354,7 +362,7 @@ internal partial class Class_fuc
         bool rtnbool = false;
         // The flow matches Set_CopyFolder, but files come from raw-data lookups, same-named files
         // at the target are deleted, and new folders are created instead of copied on the server.
-        lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
+        lock (folderCopyRenameLock) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つのフォルダ複製のみに限定
         {
             Boolean fromFol = true;
 
@@ -556,7 +564,7 @@ internal partial class Class_fuc
                                                 String E_MSG22 = "";
 
                                                 //コピー先フォルダに同名のファイルがあれば削除
-                                                foreach (TCWebAPI.TerioServiceFolder new_tsFol in new_folInfo_lst)
+                                                foreach (TCWebAPI.TerioServiceFolder new_tsFol in new_folInfo_lst.FindAll(delegate (TCWebAPI.TerioServiceFolder x) { return x.Id == to_folID; }))
                                                 {
                                                     List<TCWebAPI.TerioServiceFile> dest_TSF_lst = new List<TCWebAPI.TerioServiceFile>();
                                                     if (!GetAPI_FindRawData(ProjectID, null, new_tsFol.Id, ref dest_TSF_lst, ref E_MSG22))
@@ -673,7 +681,7 @@ internal partial class Class_fuc
     public static bool Set_RenameFolder(String ProjectID, WebAPI.TerioFolder folder, String NewPath, ref String errMsg)
     {
         Boolean rtnBool = false;
-        lock (new Object()) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つの操作のみに限定
+        lock (folderCopyRenameLock) //20170508 srv [WebFileMoveAndCopy_B]処理の閉塞化の為、1プロセス内で1つの操作のみに限定
         {
             List<TCWebAPI.TerioServiceFolder> allTSFolder_lst = new List<TCWebAPI.TerioServiceFolder>();
             List<WebAPI.TerioFolder> folder_p = new List<WebAPI.TerioFolder>();   //20180322 Add
@@ -862,7 +870,8 @@ internal partial class Class_fuc
 
     /// <summary>
     /// Returns true when the path is taken: either a case-insensitive match in the list, or the
-    /// trash check does not report NoError. So any error from the trash call also counts as taken.
+    /// trash check reports a folder of that path in the trash (906). Any other error from the
+    /// trash call leaves the path free, so a failing call doesn't keep the caller's loop going.
     /// </summary>
     private static Boolean SearchAllTSFolderAndTrash(string ProjectID, List<TCWebAPI.TerioServiceFolder> allTSFolder_lst, string new_AddName)
     {
@@ -872,7 +881,7 @@ internal partial class Class_fuc
         //指定されたフォルダ名がアクティブに存在するか
         if ((allTSFolder_lst.Find(delegate (TCWebAPI.TerioServiceFolder x) //指定されたフォルダがアクティブフォルダに存在しないか確認 
              { return x.Name.Replace("\\", "/").ToLower() == fol_path.ToLower(); }) == null)
-            && IsExistsFolderInTrashBox(ProjectID, fol_path).NoError())//指定されたフォルダがゴミ箱に存在しないか確認 
+            && IsExistsFolderInTrashBox(ProjectID, fol_path).RetCode != 906)//指定されたフォルダがゴミ箱に存在しないか確認 
         {
             bLoop = false;//存在しない場合はfalseを記録
         }

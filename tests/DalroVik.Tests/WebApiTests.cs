@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using CloudClass;
 using TCWebAPI;
 using WebAPI;
@@ -185,6 +186,41 @@ namespace DalroVik.Tests
         }
 
         [Fact]
+        public void Folders_CopyReportsSuccess()
+        {
+            string prj = SignIn();
+            string x = Common + "/" + Unique("x"), y = Common + "/" + Unique("y");
+            NewFolder(prj, x);
+            NewFolder(prj, y);
+            Upload(prj, x, "one.pdf", Pdf(1000));
+            var wait = new List<waitfile>();
+            var handles = new List<int>();
+            string err = "", trash = "";
+            Assert.True(Class_fuc.Set_CopyFolder(prj, new List<string> { Folder(x).Id }, Folder(y).Id, ref wait, ref handles, true, ref err, ref trash), err);
+            Class_fuc.Set_Async(prj, ref handles, ref wait);
+            Assert.Equal("one.pdf", Files(prj, y + "/" + Path.GetFileName(x)).Single().OrgFileName);
+        }
+
+        [Fact]
+        public void Folders_NameSearchEndsWhenTheTrashCheckFails()
+        {
+            string prj = SignIn(), name = Common + "/a", err = "";
+            var taken = new List<TerioServiceFolder> { new TerioServiceFolder { Name = name } };
+            WebApi api = Class_fuc._WebApi;
+            Class_fuc._WebApi = new WebApi("http://127.0.0.1:1/", "tsid", tmp);   // the server can't be reached
+            try
+            {
+                Task<bool> search = Task.Run(() => Class_fuc.Set_FolderOrverwrite(prj, taken, ref name, false, ref err));
+                Assert.True(search.Wait(30000) && search.Result);
+                Assert.Equal(Common + "/a[1]", name);
+            }
+            finally
+            {
+                Class_fuc._WebApi = api;
+            }
+        }
+
+        [Fact]
         public void GroupLock_LockShowsTheLockerAndUnlockClears()
         {
             string prj = SignIn();
@@ -221,6 +257,29 @@ namespace DalroVik.Tests
             Assert.Null(Files(prj, top));
         }
 
+        // An upload started from a second thread while one is sending waits for it to end.
+        [Fact]
+        public void DeliveryFolder_UploadFromASecondThreadWaitsForTheRunningOne()
+        {
+            string prj = SignIn(), top = DeliveryFolder(prj, "turns");
+            Thread other = null;
+            bool waited = false;
+            Class_fuc.NotifyUploadSize = (done, total) =>
+            {
+                if (other != null) return;
+                var none = new List<nonefile>();
+                var wait = new List<waitfile>();
+                string err = "";
+                other = new Thread(() => Class_fuc.Set_UploadFileDelivery(prj, ref none, ref wait, ref err));
+                other.Start();
+                waited = !other.Join(1000);
+            };
+            try { UploadRaw(prj, top + "/turns", "turn.dat", Pdf(1000)); }
+            finally { Class_fuc.NotifyUploadSize = null; }
+            Assert.True(other.Join(5000));
+            Assert.True(waited);
+        }
+
         [Fact]
         public void DeliveryFolder_MoveTakesTheFolderAwayWithoutMessage()
         {
@@ -231,6 +290,18 @@ namespace DalroVik.Tests
             Assert.Equal("", err);
             Assert.Equal("raw.dat", Files(prj, top + "/b/a").Single().OrgFileName);
             Assert.Null(Folder(top + "/a"));
+        }
+
+        [Fact]
+        public void DeliveryFolder_CopyKeepsTheSameNamedFileOfEachFolder()
+        {
+            string prj = SignIn(), err = "";
+            string top = DeliveryFolder(prj, "a", "a/x", "b");
+            UploadRaw(prj, top + "/a", "raw.dat", Pdf(1000));
+            UploadRaw(prj, top + "/a/x", "raw.dat", Pdf(1000));
+            Assert.True(Class_fuc.Set_CopyFolderDelivery(prj, new List<string> { Folder(top + "/a").Id }, Folder(top + "/b").Id, true, ref err), err);
+            Assert.Single(Files(prj, top + "/b/a"));
+            Assert.Single(Files(prj, top + "/b/a/x"));
         }
 
         [Fact]
@@ -329,6 +400,23 @@ namespace DalroVik.Tests
             api.GetSection(allSections);
             Assert.Contains("Dept2", allSections.Select(s => s.Name));
             Assert.True(api.DeleteSection(sections.Single().Id, null).NoError());
+        }
+
+        // The domain update's reply, its extension black list too, fills the result object the caller passes.
+        [Fact]
+        public void UpdateDomain_ReplyFillsTheGivenResult()
+        {
+            SignIn();
+            var api = Class_fuc._WebApi;
+            var change = new DomainInfo();
+            api.Domain.CopyTo(change);
+            string before = change.GetRawdataExtBlackListDomain();
+            change.SetRawdataExtBlackListDomain("tmp");
+            var reply = new DomainInfo();
+            Assert.True(api.UpdateDomain(change, reply).NoError());
+            change.SetRawdataExtBlackListDomain(before);
+            Assert.True(api.UpdateDomain(change).NoError());
+            Assert.Equal("tmp", reply.GetRawdataExtBlackListDomain());
         }
 
         [Fact]

@@ -323,9 +323,9 @@ namespace BMPCanvas
                         backgroundWorker1.RunWorkerAsync();
 
                         int PageNum = 0;
-                        // The count is retried until it is nonzero. Any failure except
-                        // PDFtoBMPException is ignored and retried. A failed ReadInfo raises
-                        // PDFtoBMPException, which ends loading.
+                        // The count is read again after any failure except PDFtoBMPException.
+                        // A failed ReadInfo raises PDFtoBMPException, which ends loading. A
+                        // count that was read is used, even if it is zero (a damaged PDF).
                         while (PageNum == 0)
                         {
                             try
@@ -339,6 +339,7 @@ namespace BMPCanvas
                                     if (info.ReadInfo(FileName.FileName, 1))
                                     {
                                         PageNum = info.Pages;
+                                        break;
                                     }
                                     else
                                     {
@@ -558,8 +559,9 @@ namespace BMPCanvas
                     List<string> ImgFile = new List<string>();
                     if (File.Exists(inFileName))
                     {
-                        // The loop repeats until a bitmap path is obtained. Conversion errors are
-                        // ignored and retried, so this returns only once page 1 is rendered.
+                        // The loop repeats until a bitmap path is obtained. A conversion error
+                        // (a damaged PDF) ends the load with false, as a failed copy does; other
+                        // errors are ignored and retried.
                         while (ImgFile.Count == 0)
                         {
                             try
@@ -588,6 +590,10 @@ namespace BMPCanvas
                                 {
                                     ImgFile.Add(tmp);
                                 }
+                            }
+                            catch (PDFtoBitmap.PDFtoBMPException)
+                            {
+                                return false;
                             }
                             catch
                             {
@@ -703,9 +709,10 @@ namespace BMPCanvas
                 catch (PDFtoBitmap.PDFtoBMPException me)
                 {
                     // A conversion failure cancels the worker, and the exception is not passed on
-                    // to the completion handler.
+                    // to the completion handler. The progress window closes as after a render.
                     String userMessage = me.Message;
                     bgWorker.CancelAsync();
+                    Utility.ProgressDialogWithCancel.Instance.Close();
                 }
 
             }
@@ -782,7 +789,7 @@ namespace BMPCanvas
             {
                 // Thumbnails are built once per file, after the first page has rendered and only
                 // while the strip is still empty, so they do not compete with the first preview
-                // render.
+                // render. The page sizes of the last file are cleared with the strip.
                 if (ThumbnailMode == false && thumbnailPanel.Count() == 0)
                 {
                     thumbnailPanel.Cursor = Cursors.WaitCursor;
@@ -794,6 +801,7 @@ namespace BMPCanvas
                         Application.DoEvents();
                     }
                     thumbnailPanel.Clear();
+                    PreViewPanel.PageSize.Clear();
                     if (!backgroundWorker2.IsBusy)
                     {
                         Application.DoEvents();
@@ -993,15 +1001,20 @@ namespace BMPCanvas
                                 info.XpdfPath = XpdfPath;
 
                                 info.Width = 0;
-                                // Page info is read again until it gives a positive width. Each
-                                // page's size is added to PageSize in page order, so the list
-                                // index is the page number minus 1.
+                                // Page info is read for the page's size. A read that gives no
+                                // positive width (a damaged page) fails the page, as a failed render
+                                // does. Each page's size is added to PageSize in page order, as its
+                                // thumbnail is to the strip.
                                 while (info.Width <= 0)
                                 {
                                     info.ReadInfo(fol_preview.PdfViewData.Instance.PdfFileName, i);
                                     if (info.Width > 0)
                                     {
                                         PreViewPanel.PageSize.Add(new SizeF(Convert.ToSingle(info.Width), Convert.ToSingle(info.Height)));
+                                    }
+                                    else
+                                    {
+                                        throw new PDFtoBitmap.PDFtoBMPException(DalroVik.Properties.Resources.msg_PdfInfoCanotRead + fol_preview.PdfViewData.Instance.PdfFileName);
                                     }
                                 }
 
@@ -1086,6 +1099,14 @@ namespace BMPCanvas
                 }
                 else
                 {
+                    // A cached page's size is read too, so the page keeps its place in PageSize.
+                    if (System.IO.Path.GetExtension(fol_preview.PdfViewData.Instance.PdfFileName).Trim().ToLower() == ".pdf")
+                    {
+                        PdfInfo info = new PdfInfo();
+                        info.XpdfPath = XpdfPath;
+                        info.ReadInfo(fol_preview.PdfViewData.Instance.PdfFileName, i);
+                        PreViewPanel.PageSize.Add(new SizeF(Convert.ToSingle(info.Width), Convert.ToSingle(info.Height)));
+                    }
                     ImgFile.Add((string)PageThumbCache[infilename]);
                 }
 
