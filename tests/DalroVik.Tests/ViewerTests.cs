@@ -24,8 +24,8 @@ namespace DalroVik.Tests
     /// <summary>
     /// The viewer as the main window joins it: Form_main's own PdfView, signed in to the stand-in
     /// server, showing plan.pdf (2 pages, annotation XML with pins, balloon, text, square, line, arrow and
-    /// photos), detail.tif and two damaged copies of plan.pdf (cut short; page 2 gone) uploaded by the client,
-    /// each opened by a double-click in the main window's list.
+    /// photos), detail.tif, two damaged copies of plan.pdf (cut short; page 2 gone) and heavy.pdf (page 2 dense)
+    /// uploaded by the client, each opened by a double-click in the main window's list.
     /// Then the rules the jobs rest on. All viewer work runs on one UI thread (ViewerSession.Ui).
     /// </summary>
     [Collection("cloud")]
@@ -155,6 +155,19 @@ namespace DalroVik.Tests
             s.Call(s.View, "FileChange");                                         // the same file again, its thumbnails cached
             Pump(() => strip.Count() == 2 && !thumbs.IsBusy);
             Assert.Equal(2, Pv.PageSize.Count);
+        });
+
+        // A drawing synced (and so opened again) while its thumbnails are still being built (page 2, dense,
+        // takes seconds) gets all its thumbnails again.
+        [Fact]
+        public void Thumbnails_RebuiltWhenSyncedWhileBuilding() => s.Ui(() =>
+        {
+            var strip = s.Get<PageThumbnailPanel>("thumbnailPanel");
+            var thumbs = s.Get<System.ComponentModel.BackgroundWorker>("backgroundWorker2");
+            s.Open(s.HeavyId, false);
+            Pump(() => strip.Count() == 1);
+            s.WithDialog<Form>(() => s.Click("SyncButton_Click"), f => f.DialogResult = DialogResult.OK);
+            Pump(() => strip.Count() == 2 && !thumbs.IsBusy, 40000, () => "thumbnails: " + strip.Count());
         });
 
         // The page's photos are downloaded and listed, one opens with its drawing, and the checked
@@ -483,7 +496,7 @@ namespace DalroVik.Tests
         public CloudFixture Cloud;
         public Form_main Main;
         public PdfView View;
-        public string ProjectId, FolderId, GroupId, PdfId, TifId, NewId, BrokenId, GoneId;
+        public string ProjectId, FolderId, GroupId, PdfId, TifId, NewId, BrokenId, GoneId, HeavyId;
         private readonly string work = Path.Combine(Path.GetTempPath(), "dvviewer_" + Guid.NewGuid().ToString("N"));
         private Control marshal;
         private Thread thread;
@@ -529,6 +542,7 @@ namespace DalroVik.Tests
             File.WriteAllText(Path.Combine(work, "gone.pdf"), System.Text.Encoding.GetEncoding(28591).GetString(plan).Replace("9 0 R\n]", "99 0 R\n]"), System.Text.Encoding.GetEncoding(28591));
             BrokenId = Upload(Path.Combine(work, "broken.pdf"), "broken.pdf");
             GoneId = Upload(Path.Combine(work, "gone.pdf"), "gone.pdf");
+            HeavyId = Upload("heavy.pdf");
             var photos = Path.Combine(Cloud.DataDir, "files", PdfId, "photos");
             Directory.CreateDirectory(photos);
             Photo(Path.Combine(photos, "A1_1_1.jpg"), Color.YellowGreen);

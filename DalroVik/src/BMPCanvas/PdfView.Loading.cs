@@ -270,10 +270,15 @@ namespace BMPCanvas
                 ForceCopy(FileName.FileName, inpfile);
             }
 
-            // Thumbnail generation for the previous file is cancelled and its strip cleared before
-            // the new file's names are published.
+            // Thumbnail generation for the previous file is cancelled, and waited for, so it adds
+            // no image after its strip is cleared before the new file's names are published.
             ThumbFlag = false;
             backgroundWorker2.CancelAsync();
+            while (backgroundWorker2.IsBusy)
+            {
+                System.Threading.Thread.Sleep(100);
+                Application.DoEvents();
+            }
             thumbnailPanel.Clear();
 
             AbortFlag = false;
